@@ -1,0 +1,17 @@
+using UnityEngine; 
+
+using SytaLin; 
+using TelvatiaFunction; 
+using TelvatiaDefine;
+
+/// <summary>
+/// Adds no members of its own, so every behaviour of this skill comes from BaseSkill.
+/// </summary>
+public class SkillIncAttackPower : BaseSkill
+{
+	public SkillIncAttackPower()
+	{
+	
+	}
+	
+}

@@ -1,0 +1,18 @@
+using UnityEngine; 
+
+using SytaLin; 
+using TelvatiaFunction; 
+using TelvatiaDefine;
+
+/// <summary>
+/// Adds no members of its own, so every behaviour of this skill comes from BaseSkill.
+/// </summary>
+public class SkillIncAttackSpeed : BaseSkill
+{
+
+	public SkillIncAttackSpeed()
+	{
+
+	}
+
+}

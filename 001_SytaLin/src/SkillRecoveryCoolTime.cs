@@ -1,0 +1,20 @@
+using UnityEngine; 
+
+using SytaLin; 
+using TelvatiaFunction; 
+using TelvatiaDefine;
+
+public class SkillRecoveryCoolTime : BaseSkill
+{
+
+	public SkillRecoveryCoolTime()
+	{
+
+	}
+	
+	public override void PlaySkill ()
+	{
+		// Works on the caster's side, where the exhaustion skill passes the same user.
+		InGameSystem.Instance.SkillCoolTimeRecovery(m_eUser);
+	}
+}

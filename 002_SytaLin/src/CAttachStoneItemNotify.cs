@@ -1,0 +1,20 @@
+namespace SytaLin
+{
+    using Newtonsoft.Json;
+    using GarmeLia.Common;
+
+    /// <summary>
+    /// Reports gold left after the stone is attached.
+    /// </summary>
+    public class CAttachStoneItemNotify : BaseNotify
+    {
+        [JsonProperty("N01")]
+        public short i16SkillStoneSlot;
+        [JsonProperty("N02")]
+        public int i32SkillStoneID;
+        [JsonProperty("N03")]
+        public short i16SkillLvl;
+        [JsonProperty("N04")]
+        public int i32RemainGold;
+    }
+}

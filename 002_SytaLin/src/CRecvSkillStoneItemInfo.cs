@@ -1,0 +1,19 @@
+using Newtonsoft.Json;
+using GarmeLia.Common;
+using System;
+
+namespace SytaLin
+{
+    [ProtocolMember]
+    public class CRecvSkillStoneItemInfo
+    {
+        /// <summary>
+        /// Skill stone received into an inventory slot.
+        /// </summary>
+        [JsonProperty("C01")]
+        public Int16 i16Slot;
+
+        [JsonProperty("C02")]
+        public int i32SkillStoneID;
+    }
+}
