@@ -308,27 +308,27 @@ public class BaseCharacter : MonoBehaviourObject
 
         // These components are always added. The Add calls below throw if the loop above already
         // registered any of these types, so the two sets must not overlap.
-        BaseSkill SkillDecTargetAttackPowerComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER);
-        BaseSkill SkillDecTargetAttackSpeedComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_SPEED);
-        BaseSkill SkillDecTargetDefencePowerComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER);
-        BaseSkill SkillDotComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_DOT);
-        BaseSkill SkillExplosionComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_EXPLOSION);
-        BaseSkill SkillDisPelComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_DISPEL);
-        BaseSkill SkillStunComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_STUN);
-        BaseSkill SkillSealComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_SEAL);
-        BaseSkill SkillFreezingComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_FREEZING);
-        BaseSkill SkillExhaustionTargetCoolTimeComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.SKILL_EXHAUSTION_TARGET_COOL_TIME);
+        BaseSkill SkillDecTargetAttackPowerComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower);
+        BaseSkill SkillDecTargetAttackSpeedComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed);
+        BaseSkill SkillDecTargetDefencePowerComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower);
+        BaseSkill SkillDotComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege);
+        BaseSkill SkillExplosionComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_Explosion);
+        BaseSkill SkillDisPelComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_Dispel);
+        BaseSkill SkillStunComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_Sturn);
+        BaseSkill SkillSealComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_Seal);
+        BaseSkill SkillFreezingComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_Freezing);
+        BaseSkill SkillExhaustionTargetCoolTimeComponents = SetSkillAttributeTypeAddComponent(ESKILL_ATTR_TYPE.eSkillAttrType_ExhaustionTargetCoolTime);
 
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER, SkillDecTargetAttackPowerComponents);
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_SPEED, SkillDecTargetAttackSpeedComponents);
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER, SkillDecTargetDefencePowerComponents);
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_DOT, SkillDotComponents);
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_EXPLOSION, SkillExplosionComponents);
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_DISPEL, SkillDisPelComponents);
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_STUN, SkillStunComponents);
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_SEAL, SkillSealComponents);
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_FREEZING, SkillFreezingComponents);
-        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.SKILL_EXHAUSTION_TARGET_COOL_TIME, SkillExhaustionTargetCoolTimeComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower, SkillDecTargetAttackPowerComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed, SkillDecTargetAttackSpeedComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower, SkillDecTargetDefencePowerComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege, SkillDotComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_Explosion, SkillExplosionComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_Dispel, SkillDisPelComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_Sturn, SkillStunComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_Seal, SkillSealComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_Freezing, SkillFreezingComponents);
+        m_arrBaseSkill.Add((int)ESKILL_ATTR_TYPE.eSkillAttrType_ExhaustionTargetCoolTime, SkillExhaustionTargetCoolTimeComponents);
     }
 
     /// <summary>
@@ -339,35 +339,35 @@ public class BaseCharacter : MonoBehaviourObject
     {
         switch (eAttributeType)
         {
-            case ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_POWER: return gameObject.AddComponent<SkillIncAttackPower>();
-            case ESKILL_ATTR_TYPE.SKILL_INC_DEFENCE_POWER: return gameObject.AddComponent<SkillIncDefencePower>();
-            case ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_SPEED: return gameObject.AddComponent<SkillIncAttackSpeed>();
-            case ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER: return gameObject.AddComponent<SkillDecTargetAttackPower>();
-            case ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER: return gameObject.AddComponent<SkillDecTargetDefencePower>();
-            case ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_SPEED: return gameObject.AddComponent<SkillDecTargetAttackSpeed>();
-            case ESKILL_ATTR_TYPE.SKILL_AMPLIFICATION_HEALTHPOINT: return gameObject.AddComponent<SkillAmplificationHealthPoint>();
-            case ESKILL_ATTR_TYPE.SKILL_CONTINUOUS_RECOVERY: return gameObject.AddComponent<SkillContinuousRecovery>();
-            case ESKILL_ATTR_TYPE.SKILL_COUNTER: return gameObject.AddComponent<SkillCounter>();
-            case ESKILL_ATTR_TYPE.SKILL_DISPEL: return gameObject.AddComponent<SkillDispel>();
-            case ESKILL_ATTR_TYPE.SKILL_DOT: return gameObject.AddComponent<SkillDotDamage>();
-            case ESKILL_ATTR_TYPE.SKILL_EXHAUSTION_TARGET_COOL_TIME: return gameObject.AddComponent<SkillExhaustionTargetCoolTime>();
-            case ESKILL_ATTR_TYPE.SKILL_EXPLOSION: return gameObject.AddComponent<SkillExplosion>();
-            case ESKILL_ATTR_TYPE.SKILL_FREEZING: return gameObject.AddComponent<SkillFreezing>();
-            case ESKILL_ATTR_TYPE.SKILL_INVINCIBLE: return gameObject.AddComponent<SkillInvincible>();
-            case ESKILL_ATTR_TYPE.SKILL_RECOVERY: return gameObject.AddComponent<SkillRecovery>();
-            case ESKILL_ATTR_TYPE.SKILL_RECOVERY_CONDITION: return gameObject.AddComponent<SkillRecoveryCondition>();
-            case ESKILL_ATTR_TYPE.SKILL_RECOVERY_COOL_TIME: return gameObject.AddComponent<SkillRecoveryCoolTime>();
-            case ESKILL_ATTR_TYPE.SKILL_SEAL: return gameObject.AddComponent<SkillSeal>();
-            case ESKILL_ATTR_TYPE.SKILL_SHARE: return gameObject.AddComponent<SkillShare>();
-            case ESKILL_ATTR_TYPE.SKILL_STUN: return gameObject.AddComponent<SkillStun>();
-            case ESKILL_ATTR_TYPE.SKILL_THORNS_AURA: return gameObject.AddComponent<SkillThornsAura>();
-            case ESKILL_ATTR_TYPE.SKILL_SHIELD: return gameObject.AddComponent<SkillShield>();
-            case ESKILL_ATTR_TYPE.SKILL_SPLASH: return gameObject.AddComponent<SkillSplash>();
-            case ESKILL_ATTR_TYPE.SKILL_KILL: return gameObject.AddComponent<SkillKill>();
-            case ESKILL_ATTR_TYPE.SKILL_FEVER: return gameObject.AddComponent<SkillFever>();
-            case ESKILL_ATTR_TYPE.SKILL_REUSE: return gameObject.AddComponent<SkillReuse>();
-            case ESKILL_ATTR_TYPE.SKILL_BUSERKER: return gameObject.AddComponent<SkillBuserker>();
-            case ESKILL_ATTR_TYPE.SKILL_DEAD: return gameObject.AddComponent<SkillDead>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower: return gameObject.AddComponent<SkillIncAttackPower>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower: return gameObject.AddComponent<SkillIncDefencePower>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed: return gameObject.AddComponent<SkillIncAttackSpeed>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower: return gameObject.AddComponent<SkillDecTargetAttackPower>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower: return gameObject.AddComponent<SkillDecTargetDefencePower>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed: return gameObject.AddComponent<SkillDecTargetAttackSpeed>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint: return gameObject.AddComponent<SkillAmplificationHealthPoint>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery: return gameObject.AddComponent<SkillContinuousRecovery>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Counter: return gameObject.AddComponent<SkillCounter>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Dispel: return gameObject.AddComponent<SkillDispel>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege: return gameObject.AddComponent<SkillDotDamage>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_ExhaustionTargetCoolTime: return gameObject.AddComponent<SkillExhaustionTargetCoolTime>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Explosion: return gameObject.AddComponent<SkillExplosion>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Freezing: return gameObject.AddComponent<SkillFreezing>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Invincible: return gameObject.AddComponent<SkillInvincible>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Recovery: return gameObject.AddComponent<SkillRecovery>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_RecoveryCondition: return gameObject.AddComponent<SkillRecoveryCondition>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_RecoveryCoolTime: return gameObject.AddComponent<SkillRecoveryCoolTime>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Seal: return gameObject.AddComponent<SkillSeal>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Share: return gameObject.AddComponent<SkillShare>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Sturn: return gameObject.AddComponent<SkillStun>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura: return gameObject.AddComponent<SkillThornsAura>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Shield: return gameObject.AddComponent<SkillShield>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Splash: return gameObject.AddComponent<SkillSplash>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Kill: return gameObject.AddComponent<SkillKill>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Fever: return gameObject.AddComponent<SkillFever>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Reuse: return gameObject.AddComponent<SkillReuse>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Buserker: return gameObject.AddComponent<SkillBuserker>();
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Dead: return gameObject.AddComponent<SkillDead>();
             default: return gameObject.AddComponent<BaseSkill>();
         }
     }
@@ -1028,9 +1028,9 @@ public class BaseCharacter : MonoBehaviourObject
 
         if (IsSkiilAttribute2Apply)
         {
-            if (InGameSystem.Instance.SkillInfo.AttributeType2 == (int)SytaLin.ESKILL_ATTR_TYPE.SKILL_BLOOD_SUCKING)
+            if (InGameSystem.Instance.SkillInfo.AttributeType2 == (int)SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_BloodSucking)
             {
-                m_CharacterEffect.PlaySkillAttribute(SytaLin.ESKILL_ATTR_TYPE.SKILL_BLOOD_SUCKING, null, 0);
+                m_CharacterEffect.PlaySkillAttribute(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_BloodSucking, null, 0);
             }
         }
 
@@ -1259,7 +1259,7 @@ public class BaseCharacter : MonoBehaviourObject
         iDefencePower = InGameFormular.GetFinalCharDefencePower(m_NormalDefensePower, m_iEquipItemDefensePower, m_fPassiveDefencePower, m_SkillAttrInfo, m_ArrBuildingBuffInfo);
         if (isSkillDamage)
         {
-            if (InGameSystem.Instance.SkillInfo.AttributeType1 == (int)ESKILL_TYPE1.IGNOREDEFENSE)
+            if (InGameSystem.Instance.SkillInfo.AttributeType1 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_DefenceIgnore)
             {
                 iDefencePower = 0;
             }
@@ -1362,7 +1362,7 @@ public class BaseCharacter : MonoBehaviourObject
             bool bAdditionalSkillApplyCheck = InGameSystem.Instance.IsSkillAttribute2Apply(m_eUser);
             if (bAdditionalSkillApplyCheck)
             {
-                if (InGameSystem.Instance.SkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.SKILL_BLOOD_SUCKING)
+                if (InGameSystem.Instance.SkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_BloodSucking)
                 {
                     float fBloodSuckingAdd = InGameSystem.Instance.SkillInfo.AttributeValue2 / 10000.0f;
                     float fBloodSuckingValue = iRandAttackPower * fBloodSuckingAdd;
@@ -1384,7 +1384,7 @@ public class BaseCharacter : MonoBehaviourObject
             //최대체력비례, 현재체력비례 공격은 null체크를 할 수 없음. 없으면 예외. (m_arrBaseSkill 베이스 스킬 클래스)
             if (isSkillDamage)
             {
-                if (InGameSystem.Instance.SkillInfo.AttributeType1 == (int)INGAME_SKIL_ATTR_TYPE.MAXHP_DAMAGE)
+                if (InGameSystem.Instance.SkillInfo.AttributeType1 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_TargetMaxHP)
                 {
                     if (isDefense == false)
                         OnCharacterEffect(m_bBlowCritical, eHitPosition);
@@ -1393,7 +1393,7 @@ public class BaseCharacter : MonoBehaviourObject
             }
             if (isSkillDamage)
             {
-                if (InGameSystem.Instance.SkillInfo.AttributeType1 == (int)INGAME_SKIL_ATTR_TYPE.CURHP_DAMAGE)
+                if (InGameSystem.Instance.SkillInfo.AttributeType1 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_TargetNowHP)
                 {
                     if (isDefense == false)
                         OnCharacterEffect(m_bBlowCritical, eHitPosition);
@@ -1405,7 +1405,7 @@ public class BaseCharacter : MonoBehaviourObject
                 InGameSystem.Instance.IndicateHit(m_eUser, m_bBlowCritical, iRandAttackPower);
 
             BaseSkill attr;
-            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHIELD, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHIELD))
+            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Shield, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Shield))
             {
                 // A guarded hit never touches the shield, so the guarded 20% goes straight to
                 // share and HP.
@@ -1430,7 +1430,7 @@ public class BaseCharacter : MonoBehaviourObject
                 }
             }
 
-            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHARE, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHARE))
+            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Share, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Share))
             {
                 // 데미지 공유
                 SkillShare skillShare = (SkillShare)attr;
@@ -1447,13 +1447,13 @@ public class BaseCharacter : MonoBehaviourObject
 
             // While the amplification skill is on, damage taken is accumulated on it after shield
             // and share have already reduced it.
-            if( m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_AMPLIFICATION_HEALTHPOINT, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_AMPLIFICATION_HEALTHPOINT) )
+            if( m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint) )
             {
                 SkillAmplificationHealthPoint skill = (SkillAmplificationHealthPoint)attr; // 체력증폭 (스킬이 체력만 높일수있음)
                 skill.SetDamageValue = skill.GetDamageValue + iRandAttackPower;
             }
 
-            if( m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_THORNS_AURA, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_THORNS_AURA) )
+            if( m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura) )
             {
                 // 가시갑옷
                 float fAttackPower = iRandAttackPower * (attr.GetSkillInfo.AttributeValue2 / 10000.0f);
@@ -1589,7 +1589,7 @@ public class BaseCharacter : MonoBehaviourObject
         BaseSkill attr;
         bool bAmplificationHealthPointCheck = false;
         int nSaveValue = 0;
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_AMPLIFICATION_HEALTHPOINT, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_AMPLIFICATION_HEALTHPOINT))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint))
         {
             bAmplificationHealthPointCheck = true;
             nSaveValue = attr.GetSaveValue;
@@ -1617,7 +1617,7 @@ public class BaseCharacter : MonoBehaviourObject
         BaseSkill attr;
         bool bAmplificationHealthPointCheck = false;
         int nSaveValue = 0;
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_AMPLIFICATION_HEALTHPOINT, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_AMPLIFICATION_HEALTHPOINT))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint))
         {
             bAmplificationHealthPointCheck = true;
             nSaveValue = attr.GetSaveValue;
@@ -1660,7 +1660,7 @@ public class BaseCharacter : MonoBehaviourObject
             // SHARE. Otherwise it goes to the shared CommonSkill of the side that should receive
             // it.
             if (m_CurrentSkillAttrInfo.AttributeTarget2 != (int)InGameSkillTarget.Target && m_CurrentSkillAttrInfo.AttributeTarget2 != (int)InGameSkillTarget.Enemy ||
-                m_CurrentSkillAttrInfo.AttributeType2 == (int)SytaLin.ESKILL_ATTR_TYPE.SKILL_SHARE)
+                m_CurrentSkillAttrInfo.AttributeType2 == (int)SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Share)
             {
                 if (DeBuffSkillCheck(m_CurrentSkillAttrInfo))
                 {
@@ -1719,42 +1719,42 @@ public class BaseCharacter : MonoBehaviourObject
 
         switch( tAttrType )
         {
-            case ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower:
             {
                 bResult = false;
             }
                 break;
-            case ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_SPEED:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed:
             {
                 bResult = false;
             }
                 break;
-            case ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower:
             {
                 bResult = false;
             }
                 break;
-            case ESKILL_ATTR_TYPE.SKILL_EXHAUSTION_TARGET_COOL_TIME:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_ExhaustionTargetCoolTime:
             {
                 bResult = false;
             }
                 break;
-            case ESKILL_ATTR_TYPE.SKILL_DOT:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege:
             {
                 bResult = false;
             }
                 break;
-            case ESKILL_ATTR_TYPE.SKILL_EXPLOSION:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Explosion:
             {
                 bResult = false;
             }
                 break;
-            case ESKILL_ATTR_TYPE.SKILL_DISPEL:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Dispel:
             {
                     bResult = false;
             }
                 break;
-            case ESKILL_ATTR_TYPE.SKILL_FREEZING:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Freezing:
             {
                 bResult = false;
             }
@@ -1792,44 +1792,44 @@ public class BaseCharacter : MonoBehaviourObject
         {
             switch ((SytaLin.ESKILL_ATTR_TYPE)skillinfo.AttributeType2)
             {
-                case SytaLin.ESKILL_ATTR_TYPE.SKILL_STUN:
+                case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Sturn:
                     InGameSystem.Instance.CheckSkillStun(m_eUser);
                     break;
-                case SytaLin.ESKILL_ATTR_TYPE.SKILL_SACRIFICE:
+                case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Dead:
                     InGameSystem.Instance.CheckSacrifice(m_eUser);
                     break;
-                case SytaLin.ESKILL_ATTR_TYPE.SKILL_DISPEL:
+                case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Dispel:
                     InGameSystem.Instance.CheckDispel(m_eUser);
                     break;
-                case SytaLin.ESKILL_ATTR_TYPE.SKILL_SEAL:
+                case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Seal:
                     InGameSystem.Instance.CheckSeal(m_eUser);
                     break;
-                case ESKILL_ATTR_TYPE.SKILL_FEVER:
+                case ESKILL_ATTR_TYPE.eSkillAttrType_Fever:
                     InGameSystem.Instance.SkillFeverCharge(m_eUser, InGameSystem.Instance.SkillInfo.AttributeValue2 / 10000.0f);
                     InGameSystem.Instance.m_InGameUI.FeverModeUpdate();
                     break;
-                case SytaLin.ESKILL_ATTR_TYPE.SKILL_SPLASH:
+                case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Splash:
                     this.SkilllAttributeCheck(InGameSystem.Instance.SkillInfo);
                     break;
-                case ESKILL_ATTR_TYPE.SKILL_KILL:
+                case ESKILL_ATTR_TYPE.eSkillAttrType_Kill:
                     this.SkilllAttributeCheck(InGameSystem.Instance.SkillInfo);
                     break;
-                case SytaLin.ESKILL_ATTR_TYPE.SKILL_FIXED_DAMAGE:
+                case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_FixedDamage:
                     InGameSystem.Instance.SkillFixedDamage(m_eUser);
                     break;
             }
         }
 
-        if (skillinfo.AttributeType1 == (int)SytaLin.INGAME_SKIL_ATTR_TYPE.MAXHP_DAMAGE)
+        if (skillinfo.AttributeType1 == (int)SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_TargetMaxHP)
         {
             InGameSystem.Instance.CheckMaxHPDamage(m_eUser);
         }
-        else if (skillinfo.AttributeType1 == (int)SytaLin.INGAME_SKIL_ATTR_TYPE.CURHP_DAMAGE)
+        else if (skillinfo.AttributeType1 == (int)SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_TargetNowHP)
         {
             InGameSystem.Instance.CheckCurrentHPDamage(m_eUser);
         }
 
-        if (skillinfo.AttributeType3 == (int)SytaLin.ESKILL_ATTR_TYPE.SKILL_DOWN)
+        if (skillinfo.AttributeType3 == (int)SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_KnockDown)
         {
             // The down chance is AttributeProb3 / 100 with integer division, rolled against
             // 1..100. It reads the cached skill, not InGameSystem.SkillInfo.
@@ -1883,7 +1883,7 @@ public class BaseCharacter : MonoBehaviourObject
     {
         if (IsInvincible == false && m_Animator.GetBool("Invincible") == false)
         {
-            m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.SKILL_SACRIFICE, null, 0);
+            m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Dead, null, 0);
         }
     }
 
@@ -1897,7 +1897,7 @@ public class BaseCharacter : MonoBehaviourObject
         if (IsInvincible == false && m_Animator.GetBool("Invincible") == false)
         {
             BaseSkill attr;
-            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHIELD, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHIELD))
+            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Shield, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Shield))
             {
                 SkillShield skillShield = (SkillShield)attr;
 
@@ -1922,7 +1922,7 @@ public class BaseCharacter : MonoBehaviourObject
             }
             else
             {
-                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHARE, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHARE))
+                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Share, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Share))
                 {
                     // 데미지 공유
                     SkillShare skillShare = (SkillShare)attr;
@@ -1966,7 +1966,7 @@ public class BaseCharacter : MonoBehaviourObject
             if (IsInvincible == false && m_Animator.GetBool("Invincible") == false)
             {
                 BaseSkill attr;
-                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHIELD, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHIELD))
+                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Shield, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Shield))
                 {
                     int nDamageValue = (int)fPower;
                     SkillShield skillShield = (SkillShield)attr;
@@ -1985,7 +1985,7 @@ public class BaseCharacter : MonoBehaviourObject
                     fPower = nDamageValue;
                 }
 
-                m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.SKILL_MAXHP_DAMAGE, null, 0);
+                m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_TargetMaxHP, null, 0);
 
                 // The damage is at least 1 after the shield, so a shield that absorbs everything
                 // still lets 1 through.
@@ -1994,7 +1994,7 @@ public class BaseCharacter : MonoBehaviourObject
                     fPower = 1;
                 }
 
-                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHARE, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHARE))
+                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Share, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Share))
                 {
                     // 데미지 공유
                     SkillShare skillShare = (SkillShare)attr;
@@ -2040,10 +2040,10 @@ public class BaseCharacter : MonoBehaviourObject
                 {
                     fPower = 1;                     
                 }
-                m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.SKILL_CURHP_DAMAGE, null, 0);
+                m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_TargetNowHP, null, 0);
 
                 BaseSkill attr;
-                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHIELD, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHIELD))
+                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Shield, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Shield))
                 {
                     int nDamageValue = (int)fPower;
                     SkillShield skillShield = (SkillShield)attr;
@@ -2062,7 +2062,7 @@ public class BaseCharacter : MonoBehaviourObject
                     fPower = nDamageValue;
                 }
 
-                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHARE, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHARE))
+                if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Share, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Share))
                 {
                     // 데미지 공유
                     SkillShare skillShare = (SkillShare)attr;
@@ -2133,32 +2133,32 @@ public class BaseCharacter : MonoBehaviourObject
         {
             switch ((ESKILL_ATTR_TYPE)m_CurrentSkillAttrInfo.AttributeType2)
             {
-                case ESKILL_ATTR_TYPE.SKILL_SHIELD:
+                case ESKILL_ATTR_TYPE.eSkillAttrType_Shield:
                     {
                         SkilllAttributeCheck(m_CurrentSkillAttrInfo);                                
                     }
                     break;
-                case ESKILL_ATTR_TYPE.SKILL_COUNTER: // 반격 태세
+                case ESKILL_ATTR_TYPE.eSkillAttrType_Counter: // 반격 태세
                     {
                         SkilllAttributeCheck(m_CurrentSkillAttrInfo);
                     }
                     break;
-                case ESKILL_ATTR_TYPE.SKILL_REUSE: // 동료재사용
+                case ESKILL_ATTR_TYPE.eSkillAttrType_Reuse: // 동료재사용
                     {
                         SkilllAttributeCheck(m_CurrentSkillAttrInfo);
                     }
                     break;
-                case ESKILL_ATTR_TYPE.SKILL_EXPLOSION:
+                case ESKILL_ATTR_TYPE.eSkillAttrType_Explosion:
                     {
                         InGameSystem.Instance.DeBuff(m_eUser, m_CurrentSkillAttrInfo);
                     }
                     break;
-                case ESKILL_ATTR_TYPE.SKILL_DOT:
+                case ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege:
                     {
                             InGameSystem.Instance.DeBuff(m_eUser, m_CurrentSkillAttrInfo);
                     }
                     break;
-                case ESKILL_ATTR_TYPE.SKILL_FREEZING:
+                case ESKILL_ATTR_TYPE.eSkillAttrType_Freezing:
                     {
                         InGameSystem.Instance.CheckFreezing(m_eUser);
                     }
@@ -2191,28 +2191,28 @@ public class BaseCharacter : MonoBehaviourObject
         else
             CommonSkill = InGameSystem.Instance.m_CommonNPCSkill;
 
-        if (CommonSkill.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_POWER))
+        if (CommonSkill.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower))
         {
-            MuhanDefine.iSkillInfo skillinfo = CommonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_POWER);
+            MuhanDefine.iSkillInfo skillinfo = CommonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower);
             m_SkillAttrInfo.Add(skillinfo);
         }
-        if (CommonSkill.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER))
+        if (CommonSkill.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower))
         {
-            MuhanDefine.iSkillInfo skillinfo = CommonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER);
+            MuhanDefine.iSkillInfo skillinfo = CommonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower);
             m_SkillAttrInfo.Add(skillinfo);
         }
 
         BaseSkill attr;
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower))
         {
             m_SkillAttrInfo.Add(attr.GetSkillInfo);
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower))
         {
             m_SkillAttrInfo.Add(attr.GetSkillInfo);
         }
 
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_BUSERKER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_BUSERKER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Buserker, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Buserker))
         {
             m_SkillAttrInfo.Add(attr.GetSkillInfo);
         }
@@ -2230,28 +2230,28 @@ public class BaseCharacter : MonoBehaviourObject
         else
             CommonSkill = InGameSystem.Instance.m_CommonNPCSkill;
 
-        if (CommonSkill.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.SKILL_INC_DEFENCE_POWER))
+        if (CommonSkill.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower))
         {
-            MuhanDefine.iSkillInfo skillinfo = CommonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.SKILL_INC_DEFENCE_POWER);
+            MuhanDefine.iSkillInfo skillinfo = CommonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower);
             m_SkillAttrInfo.Add(skillinfo);
         }
-        if (CommonSkill.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER))
+        if (CommonSkill.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower))
         {
-            MuhanDefine.iSkillInfo skillinfo = CommonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER);
+            MuhanDefine.iSkillInfo skillinfo = CommonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower);
             m_SkillAttrInfo.Add(skillinfo);
         }
 
         BaseSkill attr;
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_INC_DEFENCE_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_INC_DEFENCE_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower))
         {
             m_SkillAttrInfo.Add(attr.GetSkillInfo);
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower))
         {
             m_SkillAttrInfo.Add(attr.GetSkillInfo);
         }
 
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_BUSERKER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_BUSERKER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Buserker, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Buserker))
         {
             m_SkillAttrInfo.Add(attr.GetSkillInfo);
         }
@@ -2264,39 +2264,39 @@ public class BaseCharacter : MonoBehaviourObject
     public void AttrRecoveryCondition()
     {
         BaseSkill attr;
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DOT, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DOT))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_SPEED, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_SPEED))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_STUN, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_STUN))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Sturn, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Sturn))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DISPEL, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DISPEL))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Dispel, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Dispel))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SEAL, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SEAL))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Seal, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Seal))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_EXPLOSION, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_EXPLOSION))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Explosion, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Explosion))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_FREEZING, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_FREEZING))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Freezing, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Freezing))
         {
             attr.StopSkill();
         }
@@ -2307,17 +2307,17 @@ public class BaseCharacter : MonoBehaviourObject
         BaseSkill attr;
         switch( SkillAttribut )
         {
-            case ESKILL_ATTR_TYPE.SKILL_INVINCIBLE:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Invincible:
                 {
-                    if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_INVINCIBLE, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_INVINCIBLE))
+                    if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Invincible, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Invincible))
                     {
                         attr.StopSkill();
                     }
                 }
                 break;
-            case ESKILL_ATTR_TYPE.SKILL_SHIELD:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Shield:
                 {
-                    if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHIELD, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHIELD))
+                    if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Shield, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Shield))
                     {
                         attr.StopSkill();
                     }
@@ -2335,79 +2335,79 @@ public class BaseCharacter : MonoBehaviourObject
         SetCounterAttackState(false);
 
         BaseSkill attr;
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_INVINCIBLE, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_INVINCIBLE))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Invincible, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Invincible))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_AMPLIFICATION_HEALTHPOINT, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_AMPLIFICATION_HEALTHPOINT))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_CONTINUOUS_RECOVERY, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_CONTINUOUS_RECOVERY))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_COUNTER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_COUNTER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Counter, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Counter))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DISPEL, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DISPEL))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Dispel, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Dispel))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_EXPLOSION, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_EXPLOSION))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Explosion, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Explosion))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DOT, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DOT))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_FREEZING, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_FREEZING))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Freezing, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Freezing))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SEAL, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SEAL))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Seal, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Seal))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_STUN, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_STUN))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Sturn, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Sturn))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_THORNS_AURA, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_THORNS_AURA))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SHIELD, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SHIELD))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Shield, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Shield))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_BUSERKER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_BUSERKER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Buserker, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Buserker))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DEC_DEFENCE_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_SPEED, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DEC_ATTACK_SPEED))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_INC_DEFENCE_POWER, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_INC_DEFENCE_POWER))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower))
         {
             attr.StopSkill();
         }
-        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_SPEED, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_INC_ATTACK_SPEED))
+        if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed))
         {
             attr.StopSkill();
         }
@@ -2795,7 +2795,7 @@ public class BaseCharacter : MonoBehaviourObject
                     }
                 }
             }
-            else if (info.AttributeType2 == (int)ESKILL_ATTR_TYPE.SKILL_REUSE_COLLEAGUE)
+            else if (info.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_ReuseColleague)
             {
                 m_nReuseColleagueIndex = i;
             }
@@ -2852,21 +2852,21 @@ public class BaseCharacter : MonoBehaviourObject
         {
             switch (LeaderSkillAttrInfo.AttributeType2)
             {
-                case (int)ESKILL_ATTR_TYPE.SKILL_LEADER_INC_ATTACK_POWER:
+                case (int)ESKILL_ATTR_TYPE.eSkillAttrType_LeaderIncAttackPower:
                     m_fPassiveAttackPower += m_LeaderSkillAttrInfo.AttributeValue2;
                     // The attack bonus is also stored as the base for the fury passive, so fury
                     // adds to the leader bonus instead of replacing it.
                     m_fOldPassiveAttackPower = m_fPassiveAttackPower;
                     break;
-                case (int)ESKILL_ATTR_TYPE.SKILL_LEADER_INC_DEFENCE_POWER:
+                case (int)ESKILL_ATTR_TYPE.eSkillAttrType_LeaderIncDefencePower:
                     m_fPassiveDefencePower += m_LeaderSkillAttrInfo.AttributeValue2;
                     break;
-                case (int)ESKILL_ATTR_TYPE.SKILL_LEADER_INC_ATTACK_SPEED:
+                case (int)ESKILL_ATTR_TYPE.eSkillAttrType_LeaderIncAttackSpeed:
                     // Attack speed is multiplied, not added. For example, 12000 multiplies speed
                     // by 1.2, and a value below 10000 slows it.
                     m_fAccessoryEquipItemAttackSpeed *= m_LeaderSkillAttrInfo.AttributeValue2 / 10000.0f;
                     break;
-                case (int)ESKILL_ATTR_TYPE.SKILL_LEADER_AMPLIFICATION_HEALTHPOINT:
+                case (int)ESKILL_ATTR_TYPE.eSkillAttrType_LeaderAmplificationHealthPoint:
                     {
                         // The HP bonus is Value2 / 10000 minus 1. For example, 13000 on 1000 HP
                         // adds 300, and current HP is refilled to the new total of 1300. This must
@@ -2877,16 +2877,16 @@ public class BaseCharacter : MonoBehaviourObject
                         m_iCurrentHP = m_iTotalHeathPoint;
                     }
                     break;
-                case (int)ESKILL_ATTR_TYPE.SKILL_INC_CRITICAL_RATE:
+                case (int)ESKILL_ATTR_TYPE.eSkillAttrType_LeaderCritical:
                     m_iCriticalRate += m_LeaderSkillAttrInfo.AttributeValue2;
                     break;
-                case (int)ESKILL_ATTR_TYPE.SKILL_EXTEND_COUNTER_ATTACK:
+                case (int)ESKILL_ATTR_TYPE.eSkillAttrType_LeaderCount:
                     m_CharacterInfo.CounterAttackRate += m_LeaderSkillAttrInfo.AttributeValue2;
                     break;
-                case (int)ESKILL_ATTR_TYPE.SKILL_INC_APPLY_EFFECT:
+                case (int)ESKILL_ATTR_TYPE.eSkillAttrType_LeaderConcentrate:
                     m_iAddEffectAttibuteType2Apply += m_LeaderSkillAttrInfo.AttributeValue2;
                     break;
-                case (int)ESKILL_ATTR_TYPE.SKILL_INC_EFFECT_RESISTANCE:
+                case (int)ESKILL_ATTR_TYPE.eSkillAttrType_LeaderResist:
                     m_iAddEffectAttributeType2Resistance += m_LeaderSkillAttrInfo.AttributeValue2;
                     break;
             }
@@ -2900,7 +2900,7 @@ public class BaseCharacter : MonoBehaviourObject
     /// </summary>
     private void CheckSkillRepeatedly()
     {
-        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.SKILL_CRITICAL_STRAIGHT)
+        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_Repeatedly)
         {
             if (m_bIsStartStraightHit)
             {
@@ -2979,11 +2979,11 @@ public class BaseCharacter : MonoBehaviourObject
                 if (nSelectIndex >= 0)
                 {
                     InGameSystem.Instance.ChangeCharacter(nSelectIndex, m_eUser);
-                    m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.SKILL_GUARD, null, 0);
+                    m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Protect, null, 0);
                 }
             }
 
-            if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.SKILL_ESCAPE)
+            if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_Escape)
             {
                 float fPercent = (float)m_iCurrentHP / m_iTotalHeathPoint * 100f;
                 // AttributeValue2 is an HP threshold in hundredths of a percent. For example, 3000
@@ -2997,7 +2997,7 @@ public class BaseCharacter : MonoBehaviourObject
                         if (nSelectIndex >= 0)
                         {
                             InGameSystem.Instance.ChangeCharacter(nSelectIndex, m_eUser);
-                            m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.SKILL_ESCAPE, null, 0);
+                            m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Escape, null, 0);
                         }
                     }
                 }
@@ -3016,7 +3016,7 @@ public class BaseCharacter : MonoBehaviourObject
         {
             float fHyenaValue = iRnadAttackPower * (nValue / 10000.0f);
             InGameSystem.Instance.SkillHyena(m_eUser, (int)fHyenaValue);
-            m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.SKILL_BLOOD_SUCKING, null, 0);
+            m_CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_BloodSucking, null, 0);
         }
     }
 
@@ -3026,7 +3026,7 @@ public class BaseCharacter : MonoBehaviourObject
     /// </summary>
     private void CheckSkillFeverRob()
     {
-        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.SKILL_FEVER_ROB)
+        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_FeverRob)
         {
             if (InGameSystem.Instance.IsFeverPlayerMode(m_eUser))
                 return;
@@ -3040,7 +3040,7 @@ public class BaseCharacter : MonoBehaviourObject
 
     private void CheckSkillFeverCharge()
     {
-        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.SKILL_FEVER_CHARGE)
+        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_FeverCharge)
         {
             if (InGameSystem.Instance.IsFeverPlayerMode(m_eUser))
                 return;
@@ -3059,7 +3059,7 @@ public class BaseCharacter : MonoBehaviourObject
     /// </summary>
     private void CheckSkillFury()
     {
-        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.SKILL_FURY)
+        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_Fury)
         {
             if (m_bIsFury)
                 return;
@@ -3082,7 +3082,7 @@ public class BaseCharacter : MonoBehaviourObject
     /// </summary>
     private void SetSkillFuryValue()
     {
-        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.SKILL_FURY)
+        if (m_PassiveSkill.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_Fury)
         {
             if (m_bIsFury)
                 m_fPassiveAttackPower = m_fOldPassiveAttackPower + m_PassiveSkill.AttributeValue2;
@@ -3383,7 +3383,7 @@ public class BaseCharacter : MonoBehaviourObject
         {
             BaseSkill attr;
             bool bDispelAttribute = false;
-            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_DISPEL, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_DISPEL))
+            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Dispel, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Dispel))
             {
                 bDispelAttribute = true;
             }
@@ -3396,7 +3396,7 @@ public class BaseCharacter : MonoBehaviourObject
         get
         {
             BaseSkill attr;
-            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_SEAL, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_SEAL))
+            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Seal, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Seal))
             {
                 return true;
             }
@@ -3409,7 +3409,7 @@ public class BaseCharacter : MonoBehaviourObject
         get
         {
             BaseSkill attr;
-            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_INVINCIBLE, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_INVINCIBLE))
+            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Invincible, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Invincible))
             {
                 return true;
             }
@@ -3422,7 +3422,7 @@ public class BaseCharacter : MonoBehaviourObject
         get 
         {
             BaseSkill attr;
-            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.SKILL_STUN, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.SKILL_STUN))
+            if (m_arrBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Sturn, out attr) && attr.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Sturn))
             {
                 return true;
             }

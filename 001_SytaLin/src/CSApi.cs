@@ -169,7 +169,7 @@ public class CSApi
 				GameObject gm = GameObject.FindWithTag("GameState");
 				if(gm != null)
 				{
-					WWWManager.Instance.StopAllLoadWWW();
+					WWWImageManager.Instance.StopAllLoadWWW();
 					WWWImageManager.Instance.StopAllLoadWWW();
 					// Drops the in-flight and queued requests without calling their callbacks.
 					StopAll();
@@ -293,16 +293,16 @@ public class CSApi
 			{
 				if(m_isGalnevexDecrypt == 1)
 				{
-					WWWManager.Instance.WWWRequest.AddPostData("MSG", VersionEncryptor.Encrypt(jsonBody));
+					WWWImageManager.Instance.WWWRequest.AddPostData("MSG", VersionEncryptor.Encrypt(jsonBody));
 				}
 			}
 			else
 			{
-				WWWManager.Instance.WWWRequest.AddPostData("MSG", SytaLin.MuhanPacketEncryptor.Encrypt(jsonBody));
+				WWWImageManager.Instance.WWWRequest.AddPostData("MSG", SytaLin.MuhanPacketEncryptor.Encrypt(jsonBody));
 			}
 			
-			WWWManager.Instance.LoadWWWAsync(GetUrl(m_currentRequestInfo.type), true, 
-				new WWWManager.CallbackLoadComplete(CallbackLoadComplete));
+			WWWImageManager.Instance.LoadWWWAsync(GetUrl(m_currentRequestInfo.type), true, 
+				new WWWImageManager.CallbackLoadComplete(CallbackLoadComplete));
 		}
 	}
 
@@ -321,7 +321,7 @@ public class CSApi
 	string MakeURLFromExceptionURL(string url, string exceptionURL)
 	{
 		// A request URL that already has a protocol is used as is, ignoring the base.
-		if(WWWManager.IsProtocolPath(url))
+		if(WWWImageManager.IsProtocolPath(url))
 		{
 			return url;
 		}
@@ -330,7 +330,7 @@ public class CSApi
 	
 	string MakeURLFromBaseURL(string url)
 	{
-		if(WWWManager.IsProtocolPath(url))
+		if(WWWImageManager.IsProtocolPath(url))
 		{
 			return url;
 		}
@@ -392,11 +392,11 @@ public class CSApi
 		SytaLin.eErrorCode error = (SytaLin.eErrorCode)errorCode;
 	}
 	
-	void CallbackLoadComplete (WWWManager.WWWObject wwwObject)
+	void CallbackLoadComplete (WWWImageManager.WWWObject wwwObject)
 	{
 		bool isWWWSuccess = false;
 		string responseData = null;
-		if(WWWManager.IsSuccessWWWObject(wwwObject))
+		if(WWWImageManager.IsSuccessWWWObject(wwwObject))
 		{
 			isWWWSuccess = true;
 			

@@ -25,7 +25,7 @@ public class CameraAniamtion : MonoBehaviour
 		"IngameCameraKO2"
 	};
 	
-	public void CameraSkillPlay( MuhanDefine.InGameUser isUser )
+	public void CameraSkillPlay( InGameUser isUser )
 	{
 		// A zero user plays the player's skill camera and any other value plays the enemy version.
 		// ResetCamera plays the end clip for both.
@@ -47,9 +47,9 @@ public class CameraAniamtion : MonoBehaviour
 		m_Ani_Skill.Play( m_AniSkillEnd );
 	}
 	
-	public void PlayFinishKO( MuhanDefine.InGameUser isUser )
+	public void PlayFinishKO( InGameUser isUser )
 	{
-		if( isUser == MuhanDefine.InGameUser.NPC ) {
+		if( isUser == InGameUser.NPC ) {
 			// Random.Range with ints excludes the maximum, so the index is 0 to 2 for three clips.
 			int index = Random.Range( 0, m_arrAniFinishKOEnemy.Length );
 			m_Ani_Skill.Play( m_arrAniFinishKOEnemy[ index ] );

@@ -39,7 +39,7 @@ public class CameraShake : MonoBehaviour {
 	
     public int   m_fShakeNumber			= 8;
 	
-	private MuhanDefine.InGameUser m_eUser			= MuhanDefine.InGameUser.None;
+	private InGameUser m_eUser			= InGameUser.None;
 	
 	private Vector3 m_Velocity						= Vector3.zero;
 	private Vector3 m_vMove 						= Vector3.zero;
@@ -54,7 +54,7 @@ public class CameraShake : MonoBehaviour {
 		m_ShakeObject = obj;
 	}
 
-	public void PlayCameraShake( MuhanDefine.InGameUser isUser, bool isDefense = false )
+	public void PlayCameraShake( InGameUser isUser, bool isDefense = false )
 	{
 		// A new hit during a running shake does not restart it, but it still updates the sideways
 		// push target.
@@ -136,10 +136,10 @@ public class CameraShake : MonoBehaviour {
 																		ref m_Velocity,
 																		m_fSmoothTime );
 			
-			if( m_eUser == MuhanDefine.InGameUser.Player && m_vMove.x < MinMove ) {
+			if( m_eUser == InGameUser.Player && m_vMove.x < MinMove ) {
 				m_vMove.x = MinMove;
 			}
-			else if( m_eUser == MuhanDefine.InGameUser.NPC && m_vMove.x > MaxMove ) {
+			else if( m_eUser == InGameUser.NPC && m_vMove.x > MaxMove ) {
 				m_vMove.x = MaxMove;
 			}
 		}

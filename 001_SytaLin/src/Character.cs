@@ -166,7 +166,7 @@ public class Character : BaseCharacter
         this.m_bCounterAttackStun = false;
         this.m_fCounterAttackStunTime = 0.0f;
         this.m_Animator.SetBool("CAttackStuning", false);
-        this.m_CharacterEffect.StopSkillAttribute(SytaLin.ESKILL_ATTR_TYPE.COMMON_SKILL_STILL_ATTACK_BLOCKER, 0);
+        this.m_CharacterEffect.StopSkillAttribute(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Sturn, 0);
       }
     }
     this.UpdateBlowColor();
@@ -179,26 +179,26 @@ public class Character : BaseCharacter
       float num1 = this.m_fAccessoryEquipItemAttackSpeed;
       float num2 = 0.0f;
       float num3 = 0.0f;
-      if (InGameSystem.Instance.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.SKILL_ATTACK_SPEED_UP, this.m_eUser))
+      if (InGameSystem.Instance.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed, this.m_eUser))
       {
         CommonSkill commonSkill = this.m_eUser == InGameUser.Player ? InGameSystem.Instance.m_CommonPlayerSkill : InGameSystem.Instance.m_CommonNPCSkill;
         // The common (team-wide) skill sets the speed-up. The personal skill 20010 adds to it on
         // line 161.
-        num2 = (float) commonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.SKILL_ATTACK_SPEED_UP).AttributeValue2 / 10000f - 1f;
+        num2 = (float) commonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed).AttributeValue2 / 10000f - 1f;
       }
-      if (InGameSystem.Instance.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.SKILL_ATTACK_SPEED_DOWN, this.m_eUser))
+      if (InGameSystem.Instance.CommonActiveSkillCheck(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed, this.m_eUser))
       {
         CommonSkill commonSkill = this.m_eUser == InGameUser.Player ? InGameSystem.Instance.m_CommonPlayerSkill : InGameSystem.Instance.m_CommonNPCSkill;
         // The slow-downs add up, so the common skill, skill 20013 and skill 20037 all stack into
         // num3.
-        num3 = 1f - (float) commonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.SKILL_ATTACK_SPEED_DOWN).AttributeValue2 / 10000f;
+        num3 = 1f - (float) commonSkill.GetCommonSkill(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed).AttributeValue2 / 10000f;
       }
       BaseSkill baseSkill;
-      if (this.m_arrBaseSkill.TryGetValue(20010, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.SKILL_ATTACK_SPEED_UP))
+      if (this.m_arrBaseSkill.TryGetValue(20010, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed))
         num2 += (float) baseSkill.GetSkillInfo.AttributeValue2 / 10000f - 1f;
-      if (this.m_arrBaseSkill.TryGetValue(20013, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.SKILL_ATTACK_SPEED_DOWN))
+      if (this.m_arrBaseSkill.TryGetValue(20013, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed))
         num3 += 1f - (float) baseSkill.GetSkillInfo.AttributeValue2 / 10000f;
-      if (this.m_arrBaseSkill.TryGetValue(20037, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.SKILL_ATTACK_SPEED_DOWN_ALL))
+      if (this.m_arrBaseSkill.TryGetValue(20037, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Freezing))
         num3 += 1f - (float) baseSkill.GetSkillInfo.AttributeValue2 / 10000f;
       // With no buffs active, num2 and num3 are 0 and the speed is num1 × (1 + building buff).
       this.m_Animator.speed = num1 * (1f + num2 - num3 + this.m_fBuildingAttackSpeedBuff);
@@ -442,8 +442,8 @@ public class Character : BaseCharacter
       return;
     this.m_bBlowColor = false;
     BaseSkill baseSkill;
-    bool flag1 = this.m_arrBaseSkill.TryGetValue(20037, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.SKILL_ATTACK_SPEED_DOWN_ALL);
-    bool flag2 = this.m_arrBaseSkill.TryGetValue(20007, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.SKILL_FREEZING);
+    bool flag1 = this.m_arrBaseSkill.TryGetValue(20037, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Freezing);
+    bool flag2 = this.m_arrBaseSkill.TryGetValue(20007, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Freezing);
     // The slow-all look takes priority over the freezing look.
     if (flag1)
     {
@@ -500,7 +500,7 @@ public class Character : BaseCharacter
       if (!this.m_Animator.GetBool("Invincible") && !stateInfo.IsTag("Down") && (this.m_CharacterInfo.State != MuhanDefine.CharacterState.KO && !stateInfo.IsTag("Skill")))
       {
         BaseSkill baseSkill;
-        int num1 = this.m_arrBaseSkill.TryGetValue(20023, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.SKILL_COUNTER_ATTACK) ? baseSkill.GetSaveValue : 0;
+        int num1 = this.m_arrBaseSkill.TryGetValue(20023, out baseSkill) && baseSkill.IsSkillOnOffState(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Counter) ? baseSkill.GetSaveValue : 0;
         // The roll is uniform on [1, 101). The chance is (CounterAttackRate + skill bonus) / 100,
         // so a total of 5000 gives 50, which is about a 50% counter chance.
         float num2 = UnityEngine.Random.Range(1f, 101f);

@@ -304,7 +304,7 @@ public class CharacterEffect : MonoBehaviourObject
     {
         switch (SkillAttribute)
         {
-            case SytaLin.ESKILL_ATTR_TYPE.PERCENT_DAMAGE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_PercentDamage:
                 {
                     if (null == m_AniPercentDamage)
                     {
@@ -322,7 +322,7 @@ public class CharacterEffect : MonoBehaviourObject
                     }
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FIXED_DAMAGE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_FixedDamage:
                 {
                     if (null == m_AniFixedDamage)
                     {
@@ -340,7 +340,7 @@ public class CharacterEffect : MonoBehaviourObject
                     }
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.BLOOD_SUCKING:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_BloodSucking:
                 {
                     if (null == m_BloodSucking)
                     {
@@ -352,7 +352,7 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.STUN:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Sturn:
                 {
                     if (null == m_AniStun)
                     {
@@ -369,7 +369,7 @@ public class CharacterEffect : MonoBehaviourObject
                     }
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DOT_HP:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege:
                 {
                     if (null == m_DotDamage)
                     {
@@ -385,7 +385,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_DotDamage.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_DOT_HP:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery:
                 {
                     if (null == m_IncDotHp)
                     {
@@ -396,7 +396,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_IncDotHp.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INVINCIBLE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Invincible:
                 {
                     if( m_AnimInvincible == null )
                     {
@@ -415,7 +415,7 @@ public class CharacterEffect : MonoBehaviourObject
                     }
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_HEAL:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Recovery:
                 {
                     if( null == m_AnimIncHeal )
                     {
@@ -432,7 +432,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_AnimIncHeal.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_ATTACK_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower:
                 {
                     if (null == m_IncAttackPower)
                     {
@@ -443,7 +443,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_IncAttackPower.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_ATTACK_SPEED:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed:
                 {
                     if (null == m_IncAttackSpeed)
                     {
@@ -454,7 +454,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_IncAttackSpeed.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_DEFENCE_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower:
                 {
                     if (null == m_IncDefensePower)
                     {
@@ -471,7 +471,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_IncDefensePower.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DEC_ATTACK_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower:
                 {
                     if (null == m_DecAttackPower)
                     {
@@ -482,7 +482,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_DecAttackPower.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DEC_ATTACK_SPEED:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed:
                 {
                     if (null == m_DecAttackSpeed)
                     {
@@ -493,7 +493,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_DecAttackSpeed.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DEC_DEFENCE_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower:
                 {
                     if( null == m_DecDefencePower )
                     {
@@ -511,7 +511,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_DecDefencePower.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.RECOVERY_COOL_TIME:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_RecoveryCoolTime:
                 {
                     // The prefab is instantiated again if either the animation or its
                     // "ParticleStar" child is missing.
@@ -532,7 +532,7 @@ public class CharacterEffect : MonoBehaviourObject
                         
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.EXHAUSTION_TARGET_COOL_TIME:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_ExhaustionTargetCoolTime:
                 {
                     if (null == m_AnimExhaustionTargetCoolTime)
                     {
@@ -550,7 +550,7 @@ public class CharacterEffect : MonoBehaviourObject
                         
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.RECOVERY_CONDITION:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_RecoveryCondition:
                 {
                     if( null == m_RecoveryCondition[0] )
                     {
@@ -572,7 +572,7 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DEAD:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Dead:
                 {
                     // The prefab is rebuilt when either slot is empty, and the new children
                     // overwrite both slots.
@@ -603,7 +603,7 @@ public class CharacterEffect : MonoBehaviourObject
                             
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.AMPLIFICATION_HEALTH_POINT:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint:
                 {
                     if (null == m_AnimSizeUp)
                     {
@@ -621,7 +621,7 @@ public class CharacterEffect : MonoBehaviourObject
                         
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.THORNS_AURA:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura:
                 {
                     if (null == m_ThornsAura[0])
                     {
@@ -644,7 +644,7 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_ATTACK_DEFENCE_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Buserker:
                 {
                     // This combined attribute keeps its own pair of instances, separate from
                     // m_DecDefencePower and m_IncAttackPower, so stopping one attribute does not
@@ -672,7 +672,7 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.SHIELD:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Shield:
                 {
                     if (null == m_AniShield)
                     {
@@ -705,7 +705,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_AniShield.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.COUNTER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Counter:
                 {
                     if (null == m_AniCounter)
                     {
@@ -740,7 +740,7 @@ public class CharacterEffect : MonoBehaviourObject
                         
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DISPEL:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Dispel:
                 {
                     if(null == m_AniDispel)
                     {
@@ -760,7 +760,7 @@ public class CharacterEffect : MonoBehaviourObject
             // A second dispel effect shares the enum with plain DISPEL by using DISPEL's value
             // plus cstAddEffectIndex, so it never collides with a real attribute. Callers must
             // cast the sum to ESKILL_ATTR_TYPE to reach this case.
-            case (SytaLin.ESKILL_ATTR_TYPE)( SytaLin.ESKILL_ATTR_TYPE.DISPEL + CharacterEffect.cstAddEffectIndex ):
+            case (SytaLin.ESKILL_ATTR_TYPE)( SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Dispel + CharacterEffect.cstAddEffectIndex ):
                 {
                     // EffectIndex indexes two-slot arrays, so it must be 0 or 1. Any other value
                     // throws IndexOutOfRangeException. Each slot gets its own instance under the
@@ -782,7 +782,7 @@ public class CharacterEffect : MonoBehaviourObject
                     }
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.SEAL:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Seal:
                 {
                     if (null == m_AniParSeal)
                     {
@@ -809,7 +809,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_AniParSeal.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.REUSE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Reuse:
                 {
                     if(null == m_AniReuse)
                     {
@@ -832,7 +832,7 @@ public class CharacterEffect : MonoBehaviourObject
                     if (null != m_Reuse) m_Reuse.Play();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FREEZING:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Freezing:
                 {
                     if (null == m_AniFreezing)
                     {
@@ -868,7 +868,7 @@ public class CharacterEffect : MonoBehaviourObject
                         
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.EXPLOSION:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Explosion:
                 {
                     if(null == m_Explosion)
                     {
@@ -889,7 +889,7 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FEVER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Fever:
                 {
                     if(null == m_AniFever)
                     {
@@ -913,7 +913,7 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FEVER_CHARGE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_FeverCharge:
                 {
                     if(null == m_AniFeverCharge)
                     {
@@ -934,7 +934,7 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.SHARE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Share:
                 {
                     if(null == m_AniShare[EffectIndex])
                     {
@@ -953,7 +953,7 @@ public class CharacterEffect : MonoBehaviourObject
                         
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.SPLASH:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Splash:
                 {
                     if(null == m_AniSplash[EffectIndex])
                     {
@@ -970,7 +970,7 @@ public class CharacterEffect : MonoBehaviourObject
                     
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.PROTECT:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Protect:
                 {
                     if(null == m_Protect)
                     {
@@ -988,7 +988,7 @@ public class CharacterEffect : MonoBehaviourObject
                         
                     break;
                 } 
-            case SytaLin.ESKILL_ATTR_TYPE.ESCAPE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Escape:
                 {
                     if (null == m_AniEscape)
                     {
@@ -1006,7 +1006,7 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.KILL:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Kill:
                 {
                     if(null == m_Kill[0] || null == m_Kill[1])
                     {
@@ -1035,7 +1035,7 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FEVER_ROB:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_FeverRob:
                 {
                     if (null == m_AniFeverRob)
                     {
@@ -1067,7 +1067,7 @@ public class CharacterEffect : MonoBehaviourObject
     {
         switch (SkillAttribut)
         {
-            case SytaLin.ESKILL_ATTR_TYPE.PERCENT_DAMAGE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_PercentDamage:
                 {
                     if (null != m_AniPercentDamage)
                     {
@@ -1077,7 +1077,7 @@ public class CharacterEffect : MonoBehaviourObject
                     }
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FIXED_DAMAGE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_FixedDamage:
                 {
                     if (null != m_AniFixedDamage)
                     {
@@ -1087,25 +1087,25 @@ public class CharacterEffect : MonoBehaviourObject
                     }
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DEC_ATTACK_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower:
                 {
                     if (null != m_DecAttackPower)
                         m_DecAttackPower.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DEC_DEFENCE_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower:
                 {
                     if( null != m_DecDefencePower )
                         m_DecDefencePower.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DEC_ATTACK_SPEED:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed:
                 {
                     if (null != m_DecAttackSpeed)
                         m_DecAttackSpeed.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.STUN:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Sturn:
                 {
                     if (null != m_AniStun)
                         m_AniStun.Stop();
@@ -1113,37 +1113,37 @@ public class CharacterEffect : MonoBehaviourObject
                         m_Stun.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DOT_HP:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege:
                 {
                     if (null != m_DotDamage)
                         m_DotDamage.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_DOT_HP:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery:
                 {
                     if (null != m_IncDotHp)
                         m_IncDotHp.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_ATTACK_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower:
                 {
                     if (null != m_IncAttackPower)
                         m_IncAttackPower.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_ATTACK_SPEED:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed:
                 {
                     if (null != m_IncAttackSpeed)
                         m_IncAttackSpeed.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_DEFENCE_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower:
                 {
                     if (null != m_IncDefensePower)
                         m_IncDefensePower.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.RECOVERY_COOL_TIME:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_RecoveryCoolTime:
                 {
                     if (null != m_AnimRecoveryCoolTime)
                         m_AnimRecoveryCoolTime.Stop();
@@ -1152,58 +1152,58 @@ public class CharacterEffect : MonoBehaviourObject
 
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.EXHAUSTION_TARGET_COOL_TIME:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_ExhaustionTargetCoolTime:
                 {
                     if (null != m_AnimExhaustionTargetCoolTime)
                         m_AnimExhaustionTargetCoolTime.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.RECOVERY_CONDITION:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_RecoveryCondition:
                 {
                     for (int i = 0; i < (int)m_RecoveryCondition.Length; i++)
                         if (null != m_RecoveryCondition[i])
                             m_RecoveryCondition[i].Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INVINCIBLE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Invincible:
                 {
                     if (null != m_AnimInvincible)
                         m_AnimInvincible.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.BLOOD_SUCKING:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_BloodSucking:
                 {
                     if (null != m_BloodSucking)
                         m_BloodSucking.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_HEAL:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Recovery:
                 {
                     if (null != m_AnimIncHeal)
                         m_AnimIncHeal.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DEAD:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Dead:
                 {
                     for (int i = 0; i < (int)m_Dead.Length; i++)
                         if (null != m_Dead[i])
                             m_Dead[i].Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.AMPLIFICATION_HEALTH_POINT:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint:
                 {
                     if (null != m_AnimSizeUp)
                         m_AnimSizeUp.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.THORNS_AURA:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura:
                 {
                     for (int i = 0; i < (int)m_ThornsAura.Length; i++)
                         if (null != m_ThornsAura[i])
                             m_ThornsAura[i].Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.INC_ATTACK_DEFENCE_POWER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Buserker:
                 {
                     if (null != m_DecDefencePower2)
                         m_DecDefencePower2.Stop();
@@ -1211,7 +1211,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_IncAttackPower2.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.SEAL:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Seal:
                 {
                     if( null != m_AniParSeal)
                         m_AniParSeal.Stop();
@@ -1220,14 +1220,14 @@ public class CharacterEffect : MonoBehaviourObject
                             m_ParSeal[i].Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.DISPEL:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Dispel:
                 {
                     if (null != m_AniDispel)
                         m_AniDispel.Stop();
                     break;
                 }
             // Matches the extra dispel case in PlaySkillAttribute.
-            case (SytaLin.ESKILL_ATTR_TYPE)( SytaLin.ESKILL_ATTR_TYPE.DISPEL + CharacterEffect.cstAddEffectIndex ):
+            case (SytaLin.ESKILL_ATTR_TYPE)( SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Dispel + CharacterEffect.cstAddEffectIndex ):
                 {
                     if (null != m_AniDispel2[EffectIndex] )
                     {
@@ -1240,7 +1240,7 @@ public class CharacterEffect : MonoBehaviourObject
                     }
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.SHIELD:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Shield:
                 {
                     if (null != m_AniShield)
                         m_AniShield.Stop();
@@ -1249,7 +1249,7 @@ public class CharacterEffect : MonoBehaviourObject
                             m_ParShield[i].Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.COUNTER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Counter:
                 {
                     if (null != m_AniCounter)
                         m_AniCounter.Stop();
@@ -1258,7 +1258,7 @@ public class CharacterEffect : MonoBehaviourObject
                             m_ParCounter[i].Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.REUSE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Reuse:
                 {
                     if (null != m_AniReuse)
                         m_AniReuse.Stop();
@@ -1266,7 +1266,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_Reuse.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FREEZING:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Freezing:
                 {
                     if (null != m_AniFreezing)
                         m_AniFreezing.Stop();
@@ -1274,13 +1274,13 @@ public class CharacterEffect : MonoBehaviourObject
                         m_Snow.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.EXPLOSION:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Explosion:
                 {
                     if (null != m_Explosion)
                         m_Explosion.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FEVER:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Fever:
                 {
                     if (null != m_AniFever)
                     {
@@ -1291,7 +1291,7 @@ public class CharacterEffect : MonoBehaviourObject
                         
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FEVER_CHARGE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_FeverCharge:
                 {
                     if (null != m_AniFeverCharge)
                     {
@@ -1302,7 +1302,7 @@ public class CharacterEffect : MonoBehaviourObject
                         
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.SHARE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Share:
                 {
                     if (null != m_AniShare[EffectIndex])
                         m_AniShare[EffectIndex].Stop();
@@ -1310,7 +1310,7 @@ public class CharacterEffect : MonoBehaviourObject
                         m_Share[EffectIndex].Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.SPLASH:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Splash:
                 {
                     if (null != m_AniSplash[EffectIndex])
                         m_AniSplash[EffectIndex].Stop();
@@ -1318,19 +1318,19 @@ public class CharacterEffect : MonoBehaviourObject
                         m_Splash[EffectIndex].Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.PROTECT:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Protect:
                 {
                     if (null != m_Protect)
                         m_Protect.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.ESCAPE:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Escape:
                 {
                     if (null != m_AniEscape)
                         m_AniEscape.Stop();
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.KILL:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Kill:
                 {
                     for (int i = 0; i < (int)m_Kill.Length; i++)
                         if (null != m_Kill[i])
@@ -1338,7 +1338,7 @@ public class CharacterEffect : MonoBehaviourObject
               
                     break;
                 }
-            case SytaLin.ESKILL_ATTR_TYPE.FEVER_ROB:
+            case SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_FeverRob:
                 {
                     if (null != m_AniFeverRob)
                     {

@@ -333,7 +333,7 @@ public class CharacterManager : MonoBehaviourObject {
 
                         if(skillInfo.SkillType == (int)ESKILL_TYPE.Passive
                         && skillInfo.AttributeTarget2 == (int)ESKILL_ATTR_EFFECT_TARGET.Self
-                        && skillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.SkillGuard )
+                        && skillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_Protect )
                         {
                             GuardInfo info = new GuardInfo();
                             info.nSkillGuardValue = skillInfo.AttributeValue2;
@@ -802,7 +802,7 @@ public class CharacterManager : MonoBehaviourObject {
         m_CharacterPlayer = tempSlot.GetCharacter;
 
         // 바당감속 스킬로 인한 교체스킬
-        m_CharacterPlayer.CharacterEffect.StopSkillAttribute(ESKILL_ATTR_TYPE.ChangeReset, 0);
+        m_CharacterPlayer.CharacterEffect.StopSkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Freezing, 0);
 
         // Written with ||, this condition is true for every state, so the game state always
         // becomes Play.
@@ -864,7 +864,7 @@ public class CharacterManager : MonoBehaviourObject {
         m_CharacterNPC = tempSlot.GetCharacter;
 
         // 바당감속 스킬로 인한 교체스킬
-        m_CharacterNPC.CharacterEffect.StopSkillAttribute(ESKILL_ATTR_TYPE.ChangeReset, 0);
+        m_CharacterNPC.CharacterEffect.StopSkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Freezing, 0);
 
         if (InGameSystem.Instance.GameState != InGameState.KO ||
               InGameSystem.Instance.GameState != InGameState.KO_FEVER)
@@ -909,7 +909,7 @@ public class CharacterManager : MonoBehaviourObject {
             InGameSystem.Instance.IsKO = false;
 
             // 바당감속 스킬로 인한 교체스킬
-            m_CharacterNPC.CharacterEffect.StopSkillAttribute(ESKILL_ATTR_TYPE.ChangeReset, 0);
+            m_CharacterNPC.CharacterEffect.StopSkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Freezing, 0);
         }
 
         return rev;

@@ -143,7 +143,7 @@ public class CommonSkill : MonoBehaviour
         switch (eType)
         {
             // 공격력 증가 아이콘
-            case ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKPOWER: // 공격력 증가
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower: // 공격력 증가
                 {
                     // Takes the first slot whose icon is inactive. If all four slots are active,
                     // no icon is shown, but the effect is still stored and timed below.
@@ -181,7 +181,7 @@ public class CommonSkill : MonoBehaviour
                 break;
 
             // 공격속도 증가 아이콘
-            case ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKSPEED: // 공속
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed: // 공속
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -211,7 +211,7 @@ public class CommonSkill : MonoBehaviour
                 break;
 
             // 방어력 증가 아이콘
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEFENCEPOWER: // 방어력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower: // 방어력
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -240,7 +240,7 @@ public class CommonSkill : MonoBehaviour
                 break;
 
             // 도트힐 HP
-            case ESKILL_ATTR_TYPE.CON_PLAYER_HEALHP: // 도트 HP
+            case ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery: // 도트 HP
                 {
                     // Dot heal. Only the icon and the timer are set up here. The healing itself
                     // happens in ApplyAttributeSkill every 0.5 seconds.
@@ -272,7 +272,7 @@ public class CommonSkill : MonoBehaviour
                 break;
 
             // 힐 HP.
-            case ESKILL_ATTR_TYPE.CON_PLAYER_HEALHPRATIO: // 힐 HP
+            case ESKILL_ATTR_TYPE.eSkillAttrType_Recovery: // 힐 HP
                 {
                     // Instant heal, applied once to every occupied slot on this side. It starts no
                     // timer and adds nothing to the dictionary.
@@ -296,9 +296,9 @@ public class CommonSkill : MonoBehaviour
                         // When the character has the TEAM_PLAYER_PHYSICALATTACKPOWER skill
                         // switched on, the HP ceiling for this heal becomes that skill's saved
                         // value instead of TotalHP.
-                        if (PlayerSkill.TryGetValue((int)ESKILL_ATTR_TYPE.TEAM_PLAYER_PHYSICALATTACKPOWER, out sSkillInfo) == true)
+                        if (PlayerSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint, out sSkillInfo) == true)
                         {
-                            if (sSkillInfo.IsSkillOnOffState(ESKILL_ATTR_TYPE.TEAM_PLAYER_PHYSICALATTACKPOWER) == true)
+                            if (sSkillInfo.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint) == true)
                             {
                                 bSpecialHPCheck = true;
                                 iSpecialHPValue = sSkillInfo.GetSaveValue;
@@ -337,7 +337,7 @@ public class CommonSkill : MonoBehaviour
                     }
                 }
                 break;
-            case ESKILL_ATTR_TYPE.PASSIVE_RECOVERYCONDITION_WATERATTRIBUTE:
+            case ESKILL_ATTR_TYPE.eSkillAttrType_RecoveryCondition:
                 {
                     // Clears this side's debuffs through the character. No icon is shown for this
                     // type.
@@ -347,7 +347,7 @@ public class CommonSkill : MonoBehaviour
                 break;
 
             // 공격력 감소 아이콘
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER: // 공격력 감소
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower: // 공격력 감소
             {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -375,7 +375,7 @@ public class CommonSkill : MonoBehaviour
                 }
             break;
 
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED: // 공속
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed: // 공속
             {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -403,7 +403,7 @@ public class CommonSkill : MonoBehaviour
                 }
             break;
 
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER: // 방어력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower: // 방어력
             {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -455,7 +455,7 @@ public class CommonSkill : MonoBehaviour
 
         switch (eType)
         {
-            case ESKILL_ATTR_TYPE.LEADER_PLAYER_ATTACKPOWER: //나는, 생명을 거두는 사자가 되리. 물리 공격력 증가.
+            case ESKILL_ATTR_TYPE.eSkillAttrType_LeaderIncAttackPower: //나는, 생명을 거두는 사자가 되리. 물리 공격력 증가.
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -484,7 +484,7 @@ public class CommonSkill : MonoBehaviour
                 }
                 break;
 
-            case ESKILL_ATTR_TYPE.LEADER_PLAYER_DEFENCEPOWER: //칼슘 섭취!. 물리 방어력 증가.
+            case ESKILL_ATTR_TYPE.eSkillAttrType_LeaderIncDefencePower: //칼슘 섭취!. 물리 방어력 증가.
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -509,7 +509,7 @@ public class CommonSkill : MonoBehaviour
                 }
                 break;
 
-            case ESKILL_ATTR_TYPE.LEADER_PLAYER_ATTACKSPEED: //프로 게이머! 공격 속도 증가.
+            case ESKILL_ATTR_TYPE.eSkillAttrType_LeaderIncAttackSpeed: //프로 게이머! 공격 속도 증가.
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -534,7 +534,7 @@ public class CommonSkill : MonoBehaviour
                 }
                 break;
 
-            case ESKILL_ATTR_TYPE.LEADER_PLAYER_HP: //퐈퐈퐈이팅!, 최대 HP 증가.
+            case ESKILL_ATTR_TYPE.eSkillAttrType_LeaderAmplificationHealthPoint: //퐈퐈퐈이팅!, 최대 HP 증가.
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -559,7 +559,7 @@ public class CommonSkill : MonoBehaviour
                 }
                 break;
 
-            case ESKILL_ATTR_TYPE.LEADER_PLAYER_CRITICAL: //어둠이여, 잔인한 본성에 다가와라. 플레이어의 치명타 확률 증가.
+            case ESKILL_ATTR_TYPE.eSkillAttrType_LeaderCritical: //어둠이여, 잔인한 본성에 다가와라. 플레이어의 치명타 확률 증가.
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -584,7 +584,7 @@ public class CommonSkill : MonoBehaviour
                 }
                 break;
 
-            case ESKILL_ATTR_TYPE.LEADER_PLAYER_COUNT: //반격기. 플레이어가 죽을 때까지만 카운터.
+            case ESKILL_ATTR_TYPE.eSkillAttrType_LeaderCount: //반격기. 플레이어가 죽을 때까지만 카운터.
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -609,7 +609,7 @@ public class CommonSkill : MonoBehaviour
                 }
                 break;
 
-            case ESKILL_ATTR_TYPE.LEADER_PLAYER_CONCENTRATE: //몰입! Combat! Cutie! 캐릭터들이 더 높은 확률로 방어력 방해 면역.
+            case ESKILL_ATTR_TYPE.eSkillAttrType_LeaderConcentrate: //몰입! Combat! Cutie! 캐릭터들이 더 높은 확률로 방어력 방해 면역.
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -634,7 +634,7 @@ public class CommonSkill : MonoBehaviour
                 }
                 break;
 
-            case ESKILL_ATTR_TYPE.LEADER_PLAYER_RESIST: //저항! 캐릭터들의 상태 이상 부착 관련 저항력 증가.
+            case ESKILL_ATTR_TYPE.eSkillAttrType_LeaderResist: //저항! 캐릭터들의 상태 이상 부착 관련 저항력 증가.
                 {
                     for (int i = 0; i < MAX_CONTINUOUS_COMMONSKILL_VALUE; ++i)
                     {
@@ -669,19 +669,19 @@ public class CommonSkill : MonoBehaviour
     {
         switch (eSkillAttrType)
         {
-            case ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKPOWER: // 공격력 증가
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower: // 공격력 증가
                 return m_bIncAttackPower;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKSPEED: // 공속
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed: // 공속
                 return m_bIncAttackSpeed;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEFENCEPOWER: // 방어력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower: // 방어력
                 return m_bIncDefensePower;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_HEALHP: // 도트 HP
+            case ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery: // 도트 HP
                 return m_bDotHP;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER: // 공격력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower: // 공격력
                 return m_bDecAttackPower;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED: // 공속
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed: // 공속
                 return m_bDecAttackSpeed;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER: // 방어력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower: // 방어력
                 return m_bDecDefencePower;
         }
 
@@ -697,25 +697,25 @@ public class CommonSkill : MonoBehaviour
         
         switch (eAttriType)
         {
-            case ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKPOWER: // 공격력 증가
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower: // 공격력 증가
                 m_fIncAttackPowerKeepTime = 0.0f;
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKSPEED: // 공속
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed: // 공속
                 m_fIncAttackSpeedKeepTime = 0.0f;
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEFENCEPOWER: // 방어력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower: // 방어력
                 m_fIncDefensePowerKeepTime = 0.0f;
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_HEALHP: // 도트 HP
+            case ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery: // 도트 HP
                 m_fDotHPKeepTime = 0.0f;
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER: // 공격력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower: // 공격력
                 m_fDecAttackPowerKeepTime = 0.0f;
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED: // 공속
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed: // 공속
                 m_fDecAttackSpeedKeepTime = 0.0f;
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER: // 방어력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower: // 방어력
                 m_fDecDefencePowerKeepTime = 0.0f;
             break;
         }
@@ -740,7 +740,7 @@ public class CommonSkill : MonoBehaviour
     {
         switch (eSkillAttrType)
         {
-            case ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKPOWER: // 공격력 증가
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower: // 공격력 증가
             { 
                 m_bIncAttackPower = false;
                 m_fIncAttackPowerKeepTime = 0.0f;
@@ -750,12 +750,12 @@ public class CommonSkill : MonoBehaviour
                 m_SkillIconBack_1[m_iAttackPowerIconIndex].SetActive(false);
                 m_SkillIconBack_2[m_iAttackPowerIconIndex].SetActive(false);
 
-                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKPOWER);
+                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower);
 
-                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKPOWER);
+                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower);
             }
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKSPEED: // 공속
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed: // 공속
             { 
                 m_bIncAttackSpeed = false;
                 m_fIncAttackSpeedKeepTime = 0.0f;
@@ -765,12 +765,12 @@ public class CommonSkill : MonoBehaviour
                 m_SkillIconBack_1[m_iAttackSpeedIconIndex].SetActive(false);
                 m_SkillIconBack_2[m_iAttackSpeedIconIndex].SetActive(false);
 
-                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKSPEED);
+                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed);
 
-                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKSPEED);
+                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed);
             }
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEFENCEPOWER: // 방어력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower: // 방어력
             {
                 m_bIncDefensePower = false;
                 m_fIncDefensePowerKeepTime = 0.0f;
@@ -780,12 +780,12 @@ public class CommonSkill : MonoBehaviour
                 m_SkillIconBack_1[m_iDefensePowerIconIndex].SetActive(false);
                 m_SkillIconBack_2[m_iDefensePowerIconIndex].SetActive(false);
 
-                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEFENCEPOWER);
+                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower);
 
-                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_DEFENCEPOWER);
+                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower);
             }
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_HEALHP: // 도트 HP
+            case ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery: // 도트 HP
             {
                 m_bDotHP = false;
                 m_fDotHPKeepTime = 0.0f;
@@ -798,12 +798,12 @@ public class CommonSkill : MonoBehaviour
                 m_SkillIconBack_1[m_iDotHPIconIndex].SetActive(false);
                 m_SkillIconBack_2[m_iDotHPIconIndex].SetActive(false);
 
-                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_HEALHP);
+                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery);
 
-                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_HEALHP);
+                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery);
             }
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER: // 공격력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower: // 공격력
             {
                 m_bDecAttackPower = false;
                 m_fDecAttackPowerKeepTime = 0.0f;
@@ -813,12 +813,12 @@ public class CommonSkill : MonoBehaviour
                 m_SkillIconBack_1[m_iDecAttackPowerIconIndex].SetActive(false);
                 m_SkillIconBack_2[m_iDecAttackPowerIconIndex].SetActive(false);
 
-                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER);
+                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower);
 
-                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER);
+                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower);
             }
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED: // 공속
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed: // 공속
             {
                 m_bDecAttackSpeed = false;
                 m_fDecAttackSpeedKeepTime = 0.0f;
@@ -828,12 +828,12 @@ public class CommonSkill : MonoBehaviour
                 m_SkillIconBack_1[m_iDecAttackSpeedIconIndex].SetActive(false);
                 m_SkillIconBack_2[m_iDecAttackSpeedIconIndex].SetActive(false);
 
-                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED);
+                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed);
 
-                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED);
+                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed);
             }
             break;
-            case ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER: // 방어력
+            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower: // 방어력
             {
                 m_bDecDefencePower = false;
                 m_fDecDefencePowerKeepTime = 0.0f;
@@ -843,9 +843,9 @@ public class CommonSkill : MonoBehaviour
                 m_SkillIconBack_1[m_iDecDefencePowerIconIndex].SetActive(false);
                 m_SkillIconBack_2[m_iDecDefencePowerIconIndex].SetActive(false);
 
-                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER);
+                m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower);
 
-                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER);
+                InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower);
             }
             break;
         }
@@ -862,7 +862,7 @@ public class CommonSkill : MonoBehaviour
 
         if (m_bIncAttackPower == true)
         {
-            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKPOWER, out tSkillinfo) == true)
+            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower, out tSkillinfo) == true)
             {
                 m_fIncAttackPowerKeepTime += Time.deltaTime;
                 // The cover fill is the elapsed fraction. For example, 2.5 seconds elapsed out of
@@ -885,13 +885,13 @@ public class CommonSkill : MonoBehaviour
                 }
 
                 if (m_fIncAttackPowerKeepTime >= tSkillinfo.KeepTime)
-                    StopAttriButeSkill(ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKPOWER);
+                    StopAttriButeSkill(ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower);
             }
         }
 
         if (m_bIncAttackSpeed)
         {
-            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKSPEED, out tSkillinfo) == true)
+            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed, out tSkillinfo) == true)
             {
                 m_fIncAttackSpeedKeepTime += Time.deltaTime;
                 m_SkillIconCover_1[m_iAttackSpeedIconIndex].fillAmount = m_fIncAttackSpeedKeepTime / tSkillinfo.KeepTime;
@@ -909,13 +909,13 @@ public class CommonSkill : MonoBehaviour
                 }
 
                 if (m_fIncAttackSpeedKeepTime >= tSkillinfo.KeepTime)
-                    StopAttriButeSkill(ESKILL_ATTR_TYPE.CON_PLAYER_ATTACKSPEED);
+                    StopAttriButeSkill(ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed);
             }
         }
 
         if (m_bIncDefensePower)
         {
-            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEFENCEPOWER, out tSkillinfo) == true)
+            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower, out tSkillinfo) == true)
             {
                 m_fIncDefensePowerKeepTime += Time.deltaTime;
                 m_SkillIconCover_1[m_iDefensePowerIconIndex].fillAmount = m_fIncDefensePowerKeepTime / tSkillinfo.KeepTime;
@@ -933,13 +933,13 @@ public class CommonSkill : MonoBehaviour
                 }
 
                 if (m_fIncDefensePowerKeepTime >= tSkillinfo.KeepTime)
-                    StopAttriButeSkill(ESKILL_ATTR_TYPE.CON_PLAYER_DEFENCEPOWER);
+                    StopAttriButeSkill(ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower);
             }
         }
 
         if (m_bDotHP)
         {
-            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.CON_PLAYER_HEALHP, out tSkillinfo) == true)
+            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery, out tSkillinfo) == true)
             {
                 m_fDotHPKeepTime += Time.deltaTime;
                 // Separate accumulator for heal ticks, independent of the elapsed duration that
@@ -971,9 +971,9 @@ public class CommonSkill : MonoBehaviour
                         Dictionary<int, BaseSkill> PlayerSkill = tSlot.GetCharacter.GetBaseSkill;
 
                         BaseSkill sSkillInfo;
-                        if (PlayerSkill.TryGetValue((int)ESKILL_ATTR_TYPE.TEAM_PLAYER_PHYSICALATTACKPOWER, out sSkillInfo) == true)
+                        if (PlayerSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint, out sSkillInfo) == true)
                         {
-                            if (sSkillInfo.IsSkillOnOffState(ESKILL_ATTR_TYPE.TEAM_PLAYER_PHYSICALATTACKPOWER) == true)
+                            if (sSkillInfo.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint) == true)
                             {
                                 bSpecialHPCheck = true;
                                 iSpecialHPValue = sSkillInfo.GetSaveValue;
@@ -1021,14 +1021,14 @@ public class CommonSkill : MonoBehaviour
                 }
 
                 if (m_fDotHPKeepTime >= tSkillinfo.KeepTime)
-                    StopAttriButeSkill(ESKILL_ATTR_TYPE.CON_PLAYER_HEALHP);
+                    StopAttriButeSkill(ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery);
 
             }
         }
 
         if (m_bDecAttackPower)
         {
-            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER, out tSkillinfo) == true)
+            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower, out tSkillinfo) == true)
             {
                 m_fDecAttackPowerKeepTime += Time.deltaTime;
                 m_SkillIconCover_1[m_iDecAttackPowerIconIndex].fillAmount = m_fDecAttackPowerKeepTime / tSkillinfo.KeepTime;
@@ -1046,14 +1046,14 @@ public class CommonSkill : MonoBehaviour
                 }
 
                 if (m_fDecAttackPowerKeepTime >= tSkillinfo.KeepTime)
-                    StopAttriButeSkill(ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER);
+                    StopAttriButeSkill(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower);
             }
         }
 
         if (m_bDecAttackSpeed)
         {
 
-            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED, out tSkillinfo) == true)
+            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed, out tSkillinfo) == true)
             {
                 m_fDecAttackSpeedKeepTime += Time.deltaTime;
                 m_SkillIconCover_1[m_iDecAttackSpeedIconIndex].fillAmount = m_fDecAttackSpeedKeepTime / tSkillinfo.KeepTime;
@@ -1071,13 +1071,13 @@ public class CommonSkill : MonoBehaviour
                 }
 
                 if (m_fDecAttackSpeedKeepTime >= tSkillinfo.KeepTime)
-                    StopAttriButeSkill(ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED);
+                    StopAttriButeSkill(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed);
             }
         }
 
         if (m_bDecDefencePower)
         {
-            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER, out tSkillinfo) == true)
+            if (m_arrSkillAttrInfo.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower, out tSkillinfo) == true)
             {
                 m_fDecDefencePowerKeepTime += Time.deltaTime;
                 m_SkillIconCover_1[m_iDecDefencePowerIconIndex].fillAmount = m_fDecDefencePowerKeepTime / tSkillinfo.KeepTime;
@@ -1095,7 +1095,7 @@ public class CommonSkill : MonoBehaviour
                 }
 
                 if (m_fDecDefencePowerKeepTime >= tSkillinfo.KeepTime)
-                    StopAttriButeSkill(ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER);
+                    StopAttriButeSkill(ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower);
             }
         }
     }
@@ -1107,24 +1107,24 @@ public class CommonSkill : MonoBehaviour
         {
             m_bDecAttackPower = false;
             m_fDecAttackPowerKeepTime = 0.0f;
-            m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER);
-            InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKPOWER);
+            m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower);
+            InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower);
         }
 
         if (m_bDecDefencePower == true)
         {
             m_bDecDefencePower = false;
             m_fDecDefencePowerKeepTime = 0.0f;
-            m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER);
-            InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_DEC_DEFENCEPOWER);
+            m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower);
+            InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower);
         }
 
         if (m_bDecAttackSpeed == true)
         {
             m_bDecAttackSpeed = false;
             m_fDecAttackSpeedKeepTime = 0.0f;
-            m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED);
-            InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.CON_PLAYER_DEC_ATTACKSPEED);
+            m_arrSkillAttrInfo.Remove((int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed);
+            InGameSystem.Instance.StopSkillAtrribut(m_eUser, ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed);
         }
     }
 

@@ -19,7 +19,7 @@ public class GameCutScene : MonoBehaviourObject
 
     void Start()
     {
-        if (TelvatiaDefine.Define.Instance.isTestMode)
+        if (MuhanDefine.Define.Instance.isTestMode)
             AudioManager.Instance.EffectOnOff(true);
         for (int i = 0; i < m_sceneObjects.Length; i++)
             m_sceneObjects[i].SetActive(false);

@@ -11,11 +11,11 @@ public class GameLoading : UIPopupPanel
 
     void Awake()
     {
-        TelvatiaDefine.Define.Instance.SubmitScreenRatio(m_cameras);
+        MuhanDefine.Define.Instance.SubmitScreenRatio(m_cameras);
 
         // Keeps the first recorded level and only stores this one when the value is still -1.
-        if (TelvatiaDefine.Define.Instance.loadingLevel == -1)
-            TelvatiaDefine.Define.Instance.loadingLevel = Application.loadedLevel;
+        if (MuhanDefine.Define.Instance.loadingLevel == -1)
+            MuhanDefine.Define.Instance.loadingLevel = Application.loadedLevel;
 
         int num = int.Parse(Localization.instance.Get("EyecatchCount"));
         int on = Random.Range(0, num) + 1;
@@ -23,7 +23,7 @@ public class GameLoading : UIPopupPanel
         // as "001" to "003".
         if(num > 0)
         {
-            GameObject prefab = TelvatiaDefine.Define.Instance.LoadPrefabFromAssetBundle("Eyecatch_" + on.ToString("D3") + ".prefab", "eyecatchData.ab");
+            GameObject prefab = MuhanDefine.Define.Instance.LoadPrefabFromAssetBundle("Eyecatch_" + on.ToString("D3") + ".prefab", "eyecatchData.ab");
             GameObject eyecatch = Instantiate(prefab) as GameObject;
             if(eyecatch != null)
             {
@@ -42,7 +42,7 @@ public class GameLoading : UIPopupPanel
     // Use this for initialization
     void Start()
     {
-        TelvatiaDefine.Define.Instance.RemoveAllPortraitDictionary();
+        MuhanDefine.Define.Instance.RemoveAllPortraitDictionary();
         m_loadStartCount = 5;
     }
 
@@ -55,7 +55,7 @@ public class GameLoading : UIPopupPanel
             Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.InversedLarge);
             Handheld.StartActivityIndicator();
             AutoFadeLevel.Instance.SetAsyncLoad(false);
-            TelvatiaDefine.Define.Instance.LoadSceneLevelWithFadeOut(_LoadingScene, 0.05f, 0.5f, new Color(0.0f, 0.0f, 0.0f, 1.0f));
+            MuhanDefine.Define.Instance.LoadSceneLevelWithFadeOut(_LoadingScene, 0.05f, 0.5f, new Color(0.0f, 0.0f, 0.0f, 1.0f));
 
         }
     }

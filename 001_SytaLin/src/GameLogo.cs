@@ -10,7 +10,7 @@ public class GameLogo : MonoBehaviour
 
     IEnumerator Start()
     {
-		TelvatiaDefine.Define.Instance.initialize();
+		MuhanDefine.Define.Instance.initialize();
 		
         // The logo stays on screen for two seconds after initialisation before the title loads.
         yield return new WaitForSeconds(2.0f);

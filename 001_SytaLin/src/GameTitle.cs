@@ -546,7 +546,7 @@ public class GameTitle : UIPopupPanel
 					}
 
 
-					if (ResourceManager.Instance.isSaveCurrentPatchFile() || WWWManager.Instance.GetCurrentWWWObject() == null)
+					if (ResourceManager.Instance.isSaveCurrentPatchFile() || WWWImageManager.Instance.GetCurrentWWWObject() == null)
 					{
 						m_label_persentFile.Text = m_label_persentFile2.Text = "Processing";
 
@@ -554,7 +554,7 @@ public class GameTitle : UIPopupPanel
 					}
 					else
 					{
-						float currenPersent = WWWManager.Instance.GetCurrentProgress();
+						float currenPersent = WWWImageManager.Instance.GetCurrentProgress();
 						m_label_persentFile.Text = m_label_persentFile2.Text = ((int)(currenPersent * 100.0f)).ToString() + "%";
 
 						m_sliderPersentFile.sliderValue = currenPersent;

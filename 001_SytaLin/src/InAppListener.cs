@@ -51,7 +51,7 @@ public class InAppListener : MonoBehaviour {
 	{
 		InAppManager.Instance.PurchaseError(error);
 
-		TelvatiaDefine.Define.Instance.SendGoogleAnalyticsEvent(new GAEvent("INAPP", "FAILED", "FILED : " + error, 0));
+		MuhanDefine.Define.Instance.SendGoogleAnalyticsEvent(new GAEvent("INAPP", "FAILED", "FILED : " + error, 0));
 	}
 
 	/// <summary>

@@ -118,7 +118,7 @@ public class InAppManager : MonoBehaviour
 
             // Only this error code gets its own text. The empty message is replaced in
             // PurchaseError.
-            if (notify.ErrorCode == (int)SytaLin.EOperationErrorCode.Failed_ExistSameAttrTypeBuff)
+            if (notify.ErrorCode == (int)SytaLin.eErrorCode.eErrorCode_Failed_ExistSameAttrTypeBuff)
             {
                 strMsg = Localization.instance.Get("eErrorCode_Failed_ExistSameAttrTypeBuff");
             }

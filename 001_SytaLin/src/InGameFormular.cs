@@ -46,43 +46,43 @@ public class InGameFormular
 				{
 				// Basic and special attack skills multiply the attack value at once; their second
 				// attribute adds a further factor only when the character allows it.
-				case (int)ESKILL_ATTR_TYPE.BASIC_ATTACK_POWER_UP:
+				case (int)ESKILL_ATTR_TYPE.eSkillAttrType_BaseAttack:
 					f32FinalAttackPower *= skillAttrInfo.AttributeValue1 / (float)10000;
 					if (true == character.IsSkiilAttribute2Apply)
 					{
 						ESKILL_ATTR_TYPE eSkillType2 = (ESKILL_ATTR_TYPE)skillAttrInfo.AttributeType2;
-						if (ESKILL_ATTR_TYPE.FEVER_ATTACK_POINT_UP == eSkillType2)
+						if (ESKILL_ATTR_TYPE.eSkillAttrType_PercentDamage == eSkillType2)
 						{
 							if (true == character.IsSkiilAttribute2Apply)
 								f32FinalAttackPower *= skillAttrInfo.AttributeValue2 / (float)10000;
 						}
 					}
 					break;
-				case (int)ESKILL_ATTR_TYPE.SPECIAL_ATTACK_POWER_UP:
+				case (int)ESKILL_ATTR_TYPE.eSkillAttrType_DefenceIgnore:
 					f32FinalAttackPower *= skillAttrInfo.AttributeValue1 / (float)10000;
 					if (true == character.IsSkiilAttribute2Apply)
 					{
 						ESKILL_ATTR_TYPE eSkillType2 = (ESKILL_ATTR_TYPE)skillAttrInfo.AttributeType2;
-						if (ESKILL_ATTR_TYPE.FEVER_ATTACK_POINT_UP == eSkillType2)
+						if (ESKILL_ATTR_TYPE.eSkillAttrType_PercentDamage == eSkillType2)
 						{
 							if (true == character.IsSkiilAttribute2Apply)
 								f32FinalAttackPower *= skillAttrInfo.AttributeValue2 / (float)10000;
 						}
 					}
 					break;
-				case (int)ESKILL_ATTR_TYPE.NONE:
+				case (int)ESKILL_ATTR_TYPE.eSkillAttrType_None:
 					switch ((ESKILL_ATTR_TYPE)skillAttrInfo.AttributeType2)
 					{
-					case ESKILL_ATTR_TYPE.FEVER_ATTACK_UP:
+					case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower:
 						// A value of 12000 adds 0.2 to the rate.
 						FeverAttackValueRate += (skillAttrInfo.AttributeValue2 / (float)10000 - 1f);
 						break;
-					case ESKILL_ATTR_TYPE.NOMAL_ATTACK_UP:
+					case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower:
 						// This is the same sum as above written the other way: 8000 lowers the
 						// rate by 0.2.
 						FeverAttackValueRate -= (1f - (skillAttrInfo.AttributeValue2 / (float)10000));
 						break;
-					case ESKILL_ATTR_TYPE.NOMAL_FEVER_HIT_CHANGE:
+					case ESKILL_ATTR_TYPE.eSkillAttrType_Buserker:
 						// Unlike the other cases the whole value is added, so 10000 adds a full
 						// 1.0.
 						FeverAttackValueRate += skillAttrInfo.AttributeValue2 / (float)10000;
@@ -126,13 +126,13 @@ public class InGameFormular
 				// Only the second attribute is read here, whatever the first attribute type is.
 				switch ((ESKILL_ATTR_TYPE)skillAttrInfo.AttributeType2)
 				{
-				case ESKILL_ATTR_TYPE.FEVER_DEFENCE_UP:
+				case ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower:
 					FeverDefenseValueRate += (skillAttrInfo.AttributeValue2 / (float)10000 - 1f);
 					break;
-				case ESKILL_ATTR_TYPE.NOMAL_DEFENCE_UP:
+				case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower:
 					FeverDefenseValueRate -= (1f - (skillAttrInfo.AttributeValue2 / (float)10000));
 					break;
-				case ESKILL_ATTR_TYPE.NOMAL_FEVER_DEFENCE_CHANGE:
+				case ESKILL_ATTR_TYPE.eSkillAttrType_Buserker:
 					// The whole value is taken off, so 10000 takes a full 1.0 from the rate.
 					FeverDefenseValueRate -= skillAttrInfo.AttributeValue2 / (float)10000;
 					break;

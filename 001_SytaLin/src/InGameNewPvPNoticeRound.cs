@@ -1,6 +1,5 @@
 using UnityEngine;
 using SytaLin;
-using GalnevexNetwork;
 using GarmeLia.Common;
 
 public class InGameNewPvPNoticeRound : MonoBehaviour
@@ -84,7 +83,7 @@ public class InGameNewPvPNoticeRound : MonoBehaviour
                 if (i != 0)
                 {
                     //승자 표시
-                    if (InGameSystem.Instance.InGameRule.Winner == EIngameBattleWinner.PLAYER)
+                    if (InGameSystem.Instance.InGameRule.Winner == InGameUser.Player)
                     {
                         m_SetPlayerRoundMatch[i - 1].SetResultRound(true);
                         m_SetNPCRoundMatch[i - 1].SetResultRound(false);

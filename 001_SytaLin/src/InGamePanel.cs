@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using MuhanDefine;
-using P31RestKit;
-using MuhanRestDefine;
 using SytaLin;
-using PathologicalGames;
 
 public class InGamePanel : MonoBehaviour
 {
@@ -587,7 +584,7 @@ public class InGamePanel : MonoBehaviour
 			InGameSystem.Instance.m_InGameUI.UpdateHP(InGameUser.Player, false, false, false);
 			InGameSystem.Instance.InGameRule.OnFriendAutoBattle();
 
-			InGameSystem.Instance.PlayerCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.RECOVERY_MP, null, 0);
+			InGameSystem.Instance.PlayerCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Recovery, null, 0);
 		}
 		else
 		{
@@ -1595,9 +1592,9 @@ public class InGamePanel : MonoBehaviour
 		// when each is the cooldown-reduction type. For example, 500 + 300 gives 0.8 s.
 		MuhanDefine.iCharacterInfo charinfo = InGameSystem.Instance.m_CharacterManager.CharacterPlayer.GetCharacterInfo;
 		Character player = InGameSystem.Instance.m_CharacterManager.CharacterPlayer;
-		System.Collections.Generic.Dictionary<int, iSkillInfo> dicInfo = MuhanDefine.StaticData.Instance.GetSkillInfo;
+		System.Collections.Generic.Dictionary<int, iSkillInfo> dicInfo = StaticData.Instance.GetSkillInfo;
 
-		int nEquipID = charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].ID;
+		int nEquipID = charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].ID;
 		float fRuneCoolTime = 0f;
 
 		if(nEquipID > 0)
@@ -1605,11 +1602,11 @@ public class InGamePanel : MonoBehaviour
 			int nRuneData = 0;
 			float fAddEquipCoolTime = 0f;
 
-			if(charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].arrRuneInfo[0].AddEquipAttrType == (int)ERUNE_DATA_TYPE.SKILL_COOL_TIME_DEC_VALUE)
-				nRuneData = charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].arrRuneInfo[0].RuneData;
+			if(charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].arrRuneInfo[0].AddEquipAttrType == (int)EEQUIP_ATTR_TYPE.DecSkillCoolTime)
+				nRuneData = charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].arrRuneInfo[0].RuneData;
 			
-			if(charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].EquipAttrType == (int)ERUNE_DATA_TYPE.SKILL_COOL_TIME_DEC_VALUE)
-				fAddEquipCoolTime += charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].EquipAttrValue;
+			if(charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].EquipAttrType == (int)EEQUIP_ATTR_TYPE.DecSkillCoolTime)
+				fAddEquipCoolTime += charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].EquipAttrValue;
 
 			fRuneCoolTime = nRuneData + fAddEquipCoolTime;
 
@@ -1800,13 +1797,13 @@ public class InGamePanel : MonoBehaviour
 	{
 		SetChangeNPCCharacter();
 
-		System.Collections.Generic.Dictionary<int, iSkillInfo> dicInfo = MuhanDefine.StaticData.Instance.GetSkillInfo;
+		System.Collections.Generic.Dictionary<int, iSkillInfo> dicInfo = StaticData.Instance.GetSkillInfo;
 
 		MuhanDefine.iCharacterInfo charinfo = InGameSystem.Instance.NPCCharacter.GetCharacterInfo;
 		
 		Character player = InGameSystem.Instance.NPCCharacter;
 		
-		int nEquipID = charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].ID;
+		int nEquipID = charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].ID;
 		float fRuneCoolTime = 0f;
 		
 		if(nEquipID > 0)
@@ -1814,11 +1811,11 @@ public class InGamePanel : MonoBehaviour
 			int nRuneData = 0;
 			float fAddEquipCoolTime = 0f;
 			
-			if(charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].arrRuneInfo[0].AddEquipAttrType == (int)ERUNE_DATA_TYPE.SKILL_COOL_TIME_DEC_VALUE)
-				nRuneData = charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].arrRuneInfo[0].RuneData;
+			if(charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].arrRuneInfo[0].AddEquipAttrType == (int)EEQUIP_ATTR_TYPE.DecSkillCoolTime)
+				nRuneData = charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].arrRuneInfo[0].RuneData;
 			
-			if(charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].EquipAttrType == (int)ERUNE_DATA_TYPE.SKILL_COOL_TIME_DEC_VALUE)
-				fAddEquipCoolTime += charinfo.arrAttachEquipInfo[(int)(EQUIP_ATTACH_TYPE.RUNE)].EquipAttrValue;
+			if(charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].EquipAttrType == (int)EEQUIP_ATTR_TYPE.DecSkillCoolTime)
+				fAddEquipCoolTime += charinfo.arrAttachEquipInfo[(int)(EEQUIP_TYPE.eEquipType_Vehicle)].EquipAttrValue;
 
 			fRuneCoolTime = nRuneData + fAddEquipCoolTime;
 			
@@ -1838,7 +1835,7 @@ public class InGamePanel : MonoBehaviour
 				float fCalcSkillReduceCoolTime = 0f;
 				if(player.GetSkillRunID[i] > 0)
 				{
-					iSkillStoneItem itemInfo = MuhanDefine.StaticData.Instance.GetSkillStoneItem[player.GetSkillRunID[i]];
+					iSkillStoneItem itemInfo = StaticData.Instance.GetSkillStoneItem[player.GetSkillRunID[i]];
 					int nRuneLvl = itemInfo.SkillLvl;
 					if(nRuneLvl > 1)
 					{
@@ -1871,8 +1868,8 @@ public class InGamePanel : MonoBehaviour
 
 			if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY)
 			{
-				MuhanDefine.iStageData stageInfo = MuhanDefine.StaticData.Instance.get_stageinfo(GameMain.m_selectAct, GameMain.m_selectstage) ;
-				info = MuhanDefine.StaticData.Instance.get_AIBossPhase(stageInfo.BossPhaseID);
+				MuhanDefine.iStageData stageInfo = StaticData.Instance.get_stageinfo(GameMain.m_selectAct, GameMain.m_selectstage) ;
+				info = StaticData.Instance.get_AIBossPhase(stageInfo.BossPhaseID);
 			}
 			else if(StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_DEATH_MATCH)
 			{
@@ -1888,7 +1885,7 @@ public class InGamePanel : MonoBehaviour
 			{
 				MuhanDefine.iStageData stageInfo = new MuhanDefine.iStageData();
 				StaticData.Instance.get_specialStageInfo(GameMain.m_selectAct, GameMain.m_selectstage, ref stageInfo);
-				info = MuhanDefine.StaticData.Instance.get_AIBossPhase(stageInfo.BossPhaseID);
+				info = StaticData.Instance.get_AIBossPhase(stageInfo.BossPhaseID);
 			}
 
 			

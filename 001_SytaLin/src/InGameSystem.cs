@@ -2,11 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using P31RestKit;
 using SytaLin;
 using MuhanDefine;
-using MuhanPacketBody;
-using PlayerOption;
 
 public class InGameSystem : MonoBehaviour
 {
@@ -320,7 +317,7 @@ public class InGameSystem : MonoBehaviour
         if (!m_isCounterAttack)
         {
             m_InGameUI.PlaySkillSpeech(m_sSkillInfo.SpeechKey, m_ePlaySkillUser);  //스킬 대사   
-            if (m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.AttackerSacrifice)
+            if (m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_Dead)
             {
                 if (m_ePlaySkillUser == InGameUser.Player)
                 {
@@ -534,7 +531,7 @@ public class InGameSystem : MonoBehaviour
                 m_fFeverPlayerValue = 1.0f;
 
             Transform FeverGuageTransform = Instance.m_InGameUI.m_PanelInGame.m_tfFeverPlayer;
-            Instance.PlayerCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.RecoveryFever, FeverGuageTransform);
+            Instance.PlayerCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_FeverCharge, FeverGuageTransform);
         }
         else
         {
@@ -544,7 +541,7 @@ public class InGameSystem : MonoBehaviour
                 m_fFeverNPCValue = 1.0f;
 
             Transform FeverGuageTransform = Instance.m_InGameUI.m_PanelInGame.m_tfFeverEnemy;
-            Instance.NPCCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.RecoveryFever, FeverGuageTransform);
+            Instance.NPCCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_FeverCharge, FeverGuageTransform);
         }
 
         m_InGameUI.FeverModeUpdate();
@@ -582,7 +579,7 @@ public class InGameSystem : MonoBehaviour
             if (StartGameInfo.GameType != EGAME_TYPE.OBJECT_MATCHLESS)
             {
                 Transform FeverGuageTransform = Instance.m_InGameUI.m_PanelInGame.m_tfFeverEnemy;
-                Instance.NPCCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.StealFever, FeverGuageTransform);
+                Instance.NPCCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_FeverRob, FeverGuageTransform);
             }
         }
         else
@@ -593,7 +590,7 @@ public class InGameSystem : MonoBehaviour
                 m_fFeverPlayerValue = 0.0f;
 
             Transform FeverGuageTransform = Instance.m_InGameUI.m_PanelInGame.m_tfFeverPlayer;
-            Instance.PlayerCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.StealFever, FeverGuageTransform);
+            Instance.PlayerCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_FeverRob, FeverGuageTransform);
         }
 
         SkillFeverCharge(isUser, fAddValue);
@@ -1382,9 +1379,9 @@ public class InGameSystem : MonoBehaviour
                         else if (m_sSkillInfo.LastLvlUpAttribute == 2)
                         {
                             //Check debuff attribyte
-                            if(m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.Heal ||
-                               m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.HealMax ||
-                               m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.CurrentHpDamage)
+                            if(m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower ||
+                               m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed ||
+                               m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower)
                                {
                                     m_sSkillInfo.AttributeValue2 -=  m_sSkillInfo.LastLvlUpValue;
                                }
@@ -1549,7 +1546,7 @@ public class InGameSystem : MonoBehaviour
 
         for (int i = 0; i < TempCharacter.GetSkillID.Count; i++)
         {
-            if (dic[TempCharacter.GetSkillID[i]].AttributeType2 != (int)ESKILL_ATTR_TYPE.CoolTimeUp)
+            if (dic[TempCharacter.GetSkillID[i]].AttributeType2 != (int)ESKILL_ATTR_TYPE.eSkillAttrType_RecoveryCoolTime)
                 fArrayCoolTime[i] = 0.0f;
         }
 
@@ -1699,7 +1696,7 @@ public class InGameSystem : MonoBehaviour
         if(isUser == InGameUser.NPC)
             TempInfo = m_PlayerCharacter.PassiveSkill;
 
-        if (TempInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.InheHyena)
+        if (TempInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_Hyena)
         {
             // The same hundredths-to-percent conversion as in the skill guard check:
             // AttributeProb2 of 3000 gives a 30% chance. On success AttributeValue2 is written to

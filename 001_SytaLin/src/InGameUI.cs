@@ -531,7 +531,7 @@ public class InGameUI : MonoBehaviour
 
         bool bWin = false;
 
-        if (InGameSystem.Instance.InGameRule.Winner == SytaLin.EGAMEWINNER.PLAYER)
+        if (InGameSystem.Instance.InGameRule.Winner == InGameUser.Player)
         {
             bWin = true;
         }
@@ -1035,7 +1035,7 @@ public class InGameUI : MonoBehaviour
         }
         else
         {
-            if (InGameSystem.Instance.InGameRule.Winner == SytaLin.EGAMEWINNER.PLAYER)
+            if (InGameSystem.Instance.InGameRule.Winner == InGameUser.Player)
             {
                 if (null == m_audioWin)
                     InGameAudioManager.Instance.LoadAudioClipFromAssetBundle("UI_Voice_Win.ogg", INGAMEAUDIO_TYPE.EFFECT, out m_audioWin);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Galnevex.Util;
 
 public class PopupWebView : MonoBehaviour
 {

@@ -122,7 +122,7 @@ public class ResourceManager : MonoBehaviour
 			// head.
 			string file = m_qPatchFiles.Dequeue();
 			m_qPatchFiles.Enqueue(file);
-            WWWManager.Instance.StopAllLoadWWW();
+            WWWImageManager.Instance.StopAllLoadWWW();
             PatchFile();
         }
 
@@ -136,7 +136,7 @@ public class ResourceManager : MonoBehaviour
 			// SaveCurrentPatchFile reads its name from the head and NextFile removes it only after
 			// it is saved.
 			string remoteFile = m_qPatchFiles.Peek();
-                WWWManager.Instance.LoadWWWAsync(remoteFile, CallbackLoadComplete);
+                WWWImageManager.Instance.LoadWWWAsync(remoteFile, CallbackLoadComplete);
 		}
 		else
 		{
@@ -450,11 +450,11 @@ public class ResourceManager : MonoBehaviour
         }
     }
 
-    public void CallbackLoadComplete(WWWManager.WWWObject wwwObject)
+    public void CallbackLoadComplete(WWWImageManager.WWWObject wwwObject)
     {
         // A failed load starts no save, so the queue does not advance and the same file stays at
         // the head.
-        if (null != wwwObject && WWWManager.IsSuccessWWWObject(wwwObject))
+        if (null != wwwObject && WWWImageManager.IsSuccessWWWObject(wwwObject))
         {
             if (null != wwwObject.www)
             {

@@ -1,8 +1,7 @@
 using UnityEngine; 
 
 using SytaLin; 
-using TelvatiaFunction; 
-using TelvatiaDefine;
+using MuhanDefine;
 
 /// <summary>
 /// Damage over time on the caster's own side, based on the opposing character's normal attack power
@@ -19,7 +18,7 @@ public class SkillDotDamage : BaseSkill
 	public override void PlaySkill ()
 	{
 		// A recast restarts the keep time instead of stacking a second timer.
-		OverlapSkillKeepTimeReset(ESKILL_ATTR_TYPE.ATTR_DOT_DAMAGE);
+		OverlapSkillKeepTimeReset(ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege);
 
 		if (m_eUser == InGameUser.Player)
 		{
@@ -58,9 +57,9 @@ public class SkillDotDamage : BaseSkill
 
 				BaseSkill skill;
 				bool bIron = false;
-				if (character.GetBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.ATTR_IRON, out skill))
+				if (character.GetBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura, out skill))
 				{
-					if (skill.IsSkillOnOffState(ESKILL_ATTR_TYPE.ATTR_IRON))
+					if (skill.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura))
 					{
 						bIron = true;
 					}

@@ -1,8 +1,7 @@
 using UnityEngine; 
 
 using SytaLin; 
-using TelvatiaFunction; 
-using TelvatiaDefine;
+using MuhanDefine;
 
 /// <summary>
 /// Same rules as the damage over time skill, but it ticks once per second and replays its explosion
@@ -18,7 +17,7 @@ public class SkillExplosion : BaseSkill
 
 	public override void PlaySkill ()
 	{
-		OverlapSkillKeepTimeReset(ESKILL_ATTR_TYPE.ATTR_EXPLOSION);
+		OverlapSkillKeepTimeReset(ESKILL_ATTR_TYPE.eSkillAttrType_Explosion);
 
 		if (m_eUser == InGameUser.Player)
 		{
@@ -55,9 +54,9 @@ public class SkillExplosion : BaseSkill
 
 				BaseSkill skill;
 				bool bIron = false;
-				if (character.GetBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.ATTR_IRON, out skill))
+				if (character.GetBaseSkill.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura, out skill))
 				{
-					if (skill.IsSkillOnOffState(ESKILL_ATTR_TYPE.ATTR_IRON))
+					if (skill.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_ThornsAura))
 					{
 						bIron = true;
 					}

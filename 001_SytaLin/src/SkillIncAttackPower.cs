@@ -1,8 +1,7 @@
 using UnityEngine; 
 
 using SytaLin; 
-using TelvatiaFunction; 
-using TelvatiaDefine;
+using MuhanDefine;
 
 /// <summary>
 /// Adds no members of its own, so every behaviour of this skill comes from BaseSkill.

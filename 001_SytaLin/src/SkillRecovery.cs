@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using SytaLin; 
-using TelvatiaFunction; 
-using TelvatiaDefine;
+using MuhanDefine;
 
 public class SkillRecovery : BaseSkill
 {
@@ -26,7 +25,7 @@ public class SkillRecovery : BaseSkill
 		bool bAmplificationHealthPoint = false;
 		int amplificationValue = 0;
 		// An active amplification skill replaces the total HP cap with its saved value.
-		if(pDic.TryGetValue((int)ESKILL_ATTR_TYPE.ATTR_AMPLIFICATION_HEALTH_POINT, out pSkill) && pSkill.IsSkillOnOffState(ESKILL_ATTR_TYPE.ATTR_AMPLIFICATION_HEALTH_POINT))
+		if(pDic.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint, out pSkill) && pSkill.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint))
 		{
 			bAmplificationHealthPoint = true;
 			amplificationValue = pSkill.GetSaveValue;

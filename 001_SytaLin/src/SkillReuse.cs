@@ -1,8 +1,7 @@
 using UnityEngine; 
 
 using SytaLin; 
-using TelvatiaFunction; 
-using TelvatiaDefine;
+using MuhanDefine;
 
 public class SkillReuse : BaseSkill
 {

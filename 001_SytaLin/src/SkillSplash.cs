@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using SytaLin; 
-using TelvatiaFunction; 
-using TelvatiaDefine;
+using MuhanDefine;
 
 public class SkillSplash : BaseSkill
 {

@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using SytaLin; 
-using TelvatiaFunction; 
-using TelvatiaDefine;
+using MuhanDefine;
 
 public class SkillStun : BaseSkill
 {
@@ -23,9 +22,9 @@ public class SkillStun : BaseSkill
 		BaseSkill pSkill;
 		bool bStunShield = false;
 		// An active stun shield cancels the stun before any state changes.
-		if (pDic.TryGetValue((int)ESKILL_ATTR_TYPE.ATTR_STUN_SHIELD, out pSkill))
+		if (pDic.TryGetValue((int)ESKILL_ATTR_TYPE.eSkillAttrType_Shield, out pSkill))
 		{
-			if (pSkill.IsSkillOnOffState(ESKILL_ATTR_TYPE.ATTR_STUN_SHIELD)) 
+			if (pSkill.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_Shield)) 
 			{
 				bStunShield = true;
 			}

@@ -15,6 +15,18 @@ using System.Collections.Generic;
 public class StaticData : MonoBehaviour
 {
 	/// <summary>
+	/// Coupon payment types that follow the EPAYMENT_TYPE range.
+	/// </summary>
+	public enum CouponType
+	{
+		EXPB = (int)SytaLin.EPAYMENT_TYPE.ePaymentType_Num,
+		GLDB,
+		ARNA,
+		CRTF,
+		DMCP,
+	}
+
+	/// <summary>
 	/// One row of the character table as parsed. Skill holds up to five shortened skill ID strings.
 	/// </summary>
 	public struct iMuhan_BT_Char

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Detail;
 
 [AddComponentMenu("GALNEVEX/UI/UIAnimationEventListener")]
 public class UIAnimationEventListener : MonoBehaviour 

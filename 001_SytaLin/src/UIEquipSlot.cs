@@ -85,7 +85,7 @@ public class UIEquipSlot : MonoBehaviour {
 			bool isStrengthen = true;
 			if (null != m_strStrengthen)
 			{
-				if (m_info.EquipType != (int)EEquipType.NONE)
+				if (m_info.EquipType != (int)SytaLin.EEQUIP_TYPE.eEquipType_Invalid)
 				{
 					m_strStrengthen.gameObject.SetActive(true);
 					m_strStrengthen.text = "+" + m_info.ReinforceLvl.ToString();
@@ -156,7 +156,7 @@ public class UIEquipSlot : MonoBehaviour {
 			{
 				// Only items of LEGENDARY grade or higher show a gem icon. Below that, the icon is
 				// hidden even if RuneCnt is positive.
-				if (m_info.RuneCnt > 0 && m_info.EquipGrade >= (int)EEquipGrade.LEGENDARY)
+				if (m_info.RuneCnt > 0 && m_info.EquipGrade >= (int)ItemGradeNumber.Legendary)
 				{
 					m_GemImage.gameObject.SetActive(true);
 					
@@ -229,7 +229,7 @@ public class UIEquipSlot : MonoBehaviour {
 		bool isStrengthen = true;
 		if (null != m_strStrengthen)
 		{
-			if (m_info.EquipType != (int)EEquipType.NONE)
+			if (m_info.EquipType != (int)SytaLin.EEQUIP_TYPE.eEquipType_Invalid)
 			{
 				m_strStrengthen.gameObject.SetActive(true);
 				m_strStrengthen.text = "+" + m_info.ReinforceLvl.ToString();
@@ -295,7 +295,7 @@ public class UIEquipSlot : MonoBehaviour {
 		
 		if (m_GemImage != null)
 		{
-			if (m_info.RuneCnt > 0 && m_info.EquipGrade >= (int)EEquipGrade.LEGENDARY)
+			if (m_info.RuneCnt > 0 && m_info.EquipGrade >= (int)ItemGradeNumber.Legendary)
 			{
 				m_GemImage.gameObject.SetActive(true);
 				
@@ -329,7 +329,7 @@ public class UIEquipSlot : MonoBehaviour {
 		// Only this overload can show the gem point image. initialize(int) always hides it.
 		if (m_GemPointImage != null)
 		{
-			if (m_info.RuneCnt > 0 && m_info.EquipGrade >= (int)EEquipGrade.LEGENDARY)
+			if (m_info.RuneCnt > 0 && m_info.EquipGrade >= (int)ItemGradeNumber.Legendary)
 			{
 				m_GemPointImage.gameObject.SetActive(true);
 				//젬이 박혀있는 경우

@@ -39,7 +39,7 @@ public class UIFriendContents : UICustomCell
 	private UICustomScrollView 				m_scrollView = null;
 	private UICustomDragPanelContents		m_parentContents = null;
 
-	private MuhanDefine.iFriend				m_data = null;
+	private MuhanDefine.iFriend				m_data;
 	private GameMain						m_maingame = null;
 	
 	private bool							m_isInviteGift = false;

@@ -48,8 +48,8 @@ public class UIGemSlot : MonoBehaviour {
 			// line.
 			m_strStatName.text = Localization.instance.Get("Stat" + (m_info.AddEquipAttrType - 1));
 			// Percent stats are stored in hundredths, so 1250 shows as "12.5%".
-			if (m_info.AddEquipAttrType >= (int)EquipAdditionalType.HP_PER &&
-				m_info.AddEquipAttrType <= (int)EquipAdditionalType.DEF_PER)
+			if (m_info.AddEquipAttrType >= (int)SytaLin.EEQUIP_ATTR_TYPE.IncCriticalRate &&
+				m_info.AddEquipAttrType <= (int)SytaLin.EEQUIP_ATTR_TYPE.IncAcquireEquipRatio)
 			{
 				if (m_info.RuneData > 0)
 				{
@@ -60,7 +60,7 @@ public class UIGemSlot : MonoBehaviour {
 					m_strStatPoint.text = (m_info.MinAttrValue / 100f).ToString("F1") + "~" + (m_info.MaxAttrValue / 100f).ToString("F1") + "%";
 				}
 			}
-			else if (m_info.AddEquipAttrType >= (int)EquipAdditionalType.ATTACK_SPEED)
+			else if (m_info.AddEquipAttrType >= (int)SytaLin.EEQUIP_ATTR_TYPE.DecSkillCoolTime)
 			{
 				if (m_info.RuneData > 0)
 				{

@@ -188,11 +188,11 @@ public class UIMailContents : UICustomCell
 						{
 							if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
 							{
-								iEquip eguiptmenInfo = null;
+								iEquip eguiptmenInfo;
 								StaticData.Instance.GetEquipments.TryGetValue(gInfo.Data, out eguiptmenInfo);
 
-								// The TryGetValue result is ignored, so an ID missing from static
-								// data leaves the out value null before this read.
+								// The TryGetValue result is ignored, so an ID missing from static data
+								// leaves a blank equipment here and grade 0.
 								grade = eguiptmenInfo.EquipGrade;
 							}
 							else
@@ -286,7 +286,7 @@ public class UIMailContents : UICustomCell
 			// 장비 일 경우
 			if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
 			{
-				iEquip equipInfo = null;
+				iEquip equipInfo;
 
 				if(StaticData.Instance.GetEquipments.TryGetValue(info.ItemID, out equipInfo) == true)
 				{
@@ -393,7 +393,7 @@ public class UIMailContents : UICustomCell
                             {
                                 if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
                                 {
-                                    iEquip equipInfo = null;
+                                    iEquip equipInfo;
                                     StaticData.Instance.GetEquipments.TryGetValue(gInfo.Data, out equipInfo);
 
                                     grade = equipInfo.EquipGrade;
@@ -413,7 +413,7 @@ public class UIMailContents : UICustomCell
                     // grade, only so the lookups below can pick a grade-based text and icon. Which
                     // entry is first depends on dictionary enumeration order. If no entry has that
                     // grade, ItemID keeps the coupon ID.
-                    iEquip equipInfo2 = null;
+                    iEquip equipInfo2;
                     StaticData.iMuhan_BT_Char charInfo2 = null;
 
                     // 장비일 경우

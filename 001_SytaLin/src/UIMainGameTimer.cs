@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using P31RestKit;
 using MuhanDefine;
 using SytaLin;
 

@@ -6,7 +6,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Collections.Generic;
 using System.Linq;
 using ICSharpCode.SharpZipLib.Zip;
-using P31RestKit;
 using SytaLin;
 
 /// <summary>

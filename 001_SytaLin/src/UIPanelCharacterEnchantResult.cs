@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using MuhanDefine;
 using SytaLin;
-using BaseNetwork;
 
 
 /// <summary>

@@ -6,7 +6,7 @@ using SytaLin;
 
 public class UIPanelCharacterInfo : UIPopupPanel {
 
-    public static iCharacterInfo _cinfo             = null;
+    public static iCharacterInfo _cinfo;
 
     public UILabel      m_strPartyNumber            = null;
     public GameObject[] m_joining                   = null;

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using MuhanDefine;
 using SytaLin;
-using BraveRix.Log;
 
 public class UIPanelCharacterSkill : UIPopupPanel 
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using ICSharpCode.SharpZipLib.Zip;
-using P31RestKit;
 using SytaLin;
 
 /// <summary>

@@ -17,7 +17,7 @@ public class UIPanelEquipContents : UICustomCell
 	public GameObject	m_objNew				= null;
 	
 	private GameMain	m_maingame				= null;
-	private iEquip		m_equip					= null;
+	private iEquip		m_equip;
 	private Vector3		m_touchpos				= Vector3.zero;
 	
 	void Awake()

@@ -649,7 +649,7 @@ public class UIPanelFriend : UIPopupPanel
 		
 		// A not-found error gets its own message and is checked before Result. It therefore takes
 		// priority even if Result were true.
-		if ( notify.ErrorCode == (int)EERROR.eError_NotFoundGameFriend)
+		if ( notify.ErrorCode == (int)eErrorCode.eErrorCode_Failed_InviteFriend_NotExistInviteFriend)
 		{
 			OpenMessageBox(Localization.instance.Get("InviteOnlyEx"), UIPanelMessageBox.MsgType.MB_OK, 0, null);
 		}

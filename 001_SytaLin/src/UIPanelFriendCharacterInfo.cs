@@ -1,5 +1,4 @@
 using MuhanDefine;
-using MuhanSqliteDb;
 using System;
 using UnityEngine;
 

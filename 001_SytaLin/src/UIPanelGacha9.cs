@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using SytaLin;
-using SytaLin.MuhanServer_NotifyHandler;
 using MuhanDefine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 
 using SytaLin;
-using SytaLin.MuhanServer_NotifyHandler;
 
 using MuhanDefine;
 

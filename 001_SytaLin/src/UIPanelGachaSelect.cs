@@ -5,11 +5,6 @@ using System.Collections.Generic;
 
 using MuhanDefine;
 using SytaLin;
-using Common;
-using Formula;
-using GalnevexPostmaster;
-using GalnevexMail;
-using GalnevexCTG.DataTable;
 
 /// <summary>
 /// Popup listing fixed-reward draw coupons in three tabs (0 character, 1 equipment, 2 gem) and

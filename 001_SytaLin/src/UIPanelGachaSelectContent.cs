@@ -3,11 +3,6 @@ using System;
 
 using MuhanDefine;
 using SytaLin;
-using Common;
-using Formula;
-using GalnevexPostmaster;
-using GalnevexMail;
-using GalnevexCTG.DataTable;
 
 /// <summary>
 /// One row in the coupon list; it shows the reward icon, type badge, name and remaining time.

@@ -119,7 +119,7 @@ public class UIPanelGameResult : UIPopupPanel {
                 }
                 else if (reserveReward.RewardType == 3)
                 {
-                    MuhanDefine.iCharacterInfo charInfo = null;
+                    MuhanDefine.iCharacterInfo charInfo;
                     if (StaticData.Instance.CreateCharacter(reserveReward.ItemID, out charInfo, 0))
                     {
                         tmprst.SendMessage("SerializeResult", charInfo, SendMessageOptions.DontRequireReceiver);
@@ -127,7 +127,7 @@ public class UIPanelGameResult : UIPopupPanel {
                 }
 				else
 				{
-                    MuhanDefine.iEquip equip = null;
+                    MuhanDefine.iEquip equip;
                     // The type check is repeated here because this branch also catches types 2 and
                     // 3 that fell through, plus any other type.
                     if (reserveReward.RewardType == 4 && StaticData.Instance.CreateEquipment(reserveReward.ItemID, out equip))

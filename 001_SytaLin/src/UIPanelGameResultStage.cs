@@ -300,13 +300,13 @@ public class UIPanelGameResultStage : UIPopupPanel
 				}
 				else if( info.RewardType == 3 )
 				{
-					iCharacterInfo cinfo = null;
+					iCharacterInfo cinfo;
 					if( StaticData.Instance.CreateCharacter( info.ItemID, out cinfo,info.ItemCnt ) )
 						go.SendMessage( "set_charinfo", cinfo, SendMessageOptions.DontRequireReceiver );
 				}
 				else if( info.RewardType == 4 )
 				{
-					iEquip einfo = null;
+					iEquip einfo;
 					if( StaticData.Instance.CreateEquipment( info.ItemID, out einfo ) )
 						go.SendMessage( "initialize", einfo, SendMessageOptions.DontRequireReceiver );
 				} else if( info.RewardType == 5 )

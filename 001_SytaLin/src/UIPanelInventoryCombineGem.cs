@@ -337,7 +337,7 @@ public class UIPanelInventoryCombineGem : UIPopupPanel
 
 	public override void ReponseMessageBox(int clickType)
 	{
-		if (clickType == (int)SytaLin.CEMessageBoxAns.MessageBoxAns_Ok )
+		if (clickType == (int)UIPanelMessageBox.MsgType.MB_OK )
 		{
 			// Attribute 100 is the combine confirmation set in onClickCombineGem.
 			if(UIPanelMessageBox.m_attribute == 100)

@@ -118,7 +118,7 @@ public class UIPanelInventoryEquipContents : UICustomCell
 		if(null != m_strStrengthen)
 		{
 			// Special type items hide both the reinforce label and its backing.
-			if(_equip.EquipType != (int)SytaLin.CEEquipType.EquipType_Special) // Type == Etc
+			if(_equip.EquipType != (int)SytaLin.EEQUIP_TYPE.eEquipType_Invalid) // Type == Etc
 			{
 				m_strStrengthen.gameObject.SetActive(true);
 				m_strStrengthen.text = "+" + _equip.ReinforceLvl.ToString();

@@ -2,9 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using TelvatiaDefine;
+using MuhanDefine;
 using SytaLin;
-using TelvatiaEnum;
 
 public class UIPanelInventoryItemList : UIPopupPanel
 {
@@ -44,7 +43,7 @@ public class UIPanelInventoryItemList : UIPopupPanel
 
 	GameMain m_maingame;
     int m_tabindex;
-	TelvatiaDefine.iRuneInfo m_SelectedGem;
+	MuhanDefine.iRuneInfo m_SelectedGem;
 
 	public int m_nSelectSlotIndex;
 
@@ -396,14 +395,14 @@ public class UIPanelInventoryItemList : UIPopupPanel
 
 		if(m_tabindex == 2)
 		{
-			TelvatiaDefine.iEquip _iEquip = UIPanelInventoryMain.Instance().GetInvenAddGem().GetEquipItem();
+			MuhanDefine.iEquip _iEquip = UIPanelInventoryMain.Instance().GetInvenAddGem().GetEquipItem();
 			if(_iEquip.Slot > -1)
 			{
-				for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrRune.Count; ++i)
+				for(int i=0; i<MuhanDefine.iLogin.Inst.ArrRune.Count; ++i)
 				{
 					iInvenItem invenItem = new iInvenItem();
 					invenItem.bIsEquipItem = false;
-					invenItem._iGem= TelvatiaDefine.iLogin.Inst.ArrRune[i];
+					invenItem._iGem= MuhanDefine.iLogin.Inst.ArrRune[i];
 					invenItem._iEquip.Slot = -1;
 					
 					if(_iEquip.EquipType == invenItem._iGem.EquipType)
@@ -414,11 +413,11 @@ public class UIPanelInventoryItemList : UIPopupPanel
 			}
 			else
 			{
-				for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrRune.Count; ++i)
+				for(int i=0; i<MuhanDefine.iLogin.Inst.ArrRune.Count; ++i)
 				{
 					iInvenItem invenItem = new iInvenItem();
 					invenItem.bIsEquipItem = false;
-					invenItem._iGem= TelvatiaDefine.iLogin.Inst.ArrRune[i];
+					invenItem._iGem= MuhanDefine.iLogin.Inst.ArrRune[i];
 					invenItem._iEquip.Slot = -1;
 					
 					m_arrEquips.Add(invenItem);
@@ -427,19 +426,19 @@ public class UIPanelInventoryItemList : UIPopupPanel
 		}
 		else if(m_tabindex == 1)
 		{
-			TelvatiaDefine.iRuneInfo _iGem = UIPanelInventoryMain.Instance().GetInvenAddGem().GetGemItem();
+			MuhanDefine.iRuneInfo _iGem = UIPanelInventoryMain.Instance().GetInvenAddGem().GetGemItem();
 			if(_iGem.Slot > -1)
 			{
-				for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrEquip.Count; ++i)
+				for(int i=0; i<MuhanDefine.iLogin.Inst.ArrEquip.Count; ++i)
 				{
 					iInvenItem invenItem = new iInvenItem();
 					invenItem.bIsEquipItem = true;
 					// CreateEquipment is used only as an existence check against static data. Its
 					// output is overwritten right away with the inventory entry, and items it
 					// rejects are left out.
-					if(StaticData.Instance.CreateEquipment(TelvatiaDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
+					if(StaticData.Instance.CreateEquipment(MuhanDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
 					{
-						invenItem._iEquip = TelvatiaDefine.iLogin.Inst.ArrEquip[i];
+						invenItem._iEquip = MuhanDefine.iLogin.Inst.ArrEquip[i];
 						invenItem._iGem.Slot = -1;
 						
 						if(_iGem.EquipType == invenItem._iEquip.EquipType && invenItem._iEquip.EquipGrade >= 4)
@@ -451,13 +450,13 @@ public class UIPanelInventoryItemList : UIPopupPanel
 			}
 			else
 			{
-				for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrEquip.Count; ++i)
+				for(int i=0; i<MuhanDefine.iLogin.Inst.ArrEquip.Count; ++i)
 				{
 					iInvenItem invenItem = new iInvenItem();
 					invenItem.bIsEquipItem = true;
-					if(StaticData.Instance.CreateEquipment(TelvatiaDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
+					if(StaticData.Instance.CreateEquipment(MuhanDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
 					{
-						invenItem._iEquip = TelvatiaDefine.iLogin.Inst.ArrEquip[i];
+						invenItem._iEquip = MuhanDefine.iLogin.Inst.ArrEquip[i];
 						invenItem._iGem.Slot = -1;
 						
 						if(invenItem._iEquip.EquipGrade >= 4)
@@ -483,18 +482,18 @@ public class UIPanelInventoryItemList : UIPopupPanel
 		// branches, gems at NightMare grade or above are left out.
 		if(nGrade > -1)
 		{
-			for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrRune.Count; ++i)
+			for(int i=0; i<MuhanDefine.iLogin.Inst.ArrRune.Count; ++i)
 			{
 				iInvenItem invenItem = new iInvenItem();
 				invenItem.bIsEquipItem = false;
 
-				if(TelvatiaDefine.iLogin.Inst.ArrRune[i].Grade < (int)ItemGradeNumber.NightMare)
+				if(MuhanDefine.iLogin.Inst.ArrRune[i].Grade < (int)ItemGradeNumber.NightMare)
 				{
-					if(TelvatiaDefine.iLogin.Inst.ArrRune[i].Grade == nGrade)
+					if(MuhanDefine.iLogin.Inst.ArrRune[i].Grade == nGrade)
 					{
-						if(TelvatiaDefine.iLogin.Inst.ArrRune[i].EquipType == nEquipType)
+						if(MuhanDefine.iLogin.Inst.ArrRune[i].EquipType == nEquipType)
 						{
-							invenItem._iGem= TelvatiaDefine.iLogin.Inst.ArrRune[i];
+							invenItem._iGem= MuhanDefine.iLogin.Inst.ArrRune[i];
 							invenItem._iEquip.Slot = -1;
 							
 							m_arrEquips.Add(invenItem);
@@ -505,14 +504,14 @@ public class UIPanelInventoryItemList : UIPopupPanel
 		}
 		else
 		{
-			for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrRune.Count; ++i)
+			for(int i=0; i<MuhanDefine.iLogin.Inst.ArrRune.Count; ++i)
 			{
 				iInvenItem invenItem = new iInvenItem();
 				invenItem.bIsEquipItem = false;
-				invenItem._iGem= TelvatiaDefine.iLogin.Inst.ArrRune[i];
+				invenItem._iGem= MuhanDefine.iLogin.Inst.ArrRune[i];
 				invenItem._iEquip.Slot = -1;
 
-				if(TelvatiaDefine.iLogin.Inst.ArrRune[i].Grade < (int)ItemGradeNumber.NightMare) { m_arrEquips.Add(invenItem); }
+				if(MuhanDefine.iLogin.Inst.ArrRune[i].Grade < (int)ItemGradeNumber.NightMare) { m_arrEquips.Add(invenItem); }
 			}								 
 		}
 	}
@@ -528,14 +527,14 @@ public class UIPanelInventoryItemList : UIPopupPanel
 		if(nGrade == -1)
 		{
 			{
-				for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrEquip.Count; ++i)
+				for(int i=0; i<MuhanDefine.iLogin.Inst.ArrEquip.Count; ++i)
 				{
 					iInvenItem invenItem = new iInvenItem();
 					invenItem.bIsEquipItem = true;
 					
-					if(StaticData.Instance.CreateEquipment(TelvatiaDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
+					if(StaticData.Instance.CreateEquipment(MuhanDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
 					{
-						invenItem._iEquip = TelvatiaDefine.iLogin.Inst.ArrEquip[i];
+						invenItem._iEquip = MuhanDefine.iLogin.Inst.ArrEquip[i];
 						invenItem._iGem.Slot = -1;
 						
 						m_arrEquips.Add(invenItem);
@@ -546,18 +545,18 @@ public class UIPanelInventoryItemList : UIPopupPanel
 		else
 		{
 			{
-				for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrEquip.Count; ++i)
+				for(int i=0; i<MuhanDefine.iLogin.Inst.ArrEquip.Count; ++i)
 				{
 					iInvenItem invenItem = new iInvenItem();
 					invenItem.bIsEquipItem = true;
 
-					if(TelvatiaDefine.iLogin.Inst.ArrEquip[i].EquipGrade == nGrade)
+					if(MuhanDefine.iLogin.Inst.ArrEquip[i].EquipGrade == nGrade)
 					{
-						if(TelvatiaDefine.iLogin.Inst.ArrEquip[i].ReinforceLvl >= 10)
+						if(MuhanDefine.iLogin.Inst.ArrEquip[i].ReinforceLvl >= 10)
 						{							
-							if(StaticData.Instance.CreateEquipment(TelvatiaDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
+							if(StaticData.Instance.CreateEquipment(MuhanDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
 							{
-								invenItem._iEquip = TelvatiaDefine.iLogin.Inst.ArrEquip[i];
+								invenItem._iEquip = MuhanDefine.iLogin.Inst.ArrEquip[i];
 								invenItem._iGem.Slot = -1;
 								
 								m_arrEquips.Add(invenItem);
@@ -577,13 +576,13 @@ public class UIPanelInventoryItemList : UIPopupPanel
 		// adds nothing.
 		if(m_tabindex == 0 || m_tabindex == 1)
 		{
-			for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrEquip.Count; ++i)
+			for(int i=0; i<MuhanDefine.iLogin.Inst.ArrEquip.Count; ++i)
 			{
 				iInvenItem invenItem = new iInvenItem();
 				invenItem.bIsEquipItem = true;
-				if(StaticData.Instance.CreateEquipment(TelvatiaDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
+				if(StaticData.Instance.CreateEquipment(MuhanDefine.iLogin.Inst.ArrEquip[i].ID, out invenItem._iEquip))
 				{
-					invenItem._iEquip = TelvatiaDefine.iLogin.Inst.ArrEquip[i];
+					invenItem._iEquip = MuhanDefine.iLogin.Inst.ArrEquip[i];
 					invenItem._iGem.Slot = -1;
 					
 					m_arrEquips.Add(invenItem);
@@ -593,11 +592,11 @@ public class UIPanelInventoryItemList : UIPopupPanel
 		
 		if(m_tabindex == 0 || m_tabindex == 2)
 		{
-			for(int i=0; i<TelvatiaDefine.iLogin.Inst.ArrRune.Count; ++i)
+			for(int i=0; i<MuhanDefine.iLogin.Inst.ArrRune.Count; ++i)
 			{
 				iInvenItem invenItem = new iInvenItem();
 				invenItem.bIsEquipItem = false;
-				invenItem._iGem= TelvatiaDefine.iLogin.Inst.ArrRune[i];
+				invenItem._iGem= MuhanDefine.iLogin.Inst.ArrRune[i];
 				invenItem._iEquip.Slot = -1;
 				
 				m_arrEquips.Add(invenItem);
@@ -923,7 +922,7 @@ public class UIPanelInventoryItemList : UIPopupPanel
 			m_BtnMaterialSell.SetActive(true);
 			m_SelectSellGroup.SetActive(false);
 			
-			Define.Instance.SetButtonEnable(m_BtnMaterialSell, (TelvatiaDefine.iLogin.Inst.EquipMaterialCnt > 0));
+			Define.Instance.SetButtonEnable(m_BtnMaterialSell, (MuhanDefine.iLogin.Inst.EquipMaterialCnt > 0));
 			SetMatCount();
             m_strItemCount.gameObject.SetActive(false);
 		}
@@ -960,7 +959,7 @@ public class UIPanelInventoryItemList : UIPopupPanel
 	{
 		// The "#,###" format gives an empty string for 0, so zero and negative counts are written
 		// out as "0".
-		m_strMatNum.text = TelvatiaDefine.iLogin.Inst.EquipMaterialCnt <= 0 ? "0" : TelvatiaDefine.iLogin.Inst.EquipMaterialCnt.ToString("#,###");
+		m_strMatNum.text = MuhanDefine.iLogin.Inst.EquipMaterialCnt <= 0 ? "0" : MuhanDefine.iLogin.Inst.EquipMaterialCnt.ToString("#,###");
 	}
 
 	public void SetTabBtn(InventoryPopupType eOpenPopupType)
@@ -1172,7 +1171,7 @@ public class UIPanelInventoryItemList : UIPopupPanel
 					iInvenItem _Item2 = cell.get_InvenItem();
 					// Vehicle equipment cannot be reinforced, so it is rejected with a message
 					// instead of being selected.
-					if ( _Item2._iEquip.EquipType != (int)AttachType.Vehicle )
+					if ( _Item2._iEquip.EquipType != (int)EEQUIP_TYPE.eEquipType_Vehicle )
 					{
 						SetSelectedOneSlotItem(0, ref m_PreSelectedEquipObj[0], ref cell.m_objSelected, ref _Item2);
 						

@@ -1,12 +1,9 @@
 using System;
 using UnityEngine;
-using MuhanRestClient;
 using SytaLin;
 using GarmeLia.Client;
 using GarmeLia.Common;
 using MuhanDefine;
-using MUHAN;
-using RestKit2;
 
 //인벤토리 메인 패널
 public class UIPanelInventoryMain : UIPopupPanel {
@@ -595,8 +592,8 @@ public class UIPanelInventoryMain : UIPopupPanel {
                 // 쿨타임 감소는 1/1000/, 비율은 1/100 적용
                 m_strStat1.text = Localization.instance.Get("Stat" + (_temp.EquipAttrType - 1));
 
-                if (_temp.EquipAttrType == (byte)SytaLin.EquipAttrType.DecSkillCoolTime
-                    || _temp.EquipAttrType == (byte)SytaLin.EquipAttrType.DecTeamChangeCoolTime) {
+                if (_temp.EquipAttrType == (byte)SytaLin.EEQUIP_ATTR_TYPE.DecSkillCoolTime
+                    || _temp.EquipAttrType == (byte)SytaLin.EEQUIP_ATTR_TYPE.DecTeamChargeCoolTime) {
                     // Cooldown values are stored in thousandths of a second, so 1500 is shown as
                     // 1.5 seconds. Other ratios are stored in hundredths, so 250 is shown as 2.5%.
                     float temp = (float)StatValue / 1000.0f;

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using MuhanDefine;
 using SytaLin;
-using MuhanRestClient;
 using GarmeLia.Client;
 using GarmeLia.Common;
-using RestKit2;
 
 // 장비 분해 창
 public class UIPanelInventoryPopupDevide : UIPopupPanel {
@@ -62,7 +60,7 @@ public class UIPanelInventoryPopupDevide : UIPopupPanel {
 		void SetEnter()
 		{
 				// The notice for the extra S-grade reward is shown for grade S and above.
-				m_SGradeMsg.SetActive(_Equip.EquipGrade >= (int)EquipGrade.S);
+				m_SGradeMsg.SetActive(_Equip.EquipGrade >= (int)ItemGradeNumber.Legendary);
 				m_EquipItemInfo.initialize(ref _Equip);
 				m_isEntered = false;
 				bIsClickClose = false;

@@ -680,15 +680,15 @@ public class UIPanelLegendCharacter : UIPopupPanel {
 
             // The server sends the new absolute balance, which replaces the local value rather
             // than being subtracted from it.
-            switch((SytaLin.EMoneyType)notify.eMoneyType)
+            switch((SytaLin.EMONEY_TYPE)notify.eMoneyType)
             {
-            case SytaLin.EMoneyType.EMT_DIAMOND:
+            case SytaLin.EMONEY_TYPE.eMoneyType_Diamond:
                 iLogin.Inst.Diamond = notify.int32MoneyAmount;
                 break;
-            case SytaLin.EMoneyType.EMT_GOLD:
+            case SytaLin.EMONEY_TYPE.eMoneyType_Gold:
                 iLogin.Inst.GameMoney = notify.int32MoneyAmount;
                 break;
-            case SytaLin.EMoneyType.EMT_SOCIALPOINT:
+            case SytaLin.EMONEY_TYPE.eMoneyType_SocialPoint:
                 iLogin.Inst.SocialPoint = notify.int32MoneyAmount;
                 break;
             default:

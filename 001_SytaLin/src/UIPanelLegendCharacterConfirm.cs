@@ -56,7 +56,7 @@ public class UIPanelLegendCharacterConfirm : UIPopupPanel {
 		StaticData.iMuhan_BT_Char findMuhanBaseChar;
 		// If the result character is missing from static data the labels keep their old text, but
 		// the OK button is still re-enabled below.
-		if (Singleton<StaticData>.Instance.GetMuhanCharacters.TryGetValue(_cinfo.ResultCharacterID, out findMuhanBaseChar)) {
+		if (StaticData.Instance.GetMuhanCharacters.TryGetValue(_cinfo.ResultCharacterID, out findMuhanBaseChar)) {
 			m_labelCharName.text = findMuhanBaseChar.CharName;
 			m_textureCharPortrait.mainTexture = Define.Instance.GetPortrait(findMuhanBaseChar.strID);
 			m_labelCost.text = _cinfo.CostValue.ToString("#,###");
@@ -191,11 +191,11 @@ public class UIPanelLegendCharacterConfirm : UIPopupPanel {
 			}
 			
 			int nChar = notify.cMakeCharInfo.i32CharID;
-			iCharacterInfo cmakeInfo = null;
+			iCharacterInfo cmakeInfo;
 			
 			// When the new hero cannot be built from static data the result panel is skipped, but
 			// currency and the top bar are still updated.
-			if(Singleton<StaticData>.Instance.CreateCharacter(nChar, out cmakeInfo) != false) {
+			if(StaticData.Instance.CreateCharacter(nChar, out cmakeInfo) != false) {
 				cmakeInfo.Slot = notify.cMakeCharInfo.i16Slot;
 				UIPanelCharacterMixResult._cinfo = cmakeInfo;
 				UIPanelCharacterMixResult._isSuccess = UIPanelCharacterMixResult.MixResultType.Success;
@@ -210,7 +210,7 @@ public class UIPanelLegendCharacterConfirm : UIPopupPanel {
 				UIPanelAnimActivity.InsertActivityTriggerScene (m_btnOK, "12CharacterMixResult");
 			}
 
-			MoneyType moneyType = notify.eMoneyType;
+			EMONEY_TYPE moneyType = notify.eMoneyType;
 			int nrqMoney = notify.int32MoneyAmount;
 			
 			// The reply carries the new balance, not a delta, so it overwrites the stored amount;

@@ -1,5 +1,5 @@
 using SytaLin;
-using TelvatiaDefine;
+using MuhanDefine;
 using UnityEngine;
 
 public class UIPanelMainActContents : UICustomCell

@@ -518,7 +518,7 @@ public class UIPanelMissionReward : UIPopupPanel
                     m = iLogin.Inst.ArrMissionInfo[i];
 
                     // 보상 받음으로 상태 처리 ~
-                    m.ProgressType = (int)EMISSION_STATUS.CLEAR_END;
+                    m.ProgressType = (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward;
 
                     // 배열 업데이트.
                     iLogin.Inst.ArrMissionInfo[i] = m;

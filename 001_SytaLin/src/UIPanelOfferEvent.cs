@@ -1,5 +1,6 @@
 using UnityEngine;
 using MuhanDefine;
+using SytaLin;
 
 public class UIPanelOfferEvent : MonoBehaviourObject 
 {

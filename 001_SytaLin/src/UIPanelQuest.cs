@@ -160,12 +160,12 @@ public class UIPanelQuest : UIPopupPanel
             MuhanDefine.iMission MissonInfo = iLogin.Inst.ArrMissionInfo[i];
             if (MissonInfo.MissionType != (int)MuhanDefine.MissionType.QUEST)
                 continue;
-            if (MissonInfo.ProgressType == (int)MuhanDefine.MissionProgressType.MISSION_ING)
+            if (MissonInfo.ProgressType == (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_Processing)
             {
                 if (m_CurMission.MissionID > 0) m_NextMission = MissonInfo;
                 else m_CurMission = MissonInfo;
             }
-            else if (MissonInfo.ProgressType == (int)MuhanDefine.MissionProgressType.MISSION_COMPLETE)
+            else if (MissonInfo.ProgressType == (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete)
             {
                 if (m_CurMission.MissionID > 0)
                 {
@@ -240,12 +240,12 @@ public class UIPanelQuest : UIPopupPanel
         
         SetReward(piMission.RewardItemID, piMission.RewardPaymentType, piMission.RewardCnt);
 
-        if (piMission.ProgressType == (int)MuhanDefine.MissionProgressType.MISSION_ING)
+        if (piMission.ProgressType == (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_Processing)
         {
             Define.Instance.SetButtonEnable(m_BtnClaim, false);
             m_ObjCompleteQuest.SetActive(false);
         }
-        else if (piMission.ProgressType == (int)MuhanDefine.MissionProgressType.MISSION_COMPLETE)
+        else if (piMission.ProgressType == (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete)
         {
             Define.Instance.SetButtonEnable(m_BtnClaim, true);
             m_ObjCompleteQuest.SetActive(true);

@@ -107,7 +107,7 @@ public class UIPanelRank : UIPopupPanel
     /// </summary>
     public override void ReponseMessageBox(int clickType)
     {
-        if ((int)UIPanelMessageBox.MessageBoxType.OK == clickType)
+        if ((int)UIPanelMessageBox.MsgType.MB_OK == clickType)
         {
             if (UIPanelMessageBox.m_attribute == (int)MuhanDefine.MessageBoxType.PvPPlayCntCharge)
             {

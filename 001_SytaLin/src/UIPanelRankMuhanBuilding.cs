@@ -305,7 +305,7 @@ public class UIPanelRankMuhanBuilding : UIPopupPanel
             iInifityPvEReward reward = m_listReward[index];
             switch (reward.PaymentType)
             {
-                case PaymentType.GAME_MONEY:
+                case (int)SytaLin.EPAYMENT_TYPE.ePaymentType_Gold:
                     // 금화 
                     UIRewardContents objGameMoney = Instantiate(m_objRewardGameMoney) as UIRewardContents;
                     m_listTempObj.Add(objGameMoney.gameObject);
@@ -317,7 +317,7 @@ public class UIPanelRankMuhanBuilding : UIPopupPanel
                     m_queueParticle.Enqueue(m_particleGold[index]);
                     break;
 
-                case PaymentType.CHAR_ID:
+                case (int)SytaLin.EPAYMENT_TYPE.ePaymentType_Char:
                     // 무한이벤트..에서는 DB에 등록해놓은..masterid로 이루어진..
                     // midseq 가 지급된다.
                     int masterid = reward.Value;
@@ -339,7 +339,7 @@ public class UIPanelRankMuhanBuilding : UIPopupPanel
                     }
                     break;
 
-                case PaymentType.ITEM_ID:
+                case (int)SytaLin.EPAYMENT_TYPE.ePaymentType_EquipItem:
                     // masterid로 이루어진.. gid가 지급된다.
                     int gid = reward.Value;
                     iEquip equip;

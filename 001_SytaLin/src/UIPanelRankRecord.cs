@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using MuhanDefine;
-using P31RestKit;
 using GarmeLia.Common;
 using GarmeLia.Client;
 using SytaLin;

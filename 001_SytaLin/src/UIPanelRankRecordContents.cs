@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GarmeLia.Common;
-using P31RestKit;
 using GarmeLia.Client;
 using SytaLin;
 using MuhanDefine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using P31RestKit;
 using GarmeLia.Common;
 using GarmeLia.Client;
 using MuhanDefine;

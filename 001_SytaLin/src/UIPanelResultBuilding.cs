@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using SytaLin;
-using P31RestKit;
 using MuhanDefine;
 
 public class UIPanelResultBuilding : UIPopupPanel

@@ -65,7 +65,7 @@ public class UIPanelResultHalf : MonoBehaviourObject
             {
                 if ( info.ClearNPCStep == (clearNPCIndex-1) )
                 {
-	                if (info.RewardType == (int) SytaLin.RewardType.RT_PURE_GOLD || info.RewardType == (int) SytaLin.RewardType.RT_PURE_EXP)
+	                if (info.RewardType == (int) SytaLin.EREWARD_TYPE.eRewardType_StageGold || info.RewardType == (int) SytaLin.EREWARD_TYPE.eRewardType_StagePlayerExp)
 		                break;
 		
                     fHave = true;

@@ -1,6 +1,5 @@
 using SytaLin;
 using MuhanDefine;
-using P31RestKit;
 using System.Collections.Generic;
 using UnityEngine;
 

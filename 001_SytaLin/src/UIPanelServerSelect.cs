@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using TelvatiaDefine;
+using MuhanDefine;
 using SytaLin;
 using Facebook;
 

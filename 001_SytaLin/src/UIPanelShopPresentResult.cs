@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-using TelvatiaDefine;
+using MuhanDefine;
 using SytaLin;
 using GarmeLia.Common;
 public class UIPanelShopPresentResult : UIPopupPanel
@@ -25,7 +25,7 @@ public class UIPanelShopPresentResult : UIPopupPanel
 		m_panel_msgbox = m_maingame.m_panel_msgbox;
 		m_panel_loading = m_maingame.m_panel_loading;
 		
-		TelvatiaDefine.Define.Instance.AddClickEventListener(m_BtnOK, onClickOK);
+		MuhanDefine.Define.Instance.AddClickEventListener(m_BtnOK, onClickOK);
 	}
 	public override void ReponseMessageBox(int clickType)
 	{
@@ -48,7 +48,7 @@ public class UIPanelShopPresentResult : UIPopupPanel
 						
 					// Shows whatever is cached locally now; OnProfileLoadComplete replaces it once
 					// the download arrives.
-					m_texProfile.mainTexture = TelvatiaDefine.Define.Instance.GetProfileImageFromLocal(m_strProfileURL, new WWWImageManager.CallbackLoadComplete(OnProfileLoadComplete));
+					m_texProfile.mainTexture = MuhanDefine.Define.Instance.GetProfileImageFromLocal(m_strProfileURL, new WWWImageManager.CallbackLoadComplete(OnProfileLoadComplete));
 					break;
 				}
 			}
@@ -67,7 +67,7 @@ public class UIPanelShopPresentResult : UIPopupPanel
 
 		m_texProfile.mainTexture = wwwObject.Texture;
 
-		TelvatiaDefine.Define.Instance.saveProfileImageToLocal(m_strProfileURL, wwwObject.Texture);
+		MuhanDefine.Define.Instance.saveProfileImageToLocal(m_strProfileURL, wwwObject.Texture);
 	}
 	public override void ExitPanel()
 	{

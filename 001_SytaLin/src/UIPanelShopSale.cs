@@ -1,5 +1,5 @@
 using UnityEngine;
-using TelvatiaDefine;
+using MuhanDefine;
 using System;
 
 /// <summary>

@@ -36,7 +36,7 @@ public class UIPanelTop50Contents : UICustomCell
 		{
 			for(int i = 0; i < 5; i++)
 			{
-				iCharacterInfo charInfo = null;
+				iCharacterInfo charInfo;
 				
 				// A member whose ID cannot be created is skipped and keeps whatever that slot
 				// showed before.

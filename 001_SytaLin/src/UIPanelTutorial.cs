@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using SytaLin;
-using TelvatiaDefine;
+using MuhanDefine;
 
 public class UIPanelTutorial : UIPopupPanel
 {
@@ -327,8 +327,8 @@ public class UIPanelTutorial : UIPopupPanel
 		iCharacterInfo cinfo;
 		if (StaticData.Instance.CreateCharacter(idnr, out cinfo, grade))
 		{
-			StaticData.iTelvatia_BT_Char charInfo;
-			if (grade > 0 && StaticData.Instance.GetTelvatia_BT_Char(idnr, out charInfo))
+			StaticData.iMuhan_BT_Char charInfo;
+			if (grade > 0 && StaticData.Instance.GetMuhan_BT_Char(idnr, out charInfo))
 			{
 				cinfo.Skill = GameMain.SetSkillSort(charInfo, cinfo);
 			}
@@ -1615,7 +1615,7 @@ public class UIPanelTutorial : UIPopupPanel
 	/// </summary>
 	IEnumerator ProgressTutorialPacket(int cpage)
 	{
-		WebClient.Instance.EventDelegate.OnProgressTutorial = new TelvatiaServer_NotifyHandler.EventHandler_ProgressTutorial(ProgressTutorialCallback);
+		WebClient.Instance.EventDelegate.OnProgressTutorial = new MuhanServer_NotifyHandler.EventHandler_ProgressTutorial(ProgressTutorialCallback);
 		CProgressTutorialRequest pRequest = new CProgressTutorialRequest();
 		pRequest.i32TutorialID = cpage;
 		WebClient.Instance.Command.ProgressTutorial(pRequest);

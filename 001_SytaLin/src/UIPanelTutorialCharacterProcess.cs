@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using MuhanFramework;
 using MuhanDefine;
 using SytaLin;
-using GalnevexSocket;
 
 /// <summary>
 /// Reveal popup for a recruited character; when its animation ends it closes itself through the
@@ -14,7 +12,7 @@ public class UIPanelTutorialCharacterProcess : UIPopupPanel
 	/// <summary>
 	/// Must be set before EnterPanel, which hands it on to UIPanelCharacterMixResult.
 	/// </summary>
-	public static MuhanDefine.iCharacterInfo _cinfo = null;
+	public static MuhanDefine.iCharacterInfo _cinfo;
 	
 	private GameMain m_maingame = null;
 	public GameObject m_BtnAutoClose = null;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using MuhanDefine;
-using MuhanFramework;
 using SytaLin;
-using GalnevexSocket;
 
 
 public class UIPanelTutorialHelp : UIPopupPanel

@@ -1,5 +1,4 @@
 using UnityEngine;
-using boomlagoon.JSON;
 
 /// <summary>
 /// 인게임 튜토리얼 UI를 조정하는 스크립트

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using MuhanFramework;
 using MuhanDefine;
 using SytaLin;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
-using TelvatiaDefine;
+using MuhanDefine;
+using SytaLin;
 using Facebook;
 
 /// <summary>

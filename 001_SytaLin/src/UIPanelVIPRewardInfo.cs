@@ -69,7 +69,7 @@ public class UIPanelVIPRewardInfo : UIPopupPanel {
 
 		// The next level's entry supplies the point target; with no such entry the player is
 		// treated as at max level.
-		if (Singleton<StaticData>.Instance.GetVIPRewardInfo.TryGetValue (iLogin.Inst.vipInfo.u8VIPLvl + 1, out vipInfo)) {
+		if (StaticData.Instance.GetVIPRewardInfo.TryGetValue (iLogin.Inst.vipInfo.u8VIPLvl + 1, out vipInfo)) {
 			vipNextLevelPoint = vipInfo.RequiredPoint;
 			m_strPointOnSlideBar.text = iLogin.Inst.vipInfo.i32VIPPoint.ToString () + " / " + vipNextLevelPoint.ToString ();
 			// Fill ratio is current points over the next level's requirement, e.g. 150 of 600
@@ -90,20 +90,20 @@ public class UIPanelVIPRewardInfo : UIPopupPanel {
 	void setupVipRewardsInfo(int VipLevel) {
 		m_selectedVipLevel = VipLevel;
 		iVIPRewardInfo vipInfo;
-		if (Singleton<StaticData>.Instance.GetVIPRewardInfo.TryGetValue (VipLevel, out vipInfo)) {
+		if (StaticData.Instance.GetVIPRewardInfo.TryGetValue (VipLevel, out vipInfo)) {
 			m_dragPanel.ResetPosition();
 			m_strRewardTitle.text = Localization.instance.Get ("VipRewardTitle", VipLevel);
 			m_strPrevLevelButton.gameObject.SetActive(VipLevel > 0);
 			// This label test and the one for m_BtnNext use different bounds, so the label can
 			// stay visible while the button is hidden.
-			m_strNextLevelButton.gameObject.SetActive(VipLevel <= (Singleton<StaticData>.Instance.GetVIPRewardInfo.Count + 1));
+			m_strNextLevelButton.gameObject.SetActive(VipLevel <= (StaticData.Instance.GetVIPRewardInfo.Count + 1));
 			m_strPrevLevelButton.text = Localization.instance.Get("VIPLower", VipLevel > 0 ? VipLevel - 1 : 0);
-			m_strNextLevelButton.text = Localization.instance.Get("VIPHigher", VipLevel < Singleton<StaticData>.Instance.GetVIPRewardInfo.Count ? VipLevel + 1 : VipLevel);
+			m_strNextLevelButton.text = Localization.instance.Get("VIPHigher", VipLevel < StaticData.Instance.GetVIPRewardInfo.Count ? VipLevel + 1 : VipLevel);
 			
 			m_BtnPrev.SetActive(VipLevel > 0);
 			// Next is shown only below Count - 1, which assumes levels are numbered from 0 with no
 			// gaps.
-			m_BtnNext.SetActive(VipLevel < Singleton<StaticData>.Instance.GetVIPRewardInfo.Count - 1);
+			m_BtnNext.SetActive(VipLevel < StaticData.Instance.GetVIPRewardInfo.Count - 1);
 
 			string buf = string.Empty;
 			buf += Localization.instance.Get("VipDailyRewardGold", vipInfo.RewardGold);
@@ -111,37 +111,37 @@ public class UIPanelVIPRewardInfo : UIPopupPanel {
 			// the gold line starts with a newline.
 			if(vipInfo.DailyCoupon1Cnt > 0) {
 				buf += "\n";
-				iCoupon cinfo = Singleton<StaticData>.Instance.GetCoupon(vipInfo.DailyCouponID1);
+				iCoupon cinfo = StaticData.Instance.GetCoupon(vipInfo.DailyCouponID1);
 				string strCoupnName = Localization.instance.Get (cinfo.CodeName);
 				buf += Localization.instance.Get("VipDailyRewardCoupon", strCoupnName, vipInfo.DailyCoupon1Cnt);
 			}
 			if(vipInfo.DailyCoupon2Cnt > 0) {
 				buf += "\n";
-				iCoupon cinfo = Singleton<StaticData>.Instance.GetCoupon(vipInfo.DailyCouponID2);
+				iCoupon cinfo = StaticData.Instance.GetCoupon(vipInfo.DailyCouponID2);
 				string strCoupnName = Localization.instance.Get (cinfo.CodeName);
 				buf += Localization.instance.Get("VipDailyRewardCoupon", strCoupnName, vipInfo.DailyCoupon2Cnt);
 			}
 			if(vipInfo.DailyCoupon3Cnt > 0) {
 				buf += "\n";
-				iCoupon cinfo = Singleton<StaticData>.Instance.GetCoupon(vipInfo.DailyCouponID3);
+				iCoupon cinfo = StaticData.Instance.GetCoupon(vipInfo.DailyCouponID3);
 				string strCoupnName = Localization.instance.Get (cinfo.CodeName);
 				buf += Localization.instance.Get("VipDailyRewardCoupon", strCoupnName, vipInfo.DailyCoupon3Cnt);
 			}
 			if(vipInfo.DailyCoupon4Cnt > 0) {
 				buf += "\n";
-				iCoupon cinfo = Singleton<StaticData>.Instance.GetCoupon(vipInfo.DailyCouponID4);
+				iCoupon cinfo = StaticData.Instance.GetCoupon(vipInfo.DailyCouponID4);
 				string strCoupnName = Localization.instance.Get (cinfo.CodeName);
 				buf += Localization.instance.Get("VipDailyRewardCoupon", strCoupnName, vipInfo.DailyCoupon4Cnt);
 			}
 			if(vipInfo.DailyCoupon5Cnt > 0) {
 				buf += "\n";
-				iCoupon cinfo = Singleton<StaticData>.Instance.GetCoupon(vipInfo.DailyCouponID5);
+				iCoupon cinfo = StaticData.Instance.GetCoupon(vipInfo.DailyCouponID5);
 				string strCoupnName = Localization.instance.Get (cinfo.CodeName);
 				buf += Localization.instance.Get("VipDailyRewardCoupon", strCoupnName, vipInfo.DailyCoupon5Cnt);
 			}
 			if(vipInfo.DailyCoupon6Cnt > 0) {
 				buf += "\n";
-				iCoupon cinfo = Singleton<StaticData>.Instance.GetCoupon(vipInfo.DailyCouponID6);
+				iCoupon cinfo = StaticData.Instance.GetCoupon(vipInfo.DailyCouponID6);
 				string strCoupnName = Localization.instance.Get (cinfo.CodeName);
 				buf += Localization.instance.Get("VipDailyRewardCoupon", strCoupnName, vipInfo.DailyCoupon6Cnt);
 			}

@@ -64,7 +64,7 @@ public class UIPanelVIPToday : UIPopupPanel {
 		iVIPRewardInfo rewardInfo;
 		// The lookup result is not checked, so a level missing from static data leaves rewardInfo
 		// at its default.
-		Singleton<StaticData>.Instance.GetVIPRewardInfo.TryGetValue (vipLevel, out rewardInfo);
+		StaticData.Instance.GetVIPRewardInfo.TryGetValue (vipLevel, out rewardInfo);
 		// All slots are hidden first so that only coupons with a positive count show; the arrays
 		// need at least 3 entries.
 		for (int i = 0; i < 3; i++) {

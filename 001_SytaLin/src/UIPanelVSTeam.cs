@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using MuhanDefine;
 using SytaLin;
-using SytaLin.GarmeLia;
 
 public class UIPanelVSTeam : UIPopupPanel {
 	public static int _SelectMode = 0;

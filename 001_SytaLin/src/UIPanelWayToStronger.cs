@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TelvatiaDefine;
+using MuhanDefine;
 
 /// <summary>
 /// Popup that picks one random tip on strengthening the team from the actions the player can

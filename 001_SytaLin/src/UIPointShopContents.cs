@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using SytaLin;
-using TelvatiaDefine;
+using MuhanDefine;
 public class UIPointShopContents : UICustomCell
 {
 	public GameObject 	m_BtnBuy;
@@ -21,7 +21,7 @@ public class UIPointShopContents : UICustomCell
 	{					    
 		m_maingame = GameMain.GetGameMain();
 		
-		TelvatiaDefine.Define.Instance.AddClickEventListener(m_BtnBuy, onClickBuy);
+		MuhanDefine.Define.Instance.AddClickEventListener(m_BtnBuy, onClickBuy);
 	}
 	void OnEnable()
 	{
@@ -57,7 +57,7 @@ public class UIPointShopContents : UICustomCell
 		
 		if (m_info.CouponID > 0)
 		{
-			m_mainicon.mainTexture = TelvatiaDefine.Define.Instance.LoadTextureFromAssetBundle(filename + m_info.ID + ".png", "ShopIconData.ab");
+			m_mainicon.mainTexture = MuhanDefine.Define.Instance.LoadTextureFromAssetBundle(filename + m_info.ID + ".png", "ShopIconData.ab");
 			m_strHead.text = Localization.instance.Get(m_info.CodeName);
 			m_strComment.text = Localization.instance.Get(m_info.DescKey);
 		}
@@ -71,13 +71,13 @@ public class UIPointShopContents : UICustomCell
 			
 			// Buff items use the icon four IDs above their own, so ID 2 loads "Arena_6.png" or
 			// "Deathmatch_6.png".
-			m_mainicon.mainTexture = TelvatiaDefine.Define.Instance.LoadTextureFromAssetBundle(filename + (m_info.ID + 4) + ".png", "ShopIconData.ab");
+			m_mainicon.mainTexture = MuhanDefine.Define.Instance.LoadTextureFromAssetBundle(filename + (m_info.ID + 4) + ".png", "ShopIconData.ab");
 			m_strHead.text = Localization.instance.Get(m_info.CodeName, buflvl);
 			m_strComment.text = Localization.instance.Get(m_info.DescKey, buffvalue);
 			
 			// 30레벨 이상이면 구매불가...
 			if (buflvl >= 30)
-				TelvatiaDefine.Define.Instance.SetButtonEnable(m_BtnBuy, false);
+				MuhanDefine.Define.Instance.SetButtonEnable(m_BtnBuy, false);
 		}
 		
 		// 데스매치상점일때

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using MuhanDefine;
-using GarmeLia.Protocol;
 
 using GarmeLia.Client;
 

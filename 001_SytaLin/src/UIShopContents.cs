@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using StringUrlEncoding;
 using GarmeLia.Common;
 using SytaLin;
 using BraveRix;
-using StaticDefine;
-using TelvatiaDefine;
-using Galnevex.Crypto;
+using MuhanDefine;
 public class UIShopContents : MonoBehaviour
 {
 	public UILabel				m_strGameMoney;
@@ -51,8 +48,8 @@ public class UIShopContents : MonoBehaviour
 	{					    
 		m_maingame = GameMain.GetGameMain();
 		
-		TelvatiaDefine.Define.Instance.AddClickEventListener(m_BtnBuy, onClickBuy);
-		TelvatiaDefine.Define.Instance.AddClickEventListener(m_BtnBuyConfirm, onClickBuyConfirmOK);
+		MuhanDefine.Define.Instance.AddClickEventListener(m_BtnBuy, onClickBuy);
+		MuhanDefine.Define.Instance.AddClickEventListener(m_BtnBuyConfirm, onClickBuyConfirmOK);
 	}
 	void	OnEnable()
 	{
@@ -230,7 +227,7 @@ public class UIShopContents : MonoBehaviour
 				m_goldicon.spriteName = get_goldsprite(datas.MoneyType);
 				m_goldicon.MakePixelPerfect();
 				
-				m_mainicon.mainTexture = TelvatiaDefine.Define.Instance.LoadTextureFromAssetBundle("Shop_" + datas.ID + ".png", "ShopIconData.ab");
+				m_mainicon.mainTexture = MuhanDefine.Define.Instance.LoadTextureFromAssetBundle("Shop_" + datas.ID + ".png", "ShopIconData.ab");
 				
 				// Forced-free pricing applies only to character item 101, and only through the
 				// label text, which buy_item_moneystatue checks for "Free".
@@ -254,7 +251,7 @@ public class UIShopContents : MonoBehaviour
 				m_goldicon.spriteName = get_goldsprite(datas.MoneyType);
 				m_goldicon.MakePixelPerfect();
 				
-				m_mainicon.mainTexture = TelvatiaDefine.Define.Instance.LoadTextureFromAssetBundle("Shop_" + datas.ID + ".png", "ShopIconData.ab");
+				m_mainicon.mainTexture = MuhanDefine.Define.Instance.LoadTextureFromAssetBundle("Shop_" + datas.ID + ".png", "ShopIconData.ab");
 				
 				SetContentsMark(datas);
 				
@@ -272,7 +269,7 @@ public class UIShopContents : MonoBehaviour
 				m_goldicon.MakePixelPerfect();
 				
 				string fileheader = "Shop_";
-				int event_shopstone = TelvatiaDefine.Define.Instance.ExternValue.GetInt32("ShopCashEvent");
+				int event_shopstone = MuhanDefine.Define.Instance.ExternValue.GetInt32("ShopCashEvent");
 				// Event value 2 or 3 picks a prefixed icon variant; other values keep the plain
 				// "Shop_" icon.
 				if (event_shopstone == 2)
@@ -280,11 +277,11 @@ public class UIShopContents : MonoBehaviour
 				else if (event_shopstone == 3)
 					fileheader = "x2_" + fileheader;
 					
-				m_mainicon.mainTexture = TelvatiaDefine.Define.Instance.LoadTextureFromAssetBundle(fileheader + datas.ID + ".png", "ShopIconData.ab");
+				m_mainicon.mainTexture = MuhanDefine.Define.Instance.LoadTextureFromAssetBundle(fileheader + datas.ID + ".png", "ShopIconData.ab");
 				
 				if (m_strCurrency != null)
 				{
-					m_strCurrency.text = TelvatiaDefine.Define.Instance.GetCurrency(true);
+					m_strCurrency.text = MuhanDefine.Define.Instance.GetCurrency(true);
 				}
 				SetContentsMark(datas);
 
@@ -304,13 +301,13 @@ public class UIShopContents : MonoBehaviour
 				m_goldicon.MakePixelPerfect();
 				
 				string fileheader = "Shop_";
-				int event_shopstone = TelvatiaDefine.Define.Instance.ExternValue.GetInt32("ShopGoldEvent");
+				int event_shopstone = MuhanDefine.Define.Instance.ExternValue.GetInt32("ShopGoldEvent");
 				if (event_shopstone == 2)
 					fileheader = "x1_" + fileheader;
 				else if (event_shopstone == 3)
 					fileheader = "x2_" + fileheader;
 					
-				m_mainicon.mainTexture = TelvatiaDefine.Define.Instance.LoadTextureFromAssetBundle(fileheader + datas.ID + ".png", "ShopIconData.ab");
+				m_mainicon.mainTexture = MuhanDefine.Define.Instance.LoadTextureFromAssetBundle(fileheader + datas.ID + ".png", "ShopIconData.ab");
 				
 				SetContentsMark(datas);
 
@@ -327,7 +324,7 @@ public class UIShopContents : MonoBehaviour
 				m_goldicon.spriteName = get_goldsprite(datas.MoneyType);
 				m_goldicon.MakePixelPerfect();
 				
-				m_mainicon.mainTexture = TelvatiaDefine.Define.Instance.LoadTextureFromAssetBundle("Shop_" + datas.ID + ".png", "ShopIconData.ab");
+				m_mainicon.mainTexture = MuhanDefine.Define.Instance.LoadTextureFromAssetBundle("Shop_" + datas.ID + ".png", "ShopIconData.ab");
 
 				SetContentsMark(datas);
 
@@ -346,11 +343,11 @@ public class UIShopContents : MonoBehaviour
 
 				string fileheader = "Shop_";
 				
-				m_mainicon.mainTexture = TelvatiaDefine.Define.Instance.LoadTextureFromAssetBundle(fileheader + datas.ID + ".png", "ShopIconData.ab");
+				m_mainicon.mainTexture = MuhanDefine.Define.Instance.LoadTextureFromAssetBundle(fileheader + datas.ID + ".png", "ShopIconData.ab");
 
 				if (m_strCurrency != null)
 				{
-					m_strCurrency.text = TelvatiaDefine.Define.Instance.GetCurrency(true);
+					m_strCurrency.text = MuhanDefine.Define.Instance.GetCurrency(true);
 				}
 
 				SetContentsMark(datas);
@@ -360,7 +357,7 @@ public class UIShopContents : MonoBehaviour
 				
 				// One-time special items stay disabled after purchase through isPurchased, which
 				// SetBuyButtonPurchased sets.
-				TelvatiaDefine.Define.Instance.SetButtonEnable(m_BtnBuy, !datas.isPurchased);
+				MuhanDefine.Define.Instance.SetButtonEnable(m_BtnBuy, !datas.isPurchased);
 			}
 			break;
 		}
@@ -432,10 +429,10 @@ public class UIShopContents : MonoBehaviour
 		if (m_category == 0)
 			return;
 
-		TelvatiaDefine.iShopItem datas;
+		MuhanDefine.iShopItem datas;
 
 		// 카테고리 6,6(SpecialShop)은 광고버튼은 분리되었으므로(optimaze - 아래 if문 체크..) 비용검사 습합처리한다..
-		datas = new TelvatiaDefine.iShopItem();
+		datas = new MuhanDefine.iShopItem();
 		
 		if (m_category == 1) // UITYPE.Shop _ "Content_Char"				// 캐릭터
 		{
@@ -527,13 +524,13 @@ public class UIShopContents : MonoBehaviour
 			break;
 		case 1: // UITYPE.Shop _ "Content_Char"				// 캐릭터
 			// A full character roster blocks the purchase before any money check.
-			if (iLogin.Inst.ArrChars.Count >= TelvatiaDefine.Define.Instance.MaxCharacterCount)
+			if (iLogin.Inst.ArrChars.Count >= MuhanDefine.Define.Instance.MaxCharacterCount)
 			{
 				m_maingame.OpenMessageBox(Localization.instance.Get("NotCharBuy"), UIPanelMessageBox.MsgType.MB_OK, 0, null);
 			}
 			else
 			{
-				TelvatiaDefine.iShopItem datas = StaticData.Instance.GetHiringShop[UIPanelShopConfirm._Kind];
+				MuhanDefine.iShopItem datas = StaticData.Instance.GetHiringShop[UIPanelShopConfirm._Kind];
 				
 				bool checkBuyMoney = buy_item_moneystatue(datas.MoneyType, datas.Cost);
 				if (checkBuyMoney)
@@ -570,11 +567,11 @@ public class UIShopContents : MonoBehaviour
 			{
 				// Runes and equipment have separate inventory limits; a negative IsRune checks
 				// neither.
-				checkCapacity = TelvatiaDefine.iLogin.Inst.ArrRune.Count >= TelvatiaDefine.Define.Instance.MaxRuneInvCount;
+				checkCapacity = MuhanDefine.iLogin.Inst.ArrRune.Count >= MuhanDefine.Define.Instance.MaxRuneInvCount;
 			}
 			else if (data.IsRune == 0)
 			{
-				checkCapacity = TelvatiaDefine.iLogin.Inst.ArrEquip.Count >= TelvatiaDefine.Define.Instance.MaxEquipmentCount;
+				checkCapacity = MuhanDefine.iLogin.Inst.ArrEquip.Count >= MuhanDefine.Define.Instance.MaxEquipmentCount;
 			}
 			
 			if (checkCapacity)
@@ -653,7 +650,7 @@ public class UIShopContents : MonoBehaviour
 		{
 			baseData.isPurchased = true;
 			StaticData.Instance.GetSpecialShop[m_kind] = baseData;
-			TelvatiaDefine.Define.Instance.SetButtonEnable(m_BtnBuy, !baseData.isPurchased);
+			MuhanDefine.Define.Instance.SetButtonEnable(m_BtnBuy, !baseData.isPurchased);
 		}
 	}
 
@@ -668,7 +665,7 @@ public class UIShopContents : MonoBehaviour
 
 		if(notify.Result == true)
 		{
-			TelvatiaDefine.iLogin.Inst.IsPurchased = true;
+			MuhanDefine.iLogin.Inst.IsPurchased = true;
     
 			UIPanelShop uipanelShop = UnityEngine.GameObject.FindObjectOfType<UIPanelShop>() as UIPanelShop;
 			if(uipanelShop != null)
@@ -680,17 +677,17 @@ public class UIShopContents : MonoBehaviour
 
 			// -1 means no mail count was sent, so the cached count is kept.
 			if(notify.i16MailCnt > -1)
-				TelvatiaDefine.iLogin.Inst.MailCnt = notify.i16MailCnt;
+				MuhanDefine.iLogin.Inst.MailCnt = notify.i16MailCnt;
 				
 			// A negative VIP point value means no VIP update; otherwise the player is marked VIP
 			// and the three CPM flags are cleared.
 			if(notify.i32VIPPoint >= 0)
 			{
-				TelvatiaDefine.iLogin.Inst.vipInfo.u8VIPLvl = notify.u8VIPLvl;
-				TelvatiaDefine.iLogin.Inst.vipInfo.i32VIPPoint = notify.i32VIPPoint;
-				TelvatiaDefine.iLogin.Inst.IsNotVIP = false;
+				MuhanDefine.iLogin.Inst.vipInfo.u8VIPLvl = notify.u8VIPLvl;
+				MuhanDefine.iLogin.Inst.vipInfo.i32VIPPoint = notify.i32VIPPoint;
+				MuhanDefine.iLogin.Inst.IsNotVIP = false;
 				
-				TelvatiaDefine.iLogin.Inst.IsCPM_Full = TelvatiaDefine.iLogin.Inst.IsCPM_StageEnd = TelvatiaDefine.iLogin.Inst.IsCPM_Mission = false;
+				MuhanDefine.iLogin.Inst.IsCPM_Full = MuhanDefine.iLogin.Inst.IsCPM_StageEnd = MuhanDefine.iLogin.Inst.IsCPM_Mission = false;
 			}
 			
 			if(m_category == 6) 

@@ -19,5 +19,14 @@ namespace SytaLin
 
         [JsonProperty("C03")]
         public int i32CharID; // 대표 캐릭터 ID
+
+        [JsonProperty("C04")]
+        public byte u8CurGrade;
+
+        [JsonProperty("C05")]
+        public byte u8ReinforceLvl;
+
+        [JsonProperty("C06")]
+        public bool bIsAwakening;
     }
 }

@@ -2,6 +2,7 @@ namespace SytaLin
 {
     using Newtonsoft.Json;
     using GarmeLia.Common;
+    using System.Collections.Generic;
 
     /// <summary>
     /// Reports gold left after the stone is attached.
@@ -16,5 +17,7 @@ namespace SytaLin
         public short i16SkillLvl;
         [JsonProperty("N04")]
         public int i32RemainGold;
+        [JsonProperty("N05")]
+        public List<CMissionInfo> listUpdateMissionInfo;
     }
 }

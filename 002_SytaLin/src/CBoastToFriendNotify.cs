@@ -12,5 +12,9 @@ namespace SytaLin
         public long i64OpponentPID;
         [JsonProperty("N02")]
         public int i32SocialPoint;
+        [JsonProperty("N01")]
+        public CBoastInfo cBoastInfo;
+        [JsonProperty("N02")]
+        public int i32RemainGold;
     }
 }

@@ -10,5 +10,7 @@ namespace SytaLin
     {
         [JsonProperty("R01")]
         public long i64OpponentPID;
+        [JsonProperty("R01")]
+        public EBOAST_TYPE eBoastType;
     }
 }

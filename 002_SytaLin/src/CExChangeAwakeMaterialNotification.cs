@@ -18,5 +18,6 @@ namespace SytaLin {
   public class CExChangeAwakeMaterialNotify : BaseNotify {
     [JsonProperty("N01")] public List<CAwakenMaterialInfo> listRemainAwakeMaterialInfo = new List<CAwakenMaterialInfo>();
     [JsonProperty("N02")] public int i32RemainGold = new int();
+    [JsonProperty("N03")] public List<CMissionInfo> listUpdateMissionInfo;
   }
 }

@@ -95,5 +95,25 @@ namespace SytaLin
         public Dictionary<string, bool> DicGameContentsConfig;
         [JsonProperty("N32")]
         public List<string> listWebEventURL = new List<string>();
+        [JsonProperty("N33")]
+        public short i16LimitCnt;
+        [JsonProperty("N34")]
+        public int i32RemainRefreshLimitTime;
+        [JsonProperty("N35")]
+        public Dictionary<int, int> DicMonthlyLimitedCashShopOpenSec = new Dictionary<int, int>();
+        [JsonProperty("N36")]
+        public int i32CPICnt;
+        [JsonProperty("N38")]
+        public CProviderCheck cProviderCheck;
+        [JsonProperty("N39")]
+        public CBoastInfo cBoastInfo;
+        [JsonProperty("N40")]
+        public List<CFreeGachaInfo> listFreeGachaInfo;
+        [JsonProperty("N41")]
+        public byte u8BattleforRevengeCnt;
+        [JsonProperty("N42")]
+        public byte u8BattleforRevengeCntForCash;
+        [JsonProperty("N43")]
+        public byte u8BattleforRevengeWinCnt;
     }
 }

@@ -77,6 +77,12 @@ namespace SytaLin
 
         [JsonProperty("C19")]
         public bool bIsFaceBookReview;
+
+        [JsonProperty("C20")]
+        public bool bIsGoogleReview;
+
+        [JsonProperty("C21")]
+        public Int16 i16NickNameChangeCnt;
     }
 
 

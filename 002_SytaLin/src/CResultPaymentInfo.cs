@@ -47,6 +47,9 @@ namespace SytaLin
         [JsonProperty("C08")]
         public short i16MailCnt = -1;
 
+        [JsonProperty("C09")]
+        public List<CBuffInfo> listBuffInfo;
+
         /// <summary>
         /// Appends this result's fields to JsonLog. JObject.Add throws if a property name already
         /// exists, so JsonLog must not already hold any of these keys. A section whose list is

@@ -20,6 +20,8 @@ namespace SytaLin {
 		/// </summary>
 		[JsonProperty(JsonConfig.R01)]
 		public string strProductID;
+		[JsonProperty(JsonConfig.R02)]
+		public bool bIsMonthlyLimited;
 
 	}
 	/**

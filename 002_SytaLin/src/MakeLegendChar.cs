@@ -26,6 +26,8 @@ namespace SytaLin {
 		/// </summary>
 		[JsonProperty(JsonConfig.R02)]
 		public List<Int16> listSubCharSlot = new List<Int16>();
+		[JsonProperty(JsonConfig.R02)]
+		public List<CMakeCharRecipeSubInfo> listMakeCharRecipeSubInfo = new List<CMakeCharRecipeSubInfo>();
 
 	}
 	/**

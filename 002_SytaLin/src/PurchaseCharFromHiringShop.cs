@@ -51,6 +51,8 @@ namespace SytaLin {
 		public int i32MoneyAmount;
 		[JsonProperty(JsonConfig.N05)]
 		public List<CMissionInfo> listUpdateMissionInfo = new List<CMissionInfo>();
+		[JsonProperty(JsonConfig.N06)]
+		public CFreeGachaInfo cFreeGachaInfo;
 
 	}
 } // namespace SytaLin

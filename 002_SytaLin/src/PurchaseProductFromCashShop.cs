@@ -23,6 +23,8 @@ namespace SytaLin {
 		/// </summary>
 		[JsonProperty(JsonConfig.R02)]
 		public Dictionary<string, string> DicPurchaseInfo = new Dictionary<string, string>();
+		[JsonProperty(JsonConfig.R03)]
+		public bool bIsMonthlyLimited;
 
 	}
 	/**
@@ -57,6 +59,8 @@ namespace SytaLin {
 		public Int16 i16MailCnt = -1;
 		[JsonProperty(JsonConfig.N07)]
 		public List<CMissionInfo> listUpdateMissionInfo = new List<CMissionInfo>();
+		[JsonProperty(JsonConfig.N08)]
+		public Int16 i16MonthlyLimitCnt;
 
 	}
 } // namespace SytaLin

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BraveRix;
 
 using GarmeLia.Common;
@@ -32,6 +33,8 @@ namespace SytaLin {
 		/// </summary>
 		[JsonProperty(JsonConfig.N01)]
 		public CRecvMailInfo cRecvMailInfo = new CRecvMailInfo();
+		[JsonProperty(JsonConfig.N02)]
+		public List<CMissionInfo> listUpdateMissionInfo;
 
 	}
 } // namespace SytaLin

@@ -166,8 +166,8 @@ namespace ModeSystem
 			InGameSystem.Instance.PlaySkilUser = InGameUser.NPC;
 			
 			// 현재 배틀씬에서 NPCs가 싱글모드이기때문에,  CommonSkillSpeech 중지 - 단체모드의 경우 PlayerCharacterSpeech 를 호출한다 
-			InGameSystem.Instance.m_InGameUI.StopSkillSpeech( MuhanDefine.InGameUser.Player );
-			InGameSystem.Instance.m_InGameUI.StopSkillSpeech( MuhanDefine.InGameUser.NPC );
+			InGameSystem.Instance.m_InGameUI.StopSkillSpeech( InGameUser.Player );
+			InGameSystem.Instance.m_InGameUI.StopSkillSpeech( InGameUser.NPC );
 			
 			Dictionary<int, iSkillInfo> mmSkillInfo	= StaticData.Instance.GetSkillInfo;
 			
@@ -199,7 +199,7 @@ namespace ModeSystem
 			// buff, Heal skill 인 경우
 			if( skillInfo.SkillAnimationID == "buff" || skillInfo.SkillAnimationID == "heal" ) {
 				InGameSystem.Instance.m_CommonNPCSkill.SetSkillData( skillInfo );
-				InGameSystem.Instance.m_InGameUI.PlaySkillSpeech( skillInfo.SpeechKey , MuhanDefine.InGameUser.NPC );
+				InGameSystem.Instance.m_InGameUI.PlaySkillSpeech( skillInfo.SpeechKey , InGameUser.NPC );
 				
 				// Voice
 				if( null == m_Audio_SkillSpeech ) {
@@ -522,7 +522,7 @@ namespace ModeSystem
 						
 						BlowCharacter.SetCounterAttackStun	= true;
 						
-						BlowCharacter.CharacterEffect.PlaySkillAttribute( SytaLin.ESKILL_ATTR_TYPE.SELF_EXIGENT_CLAW , null, 0 );
+						BlowCharacter.CharacterEffect.PlaySkillAttribute( SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Sturn , null, 0 );
 					}
 					break;
 			}

@@ -651,7 +651,7 @@ namespace ModeSystem
                             UserAnimator.SetBool("CAttackStun", true);
                             UserAnimator.SetBool("CAttackStuning", true);
                             BlowCharacter.SetCounterAttackStun = true;
-                            BlowCharacter.CharacterEffect.PlaySkillAttribute(SytaLin.ESKILL_ATTR_TYPE.ESAT_COUNTER_STUN, null, 0);
+                            BlowCharacter.CharacterEffect.PlaySkillAttribute(SytaLin.ESKILL_ATTR_TYPE.eSkillAttrType_Sturn, null, 0);
                         }
                     }
                     break;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using TelvatiaDefine;
+using MuhanDefine;
 using SytaLin;
 using Mathf = UnityEngine.Mathf;
 
@@ -590,7 +590,7 @@ namespace ModeSystem
                             UserAnimator.SetBool( "CAttackStuning", true );
 
                             BlowCharacter.SetCounterAttackStun = true;
-                            BlowCharacter.CharacterEffect.PlaySkillAttribute( ESKILL_ATTR_TYPE.ESTUBBORN, null,0 );
+                            BlowCharacter.CharacterEffect.PlaySkillAttribute( ESKILL_ATTR_TYPE.eSkillAttrType_Sturn, null,0 );
                         }
 
                         break;

@@ -45,24 +45,6 @@ public struct EventContext
 	public MecanimEvent current;
 }
 
-namespace MuhanDefine
-{
-	public struct iRuneInfo
-	{
-		public int		_Index;//Rune	
-		public int		_Level;//전체 인덱스 
-		public int		_Exp;//Person Gem Exp Level
-	}
-
-	public struct iEquip
-	{
-		public int		_Exp;
-		public int		_Level;
-		public int		_Index;//아이템 정렬 인덱스...
-		public stEvent	_stevEvent;
-	}
-}
-
 
 public struct stSelectedItem
 {

@@ -126,6 +126,8 @@ namespace MuhanDefine
 
 public class InGameDefine
 {
+    public const int DEFAULT_SKILL_LEVEL = 1;
+    public const int MAX_SKILL_LEVEL = 7;
     public const string Ani_TagIdle = "Idle";
     /// <summary>
     /// Has the same value as Ani_TagSkill, so both names match the same animator tag.
@@ -488,48 +490,48 @@ public class InGameDefine
         //디버프 적용 상태로 유지되는 시간이 패턴에 영향을 미친 경우
         //디버프 생성후 다시 충전되는 방식인 Component에서 복사해서 사용
 
-        if (eAttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_HEAVY_BODY_SKILL_BROKEN)         //무거운 몸
+        if (eAttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed)         //무거운 몸
         {
             return true;
         }
 
-        if (eAttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_MARK_OF_SLAVE_SKILL_LESS)        //노예의 낙인
+        if (eAttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower)        //노예의 낙인
         {
             return true;
         }
 
-        if (eAttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_POTION_REMOVE_SKILL_NONE)        //잊혀진 물약
+        if (eAttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_Seal)        //잊혀진 물약
         {
             return true;
         }
 
-        if (eAttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_MARK_OF_SLAVE_SKILL_DEFENSE_DROP)        //노예의 낙인
+        if (eAttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower)        //노예의 낙인
         {
             return true;
         }
 
-        if (eAttributeType == ESKILL_ATTR_TYPE.ESAT_SCAPEGOAT_DEBUFF)           //피의 시위
+        if (eAttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege)           //피의 시위
         {
             return true;
         }
 
-        if (eAttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_FEVER_GAUGE_LOCK)        //페버전면봉쇄 스킬
+        if (eAttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_ExhaustionTargetCoolTime)        //페버전면봉쇄 스킬
         {
             return true;
         }
 
-        if (eAttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_ELEMENTAL_CHANGE)        //상성 반전
+        if (eAttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_Dispel)        //상성 반전
         {
             return true;
         }
 
         //역린 상태 이상일때 타임어택모드 20150626
-        if (eAttributeType == ESKILL_ATTR_TYPE.ESAT_JABBER)
+        if (eAttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_Explosion)
         {
             return true;
         }
 
-        if (eAttributeType == ESKILL_ATTR_TYPE.ESAT_STUN)
+        if (eAttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_Sturn)
         {
             return true;
         }
@@ -543,47 +545,47 @@ public class InGameDefine
     /// </summary>
     static public bool IsDeBuffAddComponent(ESKILL_ATTR_TYPE _AttributeType)
     {
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_HEAVY_BODY_SKILL_BROKEN)         //무거운 몸
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed)         //무거운 몸
         {
             return false;
         }
 
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_MARK_OF_SLAVE_SKILL_LESS)        //노예의 낙인
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower)        //노예의 낙인
         {
             return false;
         }
 
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_POTION_REMOVE_SKILL_NONE)        //잊혀진 물약
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_Seal)        //잊혀진 물약
         {
             return false;
         }
 
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_MARK_OF_SLAVE_SKILL_DEFENSE_DROP)        //노예의 낙인
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower)        //노예의 낙인
         {
             return false;
         }
 
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_SCAPEGOAT_DEBUFF)           //피의 시위
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege)           //피의 시위
         {
             return false;
         }
 
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_FEVER_GAUGE_LOCK)        //페버전면봉쇄 스킬
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_ExhaustionTargetCoolTime)        //페버전면봉쇄 스킬
         {
             return false;
         }
 
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_STUN)
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_Sturn)
         {
             return false;
         }
 
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_JABBER)
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_Explosion)
         {
             return false;
         }
 
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_DEBUFF_ELEMENTAL_CHANGE)        //상성 반전
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_Dispel)        //상성 반전
         {
             return false;
         }
@@ -591,7 +593,7 @@ public class InGameDefine
         //speed로 하는 스턴도 해당 칸은 타이머 유지로 체크 필요하지만
         //Timer없이 바로 스탑이 풀려버림.
 
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_STOP_SUKILL_BLOCK)
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_Freezing)
         {
             return false;
         }
@@ -605,7 +607,7 @@ public class InGameDefine
     /// </summary>
     static public bool IsAddComponentBaseSkill(ESKILL_ATTR_TYPE _AttributeType)
     {
-        if (_AttributeType == ESKILL_ATTR_TYPE.ESAT_NONE)
+        if (_AttributeType == ESKILL_ATTR_TYPE.eSkillAttrType_None)
         {
             return false;
         }
@@ -627,7 +629,7 @@ public class InGameDefine
         // m_selectAct.
         int sel = GameMain.m_selectDifficulty[iGameAct];
 
-        if (iGameAct == (int)SytaLin.GAME_ACT.GA_ONE && sel == (int)SytaLin.GAME_DIFFICULT.GD_NORMAL_DIFFICULTY && GameMain.m_selectstage <= 3)
+        if (iGameAct == (int)SytaLin.GAME_ACT.GA_ONE && sel == (int)SytaLin.EDIFFICULTY_TYPE.eDifficultyType_Normal && GameMain.m_selectstage <= 3)
         {
             return true;
         }

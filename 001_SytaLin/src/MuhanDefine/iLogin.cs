@@ -169,7 +169,7 @@ namespace MuhanDefine
         /// <summary>
         /// Only team type 0, the main party, is summed; every other type returns 0.
         /// </summary>
-        public int GetTeamPower (int teamType)
+        public int GetTeamPower (int teamType = 0)
         {
             int TeamPower = 0;
 

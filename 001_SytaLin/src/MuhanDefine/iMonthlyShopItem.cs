@@ -1,7 +1,6 @@
 namespace MuhanDefine
 {
 	using System;
-	using Pathfinding.Serialization.JsonFx;
 
 	/// <summary>
 	/// Limited-time shop product with up to four payments, each able to carry a coupon. Pricing

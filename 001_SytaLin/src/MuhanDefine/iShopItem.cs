@@ -1,7 +1,6 @@
 namespace MuhanDefine
 {
 	using System;
-	using Pathfinding.Serialization.JsonFx;
 
 	/// <summary>
 	/// Shop product record. All prices are shown in dollars, taken from CostForDollor in cents.

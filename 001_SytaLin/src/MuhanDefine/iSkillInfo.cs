@@ -1,7 +1,6 @@
 namespace MuhanDefine
 {
 	using System;
-	using Pathfinding.Serialization.JsonFx;
 	
 	/// <summary>
 	/// Skill record filled from table data. Values are stored as scaled integers: percentages and

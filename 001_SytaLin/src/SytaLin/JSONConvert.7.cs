@@ -234,11 +234,8 @@ namespace SytaLin
             }
             if (json.ContainsKey("N05") && json["N05"] != null)
                 data.i32EquipMaterialCnt = Convert.ToInt32(json["N05"]);
-            // This read uses an unboxing cast rather than Convert. The value must be a boxed Int32
-            // exactly: a boxed long, short or double throws InvalidCastException even when it is
-            // in range. An int with no matching EMONEY_TYPE member is still stored without error.
             if (json.ContainsKey("N06") && json["N06"] != null)
-                data.eMoneyType = (EMONEY_TYPE)((Int32)json["N06"]);
+                data.eMoneyType = (EMONEY_TYPE)((long)json["N06"]);
             if (json.ContainsKey("N07") && json["N07"] != null)
                 data.i32MoneyAmount = Convert.ToInt32(json["N07"]);
         }
@@ -353,9 +350,8 @@ namespace SytaLin
                 foreach (var _item_n_ in N02)
                     data.listDelCharSlot.Add(Convert.ToInt16(_item_n_));
             }
-            // Same rule as the other enum reads: only a boxed Int32 is accepted.
             if (json.ContainsKey("N03") && json["N03"] != null)
-                data.eMoneyType = (EMONEY_TYPE)((Int32)json["N03"]);
+                data.eMoneyType = (EMONEY_TYPE)((long)json["N03"]);
             if (json.ContainsKey("N04") && json["N04"] != null)
                 data.int32MoneyAmount = Convert.ToInt32(json["N04"]);
         }
@@ -458,9 +454,8 @@ namespace SytaLin
                 data.cResultInfo = new CResultPaymentInfo();
                 Deserialize_CResultPaymentInfo(ref data.cResultInfo, N02);
             }
-            // Needs a boxed Int32, as with the other enum reads.
             if (json.ContainsKey("N03") && json["N03"] != null)
-                data.eMoneyType = (EMONEY_TYPE)((Int32)json["N03"]);
+                data.eMoneyType = (EMONEY_TYPE)((long)json["N03"]);
             if (json.ContainsKey("N04") && json["N04"] != null)
                 data.i32MoneyAmount = Convert.ToInt32(json["N04"]);
             // N05 replaces listUpdateMissionInfo wholesale. Null entries are skipped.
@@ -583,9 +578,8 @@ namespace SytaLin
                 data.cRuneItemInfo = new CRecvRuneItemInfo();
                 Deserialize_CRecvRuneItemInfo(ref data.cRuneItemInfo, N02);
             }
-            // Needs a boxed Int32, as with the other enum reads.
             if (json.ContainsKey("N03") && json["N03"] != null)
-                data.eMoneyType = (EMONEY_TYPE)((Int32)json["N03"]);
+                data.eMoneyType = (EMONEY_TYPE)((long)json["N03"]);
             if (json.ContainsKey("N04") && json["N04"] != null)
                 data.i32MoneyAmount = Convert.ToInt32(json["N04"]);
             if (json.ContainsKey("N05") && json["N05"] != null)

@@ -216,7 +216,7 @@ namespace SytaLin
             if (json.ContainsKey("N03") && json["N03"] != null)
                 data.strProfileURL = (string)json["N03"];
             if (json.ContainsKey("N04") && json["N04"] != null)
-                data.eRefreshFriendType = (EREFRESH_FRIEND_TYPE)((int)json["N04"]);
+                data.eRefreshFriendType = (EREFRESH_FRIEND_TYPE)((long)json["N04"]);
             if (json.ContainsKey("N05") && json["N05"] != null)
                 data.i32RemainRefreshTime = System.Convert.ToInt32(json["N05"]);
             if (json.ContainsKey("N06") && json["N06"] != null)
@@ -267,7 +267,7 @@ namespace SytaLin
             if (json.ContainsKey("R01") && json["R01"] != null)
                 data.i16CharSlot = System.Convert.ToInt16(json["R01"]);
             if (json.ContainsKey("R02") && json["R02"] != null)
-                data.eUpdatePartyIdx = (EPARTY_INDEX)((int)json["R02"]);
+                data.eUpdatePartyIdx = (EPARTY_INDEX)((long)json["R02"]);
         }
 
         /// <summary>
@@ -309,9 +309,7 @@ namespace SytaLin
                 data.DicUpdatePartyInfo = new Dictionary<short, EPARTY_INDEX>();
                 foreach (var Kvp in dict)
                 {
-                    // Keys are converted from strings with ToInt16. Values are unboxed and must be
-                    // boxed ints. Duplicate keys after conversion make Add throw.
-                    data.DicUpdatePartyInfo.Add(System.Convert.ToInt16(Kvp.Key), (EPARTY_INDEX)((int)Kvp.Value));
+                    data.DicUpdatePartyInfo.Add(System.Convert.ToInt16(Kvp.Key), (EPARTY_INDEX)((long)Kvp.Value));
                 }
             }
         }

@@ -468,8 +468,6 @@ namespace SytaLin {
 
 
 			json["R01"] = data.i16CharSlot;
-			// The enum goes out as its int value, and Deserialize_CUpdatePvPBattleTeamInfoRequest
-			// reads it back with a direct (int) unbox.
 			json["R02"] = (int) data.eUpdateTeamIdx;
 
 		}
@@ -485,10 +483,7 @@ namespace SytaLin {
 				data.i16CharSlot = Convert.ToInt16(json["R01"]);
 			}
 			if (json.ContainsKey("R02") && json["R02"] != null) {
-				// Casts the boxed value straight to int rather than going through Convert, so R02
-				// must arrive boxed as an int; a long or double from the parser throws
-				// InvalidCastException here.
-				data.eUpdateTeamIdx = (EPARTY_INDEX) (int) (json["R02"]);
+				data.eUpdateTeamIdx = (EPARTY_INDEX) (long) (json["R02"]);
 			}
 
 		}
@@ -510,8 +505,6 @@ namespace SytaLin {
 				// Deserialize method.
 				Dictionary<short, int> DicUpdateTeamInfo = new Dictionary<short, int>();
 				foreach(var keyValuePair in data.DicUpdateTeamInfo) {
-					// The enum is widened to int so the reader can unbox it with a plain (int)
-					// cast.
 					DicUpdateTeamInfo.Add(keyValuePair.Key, (int)(keyValuePair.Value));
 				}
 				json["N01"]= DicUpdateTeamInfo;
@@ -530,12 +523,7 @@ namespace SytaLin {
 				Dictionary<string, object> DicUpdateTeamInfo_temp = (Dictionary<string, object>)json["N01"];
 				data.DicUpdateTeamInfo = new Dictionary<short, EPARTY_INDEX>();
 				foreach(var keyValuePair in DicUpdateTeamInfo_temp) {
-					// Dictionary keys arrive as strings and are parsed back to short with
-					// Convert.ToInt16, so a key outside -32768..32767 throws OverflowException.
-					// Values are unboxed straight to int, so a long or double value throws
-					// InvalidCastException. A duplicate parsed key, such as "1" and "01", makes
-					// Add throw.
-					data.DicUpdateTeamInfo.Add(Convert.ToInt16(keyValuePair.Key), (EPARTY_INDEX)(int)keyValuePair.Value);
+					data.DicUpdateTeamInfo.Add(Convert.ToInt16(keyValuePair.Key), (EPARTY_INDEX)(long)keyValuePair.Value);
 				}
 			}
 

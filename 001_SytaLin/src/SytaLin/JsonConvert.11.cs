@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using BraveRix;
-using BraveRix.RandGen;
 using GarmeLia.Common;
-using PlayerResolverInterface;
 namespace SytaLin
 {
 	public partial class JsonConvert
@@ -112,8 +110,6 @@ namespace SytaLin
 			{
 				GarmeLia.Common.JsonConvert.Serialize_BaseRequest(_resultBaseRequest, ref json);
 			}
-			// The enum goes out as its int value so it can be read back with the (int) unboxing
-			// cast in the matching Deserialize.
 			json["R01"] = (int)data.eElementalType;
 			// Stored as a boxed byte. A round trip through this map alone would hit
 			// Convert.ToByte, which accepts that; only a real JSON encoder changes the type.
@@ -129,10 +125,7 @@ namespace SytaLin
 			}
 			if (json.ContainsKey("R01") && json["R01"] != null)
 			{
-				// The value must already be a boxed int. Unlike the Convert.To* calls elsewhere, a
-				// long, double or string here throws InvalidCastException, so the JSON parser
-				// feeding this map has to produce int for this key.
-				data.eElementalType = (EELEMENTAL_TYPE)(int)json["R01" ];
+				data.eElementalType = (EELEMENTAL_TYPE)(long)json["R01" ];
 			}
 			if (json.ContainsKey("R02") && json["R02"] != null)
 			{
@@ -311,10 +304,7 @@ namespace SytaLin
 			}
 			if (json.ContainsKey("R01") && json["R01"] != null)
 			{
-				// Same rule as other enum reads: the unboxing cast needs a boxed int, and any
-				// other numeric type from the parser throws. The enum value is not range-checked,
-				// so an unknown number is stored as is.
-				data.ePlatformType = (EPLATFORM_TYPE)(int)json["R01" ];
+				data.ePlatformType = (EPLATFORM_TYPE)(long)json["R01" ];
 			}
 			if (json.ContainsKey("R02") && json["R02"] != null)
 			{

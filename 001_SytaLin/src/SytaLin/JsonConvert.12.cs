@@ -319,10 +319,7 @@ namespace SytaLin
 
 			if(json.ContainsKey("R01") && json["R01"] != null)
 			{
-				// The value is unboxed straight to int, so it must arrive boxed as an int; a long
-				// or double throws InvalidCastException, unlike the Convert.ToInt32 reads used for
-				// plain numbers.
-				data.eReviewType = (EREVIEW_TYPE)((int)json["R01"]);
+				data.eReviewType = (EREVIEW_TYPE)((long)json["R01"]);
 			}
 		}
 	
@@ -350,8 +347,7 @@ namespace SytaLin
 
 			if(json.ContainsKey("N01") && json["N01"] != null)
 			{
-				// Same rule as the request: N01 must be a boxed int or the unbox throws.
-				data.eReviewType = (EREVIEW_TYPE)((int)json["N01"]);
+				data.eReviewType = (EREVIEW_TYPE)((long)json["N01"]);
 			}
 			if(json.ContainsKey("N02") && json["N02"] != null)
 			{
@@ -391,9 +387,7 @@ namespace SytaLin
 			}
 			if(json.ContainsKey("R02") && json["R02"] != null)
 			{
-				// Direct unbox to int: a boxed long or double here throws InvalidCastException,
-				// since no Convert call widens or narrows it.
-				data.StoreType = (BraveRix.eStoreType)((int)json["R02"]);
+				data.StoreType = (BraveRix.eStoreType)((long)json["R02"]);
 			}
 			if(json.ContainsKey("R03") && json["R03"] != null)
 			{
@@ -405,9 +399,7 @@ namespace SytaLin
 			}
 			if(json.ContainsKey("R05") && json["R05"] != null)
 			{
-				// Unboxes to DateTime, so the transport must hand back a real DateTime object; a
-				// date carried as a string throws InvalidCastException here.
-				data.dtLocalTime = (System.DateTime)json["R05"];
+				data.dtLocalTime = System.Convert.ToDateTime(json["R05"]);
 			}
 		}
 	

@@ -111,9 +111,6 @@ namespace SytaLin
             }
         }
 
-        /// <summary>
-        /// The enum is stored as a boxed int so that the reader can unbox it straight back.
-        /// </summary>
         public static void Serialize_CDetachEquipItemInfo(CDetachEquipItemInfo data, ref Dictionary<string, object> json)
         {
             json["C01"] = data.i16EquipSlot;
@@ -130,10 +127,7 @@ namespace SytaLin
                 data.i16EquipSlot = System.Convert.ToInt16(json["C01"]);
             }
             if (json.ContainsKey("C02") && json["C02"] != null) {
-                // Unboxing needs a boxed int exactly. A long or double from a JSON parser throws
-                // InvalidCastException here, unlike the Convert calls on the other keys. Any int
-                // is accepted, even one with no named member in the enum.
-                data.eEquipType = (EEQUIP_TYPE)((int)json["C02"]);
+                data.eEquipType = (EEQUIP_TYPE)((long)json["C02"]);
             }
             if (json.ContainsKey("C03") && json["C03"] != null) {
                 data.i32EquipID = System.Convert.ToInt32(json["C03"]);
@@ -161,7 +155,6 @@ namespace SytaLin
 
         public static void Serialize_CRecvPaymentInfo(CRecvPaymentInfo data, ref Dictionary<string, object> json)
         {
-            // Written as a boxed int to match the unboxing cast in the reader.
             json["C01"] = (int)data.ePaymentType;
             json["C02"] = data.i32Value;
         }
@@ -169,9 +162,7 @@ namespace SytaLin
         public static void Deserialize_CRecvPaymentInfo(ref CRecvPaymentInfo data, Dictionary<string, object> json)
         {
             if (json.ContainsKey("C01") && json["C01"] != null) {
-                // Same exact-int unboxing rule as the other enum keys: any other numeric type
-                // throws.
-                data.ePaymentType = (EPAYMENT_TYPE)((int)json["C01"]);
+                data.ePaymentType = (EPAYMENT_TYPE)((long)json["C01"]);
             }
             if (json.ContainsKey("C02") && json["C02"] != null) {
                 data.i32Value = System.Convert.ToInt32(json["C02"]);
@@ -298,8 +289,7 @@ namespace SytaLin
                 data.strNickName = (string)json["C02"];
             }
             if (json.ContainsKey("C03") && json["C03"] != null) {
-                // C03 must be a boxed int, because this cast unboxes instead of converting.
-                data.ePaymentType = (EPAYMENT_TYPE)((int)json["C03"]);
+                data.ePaymentType = (EPAYMENT_TYPE)((long)json["C03"]);
             }
             if (json.ContainsKey("C04") && json["C04"] != null) {
                 data.i32ItemID = System.Convert.ToInt32(json["C04"]);
@@ -545,9 +535,6 @@ namespace SytaLin
             } // end of if (json.ContainsKey("C09"))
         }
 
-        /// <summary>
-        /// The enum goes out as a boxed int to suit the unboxing read.
-        /// </summary>
         public static void Serialize_CRewardInfo(CRewardInfo data, ref Dictionary<string, object> json)
         {
             json["C01"] = (int)data.ePaymentType;
@@ -558,8 +545,7 @@ namespace SytaLin
         public static void Deserialize_CRewardInfo(ref CRewardInfo data, Dictionary<string, object> json)
         {
             if (json.ContainsKey("C01") && json["C01"] != null) {
-                // Unboxing cast: C01 must be a boxed int.
-                data.ePaymentType = (EPAYMENT_TYPE)((int)json["C01"]);
+                data.ePaymentType = (EPAYMENT_TYPE)((long)json["C01"]);
             }
             if (json.ContainsKey("C02") && json["C02"] != null) {
                 data.i32ItemID = System.Convert.ToInt32(json["C02"]);
@@ -776,10 +762,6 @@ namespace SytaLin
             }
         }
 
-        /// <summary>
-        /// Writes five scalar keys. The reward type goes in as a boxed int, so any reader has to
-        /// unbox it as int.
-        /// </summary>
         public static void Serialize_CPlayerLevelUpRewardInfo(CPlayerLevelUpRewardInfo data, ref Dictionary<string, object> json)
         {
             json["C01"] = data.i16MaxStamina;

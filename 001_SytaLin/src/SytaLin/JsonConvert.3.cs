@@ -2,12 +2,8 @@ namespace SytaLin
 {
     using System.Collections.Generic;
 
-    using GalnevexJson;
 
     using BraveRix;
-    using BraveRix.Utils;
-    using BraveRix.Utils.Log;
-    using BraveRix.Utils.Serialize;
 
     using GarmeLia.Common;
     
@@ -99,7 +95,6 @@ namespace SytaLin
 		public static void Serialize_CPeriodProductInfo(CPeriodProductInfo data, ref Dictionary<string, object> json)
 		{
 			json["C01"] = data.i32ProductID;		
-			// Enums are sent as their int value, matching the (int) unbox on the read side.
 			json["C02"] = (int)data.eProductType;		
 			json["C03"] = data.i32RemainExpireTime;		
 		}
@@ -109,11 +104,8 @@ namespace SytaLin
 			if(json.ContainsKey("C01") && json["C01"] != null)
 				data.i32ProductID = System.Convert.ToInt32(json["C01"]);
 
-			// Enum fields are read with a direct (int) unbox, not Convert.ToInt32, so the stored
-			// value must already be a boxed int; a boxed long or double from the JSON reader
-			// throws InvalidCastException here.
 			if(json.ContainsKey("C02") && json["C02"] != null)
-				data.eProductType = (EPRODUCT_TYPE)(int)json["C02"];
+				data.eProductType = (EPRODUCT_TYPE)(long)json["C02"];
 
 			if(json.ContainsKey("C03") && json["C03"] != null)
 				data.i32RemainExpireTime = System.Convert.ToInt32(json["C03"]);
@@ -198,7 +190,7 @@ namespace SytaLin
 		public static void Deserialize_CFreeGachaInfo(ref CFreeGachaInfo data, Dictionary<string, object> json)
 		{
 			if(json.ContainsKey("C01") && json["C01"] != null)
-				data.eFreeGachaType = (EFREE_GACHA_TYPE)(int)json["C01"];
+				data.eFreeGachaType = (EFREE_GACHA_TYPE)(long)json["C01"];
 
 			if(json.ContainsKey("C02") && json["C02"] != null)
 				data.i32ID = System.Convert.ToInt32(json["C02"]);
@@ -298,7 +290,7 @@ namespace SytaLin
 		    if(json.ContainsKey("R01") && json["R01"] != null)
 		    	data.i32ShardID = System.Convert.ToInt32(json["R01"]);		
 		    if(json.ContainsKey("R02") && json["R02"] != null)
-		    	data.ePlatformType = (EPLATFORM_TYPE)(int)json["R02"];		
+		    	data.ePlatformType = (EPLATFORM_TYPE)(long)json["R02"];		
 		    if(json.ContainsKey("R03") && json["R03"] != null)
 		    	data.strUID = (string)json["R03"];		
 		    if(json.ContainsKey("R04") && json["R04"] != null)
@@ -306,13 +298,11 @@ namespace SytaLin
 		    if(json.ContainsKey("R06") && json["R06"] != null)
 		    	data.strProfileURL = (string)json["R06"];		
 		    if(json.ContainsKey("R07") && json["R07"] != null)
-		    	data.storeType = (eStoreType)(int)json["R07"];		
+		    	data.storeType = (eStoreType)(long)json["R07"];		
 		    if(json.ContainsKey("R08") && json["R08"] != null)
 		    	data.strLanguageCode = (string)json["R08"];		
-		    // This is a direct cast, so the value must already be a boxed DateTime; a string or
-		    // number under R09 throws InvalidCastException instead of being parsed.
 		    if(json.ContainsKey("R09") && json["R09"] != null)
-		    	data.dtLocalTime = (System.DateTime)json["R09"];		
+		    	data.dtLocalTime = System.Convert.ToDateTime(json["R09"]);		
 		    if(json.ContainsKey("R10") && json["R10"] != null)
 		    	data.strDeviceID = (string)json["R10"];		
 		}
@@ -341,7 +331,7 @@ namespace SytaLin
 		    BaseNotify baseData = data;
 		    if(baseData!=null) GarmeLia.Common.JsonConvert.Deserialize_BaseNotify(ref baseData, json);		
 		    if(json.ContainsKey("N01") && json["N01"] != null)
-		    	data.ePlatformType = (EPLATFORM_TYPE)(int)json["N01"];		
+		    	data.ePlatformType = (EPLATFORM_TYPE)(long)json["N01"];		
 		    if(json.ContainsKey("N02") && json["N02"] != null)
 		    	data.i64PID = System.Convert.ToInt64(json["N02"]);		
 		    if(json.ContainsKey("N03") && json["N03"] != null)
@@ -379,7 +369,7 @@ namespace SytaLin
 		    if(json.ContainsKey("R02") && json["R02"] != null)
 		    	data.i64PID = System.Convert.ToInt64(json["R02"]);		
 		    if(json.ContainsKey("R03") && json["R03"] != null)
-		    	data.ePlatformType = (EPLATFORM_TYPE)(int)json["R03"];		
+		    	data.ePlatformType = (EPLATFORM_TYPE)(long)json["R03"];		
 		    if(json.ContainsKey("R04") && json["R04"] != null)
 		    	data.strUID = (string)json["R04"];		
 		    if(json.ContainsKey("R05") && json["R05"] != null)
@@ -404,7 +394,7 @@ namespace SytaLin
 		    if(json.ContainsKey("N01") && json["N01"] != null)
 		    	data.i64PID = System.Convert.ToInt64(json["N01"]);		
 		    if(json.ContainsKey("N02") && json["N02"] != null)
-		    	data.UserType = (eUserType)(int)json["N02"];		
+		    	data.UserType = (eUserType)(long)json["N02"];		
 		}
 
 		public static void Serialize_CLoginRequest(CLoginRequest data, ref Dictionary<string, object> json)
@@ -442,7 +432,7 @@ namespace SytaLin
 		    if(json.ContainsKey("R04") && json["R04"] != null)
 		    	data.strProfileURL = (string)json["R04"];		
 		    if(json.ContainsKey("R05") && json["R05"] != null)
-		    	data.StoreType = (eStoreType)(int)json["R05"];		
+		    	data.StoreType = (eStoreType)(long)json["R05"];		
 		    if(json.ContainsKey("R06") && json["R06"] != null)
 		    	data.strLanguageCode = (string)json["R06"];		
 		    if(json.ContainsKey("R07") && json["R07"] != null)

@@ -354,7 +354,6 @@ namespace SytaLin
             }
 			json["N01"] = data.i16CharSlot;
 			json["N02"] = data.i16EquipSlot;
-			// The enum is written as its underlying int so the reader can unbox it with (int).
 			json["N03"] = (int)data.eEquipType;
 			json["N04"] = data.i32EquipID;
 			json["N05"] = data.i64ItemDBID;
@@ -386,11 +385,7 @@ namespace SytaLin
 
             if (json.ContainsKey("N03") && json["N03"] != null)
             {
-                // This is a direct unbox, not a conversion. The value must be a boxed int exactly:
-                // a long, short or double throws InvalidCastException, although the numeric fields
-                // around it accept those types. An undefined number still becomes an enum value
-                // without error.
-                data.eEquipType = (EEQUIP_TYPE)(int)json["N03"];
+                data.eEquipType = (EEQUIP_TYPE)(long)json["N03"];
             }
 
             if (json.ContainsKey("N04") && json["N04"] != null)
@@ -677,8 +672,6 @@ namespace SytaLin
             {
                 GarmeLia.Common.JsonConvert.Serialize_BaseRequest(_super, ref json);
             }
-			// The enum is written as an int so that the (int) unbox on read succeeds when the
-			// value comes back as an int.
 			json["R01"] = (int)data.eBoastType;
 		}
 
@@ -691,9 +684,7 @@ namespace SytaLin
             }
             if (json.ContainsKey("R01") && json["R01"] != null)
             {
-                // The value must be a boxed int. The same unbox rule applies as for N03 in the
-                // attach notify.
-                data.eBoastType = (EBOAST_TYPE)(int)json["R01"];
+                data.eBoastType = (EBOAST_TYPE)(long)json["R01"];
             }
         }
 
@@ -814,9 +805,7 @@ namespace SytaLin
             }
             if (json.ContainsKey("R01") && json["R01"] != null)
             {
-                // The value must be a boxed int or InvalidCastException is thrown. The numeric
-                // fields that follow accept any convertible number.
-                data.eGameType = (EGAME_TYPE)(int)json["R01"];
+                data.eGameType = (EGAME_TYPE)(long)json["R01"];
             }
             if (json.ContainsKey("R02") && json["R02"] != null)
             {

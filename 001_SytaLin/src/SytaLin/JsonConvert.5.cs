@@ -1,5 +1,4 @@
 using BraveRix;
-using BraveRix.Utils;
 using GarmeLia.Common;
 using System.Collections.Generic;
 
@@ -222,7 +221,6 @@ namespace SytaLin
 	    }
 
 	    json["R01"] = data.i16CharSlot;
-	    // The enum is stored as its int value so that the matching reader can unbox it as int.
 	    json["R02"] = (int)data.eEquipType;
 	}
 
@@ -239,10 +237,7 @@ namespace SytaLin
 		data.i16CharSlot = System.Convert.ToInt16(json["R01"]);
             }
 	    if (json.ContainsKey("R02") && json["R02"]!=null) {
-		// Unboxes directly instead of using Convert. The stored value must therefore be a boxed
-		// int: a boxed long, double or string throws InvalidCastException here. The serializer
-		// stores (int)eEquipType, so its own output meets this rule.
-		data.eEquipType = (EEQUIP_TYPE)(int)json["R02"];
+		data.eEquipType = (EEQUIP_TYPE)(long)json["R02"];
             }
 	}
 
@@ -279,8 +274,7 @@ namespace SytaLin
 		data.i16CharSlot = System.Convert.ToInt16(json["N01"]);
             }
 	    if (json.ContainsKey("N02") && json["N02"]!=null) {
-		// Same direct unbox as for R02. N02 must hold a boxed int.
-		data.eEquipType = (EEQUIP_TYPE)(int)json["N02"];
+		data.eEquipType = (EEQUIP_TYPE)(long)json["N02"];
             }
 	    if (json.ContainsKey("N03") && json["N03"]!=null) {
 		data.i16EquipSlot = System.Convert.ToInt16(json["N03"]);
@@ -677,7 +671,6 @@ namespace SytaLin
 	    }
 
 	    json["R01"] = data.i32GameToken;
-	    // Stored as int, matching the direct (int) unbox in the deserializer.
 	    json["R02"] = (int)data.eStageClearType;
 	}
 
@@ -694,9 +687,7 @@ namespace SytaLin
 		data.i32GameToken = System.Convert.ToInt32(json["R01"]);
             }
 	    if (json.ContainsKey("R02") && json["R02"]!=null) {
-		// Direct unbox. R02 must hold a boxed int. No range check is made, so any int becomes an
-		// ESTAGE_CLEAR_TYPE, including values that match no named member.
-		data.eStageClearType = (ESTAGE_CLEAR_TYPE)(int)json["R02"];
+		data.eStageClearType = (ESTAGE_CLEAR_TYPE)(long)json["R02"];
             }
 	}
 
@@ -727,9 +718,7 @@ namespace SytaLin
 	    }
 	
 	    if (json.ContainsKey("N01") && json["N01"]!=null) {
-		// Direct unbox. N01 must hold a boxed int, and it is not checked against the defined clear
-		// types.
-		data.eStageClearType = (ESTAGE_CLEAR_TYPE)(int)json["N01"];
+		data.eStageClearType = (ESTAGE_CLEAR_TYPE)(long)json["N01"];
             }
 	    if (json.ContainsKey("N02") && json["N02"]!=null) {
 		data.i32NextFloorID = System.Convert.ToInt32(json["N02"]);
@@ -754,7 +743,6 @@ namespace SytaLin
 	    json["R01"] = data.i32GameToken;
 	    json["R02"] = data.i32ActID;
 	    json["R03"] = data.i32StageID;
-	    // Stored as int so that the reader's (int) unbox succeeds.
 	    json["R04"] = (int)data.eStageClearType;
 	    json["R05"] = data.i16ClearTime;
 	    json["R06"] = data.u8ClearNPCCnt;
@@ -782,8 +770,7 @@ namespace SytaLin
 		data.i32StageID = System.Convert.ToInt32(json["R03"]);
             }
 	    if (json.ContainsKey("R04") && json["R04"]!=null) {
-		// Direct unbox. R04 must hold a boxed int.
-		data.eStageClearType = (ESTAGE_CLEAR_TYPE)(int)json["R04"];
+		data.eStageClearType = (ESTAGE_CLEAR_TYPE)(long)json["R04"];
             }
 	    if (json.ContainsKey("R05") && json["R05"]!=null) {
 		data.i16ClearTime = System.Convert.ToInt16(json["R05"]);

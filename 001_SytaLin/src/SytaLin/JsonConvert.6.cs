@@ -31,10 +31,7 @@ namespace SytaLin {
         data.i32StageID = System.Convert.ToInt32(json["N02"]);
     }
         if ((json.ContainsKey("N03")) && json["N03"] != null) {
-        // This is an unboxing cast, not a conversion. It only works when the boxed value is an
-        // int, which matches the (int) used when writing. A value boxed as long or double throws
-        // InvalidCastException here.
-        data.eStageClearType = (ESTAGE_CLEAR_TYPE)json["N03"];
+        data.eStageClearType = (ESTAGE_CLEAR_TYPE)(long)json["N03"];
     }
         // In this message the reward block is under N04. The story-mode notify keeps it under N05
         // because N04 there is the clear count. Keys are numbered per message, not per field name.
@@ -82,7 +79,6 @@ namespace SytaLin {
         json["R01"] = data.i32GameToken;
         json["R02"] = data.i32ActID;
         json["R03"] = data.i32StageID;
-        // The enum is stored as a plain int so the reader's unboxing cast can get it back.
         json["R04"] = (int)data.eStageClearType;
         // The value stays boxed as short, but R05 is read back through Convert.ToInt16, so a short
         // boxed by a local round trip is read correctly.
@@ -110,7 +106,7 @@ namespace SytaLin {
         data.i32StageID = System.Convert.ToInt32(json["R03"]);
     }
         if ((json.ContainsKey("R04")) && json["R04"] != null) {
-        data.eStageClearType = (ESTAGE_CLEAR_TYPE)json["R04"];
+        data.eStageClearType = (ESTAGE_CLEAR_TYPE)(long)json["R04"];
     }
         if ((json.ContainsKey("R05")) && json["R05"] != null) {
         // Convert.ToInt16 throws OverflowException for values outside -32768..32767. For example,
@@ -187,8 +183,7 @@ namespace SytaLin {
         data.i32StageID = System.Convert.ToInt32(json["N02"]);
     }
         if ((json.ContainsKey("N03")) && json["N03"] != null) {
-        // This unboxing cast requires a boxed int, as in the special-mode reader.
-        data.eStageClearType = (ESTAGE_CLEAR_TYPE)json["N03"];
+        data.eStageClearType = (ESTAGE_CLEAR_TYPE)(long)json["N03"];
     }
         if ((json.ContainsKey("N04")) && json["N04"] != null) {
         data.i32ClearCnt = System.Convert.ToInt32(json["N04"]);
@@ -658,7 +653,6 @@ namespace SytaLin {
             // The sub-character list is written under N04, not N03.
             json["N04"] = listSubCharInfoJson;
         }
-        // The bonus type is stored as an int so the reader can unbox it with a direct enum cast.
         json["N05"] = (int)data.eGrowCharBonusType;
         json["N06"] = data.i32RemainGold;
         if (data.listUpdateMissionInfo != null) {
@@ -701,9 +695,7 @@ namespace SytaLin {
     }
     }
         if ((json.ContainsKey("N05")) && json["N05"] != null) {
-        // This is an unboxing cast. Only a boxed int works, and a long or double throws
-        // InvalidCastException.
-        data.eGrowCharBonusType = (EGROW_CHAR_BONUS_TYPE)json["N05"];
+        data.eGrowCharBonusType = (EGROW_CHAR_BONUS_TYPE)(long)json["N05"];
     }
         if ((json.ContainsKey("N06")) && json["N06"] != null) {
         data.i32RemainGold = System.Convert.ToInt32(json["N06"]);

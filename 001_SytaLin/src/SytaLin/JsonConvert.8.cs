@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BraveRix;
-using BraveRix.Packet;
 using GarmeLia.Common;
 
 
@@ -146,8 +145,6 @@ namespace SytaLin
 
             json["N01"] = data.i16Stamina; // i16Stamina
             json["N02"] = data.i16RemainChargeStaminaTime; // i16RemainChargeStaminaTime
-            // Enums travel as their int value. The reader below unboxes with (int), so it only
-            // accepts a value that is still a boxed int when it arrives.
             json["N03"] = (int)data.eMoneyType; // eMoneyType
             json["N04"] = data.i32MoneyAmount; // i32MoneyAmount
             json["N05"] = data.u8DailyStaminaChargeCnt; // u8DailyStaminaChargeCnt
@@ -171,10 +168,7 @@ namespace SytaLin
             }
             if (json.ContainsKey("N03") && json["N03"] != null) // eMoneyType
             {
-                // (int) here is an unbox, not a conversion. A boxed long, short or double throws
-                // InvalidCastException even when the number fits. An int outside the enum's
-                // defined values is accepted without a check.
-                data.eMoneyType = (EMONEY_TYPE)(int)json["N03"];
+                data.eMoneyType = (EMONEY_TYPE)(long)json["N03"];
             }
             if (json.ContainsKey("N04") && json["N04"] != null) // i32MoneyAmount
             {
@@ -599,8 +593,6 @@ namespace SytaLin
                 GarmeLia.Common.JsonConvert.Serialize_BaseRequest(_parent, ref json);
             }
 
-            // The enum is cast to int for the wire. The reader's (int) unbox relies on this
-            // staying a boxed int.
             json["R01"] = (int)data.eReviewType; // eReviewType
         }
 
@@ -614,9 +606,7 @@ namespace SytaLin
 
             if (json.ContainsKey("R01") && json["R01"] != null) // eReviewType
             {
-                // Same unbox rule as the other enums. Only a boxed int is accepted, and undefined
-                // values pass through unchecked.
-                data.eReviewType = (EREVIEW_TYPE)(int)json["R01"];
+                data.eReviewType = (EREVIEW_TYPE)(long)json["R01"];
             }
         }
 
@@ -631,8 +621,6 @@ namespace SytaLin
                 GarmeLia.Common.JsonConvert.Serialize_BaseNotify(_parent, ref json);
             }
 
-            // Both enums are written as ints. A reader must unbox each with (int) before the enum
-            // cast.
             json["N01"] = (int)data.eReviewType; // eReviewType
             json["N02"] = (int)data.eRewardType; // eRewardType
             json["N03"] = data.i32RewardValue; // i32RewardValue
@@ -649,13 +637,11 @@ namespace SytaLin
 
             if (json.ContainsKey("N01") && json["N01"] != null) // eReviewType
             {
-                data.eReviewType = (EREVIEW_TYPE)(int)json["N01"];
+                data.eReviewType = (EREVIEW_TYPE)(long)json["N01"];
             }
             if (json.ContainsKey("N02") && json["N02"] != null) // eRewardType
             {
-                // EREWARD_TYPE is read the same way as the review type. A boxed long here throws
-                // InvalidCastException.
-                data.eRewardType = (EREWARD_TYPE)(int)json["N02"];
+                data.eRewardType = (EREWARD_TYPE)(long)json["N02"];
             }
             if (json.ContainsKey("N03") && json["N03"] != null) // i32RewardValue
             {
@@ -818,7 +804,7 @@ namespace SytaLin
             {
                 // The money type here uses key N04, not N03 as in the stamina notify. Each message
                 // numbers its keys on its own.
-                data.eMoneyType = (EMONEY_TYPE)(int)json["N04"];
+                data.eMoneyType = (EMONEY_TYPE)(long)json["N04"];
             }
             if (json.ContainsKey("N05") && json["N05"] != null) // i32MoneyAmount
             {

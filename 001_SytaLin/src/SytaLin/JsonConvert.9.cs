@@ -517,7 +517,7 @@ namespace SytaLin
 			
 			// 추천친구 리스트 갱신
 			if(json.ContainsKey("N03") && (json["N03"] != null))
-				data.eRefreshFriendType = (EREFRESH_FRIEND_TYPE) ((int) json["N03"]);
+				data.eRefreshFriendType = (EREFRESH_FRIEND_TYPE) ((long) json["N03"]);
 			
 			
 			// 추천친구 리스트 갱신 딜레이타임 (초)

@@ -22,7 +22,7 @@ namespace SytaLin
 			if (json.TryGetValue("C03", out value) && value != null)
 				data.i16RemainChargeStaminaTime = Convert.ToInt16(value);
 			if (json.TryGetValue("C04", out value) && value != null)
-				data.eRewardType = (EREWARD_TYPE)(int)value;
+				data.eRewardType = (EREWARD_TYPE)(long)value;
 			if (json.TryGetValue("C05", out value) && value != null)
 				data.i32RewardValue = Convert.ToInt32(value);
 		}
@@ -248,10 +248,6 @@ namespace SytaLin
 				data.i32RemainGold = Convert.ToInt32(value);
 		}
 
-		/// <summary>
-		/// Enums go out as plain ints, so the reader's (int) unboxing matches only if the JSON
-		/// layer returns Int32.
-		/// </summary>
 		public static void Serialize_CStageRewardInfo(CStageRewardInfo data, ref Dictionary<string, object> json)
 		{
 			json["C01"] = (int)data.eClearNPCStep;
@@ -267,9 +263,9 @@ namespace SytaLin
 		{
 			object value;
 			if (json.TryGetValue("C01", out value) && value != null)
-				data.eClearNPCStep = (ECLEAR_NPC_STEP)(int)value;
+				data.eClearNPCStep = (ECLEAR_NPC_STEP)(long)value;
 			if (json.TryGetValue("C02", out value) && value != null)
-				data.eRewardType = (EREWARD_TYPE)(int)value;
+				data.eRewardType = (EREWARD_TYPE)(long)value;
 			if (json.TryGetValue("C03", out value) && value != null)
 				data.i32ItemID = Convert.ToInt32(value);
 			if (json.TryGetValue("C04", out value) && value != null)
@@ -376,9 +372,8 @@ namespace SytaLin
 			object value;
 			if (json.TryGetValue("C01", out value) && value != null)
 				data.u8Priority = Convert.ToByte(value);
-			// Unboxing needs a boxed Int32, unlike the Convert calls next to it.
 			if (json.TryGetValue("C02", out value) && value != null)
-				data.ePaymentType = (EPAYMENT_TYPE)(int)value;
+				data.ePaymentType = (EPAYMENT_TYPE)(long)value;
 			if (json.TryGetValue("C03", out value) && value != null)
 				data.i32ItemID = Convert.ToInt32(value);
 			if (json.TryGetValue("C04", out value) && value != null)
@@ -402,7 +397,7 @@ namespace SytaLin
 		{
 			object value;
 			if (json.TryGetValue("C01", out value) && value != null)
-				data.eElementalType = (EELEMENTAL_TYPE)(int)value;
+				data.eElementalType = (EELEMENTAL_TYPE)(long)value;
 			if (json.TryGetValue("C02", out value) && value != null)
 				data.u8Grade = Convert.ToByte(value);
 			if (json.TryGetValue("C03", out value) && value != null)

@@ -518,11 +518,7 @@ namespace SytaLin
             }
             if (json.ContainsKey("C02") && json["C02"] != null)
             {
-                // This unboxes directly to int, so the stored value must be a boxed int. A long, a
-                // double or a string at this key throws an InvalidCastException, unlike the
-                // Convert-based fields around it. Any int is accepted, including values with no
-                // EBUFF_TYPE member.
-                data.eBuffType = (EBUFF_TYPE)((int)json["C02"]);
+                data.eBuffType = (EBUFF_TYPE)((long)json["C02"]);
             }
             if (json.ContainsKey("C03") && json["C03"] != null)
             {
@@ -690,8 +686,7 @@ namespace SytaLin
             }
             if (json.ContainsKey("C02") && json["C02"] != null)
             {
-                // Same direct int unboxing as the buff type: the value must be a boxed int.
-                data.eProgressType = (EMISSION_PROGRESS_TYPE)((int)json["C02"]);
+                data.eProgressType = (EMISSION_PROGRESS_TYPE)((long)json["C02"]);
             }
             if (json.ContainsKey("C03") && json["C03"] != null)
             {
@@ -711,9 +706,7 @@ namespace SytaLin
         {
             if (json.ContainsKey("C01") && json["C01"] != null)
             {
-                // Both enums in this record are unboxed directly from int and need boxed int
-                // values.
-                data.eGameMode = (EGAME_MODE)((int)json["C01"]);
+                data.eGameMode = (EGAME_MODE)((long)json["C01"]);
             }
 
             if (json.ContainsKey("C02") && json["C02"] != null)
@@ -723,7 +716,7 @@ namespace SytaLin
 
             if (json.ContainsKey("C03") && json["C03"] != null)
             {
-                data.eEventType = (EEVENT_TYPE)((int)json["C03"]);
+                data.eEventType = (EEVENT_TYPE)((long)json["C03"]);
             }
 
             if (json.ContainsKey("C04") && json["C04"] != null)
@@ -739,8 +732,6 @@ namespace SytaLin
         public static void Serialize_CAttendanceInfo(CAttendanceInfo data, ref Dictionary<string, object> json)
         {
             json["C01"] = data.u8AttendanceCnt;
-            // The payment type is written as an int and read back by direct unboxing, so it must
-            // stay an int through any transport.
             json["C02"] = (int)data.ePaymentType;
             json["C03"] = data.i32Value;
         }
@@ -752,7 +743,7 @@ namespace SytaLin
             }
             if (json.ContainsKey("C02") && json["C02"] != null)
             {
-                data.ePaymentType = (EPAYMENT_TYPE)((int)json["C02"]);
+                data.ePaymentType = (EPAYMENT_TYPE)((long)json["C02"]);
             }
             if (json.ContainsKey("C03") && json["C03"] != null)
             {

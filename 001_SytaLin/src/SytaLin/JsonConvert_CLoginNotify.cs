@@ -318,8 +318,6 @@ namespace SytaLin
             }
 
             {
-                // The enum is written as its int value. Deserialize_CLoginNotify reads it back
-                // with a direct (int) unbox, so the value must come back as a boxed int.
                 json["N26"] = (int)data.PenaltyType;
             }
 
@@ -780,10 +778,7 @@ namespace SytaLin
 
             if (json.ContainsKey("N26") && json ["N26"] != null)
             {
-                // Unlike the other numeric fields, this one uses a raw unbox. A boxed long or
-                // double from a generic JSON parser throws an InvalidCastException. Any int is
-                // accepted, even one with no matching ePenaltyType member.
-                data.PenaltyType = (ePenaltyType)(int)json ["N26"];
+                data.PenaltyType = (ePenaltyType)(long)json ["N26"];
             }
 
             if (json.ContainsKey("N27") && json ["N27"] != null)

@@ -52,9 +52,8 @@ namespace GarmeLia.Common
 
         public static void Deserialize_BaseNotify(ref BaseNotify data, Dictionary<string, object> json)
         {
-            // A missing key throws KeyNotFoundException, and each cast needs the stored value to
-            // be boxed as exactly that type.
-            data.ErrorCode = (int)json["_E"];
+            // A missing key throws KeyNotFoundException.
+            data.ErrorCode = (int)(long)json["_E"];
             data.ErrorMessage = (string)json["_M"];
             data.Result = (bool)json["_R"];
         }

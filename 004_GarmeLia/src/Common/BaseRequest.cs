@@ -1,0 +1,9 @@
+namespace GarmeLia.Common
+{
+    /// <summary>
+    /// 請求基準類
+    /// </summary>
+    public class BaseRequest
+    {
+    }
+}

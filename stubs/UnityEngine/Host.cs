@@ -1,0 +1,632 @@
+// Stands in for the Unity engine: the player loop, scenes, time and the hosting calls the start program and tests make.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class EngineHost
+	{
+		public sealed class SceneObject
+		{
+			public readonly string Name;
+			public readonly string Tag;
+			public readonly Type[] Scripts;
+			public SceneObject[] Children = new SceneObject[0];
+			public bool Active = true;
+
+			public SceneObject(string name, string tag, params Type[] scripts)
+			{
+				Name = name;
+				Tag = tag;
+				Scripts = scripts;
+			}
+		}
+
+		sealed class Invocation
+		{
+			public MonoBehaviour Owner;
+			public string MethodName;
+			public float Time;
+			public float RepeatRate;
+		}
+
+		public const int BlankArrayLength = 5;
+		const int WireDepth = 2;
+		const BindingFlags InstanceMembers = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+		static readonly List<string> sceneNames = new List<string>();
+		static readonly Dictionary<string, SceneObject[]> scenes = new Dictionary<string, SceneObject[]>();
+		static readonly Dictionary<string, SceneObject> prefabs = new Dictionary<string, SceneObject>();
+		static readonly List<GameObject> objects = new List<GameObject>();
+		static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static readonly List<Invocation> invocations = new List<Invocation>();
+		static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+		static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
+		static readonly List<string> layers = new List<string>();
+		static string pendingScene;
+		static bool quitMessageSent;
+		static string persistentDataPath;
+		static string dataRoot;
+
+		public static float FrameStep = 1f / 30f;
+		public static bool IsQuitting { get; set; }
+		public static int LoadedLevel { get; private set; } = -1;
+		public static string LoadedLevelName { get; private set; } = "";
+		public static List<Touch> Touches { get; } = new List<Touch>();
+		public static HashSet<KeyCode> KeysDown { get; } = new HashSet<KeyCode>();
+		public static HashSet<KeyCode> KeysUp { get; } = new HashSet<KeyCode>();
+		public static RuntimePlatform Platform { get; set; } = RuntimePlatform.LinuxPlayer;
+		public static SystemLanguage SystemLanguage { get; set; } = SystemLanguage.English;
+		public static string BundleIdentifier { get; set; } = "com.example.game";
+		public static List<string> OpenedUrls { get; } = new List<string>();
+		public static TouchScreenKeyboard Keyboard { get; internal set; }
+
+		public static void FinishKeyboard(string text)
+		{
+			Keyboard.text = text;
+			Keyboard.done = true;
+			Keyboard.active = false;
+		}
+
+		public static string PersistentDataPath
+		{
+			get { return persistentDataPath ?? (persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game", "persistent")); }
+			set { persistentDataPath = value; PlayerPrefs.Reload(); }
+		}
+
+		public static string DataRoot
+		{
+			get { return dataRoot ?? (dataRoot = FindDataRoot()); }
+			set { dataRoot = value; }
+		}
+
+		static string FindDataRoot()
+		{
+			string fromEnvironment = Environment.GetEnvironmentVariable("GAME_DATA");
+			if (!string.IsNullOrEmpty(fromEnvironment))
+				return fromEnvironment;
+			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+				for (DirectoryInfo directory = new DirectoryInfo(start); directory != null; directory = directory.Parent)
+				{
+					string candidate = Path.Combine(directory.FullName, "data");
+					if (Directory.Exists(Path.Combine(candidate, "Resources")) || Directory.Exists(Path.Combine(candidate, "tables")))
+						return candidate;
+				}
+			return Path.Combine(Directory.GetCurrentDirectory(), "data");
+		}
+
+		public static void RegisterScene(string sceneName, params SceneObject[] roots)
+		{
+			if (!sceneNames.Contains(sceneName))
+				sceneNames.Add(sceneName);
+			scenes[sceneName] = roots;
+		}
+
+		public static void RegisterPrefab(string resourcePath, SceneObject root) { prefabs[resourcePath] = root; }
+
+		public static void Reset()
+		{
+			foreach (GameObject gameObject in objects)
+			{
+				gameObject.destroyed = true;
+				foreach (Component component in gameObject.components)
+					component.destroyed = true;
+			}
+			objects.Clear();
+			coroutines.Clear();
+			invocations.Clear();
+			pendingDestroys.Clear();
+			sceneNames.Clear();
+			scenes.Clear();
+			prefabs.Clear();
+			Touches.Clear();
+			KeysDown.Clear();
+			KeysUp.Clear();
+			OpenedUrls.Clear();
+			Keyboard = null;
+			PlayerPrefs.Reload();
+			pendingScene = null;
+			PendingLoad = null;
+			quitMessageSent = false;
+			IsQuitting = false;
+			LoadedLevel = -1;
+			LoadedLevelName = "";
+			Time.Reset();
+		}
+
+		public static void LoadFirstScene(string sceneName) { LoadScene(sceneName); }
+
+		public static bool RunFrame()
+		{
+			Time.Advance(FrameStep);
+			foreach (MonoBehaviour behaviour in LiveBehaviours())
+				if (behaviour.awoken && !behaviour.started && behaviour.isActiveAndEnabled && !behaviour.destroyed)
+				{
+					behaviour.started = true;
+					IEnumerator routine = Call(behaviour, "Start") as IEnumerator;
+					if (routine != null)
+						StartCoroutine(behaviour, routine, "Start");
+				}
+			CallOnLive("Update");
+			RunInvocations();
+			StepCoroutines(false);
+			CallOnLive("LateUpdate");
+			CallOnLive("OnGUI");
+			StepCoroutines(true);
+			foreach (KeyValuePair<Object, float> pending in pendingDestroys.Where(p => p.Value <= Time.time).ToList())
+			{
+				pendingDestroys.Remove(pending);
+				DestroyNow(pending.Key);
+			}
+			KeysDown.Clear();
+			KeysUp.Clear();
+			if (pendingScene != null)
+			{
+				string sceneName = pendingScene;
+				pendingScene = null;
+				LoadScene(sceneName);
+				if (PendingLoad != null)
+					PendingLoad.isDone = true;
+				PendingLoad = null;
+			}
+			if (IsQuitting && !quitMessageSent)
+			{
+				quitMessageSent = true;
+				SendToAll("OnApplicationQuit", null);
+			}
+			return !IsQuitting;
+		}
+
+		public static void SetPaused(bool paused)
+		{
+			SendToAll(paused ? "OnApplicationFocus" : "OnApplicationPause", false);
+			SendToAll(paused ? "OnApplicationPause" : "OnApplicationFocus", true);
+		}
+
+		public static void SendToAll(string methodName, object value)
+		{
+			foreach (MonoBehaviour behaviour in LiveBehaviours())
+				if (!behaviour.destroyed && FindMethod(behaviour.GetType(), methodName).Length > 0)
+					CallMethod(behaviour, methodName, value, false);
+		}
+
+		static void CallOnLive(string methodName)
+		{
+			foreach (MonoBehaviour behaviour in LiveBehaviours())
+				if (behaviour.started && !behaviour.destroyed && behaviour.isActiveAndEnabled)
+					Call(behaviour, methodName);
+		}
+
+		static List<MonoBehaviour> LiveBehaviours() { return objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
+
+		internal static IEnumerable<GameObject> LiveObjects() { return objects.Where(g => !g.destroyed); }
+
+		internal static void Register(GameObject gameObject) { objects.Add(gameObject); }
+
+		internal static string SceneName(int index) { return index >= 0 && index < sceneNames.Count ? sceneNames[index] : null; }
+
+		internal static AsyncOperation PendingLoad;
+
+		internal static void RequestScene(string sceneName) { pendingScene = sceneName; }
+
+		static void LoadScene(string sceneName)
+		{
+			SceneObject[] roots;
+			if (!scenes.TryGetValue(sceneName, out roots))
+			{
+				Debug.LogError("Level '" + sceneName + "' couldn't be loaded because it has not been registered");
+				return;
+			}
+			foreach (GameObject gameObject in objects.Where(g => g.transform.parent == null && !g.keptOnLoad && !g.destroyed).ToList())
+				DestroyNow(gameObject);
+			LoadedLevel = sceneNames.IndexOf(sceneName);
+			LoadedLevelName = sceneName;
+			List<GameObject> created = Build(roots, false);
+			foreach (GameObject root in created)
+				Activate(root);
+			SendToAll("OnLevelWasLoaded", LoadedLevel);
+		}
+
+		internal static GameObject BuildPrefab(string resourcePath)
+		{
+			SceneObject root;
+			return prefabs.TryGetValue(resourcePath, out root) ? Build(new[] { root }, true)[0] : null;
+		}
+
+		static List<GameObject> Build(SceneObject[] roots, bool asset)
+		{
+			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+			List<GameObject> created = roots.Select(root => BuildObject(root, null, asset, scripts)).ToList();
+			foreach (MonoBehaviour script in scripts.ToList())
+				WireFields(script, 0, scripts);
+			return created;
+		}
+
+		static GameObject BuildObject(SceneObject description, Transform parent, bool asset, List<MonoBehaviour> scripts)
+		{
+			GameObject gameObject = new GameObject(description.Name, true);
+			gameObject.isAsset = asset && parent == null;
+			if (!asset)
+				Register(gameObject);
+			gameObject.tag = description.Tag ?? "Untagged";
+			gameObject.SetActiveQuietly(false);
+			gameObject.transform.SetParent(parent, false);
+			foreach (Type type in description.Scripts)
+				scripts.AddRange(new[] { gameObject.AddComponent(type) }.OfType<MonoBehaviour>());
+			foreach (SceneObject child in description.Children)
+				BuildObject(child, gameObject.transform, asset, scripts);
+			gameObject.SetActiveQuietly(description.Active);
+			return gameObject;
+		}
+
+		static void WireFields(MonoBehaviour script, int depth, List<MonoBehaviour> sceneScripts)
+		{
+			for (Type type = script.GetType(); type != null && type.Assembly != typeof(EngineHost).Assembly; type = type.BaseType)
+				foreach (FieldInfo field in type.GetFields(InstanceMembers))
+				{
+					if (!Cloning.IsSerialized(field))
+						continue;
+					Type fieldType = field.FieldType;
+					Type elementType = fieldType.IsArray ? fieldType.GetElementType() : fieldType;
+					if (elementType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(elementType))
+						continue;
+					object current = field.GetValue(script);
+					if (current != null && !(current is Array && ((Array)current).Length == 0))
+						continue;
+					if (fieldType.IsArray)
+					{
+						Array blanks = Array.CreateInstance(elementType, BlankArrayLength);
+						for (int i = 0; i < BlankArrayLength; i++)
+							blanks.SetValue(Blank(script, field.Name + i, elementType, depth, sceneScripts), i);
+						field.SetValue(script, blanks);
+					}
+					else
+						field.SetValue(script, Blank(script, field.Name, fieldType, depth, sceneScripts));
+				}
+		}
+
+		static object Blank(MonoBehaviour script, string name, Type type, int depth, List<MonoBehaviour> sceneScripts)
+		{
+			MonoBehaviour existing = typeof(MonoBehaviour).IsAssignableFrom(type) ? sceneScripts.FirstOrDefault(s => s.GetType() == type) : null;
+			if (existing != null)
+				return existing;
+			GameObject blank = new GameObject(name, true);
+			blank.isAsset = false;
+			if (!script.transform.root.gameObject.isAsset)
+				Register(blank);
+			blank.SetActiveQuietly(false);
+			blank.transform.SetParent(script.transform, false);
+			Component component = blank.transform;
+			if (type != typeof(GameObject) && type != typeof(Transform) && type != typeof(Component) && (!type.IsAbstract || type == typeof(Collider)))
+				component = blank.AddComponent(type == typeof(Collider) ? typeof(BoxCollider) : type);
+			if (component is MonoBehaviour && depth + 1 < WireDepth)
+				WireFields((MonoBehaviour)component, depth + 1, sceneScripts);
+			blank.SetActiveQuietly(true);
+			return type == typeof(GameObject) ? blank : type.IsInstanceOfType(component) ? component : null;
+		}
+
+		internal static void Activate(GameObject gameObject)
+		{
+			foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList())
+			{
+				if (!gameObject.activeInHierarchy || behaviour.destroyed)
+					return;
+				if (!behaviour.awoken)
+					Wake(behaviour);
+				else if (behaviour.enabled)
+					Call(behaviour, "OnEnable");
+			}
+			foreach (Transform child in gameObject.transform.children.ToList())
+				if (child.gameObject.activeSelf)
+					Activate(child.gameObject);
+		}
+
+		static void Deactivate(GameObject gameObject)
+		{
+			foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList())
+			{
+				StopCoroutines(behaviour, c => true);
+				if (behaviour.awoken && behaviour.enabled)
+					Call(behaviour, "OnDisable");
+			}
+			foreach (Transform child in gameObject.transform.children.ToList())
+				if (child.gameObject.activeSelf)
+					Deactivate(child.gameObject);
+		}
+
+		internal static void ActivationChanged(GameObject gameObject, bool active)
+		{
+			if (active)
+				Activate(gameObject);
+			else
+				Deactivate(gameObject);
+		}
+
+		internal static void Wake(Component component)
+		{
+			MonoBehaviour behaviour = component as MonoBehaviour;
+			if (behaviour == null || behaviour.awoken)
+				return;
+			behaviour.awoken = true;
+			Call(behaviour, "Awake");
+			if (behaviour.enabled && behaviour.gameObject.activeInHierarchy && !behaviour.destroyed)
+				Call(behaviour, "OnEnable");
+		}
+
+		internal static void EnabledChanged(Behaviour component)
+		{
+			MonoBehaviour behaviour = component as MonoBehaviour;
+			if (behaviour == null || !behaviour.gameObject.activeInHierarchy)
+				return;
+			if (!behaviour.awoken)
+				Wake(behaviour);
+			else
+				Call(behaviour, behaviour.enabled ? "OnEnable" : "OnDisable");
+		}
+
+		internal static void Destroy(Object target, float delay)
+		{
+			if (target != null)
+				pendingDestroys.Add(new KeyValuePair<Object, float>(target, Time.time + delay));
+		}
+
+		internal static void DestroyNow(Object target)
+		{
+			if (ReferenceEquals(target, null) || target.destroyed)
+				return;
+			GameObject gameObject = target as GameObject;
+			Component component = target as Component;
+			if (gameObject == null && component == null)
+			{
+				target.destroyed = true;
+				return;
+			}
+			if (component is Transform)
+				gameObject = component.gameObject;
+			List<GameObject> doomed = gameObject != null ? gameObject.transform.SelfAndDescendants().Select(t => t.gameObject).ToList() : new List<GameObject>();
+			List<Component> components = gameObject != null ? doomed.SelectMany(g => g.components).ToList() : new List<Component> { component };
+			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
+			{
+				StopCoroutines(behaviour, c => true);
+				CancelInvokes(behaviour, null);
+				if (behaviour.awoken && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
+					Call(behaviour, "OnDisable");
+			}
+			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
+				if (behaviour.awoken)
+					Call(behaviour, "OnDestroy");
+			foreach (Component doomedComponent in components)
+				doomedComponent.destroyed = true;
+			if (gameObject == null)
+			{
+				component.gameObject.components.Remove(component);
+				return;
+			}
+			foreach (GameObject doomedObject in doomed)
+			{
+				doomedObject.destroyed = true;
+				objects.Remove(doomedObject);
+			}
+			if (gameObject.transform.parent != null)
+				gameObject.transform.parent.children.Remove(gameObject.transform);
+		}
+
+		internal static object Call(MonoBehaviour behaviour, string methodName)
+		{
+			MethodInfo method = FindMethod(behaviour.GetType(), methodName).FirstOrDefault(m => m.GetParameters().Length == 0);
+			return method == null ? null : Invoke(behaviour, method, new object[0]);
+		}
+
+		internal static object CallMethod(MonoBehaviour behaviour, string methodName, object value, bool logMissing)
+		{
+			MethodInfo[] methods = FindMethod(behaviour.GetType(), methodName);
+			MethodInfo method = methods.FirstOrDefault(m => m.GetParameters().Length == 1 && value != null && m.GetParameters()[0].ParameterType.IsInstanceOfType(value))
+				?? methods.FirstOrDefault(m => m.GetParameters().Length == 0)
+				?? methods.FirstOrDefault(m => m.GetParameters().Length == 1);
+			if (method == null)
+			{
+				if (logMissing)
+					Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			object[] arguments = method.GetParameters().Length == 0 ? new object[0] : new[] { Argument(method.GetParameters()[0].ParameterType, value) };
+			return Invoke(behaviour, method, arguments);
+		}
+
+		static object Argument(Type parameterType, object value)
+		{
+			if (value == null || parameterType.IsInstanceOfType(value))
+				return value ?? (parameterType.IsValueType ? Activator.CreateInstance(parameterType) : null);
+			return Convert.ChangeType(value, parameterType);
+		}
+
+		static object Invoke(MonoBehaviour behaviour, MethodInfo method, object[] arguments)
+		{
+			try
+			{
+				return method.Invoke(behaviour, arguments);
+			}
+			catch (TargetInvocationException exception)
+			{
+				Debug.LogException(exception.InnerException ?? exception);
+				return null;
+			}
+		}
+
+		static MethodInfo[] FindMethod(Type type, string methodName)
+		{
+			string key = type.AssemblyQualifiedName + ":" + methodName;
+			MethodInfo[] found;
+			if (!methodCache.TryGetValue(key, out found))
+			{
+				List<MethodInfo> methods = new List<MethodInfo>();
+				for (Type current = type; current != null && current != typeof(MonoBehaviour); current = current.BaseType)
+					methods.AddRange(current.GetMethods(InstanceMembers).Where(m => m.Name == methodName && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition));
+				methodCache[key] = found = methods.ToArray();
+			}
+			return found;
+		}
+
+		internal static bool Message(GameObject gameObject, string methodName, object value)
+		{
+			bool received = false;
+			if (!gameObject.activeInHierarchy)
+				return false;
+			foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList())
+			{
+				if (behaviour.destroyed || FindMethod(behaviour.GetType(), methodName).Length == 0)
+					continue;
+				received = true;
+				IEnumerator routine = CallMethod(behaviour, methodName, value, false) as IEnumerator;
+				if (routine != null)
+					StartCoroutine(behaviour, routine, methodName);
+			}
+			return received;
+		}
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		{
+			Coroutine coroutine = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			if (!owner.gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				coroutine.done = true;
+				return coroutine;
+			}
+			coroutines.Add(coroutine);
+			Step(coroutine);
+			return coroutine;
+		}
+
+		static void Step(Coroutine coroutine)
+		{
+			coroutine.lastStepFrame = Time.frameCount;
+			bool moved;
+			try
+			{
+				moved = coroutine.routine.MoveNext();
+			}
+			catch (Exception exception)
+			{
+				Debug.LogException(exception);
+				moved = false;
+			}
+			if (!moved || coroutine.done)
+			{
+				coroutine.done = true;
+				coroutines.Remove(coroutine);
+				return;
+			}
+			object yielded = coroutine.routine.Current;
+			coroutine.waitingFor = yielded;
+			if (yielded is WaitForSeconds)
+				coroutine.resumeTime = Time.time + ((WaitForSeconds)yielded).seconds;
+			else if (yielded is IEnumerator)
+				coroutine.waitingFor = StartCoroutine(coroutine.owner, (IEnumerator)yielded, null);
+		}
+
+		static void StepCoroutines(bool endOfFrame)
+		{
+			foreach (Coroutine coroutine in coroutines.ToList())
+			{
+				if (coroutine.done || !coroutines.Contains(coroutine))
+					continue;
+				object waitingFor = coroutine.waitingFor;
+				bool ready;
+				if (waitingFor is WaitForEndOfFrame)
+					ready = endOfFrame;
+				else if (endOfFrame || coroutine.lastStepFrame == Time.frameCount)
+					ready = false;
+				else if (waitingFor is WaitForSeconds)
+					ready = Time.time >= coroutine.resumeTime;
+				else if (waitingFor is Coroutine)
+					ready = ((Coroutine)waitingFor).done;
+				else if (waitingFor is WWW)
+					ready = ((WWW)waitingFor).isDone;
+				else if (waitingFor is AsyncOperation)
+					ready = ((AsyncOperation)waitingFor).isDone;
+				else
+					ready = true;
+				if (ready)
+					Step(coroutine);
+			}
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> match)
+		{
+			foreach (Coroutine coroutine in coroutines.Where(c => c.owner == (object)owner && match(c)).ToList())
+			{
+				coroutine.done = true;
+				coroutines.Remove(coroutine);
+			}
+		}
+
+		internal static void AddInvoke(MonoBehaviour owner, string methodName, float delay, float repeatRate)
+		{
+			invocations.Add(new Invocation { Owner = owner, MethodName = methodName, Time = Time.time + delay, RepeatRate = repeatRate });
+		}
+
+		internal static void CancelInvokes(MonoBehaviour owner, string methodName)
+		{
+			invocations.RemoveAll(i => i.Owner == (object)owner && (methodName == null || i.MethodName == methodName));
+		}
+
+		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
+		{
+			return invocations.Any(i => i.Owner == (object)owner && (methodName == null || i.MethodName == methodName));
+		}
+
+		static void RunInvocations()
+		{
+			foreach (Invocation invocation in invocations.Where(i => i.Time <= Time.time).ToList())
+			{
+				if (!invocations.Contains(invocation))
+					continue;
+				if (invocation.RepeatRate > 0f)
+					invocation.Time += invocation.RepeatRate;
+				else
+					invocations.Remove(invocation);
+				if (!invocation.Owner.destroyed)
+					CallMethod(invocation.Owner, invocation.MethodName, null, false);
+			}
+		}
+
+		internal static int LayerIndex(string layerName)
+		{
+			if (string.IsNullOrEmpty(layerName))
+				return -1;
+			if (!layers.Contains(layerName))
+				layers.Add(layerName);
+			return 8 + layers.IndexOf(layerName);
+		}
+	}
+
+	public static class Time
+	{
+		public static float time { get; private set; }
+		public static float deltaTime { get; private set; }
+		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static float realtimeSinceStartup { get; private set; }
+		public static float timeScale { get; set; } = 1f;
+		public static int frameCount { get; private set; }
+
+		internal static void Advance(float step)
+		{
+			frameCount++;
+			realtimeSinceStartup += step;
+			deltaTime = step * timeScale;
+			time += deltaTime;
+		}
+
+		internal static void Reset()
+		{
+			time = deltaTime = realtimeSinceStartup = 0f;
+			timeScale = 1f;
+			frameCount = 0;
+		}
+	}
+}
