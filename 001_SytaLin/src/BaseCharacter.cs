@@ -254,17 +254,17 @@ public class BaseCharacter : MonoBehaviourObject
         if (m_CharacterInfo.DirectingType == DirectingType.Boss && m_eUser == InGameUser.NPC)
         {
             MuhanDefine.AI_BossPhase _BossPhase;
-            if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.SINGLE)
+            if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode)
             {
                 MuhanDefine.iStageData data = StaticData.Instance.get_stageinfo(GameMain.m_selectAct, GameMain.m_selectstage);
                 _BossPhase = StaticData.Instance.get_AIBossPhase(data.BossPhaseID);
             }
-            else if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.DEATH_MATCH)
+            else if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PenetrateBuilding)
             {
                 MuhanDefine.iDeathMatch DeathMatchInfo = StaticData.Instance.GetDeathMatch[MuhanDefine.StartGameInfo.SelectedMuhanBuildingFloor];
                 _BossPhase = StaticData.Instance.get_AIBossPhase(DeathMatchInfo.BossPhaseID);
             }
-            else if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.INFINITE)
+            else if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle)
             {
                  MuhanDefine.iInfinityPvEBattleRound iInfinityPvEBattleRound = StaticData.Instance.GetInfinityPvEBattleRound[InGameSystem.Instance.GetInfinityRound];
                 _BossPhase = StaticData.Instance.get_AIBossPhase(iInfinityPvEBattleRound.BossPhaseID);
@@ -696,8 +696,8 @@ public class BaseCharacter : MonoBehaviourObject
 
         // The training modes and the friend slot return early. The PvP guard-slot NPC also returns
         // early.
-        if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.TRAINING_TRIAL ||
-            MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.TRAINING_GROUND)
+        if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC ||
+            MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForObject)
         {
             return;
         }
@@ -709,7 +709,7 @@ public class BaseCharacter : MonoBehaviourObject
                 return; //지원병은 패시브가 돌면 아니됨. 적용도 할 수 없음.
             }
         }
-        else if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.PVP)
+        else if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle)
         {
             if (m_iSlotIndex == 0 && MuhanDefine.iPvPBattleTeamInfo.guardInfo.CharID > 0)
             {
@@ -1178,8 +1178,8 @@ public class BaseCharacter : MonoBehaviourObject
 
     protected void KOEnd()
 	{
-        if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.TRAINING_TRIAL || 
-            MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.TRAINING_GROUND)
+        if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC || 
+            MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForObject)
         {
             if (KO_DELEGATE != null)
             {
@@ -1267,7 +1267,7 @@ public class BaseCharacter : MonoBehaviourObject
 
         if (m_eUser == InGameUser.NPC)
         {
-            if( MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.TRAINING_TRIAL )
+            if( MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC )
                 iDefencePower = 100;
         }
 
@@ -2954,15 +2954,15 @@ public class BaseCharacter : MonoBehaviourObject
         bool bSkillCharChange = false;
         if (m_eUser == InGameUser.Player)
         {
-            if (MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.TRAINING_GROUND &&
-                MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.HERO_QUEST)
+            if (MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.eGameType_BreakDownStressForObject &&
+                MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.eGameType_BreakDownStressForNPC)
             {
                 bSkillCharChange = true;
             }
         }
         else
         {
-            if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.PVP)
+            if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle)
             {
                 bSkillCharChange = true;
             }

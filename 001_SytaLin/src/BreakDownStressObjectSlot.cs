@@ -12,7 +12,7 @@ public class BreakDownStressObjectSlot : MonoBehaviourObject {
 	{
 		switch (MuhanDefine.StartGameInfo.GameType)
 		{
-		case SytaLin.EGAME_TYPE.BREAK_DOWN_STRESS_NPC :
+		case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject :
 			LoadBreakDownStressObject();
 			break;	
 		}

@@ -59,7 +59,7 @@ public class Character : BaseCharacter
       this.m_mMaterial.color = UnityEngine.Color.black;
       this.m_CharacterEffectGreyTexture = (UnityEngine.Texture2D) this.m_mMaterial.GetTexture("_MatCap");
     }
-    if (MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.EGAME_Attend_Cup)
+    if (MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.eGameType_RankingArena)
       return;
     // Attend Cup fighters make a decision every 0.05 s instead of every 0.1 s.
     this.m_fAICheckTime = 0.05f;
@@ -315,7 +315,7 @@ public class Character : BaseCharacter
     {
       if (stateInfo.IsTag("Attack"))
       {
-        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGAME_StoryMode)
+        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode)
         {
           int gameAct = MuhanDefine.Define.Instance.GetGameAct(GameMain.m_selectAct);
           int selectDifficultyInAct = GameMain.m_selectDifficulty[gameAct];

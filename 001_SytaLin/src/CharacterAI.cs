@@ -121,7 +121,7 @@ public class CharacterAI
   {
     this.CheckEnemyPattern();
     this.CheckOwnerPattern();
-    if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.SP_SURVIVAL || MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGAME_Attend_Cup || MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.ESTUDITE_BOSS_EVENT)
+    if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle || MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_RankingArena || MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_PvPBattle)
     {
       if (this.m_eUser == InGameUser.Player)
         this.m_ActionInfo = StaticData.Instance.get_NewPvPAIInfo(this.m_iGrade, (int) this.m_EnemyActionType, (int) this.m_OwnerActionType, InGameSystem.Instance.NPC_AIType);

@@ -192,7 +192,7 @@ public class CharacterManager : MonoBehaviourObject {
             // been added.
             SetSkillLeader(ref m_arrPlayercharacter, ref m_CharacterPlayer, true);
 
-            if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.ConquestMode)
+            if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.eGameType_PenetrateBuilding)
                 SetSkillGuard(ref m_arrPlayercharacter, ref m_ListPlayGuardSlot);
     }
     }
@@ -221,13 +221,13 @@ public class CharacterManager : MonoBehaviourObject {
 
         CharacterSlot Slot = null;
 
-        if (StartGameInfo.GameType == EGAME_TYPE.DetailBattle)
+        if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC)
         {
             // Peek leaves the first NPC in the queue, so in this mode it is counted again when
             // later code walks or dequeues the queue.
             Slot = m_qNPCCharacter.Peek();
         }
-        else if (StartGameInfo.GameType != EGAME_TYPE.StressAttackMode)
+        else if (StartGameInfo.GameType != EGAME_TYPE.eGameType_BreakDownStressForObject)
         {
             // StressAttackMode picks no starting NPC here, so m_NPCSlot and m_CharacterNPC stay
             // unset.
@@ -251,11 +251,11 @@ public class CharacterManager : MonoBehaviourObject {
         }
 
         {
-            if (StartGameInfo.GameType == EGAME_TYPE.Story || StartGameInfo.GameType == EGAME_TYPE.ConquestMode)
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode || StartGameInfo.GameType == EGAME_TYPE.eGameType_PenetrateBuilding)
                 SetSkillLeader(ref m_arrNPCCharacter, ref m_CharacterNPC, false);
             
             // 공성전 보스방에서 적 가드스킬 제외.
-            if(StartGameInfo.GameType == EGAME_TYPE.Story)
+            if(StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode)
                 SetSkillGuard(ref m_arrNPCCharacter, ref m_ListNPCGuardSlot);
         }
     }
@@ -564,7 +564,7 @@ public class CharacterManager : MonoBehaviourObject {
     /// </summary>
     void LoadObject()
     {
-        if (StartGameInfo.GameType == EGAME_TYPE.DetailBattle)
+        if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC)
         {
             // Uses arrNPCSlot without sorting, so slot 0 is whatever comes first in the inspector.
             CharacterSlot Slot = arrNPCSlot[0];

@@ -30,7 +30,7 @@ public class CharacterSlot : MonoBehaviourObject
 	{
 		switch( MuhanDefine.StartGameInfo.GameType )
 		{
-			case SytaLin.EGAME_TYPE.EGT_PVE :
+			case SytaLin.EGAME_TYPE.eGameType_StoryMode :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -44,7 +44,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case EGAME_TYPE.EGT_TUTORIAL_STROY :
+			case EGAME_TYPE.eGameType_SpecialMode :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -58,7 +58,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case SytaLin.EGAME_TYPE.EGT_PVP :
+			case SytaLin.EGAME_TYPE.eGameType_PvPBattle :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -68,7 +68,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case SytaLin.EGAME_TYPE.EGT_BREAKDOWNSTRESS :
+			case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForNPC :
 			{
 				// In breakdown-stress and royal-road modes, only player slot 0 holds a hero. Every
 				// other player slot is flagged empty.
@@ -84,7 +84,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case SytaLin.EGAME_TYPE.EGT_ROYALROAD :
+			case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -96,7 +96,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case SytaLin.EGAME_TYPE.EGT_DEATHMATCH :
+			case SytaLin.EGAME_TYPE.eGameType_PenetrateBuilding :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -104,7 +104,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case EGAME_TYPE.EGT_NEWPVPBATTLE :
+			case EGAME_TYPE.eGameType_RankingArena :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -117,7 +117,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case EGAME_TYPE.EGT_INFINITYPVE :
+			case EGAME_TYPE.eGameType_InfinityPvEBattle :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -140,7 +140,7 @@ public class CharacterSlot : MonoBehaviourObject
 	{
 		switch( MuhanDefine.StartGameInfo.GameType )
 		{
-			case SytaLin.EGAME_TYPE.EGT_PVE :
+			case SytaLin.EGAME_TYPE.eGameType_StoryMode :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -156,7 +156,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case EGAME_TYPE.EGT_TUTORIAL_STROY :
+			case EGAME_TYPE.eGameType_SpecialMode :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -174,7 +174,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case SytaLin.EGAME_TYPE.EGT_PVP :
+			case SytaLin.EGAME_TYPE.eGameType_PvPBattle :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -184,7 +184,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case SytaLin.EGAME_TYPE.EGT_BREAKDOWNSTRESS :
+			case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForNPC :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -198,7 +198,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case SytaLin.EGAME_TYPE.EGT_ROYALROAD :
+			case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -210,7 +210,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}
 			}
 			break;
-			case SytaLin.EGAME_TYPE.EGT_DEATHMATCH :
+			case SytaLin.EGAME_TYPE.eGameType_PenetrateBuilding :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -220,7 +220,7 @@ public class CharacterSlot : MonoBehaviourObject
 				}	
 			}
 			break;
-			case EGAME_TYPE.EGT_NEWPVPBATTLE :
+			case EGAME_TYPE.eGameType_RankingArena :
 			{
 				if( m_IsPlayer == true )
 				{
@@ -233,7 +233,7 @@ public class CharacterSlot : MonoBehaviourObject
 					LoadNewPvPBattleNPCCharacter();
 			}
 			break;
-			case EGAME_TYPE.EGT_INFINITYPVE :
+			case EGAME_TYPE.eGameType_InfinityPvEBattle :
 			{
 				if( m_IsPlayer == true )
 				{

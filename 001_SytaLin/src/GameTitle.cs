@@ -460,7 +460,7 @@ public class GameTitle : UIPopupPanel
 
 				load_InAppRegister();
 				
-				UIPanelMainAct._SelectMode = EGAME_TYPE.STORY;
+				UIPanelMainAct._SelectMode = EGAME_TYPE.eGameType_StoryMode;
 				
 				// 게임 접속
 				WebClient.Instance.EventDelegate.OnCheckUserType = CheckUserTypeCallback;
@@ -801,7 +801,7 @@ public class GameTitle : UIPopupPanel
 		// 인게임에서 시작하기 싸움.
 		GameMain.m_selectAct = 9000;
 		GameMain.m_selectstage = 1;
-		MuhanDefine.StartGameInfo.GameType = EGAME_TYPE.STORY;
+		MuhanDefine.StartGameInfo.GameType = EGAME_TYPE.eGameType_StoryMode;
 		
 		// 뽑기를 초기화 시킨다.
 		UIPanelShop._ScrollValue = 0;

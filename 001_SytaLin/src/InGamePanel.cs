@@ -185,7 +185,7 @@ public class InGamePanel : MonoBehaviour
 		SetData();
 		// The auto-battle setting is saved here so OnDisable can put it back. SetPlayerUI forces
 		// it on in this mode, and without this step the forced value would leak into later games.
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE) m_bOldInGamePlayerAutoBattle = MuhanDefine.Define.Instance.InGamePlayerAutoBattle;
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena) m_bOldInGamePlayerAutoBattle = MuhanDefine.Define.Instance.InGamePlayerAutoBattle;
 	}
 
 	private void Start()
@@ -257,7 +257,7 @@ public class InGamePanel : MonoBehaviour
 
 		// Restores the auto-battle value saved in Awake, undoing the override applied in
 		// SetPlayerUI for new PvP.
-		if( MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE) MuhanDefine.Define.Instance.InGamePlayerAutoBattle = m_bOldInGamePlayerAutoBattle;
+		if( MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena) MuhanDefine.Define.Instance.InGamePlayerAutoBattle = m_bOldInGamePlayerAutoBattle;
 
 		UIEventListener.Get( m_BtnCounterAttack ).onClick -= onClickCounterAttack;
 	}
@@ -344,7 +344,7 @@ public class InGamePanel : MonoBehaviour
 			
 		// The "1/N" counter takes N from the selected stage in story and tutorial modes, and from
 		// the death match table in every other mode.
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_TUTORIAL) m_strTotalNPCCount = StaticData.Instance.get_stageNPCCount(GameMain.m_selectAct, GameMain.m_selectstage).ToString();
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode) m_strTotalNPCCount = StaticData.Instance.get_stageNPCCount(GameMain.m_selectAct, GameMain.m_selectstage).ToString();
 		else m_strTotalNPCCount = StaticData.Instance.get_DeathMatchNPCCount().ToString();
 		
 		for(int i=0; i<m_LabelNPCCount.Length; i++) m_LabelNPCCount[i].text = "1/" + m_strTotalNPCCount;
@@ -376,7 +376,7 @@ public class InGamePanel : MonoBehaviour
 		m_LabelNewPvPBattlePlayerNickName.Text = MuhanDefine.iLogin.Inst.nickname;
 		m_LabelNewPvPBattleNPCNickName.Text = MuhanDefine.iPvPBattleTeamInfo.NickName;
 
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_INFINITY_PVE_BATTLE)
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle)
 		{
 			m_objPlayerCount.SetActive(true);
 			m_objRoundCount.SetActive(true);
@@ -402,7 +402,7 @@ public class InGamePanel : MonoBehaviour
 	{
 		float fOriginalCoolTime = 30f;
 		
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_WORLD_BOSS || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_WORLD_BOSS_DEVELOPER ) {return;}
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForObject ) {return;}
 
 		m_fCombiNationChangePlayerCoolTime = fOriginalCoolTime;
 	}
@@ -415,9 +415,9 @@ public class InGamePanel : MonoBehaviour
 	{
 		float fOriginalCoolTime = 30f;
 		
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_WORLD_BOSS || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_WORLD_BOSS_DEVELOPER ) {return;}
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_TUTORIAL ) {return;}
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_INFINITY_PVE_BATTLE || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_DEATH_MATCH)
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForObject ) {return;}
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode ) {return;}
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PenetrateBuilding)
 		{
 			return;
 		}
@@ -900,7 +900,7 @@ public class InGamePanel : MonoBehaviour
 		}
 		AudioManager.Instance.PlayAudioClip(m_AudioBtn);
 		
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_TUTORIAL)
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode)
 		{
 			InGameSystem.Instance.SetPause = true;
 			m_PanelPause.SetActive(true);
@@ -909,7 +909,7 @@ public class InGamePanel : MonoBehaviour
 			int npcCount = InGameSystem.Instance.NPCCount;
 			script.start_pausepanel(npcCount, gameSec);
 		}
-		else if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_DEATH_MATCH || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_INFINITY_PVE_BATTLE)
+		else if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PenetrateBuilding || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle)
 		{
 			m_PanelPause.SetActive(true);
 		}
@@ -919,14 +919,14 @@ public class InGamePanel : MonoBehaviour
 	{
 		if(m_PanelPause == null)
 		{
-			if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_TUTORIAL)
+			if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode)
 			{
 				// Story and tutorial use the pause panel that reports progress. Death match and
 				// infinity PvE use the building variant, placed at a different depth. Other modes
 				// leave m_PanelPause null.
 				m_PanelPause = InGameSystem.Instance.InstantiateMainPanelMember("TestResources/Prefab/InGamePopup/PanelPause", m_MainUIRootAnchor, new Vector3(0f, 0f, -200f));
 			}
-			else if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_DEATH_MATCH || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_INFINITY_PVE_BATTLE)
+			else if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PenetrateBuilding || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle)
 			{
 				m_PanelPause = InGameSystem.Instance.InstantiateMainPanelMember("TestResources/Prefab/InGamePopup/PanelPauseBuilding", m_MainUIRootAnchor, new Vector3(0f, 0f, -100f));
 			}
@@ -1016,7 +1016,7 @@ public class InGamePanel : MonoBehaviour
 		}
 		
 		// NPC bench regeneration only runs in classic PvP, where the NPC has a team.
-		if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.GAME_TYPE_PVP_BATTLE) return;
+		if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.eGameType_PvPBattle) return;
 		
 		for(int i=0; i<m_bRecoveryChangeNPC.Length; i++)
 		{
@@ -1113,7 +1113,7 @@ public class InGamePanel : MonoBehaviour
 			}
 		}
 
-		if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.GAME_TYPE_PVP_BATTLE) return;
+		if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.eGameType_PvPBattle) return;
 		
 		List<CharacterSlot> npcChangeChar = InGameSystem.Instance.m_CharacterManager.NPCChange;
 		int npcCount = npcChangeChar.Count - 1;
@@ -1245,7 +1245,7 @@ public class InGamePanel : MonoBehaviour
 			}
 		}
 
-		if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.GAME_TYPE_PVP_BATTLE)
+		if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.eGameType_PvPBattle)
 		{
 			for(int i=0; i<m_BtnNPCChangeCharacter.Length; i++) m_BtnNPCChangeCharacter[i].SetActive(false);
 		}
@@ -1395,7 +1395,7 @@ public class InGamePanel : MonoBehaviour
 	
 	private void RecoverySkillUpdateHP(InGameUser isUser)
 	{
-		if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.GAME_TYPE_PVP_BATTLE && isUser == InGameUser.NPC) return;
+		if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.eGameType_PvPBattle && isUser == InGameUser.NPC) return;
 		
 		List<CharacterSlot> changeChar;
 		if(isUser == InGameUser.Player) changeChar = InGameSystem.Instance.m_CharacterManager.PlayerChange;
@@ -1476,7 +1476,7 @@ public class InGamePanel : MonoBehaviour
 		}
 		else
 		{
-			if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.GAME_TYPE_PVP_BATTLE) return;
+			if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.eGameType_PvPBattle) return;
 			// The NPC does not auto-swap while its guard is the active fighter, and guards are
 			// never chosen as candidates.
 			if(InGameSystem.Instance.m_CharacterManager.NPCSlot.IsGuard == true) return;
@@ -1564,7 +1564,7 @@ public class InGamePanel : MonoBehaviour
 	
 	public void SetPlayerUI()
 	{
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_INFINITY_PVE_BATTLE)
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle)
 		{
 			for(int i=0; i<m_arrChangePlayer.Length; i++) m_arrChangePlayer[i].SetActive(false);
 			for(int i=0; i<m_arrChangeNPC.Length; i++) m_arrChangeNPC[i].SetActive(false);
@@ -1620,7 +1620,7 @@ public class InGamePanel : MonoBehaviour
 		// cannot cast by hand.
 		m_bIsAutoBattleLock = false;
 		m_BtnAutoBattleLockMsg.SetActive(false);
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE)
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena)
 		{
 			m_bIsAutoBattleLock = true;
 			MuhanDefine.Define.Instance.InGamePlayerAutoBattle = true;
@@ -1850,12 +1850,12 @@ public class InGamePanel : MonoBehaviour
 
 				// Rune and stone reductions only change NPC cooldowns in PvP modes. In other modes
 				// the NPC uses the table cooldown.
-				if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_PVP_BATTLE || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE ) m_fSkillNPCCoolTime[i] = info.CoolTime / 1000f - fCalcSkillReduceCoolTime - fRuneCoolTime;
+				if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena ) m_fSkillNPCCoolTime[i] = info.CoolTime / 1000f - fCalcSkillReduceCoolTime - fRuneCoolTime;
 				else m_fSkillNPCCoolTime[i] = info.CoolTime / 1000f;
 				
 				// PvP and infinity PvE NPCs start with skills ready. In other modes there is a
 				// one-second delay before the first cast.
-				if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_PVP_BATTLE || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_INFINITY_PVE_BATTLE )
+				if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena || MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle )
 					m_fSkillNPCCurrentCoolTime[i] = 0f;
 				else
 					m_fSkillNPCCurrentCoolTime[i] = 1f;
@@ -1866,17 +1866,17 @@ public class InGamePanel : MonoBehaviour
 		{
 			MuhanDefine.AI_BossPhase info;
 
-			if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY)
+			if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode)
 			{
 				MuhanDefine.iStageData stageInfo = StaticData.Instance.get_stageinfo(GameMain.m_selectAct, GameMain.m_selectstage) ;
 				info = StaticData.Instance.get_AIBossPhase(stageInfo.BossPhaseID);
 			}
-			else if(StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_DEATH_MATCH)
+			else if(StartGameInfo.GameType == EGAME_TYPE.eGameType_PenetrateBuilding)
 			{
 				iDeathMatch DeathMatchInfo = StaticData.Instance.GetDeathMatch[StartGameInfo.SelectedMuhanBuildingFloor];
 				info = StaticData.Instance.get_AIBossPhase(DeathMatchInfo.BossPhaseID);
 			}
-			else if(StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_INFINITY_PVE_BATTLE)
+			else if(StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle)
 			{
 				iInfinityPvEBattleRound InifintyPvEBattleInfo = StaticData.Instance.GetInfinityPvEBattleRound[InGameSystem.Instance.GetInfinityRound];
 				info = StaticData.Instance.get_AIBossPhase(InifintyPvEBattleInfo.BossPhaseID);
@@ -2137,7 +2137,7 @@ public class InGamePanel : MonoBehaviour
 	{
 		if(isUser == InGameUser.Player)
 		{
-			if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE) return;
+			if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena) return;
 			
 			List<CharacterSlot> changeChar = InGameSystem.Instance.m_CharacterManager.PlayerChange;
 			int listCount = changeChar.Count;
@@ -2155,7 +2155,7 @@ public class InGamePanel : MonoBehaviour
 		}
 		else
 		{
-			if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.GAME_TYPE_PVP_BATTLE) return;
+			if(MuhanDefine.StartGameInfo.GameType != EGAME_TYPE.eGameType_PvPBattle) return;
 			
 			List<CharacterSlot> changeChar = InGameSystem.Instance.m_CharacterManager.NPCChange;
 			int listCount = changeChar.Count;
@@ -2175,8 +2175,8 @@ public class InGamePanel : MonoBehaviour
 	/// </summary>
 	private bool isPause()
 	{
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_PVP_BATTLE) return true;
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE) return true;
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle) return true;
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena) return true;
 		if(InGameSystem.Instance.GameState == InGameState.KO) return true;
 		if(InGameSystem.Instance.isPause == true) return true;
 		
@@ -2185,7 +2185,7 @@ public class InGamePanel : MonoBehaviour
 	
 	private bool isNewPvPMode()
 	{
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE)
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena)
 			return true;
 		
 		return false;
@@ -2193,7 +2193,7 @@ public class InGamePanel : MonoBehaviour
 	
 	private bool isInfinityPvEMode()
 	{
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_INFINITY_PVE_BATTLE)
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle)
 			return true;
 		
 		return false;
@@ -2201,8 +2201,8 @@ public class InGamePanel : MonoBehaviour
 
 	private bool isBtnPauseActive()
 	{
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_PVP_BATTLE) return true;
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_NEW_PVP_BATTLE) return true;
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle) return true;
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena) return true;
 		return false;
 	}
 

@@ -171,7 +171,7 @@ public class InGamePanelMSG : MonoBehaviour
 						// In the two new PvE modes the "lose" slot holds the Spritefinish object
 						// instead of SpriteLose. Because of this, the same toggling below shows a
 						// neutral finish banner in those modes.
-						if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGAME_NEW_PVE || MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGAME_NEW_PVE_PLUS)
+						if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle || MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle)
 						{
 							m_objFinishPlayerLose = finishNode.FindChild("Spritefinish").gameObject;
 						}
@@ -183,13 +183,13 @@ public class InGamePanelMSG : MonoBehaviour
 				}
 			}
 			// In the new PvE modes the win sprite is never shown, whoever won.
-			if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGAME_NEW_PVE || MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGAME_NEW_PVE_PLUS)
+			if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle || MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle)
 			{
 				m_objFinishPlayerWin.SetActive(false);
 				m_objFinishPlayerLose.SetActive(true);
 				// Only plain NEW_PVE, not the PLUS variant, records a KO against the player as
 				// part of showing the finish banner.
-				if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGAME_NEW_PVE)
+				if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle)
 				{
 					InGameSystem.Instance.InGameRule.SetKO(InGameUser.Player);
 				}
@@ -366,7 +366,7 @@ public class InGamePanelMSG : MonoBehaviour
 			// In NEW_PVE the localized speech is replaced. The player's typed message is used only
 			// when it is 20 characters or fewer; a longer message falls back to the localized
 			// line.
-			if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGAME_NEW_PVE)
+			if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle)
 			{
 				if (isUser == InGameUser.Player && UIPanelStressCharacter._InputUserMessage.Length <= 20)
 				{

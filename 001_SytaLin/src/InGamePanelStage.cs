@@ -23,7 +23,7 @@ public class InGamePanelStage : MonoBehaviour {
 
 		m_Stage.text = Localization.instance.Get( "StageNo", GameMain.m_selectstage );
 
-        if( MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.EGT_BUILDING )
+        if( MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.eGameType_PenetrateBuilding )
 		{
 			// The difficulty is indexed by the derived act, not by GameMain.m_selectAct. Values
 			// other than 0, 1 and 2 leave the label as it was.
@@ -46,20 +46,20 @@ public class InGamePanelStage : MonoBehaviour {
 			}
 		}
 
-        if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGT_NORMAL || 
-            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGT_N2R)
+        if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode || 
+            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_SpecialMode)
         {
             MuhanDefine.iStageData stageData = StaticData.Instance.get_stageinfo(GameMain.m_selectAct, GameMain.m_selectstage);
 
             m_StageInfo.text = Localization.instance.Get( stageData.DescKey );      
 		}
-		else if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGT_BUILDING )
+		else if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_PenetrateBuilding )
 		{
 			// Floors are stored zero-based, so floor 0 shows as stage 1.
 			m_Act.text = Localization.instance.Get( "BuildingAct");
 			m_Stage.text = Localization.instance.Get( "BuildingStageNo", MuhanDefine.StartGameInfo.SelectedMuhanBuildingFloor + 1 );	
 		}
-		else if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGT_INFINITY_PVE )
+		else if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle )
 		{
 			m_Act.text = string.Empty;
 			m_Stage.text = KeyTextReader.Instance.Get( "InfinityPveBattleStageIntro" );

@@ -99,10 +99,10 @@ public class InGamePanelStress : MonoBehaviour
             }
         }		
 
-		m_LabelBonusName.text = Localization.instance.Get( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGT_NORMAL_STRESSFREE ? "StressFree_Downcount" : "StressObjectNum" );
+		m_LabelBonusName.text = Localization.instance.Get( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_BreakDownStressForNPC ? "StressFree_Downcount" : "StressObjectNum" );
 
 		// The NPC name shows only in stress-free mode.
-		m_objNPCName.SetActive( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGT_NORMAL_STRESSFREE );
+		m_objNPCName.SetActive( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_BreakDownStressForNPC );
 
 		if( m_objNPCName.activeSelf == true )
 			m_strNPCName.Text = UIPanelStressCharacter._InputUserName;
@@ -306,8 +306,8 @@ public class InGamePanelStress : MonoBehaviour
 		float fForRate                      = fTotalHP / m_iHpBarValue;
 		int iCurIndex							= ( int )Mathf.Ceil( fCurHP / fForRate );
 		
-		if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGT_NORMAL_STRESSFREE ||
-		    MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGT_NORMAL_STRESS_SHOOT )
+		if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_BreakDownStressForNPC ||
+		    MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject )
         {
 			// In these modes the label shows the number of bars still holding HP.
 			m_LabelNPCHP.text                                   = iCurIndex.ToString();			

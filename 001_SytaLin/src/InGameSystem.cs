@@ -195,22 +195,22 @@ public class InGameSystem : MonoBehaviour
     {
         switch (StartGameInfo.GameType)
         {
-            case EGAME_TYPE.STORY01:
-            case EGAME_TYPE.STORY03:
+            case EGAME_TYPE.eGameType_StoryMode:
+            case EGAME_TYPE.eGameType_SpecialMode:
                 m_InGameRule = new ModeSystem.StoryModeSystem();
                 // A friend is used only when the friend character ID is positive.
                 m_isFriend = StartGameInfo.FriendChar.CharID > 0 ? true : false;
                 break;
 
-            case EGAME_TYPE.PVP:
+            case EGAME_TYPE.eGameType_PvPBattle:
                 m_InGameRule = new ModeSystem.PvPModeSystem();
                 break;
 
-            case EGAME_TYPE.NPC_MATCHLESS:
+            case EGAME_TYPE.eGameType_BreakDownStressForNPC:
                 m_InGameRule = new ModeSystem.NpcMatchlessModeSystem();
                 break;
 
-            case EGAME_TYPE.OBJECT_MATCHLESS:
+            case EGAME_TYPE.eGameType_BreakDownStressForObject:
                 // Object mode shifts the camera animation sideways to frame the object.
                 Vector3 vec = m_CameraAnimation.transform.localPosition;
                 vec.x = 0.7f;
@@ -219,16 +219,16 @@ public class InGameSystem : MonoBehaviour
                 m_InGameRule = new ModeSystem.ObjectMatchlessModeSystem();
                 break;
 
-            case EGAME_TYPE.BUILD:
+            case EGAME_TYPE.eGameType_PenetrateBuilding:
                 m_InGameRule = new ModeSystem.BuildingModeSystem();
                 m_isFriend = false;
                 break;
 
-            case EGAME_TYPE.NEW_PVP:
+            case EGAME_TYPE.eGameType_RankingArena:
                 m_InGameRule = new ModeSystem.NewPvPModeSystem();
                 break;
 
-            case EGAME_TYPE.INFINITY_PVE:
+            case EGAME_TYPE.eGameType_InfinityPvEBattle:
                 m_InGameRule = new ModeSystem.InfinityPvEBattleModeSystem();
                 m_isFriend = false;
                 // The endless round count continues from the login state, and the round list is
@@ -412,7 +412,7 @@ public class InGameSystem : MonoBehaviour
 	/// </summary>
 	void PvPBattleKOTimeCheck()
 	{
-        if (StartGameInfo.GameType == EGAME_TYPE.PVP || StartGameInfo.GameType == EGAME_TYPE.NEW_PVP)
+        if (StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle || StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena)
         {
 			if (m_bPvPBattleKOTimeCheck)
 			{
@@ -576,7 +576,7 @@ public class InGameSystem : MonoBehaviour
                 m_fFeverNPCValue = 0.0f;
 
             // In object mode there is no NPC gauge effect to show, so only the value changes.
-            if (StartGameInfo.GameType != EGAME_TYPE.OBJECT_MATCHLESS)
+            if (StartGameInfo.GameType != EGAME_TYPE.eGameType_BreakDownStressForObject)
             {
                 Transform FeverGuageTransform = Instance.m_InGameUI.m_PanelInGame.m_tfFeverEnemy;
                 Instance.NPCCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_FeverRob, FeverGuageTransform);
@@ -788,7 +788,7 @@ public class InGameSystem : MonoBehaviour
         {
             // Object mode has no opposing character, so damage goes to the stress object and the
             // blow rule runs with null arguments.
-            if (StartGameInfo.GameType == SytaLin.EGAME_TYPE.OBJECT_MATCHLESS)
+            if (StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject)
             {
 
                 ApplyFeverMode(isUser, isDefense);
@@ -2095,7 +2095,7 @@ public class InGameSystem : MonoBehaviour
     /// </summary>
     public bool IsPvPMode()
     {
-        if (StartGameInfo.GameType == EGAME_TYPE.PVP)
+        if (StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle)
             return true;
 
         return false;

@@ -43,7 +43,7 @@ public class InGameTutorialSystem : MonoBehaviour
         m_IsEnableCharChangeGuide = false;
 
         //스테이지 모드일 경우에만 
-        if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.EGT_MODE_STORY )
+        if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode )
         {
             SetTutorialCheck();
         }
@@ -87,7 +87,7 @@ public class InGameTutorialSystem : MonoBehaviour
     public void PlayTutorial()
     {
         // Outside story mode no guide plays, even if a guide flag was set.
-        if( MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.EGT_MODE_STORY )
+        if( MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.eGameType_StoryMode )
         {
             return;
         }

@@ -147,7 +147,7 @@ public class InGameUI : MonoBehaviour
 
         switch (MuhanDefine.StartGameInfo.GameType)
         {
-            case SytaLin.EGAME_TYPE.STRESS_CHALLENGE:
+            case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForNPC:
                 {
                     // Stress challenge picks one of these backgrounds at random each time.
                     string[] arrstagedata = {"US_Stage_01_Basic",
@@ -184,7 +184,7 @@ public class InGameUI : MonoBehaviour
                     m_PanelIngameIntro = Instantiate(Define.Instance.LoadPrefabFromAssetBundle("US_Intro_Common.prefab", "stageIntroData.ab")) as GameObject;
                 }
                 break;
-            case SytaLin.EGAME_TYPE.BREAKDOWN_STRESS_CHALLENGE:
+            case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject:
                 {
                     // In test-animation mode a fixed background id is written into the shared
                     // start info. That replaces whatever the stage had set.
@@ -200,7 +200,7 @@ public class InGameUI : MonoBehaviour
                     m_PanelIngameIntro = Instantiate(Define.Instance.LoadPrefabFromAssetBundle("US_Intro_Common.prefab", "stageIntroData.ab")) as GameObject;
                 }
                 break;
-            case SytaLin.EGAME_TYPE.STORY_MODE:
+            case SytaLin.EGAME_TYPE.eGameType_StoryMode:
                 {
                     MuhanDefine.iStageData info = StaticData.Instance.get_stageinfo(GameMain.m_selectAct, GameMain.m_selectstage);
 
@@ -208,14 +208,14 @@ public class InGameUI : MonoBehaviour
                     m_PanelIngameIntro = Instantiate(Define.Instance.LoadPrefabFromAssetBundle(info.IntroAssetID + ".prefab", "stageIntroData.ab")) as GameObject;                    
                 }
                 break;
-            case SytaLin.EGAME_TYPE.PVP_BATTLE:
+            case SytaLin.EGAME_TYPE.eGameType_PvPBattle:
                 {
                     background = Instantiate(Define.Instance.LoadPrefabFromAssetBundle("US_Stage_01_Basic.prefab", "stagesData.ab")) as GameObject;
 					//Intro panel
                     m_PanelIngameIntro = Instantiate(Define.Instance.LoadPrefabFromAssetBundle("US_Intro_Common.prefab", "stageIntroData.ab")) as GameObject;
                 }
                 break;
-            case SytaLin.EGAME_TYPE.MUHANTRIAL_MODE:
+            case SytaLin.EGAME_TYPE.eGameType_PenetrateBuilding:
                 {
                     MuhanDefine.iDeathMatch info = StaticData.Instance.GetDeathMatch[StartGameInfo.SelectedMuhanBuildingFloor];
 
@@ -225,7 +225,7 @@ public class InGameUI : MonoBehaviour
                     m_PanelIngameIntro = Instantiate(Define.Instance.LoadPrefabFromAssetBundle("US_Intro_Common.prefab", "stageIntroData.ab")) as GameObject;                    
                 }
                 break;
-            case SytaLin.EGAME_TYPE.SPECIAL_STORY_MODE:
+            case SytaLin.EGAME_TYPE.eGameType_SpecialMode:
                 {
                     MuhanDefine.iStageData info;
                     
@@ -236,14 +236,14 @@ public class InGameUI : MonoBehaviour
                     m_PanelIngameIntro = Instantiate(Define.Instance.LoadPrefabFromAssetBundle(info.IntroAssetID + ".prefab", "stageIntroData.ab")) as GameObject;  
                 }
                 break;
-            case SytaLin.EGAME_TYPE.NEW_PVP_BATTLE:
+            case SytaLin.EGAME_TYPE.eGameType_RankingArena:
                 {
                     background = Instantiate(Define.Instance.LoadPrefabFromAssetBundle("US_Stage_01_Basic.prefab", "stagesData.ab")) as GameObject;
                     //Intro panel
                     m_PanelIngameIntro = Instantiate(Define.Instance.LoadPrefabFromAssetBundle("US_Intro_Common.prefab", "stageIntroData.ab")) as GameObject;
                 }
                 break;
-            case SytaLin.EGAME_TYPE.INFINITY_PvE:
+            case SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle:
                 {
                     background = Instantiate(Define.Instance.LoadPrefabFromAssetBundle("MuhanVS70.prefab", "stagesData.ab")) as GameObject;
                     //Intro panel
@@ -287,7 +287,7 @@ public class InGameUI : MonoBehaviour
 
         switch (MuhanDefine.StartGameInfo.GameType)
         {
-            case SytaLin.EGAME_TYPE.INFINITY_PvE:
+            case SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle:
                 {
                     m_InGameInfinityBackgroundRound = background.GetComponent<InGameInfinityBackgroundRound>();
                 }
@@ -321,12 +321,12 @@ public class InGameUI : MonoBehaviour
     /// </summary>
     void SoundLoad()
     {
-        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.STORY_MODE ||
-            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.SPECIAL_STORY_MODE)
+        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode ||
+            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_SpecialMode)
         {
             MuhanDefine.iStageData info = new MuhanDefine.iStageData();
 
-            if(MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.STORY_MODE)
+            if(MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode)
                 info = StaticData.Instance.get_stageinfo(GameMain.m_selectAct, GameMain.m_selectstage);
             else
                StaticData.Instance.get_specialStageInfo(GameMain.m_selectAct, GameMain.m_selectstage, ref info);
@@ -383,14 +383,14 @@ public class InGameUI : MonoBehaviour
         string strBGM = "BGM_Battle.ogg";
         string path;
 
-        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.STRESS_CHALLENGE ||
-            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.BREAKDOWN_STRESS_CHALLENGE)
+        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_BreakDownStressForNPC ||
+            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject)
         {
             bIsAudioBGM = InGameAudioManager.Instance.GetAudioClip("BGM_StressTapa.ogg", out m_audioBGM);
             strBGM = "BGM_StressTapa.ogg";
         }
-        else if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.INFINITY_PvE ||
-                 MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.NEW_PVP_BATTLE)
+        else if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle ||
+                 MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_RankingArena)
         {
             bIsAudioBGM = InGameAudioManager.Instance.GetAudioClip("BGM_StressTapa.ogg", out m_audioBGM);
             strBGM = "BGM_StressTapa.ogg";
@@ -445,7 +445,7 @@ public class InGameUI : MonoBehaviour
 			string prefab_setread = string.Empty;
 
 			// The building (trial) mode uses its own stage guide prefab.
-			if(MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.MUHANTRIAL_MODE)
+			if(MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_PenetrateBuilding)
 			{
 				prefab_setread = "PanelIngameStageBuilding";
 			}
@@ -648,9 +648,9 @@ public class InGameUI : MonoBehaviour
             if (null != m_audioBGMResult)
                 AudioManager.Instance.StopAudioClip(m_audioBGMResult);
 
-            if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.STORY_MODE ||
-                MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.SPECIAL_STORY_MODE ||
-                MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.MUHANTRIAL_MODE)
+            if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode ||
+                MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_SpecialMode ||
+                MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_PenetrateBuilding)
             {
                 if (null != m_audioBossBGM)
                     AudioManager.Instance.StopAudioClip(m_audioBossBGM);
@@ -679,7 +679,7 @@ public class InGameUI : MonoBehaviour
     /// </summary>
     void PvPBattleModeTimeCheck()
     {
-        if (MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.PVP_BATTLE)
+        if (MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.eGameType_PvPBattle)
             return;
         if (m_bPvPBattleTimeOutCheck == true)
             return;
@@ -723,10 +723,10 @@ public class InGameUI : MonoBehaviour
 
         float TotalHP = InGameSystem.Instance.NPCCharacter.TotalHP;
 
-        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.STORY_MODE ||
-            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.SPECIAL_STORY_MODE ||
-            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.MUHANTRIAL_MODE ||
-            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.INFINITY_PvE
+        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode ||
+            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_SpecialMode ||
+            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_PenetrateBuilding ||
+            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle
             )
         {
             // One stacked NPC bar for every 2000 HP, rounded up and capped at 5. The cap matches
@@ -747,8 +747,8 @@ public class InGameUI : MonoBehaviour
             m_LabelHpBarValue.text = m_iHpBarValue.ToString();
         }
         else if (
-            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.PVP_BATTLE ||
-            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.NEW_PVP_BATTLE
+            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_PvPBattle ||
+            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_RankingArena
             )
         {
             // PvP modes always use one bar holding the whole HP. All other bars are emptied, so
@@ -1027,7 +1027,7 @@ public class InGameUI : MonoBehaviour
     /// </summary>
     public void Finish()
     {
-        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.BREAKDOWN_STRESS_CHALLENGE)
+        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject)
         {
             if (null == m_audioFinish)
                 InGameAudioManager.Instance.LoadAudioClipFromAssetBundle("UI_Voice_GameOver.ogg", INGAMEAUDIO_TYPE.EFFECT, out m_audioFinish);
@@ -1194,12 +1194,12 @@ public class InGameUI : MonoBehaviour
     {
         switch (MuhanDefine.StartGameInfo.GameType)
         {
-            case SytaLin.EGAME_TYPE.STORY_MODE:
-            case SytaLin.EGAME_TYPE.PVP_BATTLE:
-            case SytaLin.EGAME_TYPE.MUHANTRIAL_MODE:
-            case SytaLin.EGAME_TYPE.SPECIAL_STORY_MODE:
-            case SytaLin.EGAME_TYPE.NEW_PVP_BATTLE:
-            case SytaLin.EGAME_TYPE.INFINITY_PvE:
+            case SytaLin.EGAME_TYPE.eGameType_StoryMode:
+            case SytaLin.EGAME_TYPE.eGameType_PvPBattle:
+            case SytaLin.EGAME_TYPE.eGameType_PenetrateBuilding:
+            case SytaLin.EGAME_TYPE.eGameType_SpecialMode:
+            case SytaLin.EGAME_TYPE.eGameType_RankingArena:
+            case SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle:
                 {
                     m_PanelInGame.gameObject.SetActive(true);
                     // Sampling at time 0 puts the panel in its starting pose before its animation
@@ -1214,7 +1214,7 @@ public class InGameUI : MonoBehaviour
                     }
                 }
                 break;
-            case SytaLin.EGAME_TYPE.STRESS_CHALLENGE:
+            case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForNPC:
                 {
                     LoadandPlayStressMainPanel();
 
@@ -1819,7 +1819,7 @@ public class InGameUI : MonoBehaviour
     /// </summary>
     public void PlayIntro()
     {
-        if (MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.INFINITY_PvE)
+        if (MuhanDefine.StartGameInfo.GameType != SytaLin.EGAME_TYPE.eGameType_InfinityPvEBattle)
             AudioManager.Instance.PlayAudioClip(m_audioIntro);
         Animation ani = m_PanelIngameIntro.GetComponent<Animation>();
         ani.Play();
@@ -1834,7 +1834,7 @@ public class InGameUI : MonoBehaviour
     /// </summary>
     public void BreakDownStressNPCModeClear(int iTakeGold, int iKoCount, int iObjectCount)
     {
-        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.BREAKDOWN_STRESS_CHALLENGE)
+        if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject)
         {
             LoadStressClear();
 

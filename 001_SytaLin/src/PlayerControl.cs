@@ -96,8 +96,8 @@ public class PlayerControl : MonoBehaviour
 
             // Story and minion modes take touch input even while auto battle is set; every other
             // mode hands control to auto battle.
-            if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.StoryMode || 
-				MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.MiniMinion)
+            if (MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode || 
+				MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_SpecialMode)
             {
     
             }

@@ -23,7 +23,7 @@ public class SkillDispel : BaseSkill
 		// Outside PVP a friend character takes one slot off the count, a raid boss fight leaves
 		// one, and the NPC side always counts one.
 		int iCharCount = characterList.Count;
-		if (StartGameInfo.GameType != EGAME_TYPE.PVP)
+		if (StartGameInfo.GameType != EGAME_TYPE.eGameType_PvPBattle)
 		{
 			if (m_eUser == InGameUser.Player)
 			{
@@ -35,7 +35,7 @@ public class SkillDispel : BaseSkill
 					}
 				}
 				
-				if (StartGameInfo.GameType == EGAME_TYPE.RaidBossFighting) 
+				if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC) 
 				{
 					iCharCount = 1;
 				}
@@ -75,7 +75,7 @@ public class SkillDispel : BaseSkill
 		// The count must match PlaySkill exactly, or button effects started there are left running
 		// or stopped at the wrong index.
 		int iCharCount = characterList.Count;
-		if (StartGameInfo.GameType != EGAME_TYPE.PVP)
+		if (StartGameInfo.GameType != EGAME_TYPE.eGameType_PvPBattle)
 		{
 			if (m_eUser == InGameUser.Player)
 			{
@@ -87,7 +87,7 @@ public class SkillDispel : BaseSkill
 					}
 				}
 				
-				if (StartGameInfo.GameType == EGAME_TYPE.RaidBossFighting) 
+				if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC) 
 				{
 					iCharCount = 1;
 				}

@@ -28,7 +28,7 @@ public class SkillShare : BaseSkill
 		List<CharacterSlot> characterList = (m_eUser == InGameUser.Player) ? InGameSystem.Instance.m_CharacterManager.PlayerChange : InGameSystem.Instance.m_CharacterManager.NPCChange;
 
 		int iCharCount = characterList.Count;
-		if (StartGameInfo.GameType != EGAME_TYPE.PVP)
+		if (StartGameInfo.GameType != EGAME_TYPE.eGameType_PvPBattle)
 		{
 			if (m_eUser == InGameUser.Player)
 			{
@@ -40,7 +40,7 @@ public class SkillShare : BaseSkill
 					}
 				}
 
-				if (StartGameInfo.GameType == EGAME_TYPE.RaidBossFighting) 
+				if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC) 
 				{
 					iCharCount = 1;
 				}

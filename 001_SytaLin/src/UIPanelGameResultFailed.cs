@@ -242,11 +242,11 @@ public class UIPanelGameResultFailed : UIPopupPanel {
     void onEndGameFailResult() {
         // Only game types up to EVENT report a loss; the callback is registered before sending so
         // the reply has a handler.
-        if (MuhanDefine.StartGameInfo.GameType <= EGAME_TYPE.EGAME_TYPE_EVENT)
+        if (MuhanDefine.StartGameInfo.GameType <= EGAME_TYPE.eGameType_SpecialMode)
         {
             StartNetworkLoading();
 
-            if (UIPanelMainStage._EnterMode == EGAME_TYPE.EGAME_TYPE_STAGE)
+            if (UIPanelMainStage._EnterMode == EGAME_TYPE.eGameType_StoryMode)
             {
                 WebClient.Instance.EventDelegate.OnEndGameForStoryMode = EndGameForStoryModeCallback;
 
@@ -262,7 +262,7 @@ public class UIPanelGameResultFailed : UIPopupPanel {
                 endGameReq.u8ClearBossCnt = 0;
                 WebClient.Instance.Command.EndGameForStoryMode(endGameReq);
             }
-            else if (UIPanelMainStage._EnterMode == EGAME_TYPE.EGAME_TYPE_EVENT)
+            else if (UIPanelMainStage._EnterMode == EGAME_TYPE.eGameType_SpecialMode)
             {
                 WebClient.Instance.EventDelegate.OnEndGameForSpecialMode = EndGameForSpecialModeCallback;
 
@@ -482,7 +482,7 @@ public class UIPanelGameResultFailed : UIPopupPanel {
         UIMainGameTimer.Instance.calc_finishbattle_time();
 
         StartNetworkLoading();
-        if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.EGAME_TYPE_EVENT)
+        if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode)
         {
             WebClient.Instance.EventDelegate.OnStartGameForSpecialMode = StartGameForSpecialModeCallback;
 

@@ -526,7 +526,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 			// Retry is enabled only when stamina covers the stage cost; special stages also need
 			// daily plays remaining.
 			Define.Instance.SetButtonEnable(m_btnRetry, iLogin.Inst.Stamina >= GameMain._DeductStaminaNum);
-			if(UIPanelMainStage._EnterMode == EGAME_TYPE.GAME_TYPE_SPECIAL_STAGE)
+			if(UIPanelMainStage._EnterMode == EGAME_TYPE.eGameType_SpecialMode)
 			{
 				if( iLogin.Inst.DailySpecialStagePlayCount <= 0 )
 					Define.Instance.SetButtonEnable(m_btnRetry, false); 
@@ -572,7 +572,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 
 		m_clickButtonType = lastClickButton;
 		
-		if( StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY )
+		if( StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode )
 		{
 			int lastStageNum = StaticData.Instance.getLastStageID( GameMain.m_selectAct );		
 			int actnum = GameMain.m_selectAct % 10;
@@ -639,7 +639,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 		if( m_bGameClear )
 			m_maingame.playAudioClip( "IN_027.ogg" );
 
-		if( UIPanelMainStage._EnterMode == EGAME_TYPE.GAME_TYPE_STORY )
+		if( UIPanelMainStage._EnterMode == EGAME_TYPE.eGameType_StoryMode )
 		{
 			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = new MuhanServer_NotifyHandler.EventHandler_EndGameForStoryMode( EndGameForStoryCallBackFunction );
 			
@@ -654,7 +654,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 
 			WebClient.Instance.Command.EndGameForStoryMode( request );
 		}
-		else if( UIPanelMainStage._EnterMode == EGAME_TYPE.GAME_TYPE_SPECIAL_STAGE)
+		else if( UIPanelMainStage._EnterMode == EGAME_TYPE.eGameType_SpecialMode)
 		{
 			WebClient.Instance.EventDelegate.OnEndGameForSpecialMode = new MuhanServer_NotifyHandler.EventHandler_EndGameForSpecialMode( EndGameForSpecialCallBackFunction );
 			
@@ -736,7 +736,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 
 		StartNetworkLoading();
 
-		bool bSpecial = StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_SPECIAL_STAGE;
+		bool bSpecial = StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode;
 		if( !bSpecial )
 		{			
 			Color[] arrColorDifficylt = { new Color(127f/255.0f, 208f/255.0f, 49f/255.0f),new Color(4f/255.0f, 128f/255.0f, 186f/255.0f),new Color(223f/255.0f, 50f/255.0f, 30f/255.0f) };	
@@ -767,12 +767,12 @@ public class UIPanelGameResultStage : UIPopupPanel
 		m_labelStoryStageNum.text 	 = stageIdx.ToString("D2");
 		m_labelSpecialStageNum.text = stageIdx.ToString("D2");
 		
-		if( StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY )
+		if( StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode )
 		{
 			iStageData stageInfo = StaticData.Instance.get_stageinfo( actNo, stageNo );
 			m_labelStageName.text	  	 = Localization.instance.Get( stageInfo.DescKey );
 		}
-		else if( StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_SPECIAL_STAGE )
+		else if( StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode )
 		{
 			iStageData info = new iStageData();
 			StaticData.Instance.get_specialStageInfo( actNo, stageNo, ref info );
@@ -800,7 +800,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 
 		// Only game types with a value up to the special stage report to the server; other types
 		// get no end-game request.
-		if( (int)StartGameInfo.GameType <= (int)EGAME_TYPE.GAME_TYPE_SPECIAL_STAGE )
+		if( (int)StartGameInfo.GameType <= (int)EGAME_TYPE.eGameType_SpecialMode )
 		{
 			m_clearNPCCnt = npccnt;
 			m_clearBossCnt = isBossClear ? 1 : 0;
@@ -1368,7 +1368,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 			return;
 
 		bool search = false;
-		if( StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY )
+		if( StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode )
 		{
 			// Picks the first entry after the current stage in the data's enumeration order; if
 			// that entry belongs to another act, the stage stays the same.
@@ -1392,7 +1392,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 				}
 			}
 		}
-		else if( StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_SPECIAL_STAGE )
+		else if( StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode )
 		{
 			foreach( iStageData info in StaticData.Instance.GetSpecialStage )
 			{		
@@ -1446,7 +1446,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 		UIMainGameTimer.Instance.calc_finishbattle_time();
 		
 		bool bCutScene = false;
-		if( StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY )
+		if( StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode )
 		{
 			//메인 1-10, 1-7 엔딩컷씬
 			//메인 2-7 엔딩컷씬
@@ -1486,7 +1486,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 		{
 			StartNetworkLoading();
 			m_isStartBattle = true;
-			if( StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_SPECIAL_STAGE )
+			if( StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode )
 			{
 				WebClient.Instance.EventDelegate.OnStartGameForSpecialMode = new MuhanServer_NotifyHandler.EventHandler_StartGameForSpecialMode( StartGameForSpecialModeCallback );
 				
@@ -1521,7 +1521,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 		int actIndex = (GameMain.m_selectAct - selActIndex) % 1000 / 10;
 		int stageIndex = GameMain.m_selectstage;
 		
-		if( selActIndex == 0 && StartGameInfo.GameType == EGAME_TYPE.GAME_TYPE_STORY )
+		if( selActIndex == 0 && StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode )
 		{
 			// With no saved value, the default is the current time, so deltaTime is about zero and
 			// the advice check can pass on its first run.

@@ -8,7 +8,7 @@ using SytaLin;
 /// (index 1), plus the button that opens the limited revenge battle.
 /// </summary>
 public class UIPanelMainAct : UIPopupPanel {
-	public static EGAME_TYPE			_SelectMode = EGAME_TYPE.NORMAL;
+	public static EGAME_TYPE			_SelectMode = EGAME_TYPE.eGameType_StoryMode;
 
 	public UICustomScrollView[] m_scrollView ;
 	
@@ -57,7 +57,7 @@ public class UIPanelMainAct : UIPopupPanel {
 		
 		if (iLogin.Inst.IsNotVIP && iLogin.Inst.IsCPM_Full)
 		{
-			if (StartGameInfo.GameType == EGAME_TYPE.SPECIAL || StartGameInfo.GameType == EGAME_TYPE.NORMAL)
+			if (StartGameInfo.GameType == EGAME_TYPE.eGameType_SpecialMode || StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode)
 			{
 				AdManager.Instance.ADMOB.CreateInstitial();
 			}
@@ -111,7 +111,7 @@ public class UIPanelMainAct : UIPopupPanel {
 		int iCount = 0;
 		// Normal mode has one extra cell at index 0 for the 10th continent dungeon, so for example
 		// 8 acts give 9 cells.
-		if (_SelectMode == EGAME_TYPE.NORMAL)		iCount = StaticData.Instance.GetActs[m_difficult].Count + 1;	// +1은 10대륙 던전을 추가해주기 때문.
+		if (_SelectMode == EGAME_TYPE.eGameType_StoryMode)		iCount = StaticData.Instance.GetActs[m_difficult].Count + 1;	// +1은 10대륙 던전을 추가해주기 때문.
 		else										iCount = StaticData.Instance.GetSpecialAct.Count;
 		if (iCount > 0)
 		{
@@ -150,12 +150,12 @@ public class UIPanelMainAct : UIPopupPanel {
 	}
 
 	public override void EnterPanel(){
-		m_BtnSpecialStory.isChecked = _SelectMode == EGAME_TYPE.SPECIAL;
+		m_BtnSpecialStory.isChecked = _SelectMode == EGAME_TYPE.eGameType_SpecialMode;
 		m_BtnBasicStory.isChecked = !m_BtnSpecialStory.isChecked;
-		m_BtnDropItemInfo.SetActive(_SelectMode == EGAME_TYPE.SPECIAL );
+		m_BtnDropItemInfo.SetActive(_SelectMode == EGAME_TYPE.eGameType_SpecialMode );
 		
 		m_strRemainSpecialCount.text = iLogin.Inst.DailySpecialStagePlayCount.ToString();
-		m_scrollView[0].gameObject.SetActive(_SelectMode == EGAME_TYPE.NORMAL);
+		m_scrollView[0].gameObject.SetActive(_SelectMode == EGAME_TYPE.eGameType_StoryMode);
 		// Exactly one of the two scroll views is active, and that choice decides which list gets
 		// filled in.
 		m_scrollView[1].gameObject.SetActive(!m_scrollView[0].gameObject.activeSelf);
@@ -280,18 +280,18 @@ public class UIPanelMainAct : UIPopupPanel {
 	}
 	
 	void onClickBasicStory (GameObject go) {
-		if (_SelectMode == EGAME_TYPE.NORMAL) return;
+		if (_SelectMode == EGAME_TYPE.eGameType_StoryMode) return;
 		
 		m_maingame.playAudioClip("UI_Button.ogg", false);
-		_SelectMode = EGAME_TYPE.NORMAL;
+		_SelectMode = EGAME_TYPE.eGameType_StoryMode;
 		EnterPanel();
 	}
 	
 	void onClickSpecialStory (GameObject go) {
-		if (_SelectMode == EGAME_TYPE.SPECIAL) return;
+		if (_SelectMode == EGAME_TYPE.eGameType_SpecialMode) return;
 		
 		m_maingame.playAudioClip("UI_Button.ogg", false);
-		_SelectMode = EGAME_TYPE.SPECIAL;
+		_SelectMode = EGAME_TYPE.eGameType_SpecialMode;
 		EnterPanel();
 	}
 

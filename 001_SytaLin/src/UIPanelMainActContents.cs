@@ -327,11 +327,11 @@ public class UIPanelMainActContents : UICustomCell
 			{
 				GameMain.m_selectstage %= 10;
 			}
-			UIPanelMainStage._EnterMode = EGAME_TYPE.SPECIAL;
+			UIPanelMainStage._EnterMode = EGAME_TYPE.eGameType_SpecialMode;
 		}
 		else
 		{
-			UIPanelMainStage._EnterMode = EGAME_TYPE.NORMAL;
+			UIPanelMainStage._EnterMode = EGAME_TYPE.eGameType_StoryMode;
 			iStageData iStageData = StaticData.Instance.get_stageinfo(this.m_idnr, 1);
 			// Stage 1 returning a different act means this act has no stage data yet, so the
 			// "Preparing" box is shown. This check runs before the lock check, so it applies to

@@ -184,12 +184,12 @@ public class UIPanelMainStage : UIPopupPanel
 	{		
 		m_strRemainCount.text = iLogin.Inst.DailySpecialStagePlayCount.ToString();
 		
-		m_storyObject.SetActive(		_EnterMode == EGAME_TYPE.STORY			);
-		m_specialObject.SetActive(		_EnterMode == EGAME_TYPE.SPECIAL_STAGE	);
+		m_storyObject.SetActive(		_EnterMode == EGAME_TYPE.eGameType_StoryMode			);
+		m_specialObject.SetActive(		_EnterMode == EGAME_TYPE.eGameType_SpecialMode	);
 		
 		
 		
-		if( _EnterMode == EGAME_TYPE.STORY )
+		if( _EnterMode == EGAME_TYPE.eGameType_StoryMode )
 		{
 			m_selectedDifficult = GameMain.m_selectDifficulty[Define.Instance.GetGameAct(GameMain.m_selectAct)];
 			// Applies the remembered difficulty to the act ID and the starting stage before
@@ -246,7 +246,7 @@ public class UIPanelMainStage : UIPopupPanel
 	
 			m_scrollView.initialize(StaticData.Instance.get_stageCount(GameMain.m_selectAct), true);
 		}
-		else if( _EnterMode == EGAME_TYPE.SPECIAL_STAGE ) 
+		else if( _EnterMode == EGAME_TYPE.eGameType_SpecialMode ) 
 		{
 			iActData actinfo	= StaticData.Instance.get_specialactinfo(GameMain.m_selectAct);
 			GameMain.SetSpecialActTimeInfo(GameMain.m_selectAct, m_specialTimeInfo,m_specialTimeInfoBack );
@@ -281,11 +281,11 @@ public class UIPanelMainStage : UIPopupPanel
 	{
 		float dest = 0.005f;
 		int count = 0;
-		if( _EnterMode == EGAME_TYPE.STORY )
+		if( _EnterMode == EGAME_TYPE.eGameType_StoryMode )
 		{
 			count = StaticData.Instance.get_stageCount(GameMain.m_selectAct);
 		}
-		else if( _EnterMode == EGAME_TYPE.SPECIAL_STAGE )
+		else if( _EnterMode == EGAME_TYPE.eGameType_SpecialMode )
 		{
 			count = StaticData.Instance.get_specialStageCount(GameMain.m_selectAct);
 		}
@@ -367,7 +367,7 @@ public class UIPanelMainStage : UIPopupPanel
 
 		if( content.m_cell == null ) return ;
 
-		if( _EnterMode == EGAME_TYPE.STORY )
+		if( _EnterMode == EGAME_TYPE.eGameType_StoryMode )
 		{
 			int stageIndex = indexPath+1;
 			// The key packs the act into the upper 16 bits: act 21, stage 3 gives 21*65536+3 =
@@ -386,8 +386,8 @@ public class UIPanelMainStage : UIPopupPanel
 					Define.Instance.AddClickEventListener(content.gameObject, onClickSelectStage);
 				} 
 			}//end if( StaticData.Instance.GetStageData.TryGetValue(stageKey, out stageData ) 
-		} // end if(_EnterMode == EGAME_TYPE.STORY)
-		else if(_EnterMode == EGAME_TYPE.SPECIAL_STAGE)
+		} // end if(_EnterMode == EGAME_TYPE.eGameType_StoryMode)
+		else if(_EnterMode == EGAME_TYPE.eGameType_SpecialMode)
 		{
 			if(indexPath < StaticData.Instance.GetSpecialStage.Count)
 			{
@@ -401,7 +401,7 @@ public class UIPanelMainStage : UIPopupPanel
 					Define.Instance.AddClickEventListener(content.gameObject, onClickSelectStage);
 				}
 			}
-		} // end if(_EnterMode == EGAME_TYPE.SPECIAL_STAGE)
+		} // end if(_EnterMode == EGAME_TYPE.eGameType_SpecialMode)
 	} // end cellForRowAtIndexPath
 	
 	void remove_contents(UICustomScrollView scrollView, int indexPath)

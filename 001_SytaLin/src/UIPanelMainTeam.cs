@@ -326,11 +326,11 @@ public class UIPanelMainTeam : UIPopupPanel
 		}
 		m_spriteLevelupNotify.gameObject.SetActive(GameMain._EnableNotifyCharacter.Count > 0);
 
-		if(UIPanelMainStage._EnterMode == SytaLin.EGAME_TYPE.STORY)
+		if(UIPanelMainStage._EnterMode == SytaLin.EGAME_TYPE.eGameType_StoryMode)
 		{
 			m_stageContents.initializeContents(GameMain.m_selectstage - 1);
 		}
-		else if(UIPanelMainStage._EnterMode == SytaLin.EGAME_TYPE.SPECIAL)
+		else if(UIPanelMainStage._EnterMode == SytaLin.EGAME_TYPE.eGameType_SpecialMode)
 		{
 			// stager counts the special stages of the selected act that come before the selected
 			// stage in GetSpecialStage order, giving a 1-based position after the +1 below. If the
@@ -352,7 +352,7 @@ public class UIPanelMainTeam : UIPopupPanel
 		int m_requireh = 0;
 		// The stamina cost is read from the special stage table also when the act number is above
 		// 2000, not only in special select mode.
-		if(UIPanelMainAct._SelectMode == SytaLin.EGAME_TYPE.SPECIAL || GameMain.m_selectAct > 2000)
+		if(UIPanelMainAct._SelectMode == SytaLin.EGAME_TYPE.eGameType_SpecialMode || GameMain.m_selectAct > 2000)
 		{
 			MuhanDefine.iStageData iDataS = new MuhanDefine.iStageData();
 			StaticData.Instance.get_specialStageInfo(GameMain.m_selectAct, m_stageContents.m_idnr, ref iDataS);
@@ -582,18 +582,18 @@ public class UIPanelMainTeam : UIPopupPanel
 		}
 		else
 		{
-			if(UIPanelMainStage._EnterMode == SytaLin.EGAME_TYPE.STORY)
+			if(UIPanelMainStage._EnterMode == SytaLin.EGAME_TYPE.eGameType_StoryMode)
 			{
-				MuhanDefine.StartGameInfo.GameType = SytaLin.EGAME_TYPE.STORY;
+				MuhanDefine.StartGameInfo.GameType = SytaLin.EGAME_TYPE.eGameType_StoryMode;
 				WebClient.Instance.EventDelegate.OnStartGameForStoryMode = StartGameForStoryModeCallback;
 				SytaLin.CStartGameForStoryModeRequest msg = new SytaLin.CStartGameForStoryModeRequest();
 				msg.i32ActID = GameMain.m_selectAct;
 				msg.i32StageID = GameMain.m_selectstage;
 				WebClient.Instance.Command.StartGameForStoryMode(msg);
 			}
-			else if(UIPanelMainStage._EnterMode == SytaLin.EGAME_TYPE.SPECIAL)
+			else if(UIPanelMainStage._EnterMode == SytaLin.EGAME_TYPE.eGameType_SpecialMode)
 			{
-				MuhanDefine.StartGameInfo.GameType = SytaLin.EGAME_TYPE.SPECIAL;
+				MuhanDefine.StartGameInfo.GameType = SytaLin.EGAME_TYPE.eGameType_SpecialMode;
 				WebClient.Instance.EventDelegate.OnStartGameForSpecialMode = StartGameForSpecialModeCallback;
 				SytaLin.CStartGameForSpecialModeRequest msg = new SytaLin.CStartGameForSpecialModeRequest();
 				msg.i32ActID = GameMain.m_selectAct;

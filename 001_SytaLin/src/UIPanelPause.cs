@@ -116,7 +116,7 @@ public class UIPanelPause : UIPopupPanel
 
 		// Only game types ordered at or below special mode send a result; any other type makes the
 		// exit button do nothing.
-		if (MuhanDefine.StartGameInfo.GameType <= EGAME_TYPE.EGT_SPECIAL_MODE)
+		if (MuhanDefine.StartGameInfo.GameType <= EGAME_TYPE.eGameType_SpecialMode)
 		{
             // A negative index is raised to 0 so that the byte cast below stays in range.
             if (m_clearNPCIndex < 0)
@@ -124,7 +124,7 @@ public class UIPanelPause : UIPopupPanel
 			
 			StartNetworkLoading();
 			
-            if (UIPanelMainStage._EnterMode == EGAME_TYPE.EGT_STORY_MODE)
+            if (UIPanelMainStage._EnterMode == EGAME_TYPE.eGameType_StoryMode)
             {
 				WebClient.Instance.EventDelegate.OnEndGameForStoryMode =
 				    this.EndGameForStoryModeCallback;
@@ -144,7 +144,7 @@ public class UIPanelPause : UIPopupPanel
 					
 				WebClient.Instance.Command.EndGameForStoryMode(Request);
             }
-            else if (UIPanelMainStage._EnterMode == EGAME_TYPE.EGT_SPECIAL_MODE)
+            else if (UIPanelMainStage._EnterMode == EGAME_TYPE.eGameType_SpecialMode)
             {
 				WebClient.Instance.EventDelegate.OnEndGameForSpecialMode =
 				    this.EndGameForSpecialModeCallback;

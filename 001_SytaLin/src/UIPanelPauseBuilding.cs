@@ -62,7 +62,7 @@ public class UIPanelPauseBuilding : UIPopupPanel
 	void	onClickExitGame(GameObject go)
 	{
 		AudioManager.Instance.PlayAudioClip(m_sndButton);
-		if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.EGT_INFINITY_MODE)
+		if (MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle)
 		{
 			// The time scale is reset because the paused game is being left for the infinity
 			// result screen.

@@ -84,7 +84,7 @@ public class UIPanelPauseStress : UIPopupPanel {
 
 		// Quitting early reports zero rewards and zero cleared counts, so leaving from the pause
 		// menu earns nothing.
-		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.EGT_BATTLE_FOR_REVENGE) {
+		if(MuhanDefine.StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC) {
 			// The callback is registered just before the request is sent, so the server's answer
 			// reaches this panel.
 			WebClient.Instance.EventDelegate.OnEndGameForBattleforRevenge = EndGameForBattleforRevengeCallback;

@@ -894,7 +894,7 @@ public class UIPanelRankTeam : UIPopupPanel
 		m_startSearching = true;
 
 		// 실제 게임 시작
-		StartGameInfo.GameType = SytaLin.EGAME_TYPE.EGT_PVP_ARENA;
+		StartGameInfo.GameType = SytaLin.EGAME_TYPE.eGameType_RankingArena;
 
 		WebCommunityClient.Instance.EventDelegate.OnStartGameForRankingArena = StartGameForRankingArenaCallback;
 		SytaLin.CStartGameForRankingArenaRequest request = new SytaLin.CStartGameForRankingArenaRequest();

@@ -283,9 +283,9 @@ public class UIPanelStress : UIPopupPanel
 
                 // StageType values other than 0 and 1 leave GameType as it was before.
                 if (stressData.StageType == 0)
-                    StartGameInfo.GameType = EGAME_TYPE.GAMETYPE_STRESSSTAGE_SOLO;
+                    StartGameInfo.GameType = EGAME_TYPE.eGameType_BreakDownStressForNPC;
                 else if (stressData.StageType == 1)
-                    StartGameInfo.GameType = EGAME_TYPE.GAMETYPE_STRESSSTAGE_PARTY;
+                    StartGameInfo.GameType = EGAME_TYPE.eGameType_BreakDownStressForObject;
 
                 StartNetworkLoading();
                 WebClient.Instance.EventDelegate.OnStartGameForBreakDownStress = StartGameForBreakDownStressCallback;

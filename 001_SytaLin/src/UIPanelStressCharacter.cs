@@ -149,7 +149,7 @@ public class UIPanelStressCharacter : UIPopupPanel
             return;
 
         m_maingame.playAudioClip("UI_Button.ogg", false);
-        StartGameInfo.GameType = EGAME_TYPE.GAMETYPE_STRESSSTAGE_SOLO;
+        StartGameInfo.GameType = EGAME_TYPE.eGameType_BreakDownStressForNPC;
 
         for (int i = 0; i < 5; ++i)
         {

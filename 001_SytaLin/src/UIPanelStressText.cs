@@ -151,7 +151,7 @@ public class UIPanelStressText : UIPopupPanel
     private void onClickStartGame(GameObject go)
     {
         m_maingame.playAudioClip("UI_Button.ogg");
-        MuhanDefine.StartGameInfo.GameType = EGAME_TYPE.DEF_IN_GAME;
+        MuhanDefine.StartGameInfo.GameType = EGAME_TYPE.eGameType_BreakDownStressForNPC;
 
         // Slot 0 of the PvP team is rebuilt from the selected character, then its health and
         // defence are overwritten with fixed values before the request is sent.

@@ -240,7 +240,7 @@ public class UIPanelTower : UIPopupPanel {
 	
 	void BeginBuildingBattle() {
 		StartGameInfo.SelectedMuhanBuildingFloor = m_selectFloor;
-		StartGameInfo.GameType = EGAME_TYPE.EGT_DEATH_MATCH;
+		StartGameInfo.GameType = EGAME_TYPE.eGameType_PenetrateBuilding;
 			
 		StartNetworkLoading();
 		WebClient.Instance.EventDelegate.OnStartGameForDeathMatch = StartGameForDeathMatchCallback;

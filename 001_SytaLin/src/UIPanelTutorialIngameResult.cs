@@ -52,7 +52,7 @@ public class UIPanelTutorialIngameResult : UIPopupPanel
 		
 		int curPage = UIPanelTutorial.GetCurrentPage();
 		bool isRun = false;
-		if (StartGameInfo.GameType == EGAME_TYPE.EGT_USER)
+		if (StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode)
 		{
 			int stageAct	= GameMain._ClearLastActNo;
 			int stageNo		= GameMain._ClearLastStageNo;

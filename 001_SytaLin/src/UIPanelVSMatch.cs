@@ -331,7 +331,7 @@ public class UIPanelVSMatch : UIPopupPanel
 		StartNetworkLoading();
 		m_timer_beginBattle = 2.0f;	// 2초뒤에 배틀 시작
 		
-		StartGameInfo.GameType = EGAME_TYPE.PVP_BATTLE;
+		StartGameInfo.GameType = EGAME_TYPE.eGameType_PvPBattle;
 		WebCommunityClient.Instance.EventDelegate.OnStartGameForPvPBattle = StartGameForPvPBattleCallback;
 		NoneRequest req = new NoneRequest();
 		WebCommunityClient.Instance.Command.StartGameForPvPBattle(req);

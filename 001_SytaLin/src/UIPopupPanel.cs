@@ -8,6 +8,17 @@ using GarmeLia.Client;
 // UIPanel을 상속받지 말것. 자꾸 깨지는건 알아내는데 시간이 걸려서 대충...
 public abstract class UIPopupPanel : MonoBehaviourObject
 {
+	public enum PopupType : int {
+		CLIENTVERSION_INCHANGE = 1,
+		VERSION_UPDATE,
+		DATELOADING,
+	}
+
+	public enum ClickType : int {
+		NONE = UIPanelMessageBox.NO,
+		OK = UIPanelMessageBox.YES,
+	}
+
 	public bool isAutomaticallyOut = false;
 	bool m_isPopupPanelAwake = false;
 	public bool IsPopupPanelAwake {

@@ -244,7 +244,7 @@ namespace ModeSystem
             const int UPGRADE_HP = 5;
 
             int hp = INIT_HP + (UPGRADE_HP * m_iKOCount);
-            if(EGAME_TYPE.EBREAK_DOWN == StartGameInfo.GameType)
+            if(EGAME_TYPE.eGameType_BreakDownStressForNPC == StartGameInfo.GameType)
                 hp = 100000000;
 
             character.SetHp(hp);

@@ -419,25 +419,25 @@ public class InGameDefine
     {
         if (isUser == InGameUser.IG_ENEMY)
         {
-            if (StartGameInfo.GameType == EGAME_TYPE.PVP) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.NEWPVP) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.RAID_FRIEND) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle) return false;
         }
         else
         {
-            if (StartGameInfo.GameType == EGAME_TYPE.RAID_FRIEND) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.PVP) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.NEWPVP) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.BREAKDOWN) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForObject) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.BREAKDOWN_NPC) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.DEFAULT) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_Invalid) return false;
         }
 
         return true;
@@ -452,26 +452,26 @@ public class InGameDefine
     {
         if (isUser != InGameUser.IG_ENEMY)
         {
-            if (StartGameInfo.GameType == EGAME_TYPE.PVP) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.NEWPVP) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.RAID_FRIEND) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle) return false;
 
         }
         else
         {
-            if (StartGameInfo.GameType == EGAME_TYPE.RAID_FRIEND) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_InfinityPvEBattle) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.PVP) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.NEWPVP) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_RankingArena) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.BREAKDOWN) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForObject) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.BREAKDOWN_NPC) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.DEFAULT)
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_Invalid)
             {
                 return false;
             }
@@ -621,7 +621,7 @@ public class InGameDefine
     /// </summary>
     static public bool IsAct1Difficult0Stage3Below() // 1막 노말 3스테이지 이하 처리용
     {
-        if (StartGameInfo.GameType != EGAME_TYPE.DEFAULT) return false;
+        if (StartGameInfo.GameType != EGAME_TYPE.eGameType_Invalid) return false;
 
         int iGameAct = Define.Instance.GetGameAct(GameMain.m_selectAct);
 
