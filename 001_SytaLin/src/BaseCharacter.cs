@@ -424,7 +424,7 @@ public class BaseCharacter : MonoBehaviourObject
                 }
                 foreach (SytaLin.CContentsFormular.SBuffInfo sBuffInfo in m_ArrBuildingBuffInfo)
                 {
-                    if (sBuffInfo.eBuffType == SytaLin.EBUFF_TYPE.MONSTER_DEFENSE)
+                    if (sBuffInfo.eBuffType == SytaLin.EBUFF_TYPE.eBuffType_IncAttackSpeed)
                     {
                         // The MONSTER_DEFENSE building buffs are summed into this field in units
                         // of 1/10000. For example, two buffs of 500 give 0.1.
@@ -523,9 +523,9 @@ public class BaseCharacter : MonoBehaviourObject
         int  addDefencePower = 0;
         int  addCurrentHP = 0;
         int  addCriticalRate = 0;
-        int[] equipID = { CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.WEAPON].ID, CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.ARMOR].ID,
-                          CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.ACCESSORY].ID, CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.SHIELD].ID,
-                          CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.BOOSTER].ID, CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.JUMP].ID };
+        int[] equipID = { CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.eEquipType_Weapon].ID, CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.eEquipType_Jacket].ID,
+                          CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.eEquipType_Accessary].ID, CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.eEquipType_Pants].ID,
+                          CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.eEquipType_Vehicle].ID, CharInfo.arrAttachEquipInfo[(int)EEQUIP_TYPE.eEquipType_NightSnack].ID };
         // Equipment slots are read in the EEQUIP_TYPE order used to build equipID. An ID of 0 or
         // less means empty. Each slot's effects also read arrRuneInfo[0], so that entry must
         // exist.
@@ -918,7 +918,7 @@ public class BaseCharacter : MonoBehaviourObject
     {
         InGameTutorialSystem.Instance.CheckHit(m_eUser);
 
-        MuhanDefine.HitPosition _HitPosition = HitPosition > 0 ? MuhanDefine.HitPosition.Center : MuhanDefine.HitPosition.Upper;
+        MuhanDefine.HitPosition _HitPosition = HitPosition > 0 ? MuhanDefine.HitPosition.Lower : MuhanDefine.HitPosition.Upper;
 
         // While the counter stance is active, an outgoing hit lands as CounterAttackStun, whatever
         // position the animation event passed.
@@ -957,7 +957,7 @@ public class BaseCharacter : MonoBehaviourObject
     {
         InGameTutorialSystem.Instance.CheckHit(m_eUser);
 
-        MuhanDefine.HitPosition _HitPosition = HitPosition > 0 ? MuhanDefine.HitPosition.Center : MuhanDefine.HitPosition.Upper;
+        MuhanDefine.HitPosition _HitPosition = HitPosition > 0 ? MuhanDefine.HitPosition.Lower : MuhanDefine.HitPosition.Upper;
 
         m_iCombo++;
         m_iFeverHitCount++;
@@ -1523,7 +1523,7 @@ public class BaseCharacter : MonoBehaviourObject
         int ExtraResist = 0;
         int ExtraAdd = 0;
 
-        if (InGameSystem.Instance.SkillInfo.SkillType == (int)ESKILL_TYPE.ACTIVE)
+        if (InGameSystem.Instance.SkillInfo.SkillType == (int)ESKILL_TYPE.eSkillType_DirectlyAttack)
         {
             if (m_CharacterInfo.bIsAwakening)
             {
@@ -2775,7 +2775,7 @@ public class BaseCharacter : MonoBehaviourObject
         for (int i = 0; i < m_arrSkillID.Count; ++i)
         {
             MuhanDefine.iSkillInfo info = arrSkillAttrInfo[m_arrSkillID[i]];
-            if (info.SkillType == (int)ESKILL_TYPE.PASSIVE)
+            if (info.SkillType == (int)ESKILL_TYPE.eSkillType_passive)
             {
                 if (info.AttributeTarget2 == (int)InGameSkillTarget.Mine)
                 {
@@ -2785,12 +2785,12 @@ public class BaseCharacter : MonoBehaviourObject
                         MuhanDefine.iSkillStoneItem SkillStoneItem = StaticData.Instance.GetSkillStoneItem[m_arrSkillRunID[i]];
                         int SkillLevel = SkillStoneItem.SkillLvl;
 
-                        if (m_PassiveSkill.NormalLvlUpType == (byte)ESKILL_NORMAL_LEVEL_UP_TYPE.AttributeValue2)
+                        if (m_PassiveSkill.NormalLvlUpType == (byte)ESKILL_NORMAL_LEVEL_UP_TYPE.IncAttribute)
                             m_PassiveSkill.AttributeValue2 += m_PassiveSkill.NormalLvlUpValue * (SkillLevel - 1);
-                        else if (m_PassiveSkill.NormalLvlUpType == (byte)ESKILL_NORMAL_LEVEL_UP_TYPE.AttributeProb2)
+                        else if (m_PassiveSkill.NormalLvlUpType == (byte)ESKILL_NORMAL_LEVEL_UP_TYPE.IncAttributeProb)
                             m_PassiveSkill.AttributeProb2 += m_PassiveSkill.NormalLvlUpValue * (SkillLevel - 1);
 
-                        if (SkillLevel == InGameDefine.MAX_SKILL_LEVEL && m_PassiveSkill.LastLvlUpType == (byte)ESKILL_LAST_LEVEL_UP_TYPE.AttributeValue2)
+                        if (SkillLevel == InGameDefine.MAX_SKILL_LEVEL && m_PassiveSkill.LastLvlUpType == (byte)ESKILL_LAST_LEVEL_UP_TYPE.IncAttribute)
                             m_PassiveSkill.AttributeValue2 += m_PassiveSkill.LastLvlUpValue;
                     }
                 }
@@ -2818,14 +2818,14 @@ public class BaseCharacter : MonoBehaviourObject
         // level 5 gives 3 steps plus the last-level bonus.
         int newLeaderSkilllevel = SkillLevel == InGameDefine.MAX_SKILL_LEVEL? InGameDefine.MAX_SKILL_LEVEL - 2 : SkillLevel - 1;
 
-        if(m_LeaderSkillAttrInfo.NormalLvlUpType == (byte)ESKILL_NORMAL_LEVEL_UP_TYPE.AttributeValue2)
+        if(m_LeaderSkillAttrInfo.NormalLvlUpType == (byte)ESKILL_NORMAL_LEVEL_UP_TYPE.IncAttribute)
             m_LeaderSkillAttrInfo.AttributeValue2 += m_LeaderSkillAttrInfo.NormalLvlUpValue * newLeaderSkilllevel;
-        else if(m_LeaderSkillAttrInfo.NormalLvlUpType == (byte)ESKILL_NORMAL_LEVEL_UP_TYPE.AttributeProb2)
+        else if(m_LeaderSkillAttrInfo.NormalLvlUpType == (byte)ESKILL_NORMAL_LEVEL_UP_TYPE.IncAttributeProb)
             m_LeaderSkillAttrInfo.AttributeProb2 += m_LeaderSkillAttrInfo.NormalLvlUpValue * newLeaderSkilllevel;
         
         if (SkillLevel == InGameDefine.MAX_SKILL_LEVEL)
         {
-            if (m_LeaderSkillAttrInfo.LastLvlUpType == (byte)ESKILL_LAST_LEVEL_UP_TYPE.AttributeValue2)
+            if (m_LeaderSkillAttrInfo.LastLvlUpType == (byte)ESKILL_LAST_LEVEL_UP_TYPE.IncAttribute)
                 m_LeaderSkillAttrInfo.AttributeValue2 += m_LeaderSkillAttrInfo.LastLvlUpValue;
         }
         else

@@ -204,8 +204,8 @@ public class BreakDownStressObject : MonoBehaviour {
 		}
 		
 		
-		// Any hit position other than TOP plays the bottom hit effect.
-		if (MuhanDefine.HitPosition.TOP == eHitPosition)
+		// Any hit position other than Upper plays the bottom hit effect.
+		if (MuhanDefine.HitPosition.Upper == eHitPosition)
 		{
 			m_charEffect.PlayHitTop();
 		}

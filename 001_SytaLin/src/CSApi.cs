@@ -363,7 +363,7 @@ public class CSApi
 					}
 
 					if(dict.ContainsKey("ERR"))
-						errorCode = (int)dict["ERR"];
+						errorCode = System.Convert.ToInt32(dict["ERR"]);
 					
 				}
 				

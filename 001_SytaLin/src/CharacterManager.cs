@@ -274,7 +274,7 @@ public class CharacterManager : MonoBehaviourObject {
             // lookup throws KeyNotFoundException.
             iSkillInfo skillInfo = mapSkillInfo[Char.GetSkillID[i]];
 
-            if(skillInfo.SkillType == (int)ESKILL_TYPE.Passive
+            if(skillInfo.SkillType == (int)ESKILL_TYPE.eSkillType_passive
                 && skillInfo.AttributeTarget2 == (int)ESKILL_ATTR_EFFECT_TARGET.All)
             {
                 if (bIsPlayer)
@@ -331,7 +331,7 @@ public class CharacterManager : MonoBehaviourObject {
                     {
                         iSkillInfo skillInfo = mapSkillInfo[character.GetSkillID[i]];
 
-                        if(skillInfo.SkillType == (int)ESKILL_TYPE.Passive
+                        if(skillInfo.SkillType == (int)ESKILL_TYPE.eSkillType_passive
                         && skillInfo.AttributeTarget2 == (int)ESKILL_ATTR_EFFECT_TARGET.Self
                         && skillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_Protect )
                         {

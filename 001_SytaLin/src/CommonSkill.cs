@@ -90,7 +90,7 @@ public class CommonSkill : MonoBehaviour
     private float m_fDotHPHealTimeCheck = 0.0f;
 
     // 유저 정보
-    private InGameUser m_eUser = InGameUser.User;
+    private InGameUser m_eUser = InGameUser.Player;
 
     ///////////////////////////////////////////////////////////////////////////////////////////////////////////
 
@@ -276,7 +276,7 @@ public class CommonSkill : MonoBehaviour
                 {
                     // Instant heal, applied once to every occupied slot on this side. It starts no
                     // timer and adds nothing to the dictionary.
-                    List<CharacterSlot> arrSlot = m_eUser == InGameUser.User ? InGameSystem.Instance.m_CharacterManager.PlayerChange : InGameSystem.Instance.m_CharacterManager.NPCChange;
+                    List<CharacterSlot> arrSlot = m_eUser == InGameUser.Player ? InGameSystem.Instance.m_CharacterManager.PlayerChange : InGameSystem.Instance.m_CharacterManager.NPCChange;
                     for (int i = 0; i < arrSlot.Count; ++i)
                     {
                         CharacterSlot tSlot = arrSlot[i];
@@ -341,7 +341,7 @@ public class CommonSkill : MonoBehaviour
                 {
                     // Clears this side's debuffs through the character. No icon is shown for this
                     // type.
-                    Character PlayerCharacter = (m_eUser == InGameUser.User ? InGameSystem.Instance.PlayerCharacter : InGameSystem.Instance.NPCCharacter);
+                    Character PlayerCharacter = (m_eUser == InGameUser.Player ? InGameSystem.Instance.PlayerCharacter : InGameSystem.Instance.NPCCharacter);
                     PlayerCharacter.AttrRecoveryCondition();
                 }
                 break;
@@ -876,7 +876,7 @@ public class CommonSkill : MonoBehaviour
                 // time jumps to the full duration so the effect ends this frame.
                 if (InGameSystem.Instance.GameState == InGameState.KO || InGameSystem.Instance.GameState == InGameState.KO_FEVER)
                 {
-                    Character tCharacter = (m_eUser == InGameUser.User) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
+                    Character tCharacter = (m_eUser == InGameUser.Player) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
                     if (tCharacter.GetCharacterInfo.State == MuhanDefine.CharacterState.KO)
                     {
                         m_fIncAttackPowerKeepTime = tSkillinfo.KeepTime;
@@ -900,7 +900,7 @@ public class CommonSkill : MonoBehaviour
 
                 if (InGameSystem.Instance.GameState == InGameState.KO || InGameSystem.Instance.GameState == InGameState.KO_FEVER)
                 {
-                    Character tCharacter = (m_eUser == InGameUser.User) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
+                    Character tCharacter = (m_eUser == InGameUser.Player) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
                     if (tCharacter.GetCharacterInfo.State == MuhanDefine.CharacterState.KO)
                     {
                         m_fIncAttackSpeedKeepTime = tSkillinfo.KeepTime;
@@ -924,7 +924,7 @@ public class CommonSkill : MonoBehaviour
 
                 if (InGameSystem.Instance.GameState == InGameState.KO || InGameSystem.Instance.GameState == InGameState.KO_FEVER)
                 {
-                    Character tCharacter = (m_eUser == InGameUser.User) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
+                    Character tCharacter = (m_eUser == InGameUser.Player) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
                     if (tCharacter.GetCharacterInfo.State == MuhanDefine.CharacterState.KO)
                     {
                         m_fIncDefensePowerKeepTime = tSkillinfo.KeepTime;
@@ -955,7 +955,7 @@ public class CommonSkill : MonoBehaviour
                     // For example, 0.7 leaves 0.2. At most one tick is applied per frame, even
                     // after a long frame.
                     m_fDotHPHealTimeCheck = m_fDotHPHealTimeCheck - 0.5f;
-                    List<CharacterSlot> arrSlot = m_eUser == InGameUser.User ? InGameSystem.Instance.m_CharacterManager.PlayerChange : InGameSystem.Instance.m_CharacterManager.NPCChange;
+                    List<CharacterSlot> arrSlot = m_eUser == InGameUser.Player ? InGameSystem.Instance.m_CharacterManager.PlayerChange : InGameSystem.Instance.m_CharacterManager.NPCChange;
                     for (int i = 0; i < arrSlot.Count; ++i)
                     {
                         CharacterSlot tSlot = arrSlot[i];
@@ -1012,7 +1012,7 @@ public class CommonSkill : MonoBehaviour
                 // the KO is still applied.
                 if (InGameSystem.Instance.GameState == InGameState.KO || InGameSystem.Instance.GameState == InGameState.KO_FEVER)
                 {
-                    Character tCharacter = (m_eUser == InGameUser.User) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
+                    Character tCharacter = (m_eUser == InGameUser.Player) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
                     if (tCharacter.GetCharacterInfo.State == MuhanDefine.CharacterState.KO)
                     {
                         m_fDotHPKeepTime = tSkillinfo.KeepTime;
@@ -1037,7 +1037,7 @@ public class CommonSkill : MonoBehaviour
 
                 if (InGameSystem.Instance.GameState == InGameState.KO || InGameSystem.Instance.GameState == InGameState.KO_FEVER)
                 {
-                    Character tCharacter = (m_eUser == InGameUser.User) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
+                    Character tCharacter = (m_eUser == InGameUser.Player) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
                     if (tCharacter.GetCharacterInfo.State == MuhanDefine.CharacterState.KO)
                     {
                         m_fDecAttackPowerKeepTime = tSkillinfo.KeepTime;
@@ -1062,7 +1062,7 @@ public class CommonSkill : MonoBehaviour
 
                 if (InGameSystem.Instance.GameState == InGameState.KO || InGameSystem.Instance.GameState == InGameState.KO_FEVER)
                 {
-                    Character tCharacter = (m_eUser == InGameUser.User) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
+                    Character tCharacter = (m_eUser == InGameUser.Player) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
                     if (tCharacter.GetCharacterInfo.State == MuhanDefine.CharacterState.KO)
                     {
                         m_fDecAttackSpeedKeepTime = tSkillinfo.KeepTime;
@@ -1086,7 +1086,7 @@ public class CommonSkill : MonoBehaviour
 
                 if (InGameSystem.Instance.GameState == InGameState.KO || InGameSystem.Instance.GameState == InGameState.KO_FEVER)
                 {
-                    Character tCharacter = (m_eUser == InGameUser.User) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
+                    Character tCharacter = (m_eUser == InGameUser.Player) ? InGameSystem.Instance.m_CharacterManager.CharacterPlayer : InGameSystem.Instance.m_CharacterManager.CharacterNPC;
                     if (tCharacter.GetCharacterInfo.State == MuhanDefine.CharacterState.KO)
                     {
                         m_fDecDefencePowerKeepTime = tSkillinfo.KeepTime;

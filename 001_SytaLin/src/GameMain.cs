@@ -680,9 +680,7 @@ public class GameMain : UIPopupPanel
     /// </summary>
     int CheckHotDealWindow()
     {
-        // Reads the plain "StartPackTimeBinary" key, but the write below goes to
-        // iLogin.Inst.GetPrefsName of that key. The two keys are read and written separately.
-        string nextString1 = PlayerPrefs.GetString("StartPackTimeBinary", DateTime.Now.ToBinary().ToString());
+        string nextString1 = PlayerPrefs.GetString(iLogin.Inst.GetPrefsName("StartPackTimeBinary"), DateTime.Now.ToBinary().ToString());
         long totalCountUp1 = long.Parse(nextString1);
         TimeSpan deltaTime1 = Utility.DeltaTime(Utility.CurrentNowTimeBinary(), totalCountUp1);
 
@@ -911,7 +909,7 @@ public class GameMain : UIPopupPanel
         else if (product.Contains("901")) // PRODUCT_ADFREE
         {
             CPeriodProductInfo pinfo = new CPeriodProductInfo();
-            pinfo.eProductType = EPRODUCT_TYPE.PRODUCT_ADFREE;
+            pinfo.eProductType = EPRODUCT_TYPE.Monthly;
             pinfo.i32ProductID = 901;
             pinfo.i32RemainExpireTime = 2592000;            //30*24*3600
             iLogin.Inst.ArrPeriodProductInfo.Add( pinfo );
@@ -1416,12 +1414,12 @@ public class GameMain : UIPopupPanel
 			else if(UIPanelMessageBox.m_attribute == 52)
 			{
 				StartNetworkLoading();
-				ReqRewardForReview(EREVIEW_TYPE.EREVIEW_TYPE_GPLAY);
+				ReqRewardForReview(EREVIEW_TYPE.eReviewType_Google);
 			}
 			else if(UIPanelMessageBox.m_attribute == 54)
 			{
 				StartNetworkLoading();
-				ReqRewardForReview(EREVIEW_TYPE.EREVIEW_TYPE_FB);
+				ReqRewardForReview(EREVIEW_TYPE.eReviewType_FaceBook);
 				Application.OpenURL( "https://fanpage.example/game");
 			}
             else if (UIPanelMessageBox.m_attribute == 60)
@@ -1461,7 +1459,7 @@ public class GameMain : UIPopupPanel
             }
             else if (UIPanelMessageBox.m_attribute == 3001)  // logout complete
             {
-                ResetLogin(EPLATFORM_TYPE.EPLATFORM_TYPE_GUEST, true);
+                ResetLogin(EPLATFORM_TYPE.ePlatformType_Guest, true);
             }
             else if (UIPanelMessageBox.m_attribute == 26)
             {
@@ -2101,7 +2099,7 @@ public class GameMain : UIPopupPanel
                 iLogin.Inst.MailCnt = notify.i16MailCnt;
             }
             update_panelMainTopPanel();
-            if (notify.eReviewType == EREVIEW_TYPE.EREVIEW_TYPE_GPLAY)
+            if (notify.eReviewType == EREVIEW_TYPE.eReviewType_Google)
             {
                 iLogin.Inst.bIsGoogleReview = true;
                 ShowLobbyWindowProcess();
@@ -2301,7 +2299,7 @@ public class GameMain : UIPopupPanel
             buffInfo.RemainBuffSecStartup = System.DateTime.Now;
 
             iLogin.Inst.addBuffEffect(buffInfo);
-            if (bInfo.eBuffType == EBUFF_TYPE.EBUFF_TYPE_ACTIONPOINT_RECHARGE)
+            if (bInfo.eBuffType == EBUFF_TYPE.eBuffType_IncAcquirePlayerExpRatio)
             {
                 if (bInfo.i32BuffID == 46201)
                 {
@@ -2329,7 +2327,7 @@ public class GameMain : UIPopupPanel
                     buffInfo.RemainBuffSecStartup = System.DateTime.Now;
 
                     iLogin.Inst.addBuffEffect(buffInfo);
-                    if (bInfo.eBuffType == EBUFF_TYPE.EBUFF_TYPE_ACTIONPOINT_RECHARGE)
+                    if (bInfo.eBuffType == EBUFF_TYPE.eBuffType_IncAcquirePlayerExpRatio)
                     {
                         if (bInfo.i32BuffID == 46201)
                         {
@@ -2437,8 +2435,8 @@ public class GameMain : UIPopupPanel
                     }
 
                     iLogin.Inst.ArrMissionInfo.Add(data);
-                    if (data.ProgressType == (int)EMISSION_PROGRESS_TYPE.EMISSION_BUFF_WAIT_REWARD &&
-                        data.MissionType != (int)EMISSION_TYPE.EMISSION_REPEAT)
+                    if (data.ProgressType == (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete &&
+                        data.MissionType != (int)EMISSION_TYPE.eMissionType_DailyMission)
                         _nCompletedMissionCount++;
                 }
             }
@@ -2460,29 +2458,29 @@ public class GameMain : UIPopupPanel
                     int nMoneyType = (int)listMail[i].ePaymentType;
                     int nMoneyAmount = listMail[i].i32Value;
 
-                    if (nMoneyType == (int)EPAYMENT_TYPE.EPAYMENT_TYPE_CASH)
+                    if (nMoneyType == (int)EPAYMENT_TYPE.ePaymentType_Diamond)
                     {
                         if (nMoneyAmount >= 0)
                             iLogin.Inst.Diamond = nMoneyAmount;
                     }
-                    else if (nMoneyType == (int)EPAYMENT_TYPE.EPAYMENT_TYPE_DIA)
+                    else if (nMoneyType == (int)EPAYMENT_TYPE.ePaymentType_Stamina)
                     {
                         if (nMoneyAmount >= 0)
                             iLogin.Inst.Stamina = nMoneyAmount;
                         if (nRemainChargeStaminaTime >= 0)
                             iLogin.Inst.setRemainChargeStaminaTime(nRemainChargeStaminaTime);
                     }
-                    else if (nMoneyType == (int)EPAYMENT_TYPE.EPAYMENT_TYPE_GOLD)
+                    else if (nMoneyType == (int)EPAYMENT_TYPE.ePaymentType_Gold)
                     {
                         if (nMoneyAmount >= 0)
                             iLogin.Inst.GameMoney = nMoneyAmount;
                     }
-                    else if (nMoneyType == (int)EPAYMENT_TYPE.EPAYMENT_TYPE_EVENT_POINT)
+                    else if (nMoneyType == (int)EPAYMENT_TYPE.ePaymentType_SocialPoint)
                     {
                         if (nMoneyAmount >= 0)
                             iLogin.Inst.SocialPoint = nMoneyAmount;
                     }
-                    else if (nMoneyType == (int)EPAYMENT_TYPE.EPAYMENT_TYPE_ARENA_POINT)
+                    else if (nMoneyType == (int)EPAYMENT_TYPE.ePaymentType_RankingArenaPoint)
                     {
                         if (nMoneyAmount >= 0)
                             iLogin.Inst.RankingArenaPoint = nMoneyAmount;
@@ -2705,9 +2703,9 @@ public class GameMain : UIPopupPanel
                     }
                 }
 
-                if (data.ProgressType == (int)EMISSION_PROGRESS_TYPE.EMISSION_BUFF_WAIT_REWARD)
+                if (data.ProgressType == (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete)
                 {
-                    if (data.MissionType != (int)EMISSION_TYPE.EMISSION_REPEAT)
+                    if (data.MissionType != (int)EMISSION_TYPE.eMissionType_DailyMission)
                         _ArrMissionComplete.Add(missionid);
 
                     GPGManager.Instance.SetAchievementComplete(missionid);
@@ -2718,7 +2716,7 @@ public class GameMain : UIPopupPanel
         _nCompletedMissionCount = 0;
         foreach (MuhanDefine.iMission temp in iLogin.Inst.ArrMissionInfo)
         {
-            if (temp.ProgressType == (int)EMISSION_PROGRESS_TYPE.EMISSION_BUFF_WAIT_REWARD && temp.MissionType != (int)EMISSION_TYPE.EMISSION_REPEAT)
+            if (temp.ProgressType == (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete && temp.MissionType != (int)EMISSION_TYPE.eMissionType_DailyMission)
                 _nCompletedMissionCount++;
         }
     }
@@ -2779,9 +2777,9 @@ public class GameMain : UIPopupPanel
                             iLogin.Inst.ArrMissionInfo.Add(data);
                     }
 
-                    if (data.ProgressType == (int)EMISSION_PROGRESS_TYPE.EMISSION_BUFF_WAIT_REWARD)
+                    if (data.ProgressType == (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete)
                     {
-                        if (data.MissionType != (int)EMISSION_TYPE.EMISSION_REPEAT)
+                        if (data.MissionType != (int)EMISSION_TYPE.eMissionType_DailyMission)
                             _ArrMissionComplete.Add(missionid);
 
                         GPGManager.Instance.SetAchievementComplete(missionid);
@@ -2792,7 +2790,7 @@ public class GameMain : UIPopupPanel
         _nCompletedMissionCount = 0;
         foreach (MuhanDefine.iMission temp in iLogin.Inst.ArrMissionInfo)
         {
-            if (temp.ProgressType == (int)EMISSION_PROGRESS_TYPE.EMISSION_BUFF_WAIT_REWARD && temp.MissionType != (int)EMISSION_TYPE.EMISSION_REPEAT)
+            if (temp.ProgressType == (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete && temp.MissionType != (int)EMISSION_TYPE.eMissionType_DailyMission)
                 _nCompletedMissionCount++;
         }
     }
@@ -2814,31 +2812,31 @@ public class GameMain : UIPopupPanel
 
                     switch (pType)
                     {
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_NONE:
+                        case (int)EPAYMENT_TYPE.ePaymentType_None:
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_CASH:
+                        case (int)EPAYMENT_TYPE.ePaymentType_Diamond:
                             iLogin.Inst.Diamond = pValue;
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_DIA:
+                        case (int)EPAYMENT_TYPE.ePaymentType_Stamina:
                             iLogin.Inst.Stamina = pValue;
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_GOLD:
+                        case (int)EPAYMENT_TYPE.ePaymentType_Gold:
                             iLogin.Inst.GameMoney = pValue;
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_ACTSTONE:
+                        case (int)EPAYMENT_TYPE.ePaymentType_SkillStone:
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_EXP:
+                        case (int)EPAYMENT_TYPE.ePaymentType_Char:
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_EVENT_POINT:
+                        case (int)EPAYMENT_TYPE.ePaymentType_Coupon:
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_FRIEND:      // Kakao
+                        case (int)EPAYMENT_TYPE.ePaymentType_SocialPoint:      // Kakao
                             iLogin.Inst.SocialPoint = pValue;
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_UNION_POINT:
+                        case (int)EPAYMENT_TYPE.ePaymentType_EquipItem:
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_ARENA_POINT:
+                        case (int)EPAYMENT_TYPE.ePaymentType_RankingArenaPoint:
                             break;
-                        case (int)EPAYMENT_TYPE.EPAYMENT_TYPE_AWAKEN_POINT:
+                        case (int)EPAYMENT_TYPE.ePaymentType_Elemental:
                             break;
 
                         default:    //Unknown PaymentType
@@ -2907,11 +2905,11 @@ public class GameMain : UIPopupPanel
                 {
                     if (iLogin.Inst.ArrMissionInfo[j].MissionID == missionid)
                     {
-                        if (iLogin.Inst.ArrMissionInfo[j].MissionType != (int)EMISSION_TYPE.EMISSION_REPEAT)
+                        if (iLogin.Inst.ArrMissionInfo[j].MissionType != (int)EMISSION_TYPE.eMissionType_DailyMission)
                             _nCompletedMissionCount--;
 
                         data = iLogin.Inst.ArrMissionInfo[j];
-                        data.ProgressType = (int)EMISSION_PROGRESS_TYPE.EMISSION_BUFF_DURING_POSSIBLE;
+                        data.ProgressType = (int)EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward;
                         iLogin.Inst.ArrMissionInfo[j] = data;
                         GPGManager.Instance.SetAchievementComplete(missionid);
                         break;
@@ -3145,7 +3143,7 @@ public class GameMain : UIPopupPanel
         }
 
         GameTitle._ePlatformType = ePlatformType;
-        if (GameTitle._ePlatformType == EPLATFORM_TYPE.EPLATFORM_TYPE_GUEST)
+        if (GameTitle._ePlatformType == EPLATFORM_TYPE.ePlatformType_Guest)
         {
             GameTitle._i64PID = 0;
 
@@ -3191,7 +3189,7 @@ public class GameMain : UIPopupPanel
     public static bool isCurrentOpenedSkill(int skillSlotIndex, int openType, int charGrade)
     {
         bool ret = false;
-        if (openType == (int)EATTACK_TYPE.EATTACK_MAGIC)
+        if (openType == (int)ESKILL_OPEN_TYPE.eSkillOpenType_A)
         {
             if (charGrade < 3)
                 ret = skillSlotIndex == (int)ECHAR_SKILL_SLOT_INDEX.ECHAR_SKILL_SLOT_INDEX_1;
@@ -3221,7 +3219,7 @@ public class GameMain : UIPopupPanel
     public static int GetRequiredCharGradeForSkillOpen(int skillSlotIndex, int openType)
     {
         int ret = 0;
-        if (openType == (int)EATTACK_TYPE.EATTACK_MAGIC)
+        if (openType == (int)ESKILL_OPEN_TYPE.eSkillOpenType_A)
         {
             if (skillSlotIndex == (int)ECHAR_SKILL_SLOT_INDEX.ECHAR_SKILL_SLOT_INDEX_1) ret = 1;
             else if (skillSlotIndex == (int)ECHAR_SKILL_SLOT_INDEX.ECHAR_SKILL_SLOT_INDEX_2) ret = 3;
@@ -3252,7 +3250,7 @@ public class GameMain : UIPopupPanel
         int i32AtkType = iCharacterInfo.AtkType;
         int i32Grade = iCharacterInfo.Grade;
 
-        if (i32OpenType == (int)EATTACK_TYPE.EATTACK_MAGIC)
+        if (i32OpenType == (int)ESKILL_OPEN_TYPE.eSkillOpenType_A)
         { // basic character...
             if (i32AtkType > 0)	// assassin//
             {
@@ -3477,7 +3475,7 @@ public class GameMain : UIPopupPanel
 
         WebClient.Instance.EventDelegate.OnIsExistPlatformUser = IsExistPlatformUserNotifyCallback;
         CIsExistPlatformUserRequest req = new CIsExistPlatformUserRequest();
-        req.ePlatformType = EPLATFORM_TYPE.EPLATFORM_TYPE_FACEBOOK;
+        req.ePlatformType = EPLATFORM_TYPE.ePlatformType_FaceBook;
         req.strUID = FacebookManager.Instance.userId;
         WebClient.Instance.Command.IsExistPlatformUser(req);
     }
@@ -3512,7 +3510,7 @@ public class GameMain : UIPopupPanel
             }
             else
             {
-                ResetLogin(EPLATFORM_TYPE.EPLATFORM_TYPE_FACEBOOK);
+                ResetLogin(EPLATFORM_TYPE.ePlatformType_FaceBook);
             }
         }
         else

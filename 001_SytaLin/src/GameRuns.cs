@@ -67,7 +67,7 @@ public class GameRuns : UIPopupPanel
 		}
 		else if (UIPanelMessageBox.m_attribute == 3001)
 		{
-			GameMain.ResetLogin(EPLATFORM_TYPE.GUEST, true);
+			GameMain.ResetLogin(EPLATFORM_TYPE.ePlatformType_Guest, true);
 		}
 	}
 
@@ -131,7 +131,7 @@ public class GameRuns : UIPopupPanel
 		WebClient.Instance.EventDelegate.OnIsExistPlatformUser = IsExistPlatformUserNotifyCallback;
 
 		CIsExistPlatformUserRequest message = new CIsExistPlatformUserRequest();
-		message.ePlatformType = EPLATFORM_TYPE.FACEBOOK;
+		message.ePlatformType = EPLATFORM_TYPE.ePlatformType_FaceBook;
 		message.strUID = FacebookManager.Instance.userId;
 
 		WebClient.Instance.Command.IsExistPlatformUser(message);
@@ -175,7 +175,7 @@ public class GameRuns : UIPopupPanel
 			else
 			{
 				// 존재하는 플레이어 정보가 없음
-				GameMain.ResetLogin(EPLATFORM_TYPE.FACEBOOK, false);
+				GameMain.ResetLogin(EPLATFORM_TYPE.ePlatformType_FaceBook, false);
 			}
 			// Both success outcomes end here. Only a failed lookup logs out of Facebook and shows
 			// an error.

@@ -92,7 +92,7 @@ public class GameTitle : UIPopupPanel
 	public static iAttendanceRewardInfo _AttendanceReward;
 	public static bool _bIsReplaceLogin = false;
 	public static long _i64PID = 0;
-	public static EPLATFORM_TYPE _ePlatformType = EPLATFORM_TYPE.GUEST;
+	public static EPLATFORM_TYPE _ePlatformType = EPLATFORM_TYPE.ePlatformType_Guest;
 	public static bool _bIsReselectServer = false;
 	
 	void OnApplicationQuit()
@@ -755,7 +755,7 @@ public class GameTitle : UIPopupPanel
 		StartNetworkLoading();
 
 		m_bCheckLocalUser = false;
-		iLogin.Inst.ePlatformType = EPLATFORM_TYPE.FACEBOOK;
+		iLogin.Inst.ePlatformType = EPLATFORM_TYPE.ePlatformType_FaceBook;
 		FacebookManager.Instance.CallFBLogin();
 	}
 	
@@ -768,7 +768,7 @@ public class GameTitle : UIPopupPanel
 		// non-member, so a new guest account gets registered.
 		PlayerPrefs.SetString("NewGuestUID", string.Empty);
 		iLogin.Inst.uid = string.Empty;
-		iLogin.Inst.ePlatformType = EPLATFORM_TYPE.GUEST;
+		iLogin.Inst.ePlatformType = EPLATFORM_TYPE.ePlatformType_Guest;
 		m_bCheckLocalUser = true;
 		FacebookManager.Instance.CallFBLogout();
 		move_nextstate();
@@ -1023,7 +1023,7 @@ public class GameTitle : UIPopupPanel
 			
 			// PLAYER logs in straight away. NOT_MEMBER registers first, and
 			// RegistrationUserCallBack then sends the same login.
-			if (notify.UserType == eUserType.PLAYER)
+			if (notify.UserType == eUserType.eUserType_Existing)
 			{
 				StartNetworkLoading();
 				PlayerPrefs.SetString("NewGuestUID", iLogin.Inst.uid);
@@ -1054,7 +1054,7 @@ public class GameTitle : UIPopupPanel
 				WebClient.Instance.Command.Login(CReq);
 				
 			}
-			else if (notify.UserType == eUserType.NOT_MEMBER)
+			else if (notify.UserType == eUserType.eUserType_New)
 			{
 				m_panelDisclaimer.SetActive(false);
 				RequestRegistration();
@@ -1121,7 +1121,7 @@ public class GameTitle : UIPopupPanel
 	
 	void SetPeriodProductEvent(CPeriodProductInfo info)
 	{
-		if(info.eProductType == EPRODUCT_TYPE.MONTHLYCARD)
+		if(info.eProductType == EPRODUCT_TYPE.Monthly)
 		{
 			PlayerPrefs.SetInt(iLogin.Inst.GetPrefsName("EPRODUCT_Monthly"), 1);
 		}
@@ -1520,7 +1520,7 @@ public class GameTitle : UIPopupPanel
 				_AttendanceReward.PaymentType = (int)notify.cAttendanceInfo.ePaymentType;
 				_AttendanceReward.PaymentValue = notify.cAttendanceInfo.i32Value;
 
-				if(notify.cAttendanceInfo.ePaymentType == EPAYMENT_TYPE.NONE)
+				if(notify.cAttendanceInfo.ePaymentType == EPAYMENT_TYPE.ePaymentType_None)
 				{
 					_AttendanceReward.DailyID = -1;
 				}
@@ -1944,7 +1944,7 @@ public class GameTitle : UIPopupPanel
 			uid = FacebookManager.Instance.userId;
 			profileURL = FacebookManager.Instance.profileImageUrl;
 			
-			iLogin.Inst.ePlatformType = EPLATFORM_TYPE.FACEBOOK;
+			iLogin.Inst.ePlatformType = EPLATFORM_TYPE.ePlatformType_FaceBook;
 			iLogin.Inst.uid = uid;
 			iLogin.Inst.name = name;
 			iLogin.Inst.name = iLogin.Inst.name.Replace("\"", string.Empty);
@@ -1956,7 +1956,7 @@ public class GameTitle : UIPopupPanel
 			if(notify.bIsExistUser == false)
 			{
 				_i64PID = 0;
-				_ePlatformType = EPLATFORM_TYPE.FACEBOOK;
+				_ePlatformType = EPLATFORM_TYPE.ePlatformType_FaceBook;
 			}
 			
 			move_nextstate();
@@ -1989,12 +1989,12 @@ public class GameTitle : UIPopupPanel
 	{
 		// A guest who links Facebook first asks the server whether that Facebook UID already has
 		// an account. A non-guest can use the Facebook identity directly.
-		if(_ePlatformType == EPLATFORM_TYPE.GUEST)
+		if(_ePlatformType == EPLATFORM_TYPE.ePlatformType_Guest)
 		{
 			StartNetworkLoading();
 			WebClient.Instance.EventDelegate.OnIsExistPlatformUser = IsExistPlatformUserNotifyCallback;
 			CIsExistPlatformUserRequest req = new CIsExistPlatformUserRequest();
-			req.ePlatformType = EPLATFORM_TYPE.FACEBOOK;
+			req.ePlatformType = EPLATFORM_TYPE.ePlatformType_FaceBook;
 			req.strUID = FacebookManager.Instance.userId;
 			WebClient.Instance.Command.IsExistPlatformUser(req);
 		}
@@ -2011,7 +2011,7 @@ public class GameTitle : UIPopupPanel
 			uid = FacebookManager.Instance.userId;
 			profileURL = FacebookManager.Instance.profileImageUrl;
 			
-			iLogin.Inst.ePlatformType = EPLATFORM_TYPE.FACEBOOK;
+			iLogin.Inst.ePlatformType = EPLATFORM_TYPE.ePlatformType_FaceBook;
 			iLogin.Inst.uid = uid;
 			iLogin.Inst.name = name;
 			iLogin.Inst.name = iLogin.Inst.name.Replace("\"", string.Empty);
@@ -2050,7 +2050,7 @@ public class GameTitle : UIPopupPanel
 	
 	void SetGuestLogin()
 	{
-		iLogin.Inst.ePlatformType = EPLATFORM_TYPE.GUEST;
+		iLogin.Inst.ePlatformType = EPLATFORM_TYPE.ePlatformType_Guest;
 		_i64PID = 0;
 		iLogin.Inst.uid = PlayerPrefs.GetString("NewGuestUID", string.Empty);
 	}

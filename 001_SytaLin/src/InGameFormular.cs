@@ -97,7 +97,7 @@ public class InGameFormular
 		{
 			foreach (CContentsFormular.SBuffInfo buffInfo in listBuffInfo)
 			{
-				if ((int)EBUFF_TYPE.ATTACKUP == (int)buffInfo.eBuffType)
+				if ((int)EBUFF_TYPE.eBuffType_IncAttackPower == (int)buffInfo.eBuffType)
 					FeverAttackValueRate += buffInfo.i32Value / (float)10000;
 			}
 		}
@@ -144,7 +144,7 @@ public class InGameFormular
 		{
 			foreach (CContentsFormular.SBuffInfo buffInfo in listBuffInfo)
 			{
-				if (EBUFF_TYPE.DEFENCEUP == buffInfo.eBuffType)
+				if (EBUFF_TYPE.eBuffType_IncDefencePower == buffInfo.eBuffType)
 					FeverDefenseValueRate += buffInfo.i32Value / (float)10000;
 			}
 		}

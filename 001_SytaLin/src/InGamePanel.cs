@@ -2036,7 +2036,7 @@ public class InGamePanel : MonoBehaviour
 	{
 		m_AniCenterInteraction.Stop();
 		
-		if(ePlayerInteractionType == SytaLin.EELEMENTAL_TYPE.NO_ELEMENTAL)
+		if(ePlayerInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_None)
 		{
 			m_CenterInteractionPlayer.SetActive(false);
 		}
@@ -2045,7 +2045,7 @@ public class InGamePanel : MonoBehaviour
 			m_CenterInteractionPlayer.SetActive(true);
 		}
 		
-		if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.NO_ELEMENTAL)
+		if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_None)
 		{
 			m_CenterInteractionNPC.SetActive(false);
 		}
@@ -2056,13 +2056,13 @@ public class InGamePanel : MonoBehaviour
 		
 		switch (ePlayerInteractionType)
 		{
-		case SytaLin.EELEMENTAL_TYPE.FIRE:
+		case SytaLin.EELEMENTAL_TYPE.eElementalType_Fire:
 			
-			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.WIND)
+			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Tree)
 			{
 				m_AniCenterInteraction.Play("IngameStanceForcePlayer");
 			}
-			else if(eNPCInteractionType == ePlayerInteractionType || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.EARTH || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.WIND_MINUS)
+			else if(eNPCInteractionType == ePlayerInteractionType || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Light || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Darkness)
 			{
 				m_AniCenterInteraction.Play("IngameStanceForceEqual");
 			}
@@ -2071,13 +2071,13 @@ public class InGamePanel : MonoBehaviour
 				m_AniCenterInteraction.Play("IngameStanceForceEnemy");
 			}
 			break;
-		case SytaLin.EELEMENTAL_TYPE.WATER :
+		case SytaLin.EELEMENTAL_TYPE.eElementalType_Water :
 			
-			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.FIRE)
+			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Fire)
 			{
 				m_AniCenterInteraction.Play("IngameStanceForcePlayer");
 			}
-			else if(eNPCInteractionType == ePlayerInteractionType || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.EARTH || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.WIND_MINUS)
+			else if(eNPCInteractionType == ePlayerInteractionType || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Light || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Darkness)
 			{
 				m_AniCenterInteraction.Play("IngameStanceForceEqual");
 			}
@@ -2086,13 +2086,13 @@ public class InGamePanel : MonoBehaviour
 				m_AniCenterInteraction.Play("IngameStanceForceEnemy");
 			}
 			break;
-		case SytaLin.EELEMENTAL_TYPE.WIND :
+		case SytaLin.EELEMENTAL_TYPE.eElementalType_Tree :
 			
-			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.WATER)
+			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Water)
 			{
 				m_AniCenterInteraction.Play("IngameStanceForcePlayer");
 			}
-			else if(eNPCInteractionType == ePlayerInteractionType || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.EARTH || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.WIND_MINUS)
+			else if(eNPCInteractionType == ePlayerInteractionType || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Light || eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Darkness)
 			{
 				m_AniCenterInteraction.Play("IngameStanceForceEqual");
 			}
@@ -2101,9 +2101,9 @@ public class InGamePanel : MonoBehaviour
 				m_AniCenterInteraction.Play("IngameStanceForceEnemy");
 			}
 			break;
-		case SytaLin.EELEMENTAL_TYPE.EARTH :
+		case SytaLin.EELEMENTAL_TYPE.eElementalType_Light :
 			
-			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.WIND_MINUS)
+			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Darkness)
 			{
 				m_AniCenterInteraction.Play("IngameStanceForceResistance");
 			}
@@ -2112,8 +2112,8 @@ public class InGamePanel : MonoBehaviour
 				m_AniCenterInteraction.Play("IngameStanceForceEqual");
 			}
 			break;
-		case SytaLin.EELEMENTAL_TYPE.WIND_MINUS:
-			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.EARTH)
+		case SytaLin.EELEMENTAL_TYPE.eElementalType_Darkness:
+			if(eNPCInteractionType == SytaLin.EELEMENTAL_TYPE.eElementalType_Light)
 			{
 				m_AniCenterInteraction.Play("IngameStanceForceResistance");
 			}
@@ -2122,7 +2122,7 @@ public class InGamePanel : MonoBehaviour
 				m_AniCenterInteraction.Play("IngameStanceForceEqual");
 			}
 			break;
-		case SytaLin.EELEMENTAL_TYPE.NO_ELEMENTAL :
+		case SytaLin.EELEMENTAL_TYPE.eElementalType_None :
 			m_AniCenterInteraction.Play("IngameStanceForceEqual");
 			break;
 		}

@@ -7,15 +7,6 @@ using MuhanDefine;
 
 public class InGameSystem : MonoBehaviour
 {
-    public enum FeverGuage
-    {
-        None,
-        Fever50,
-        Fever75,
-        Fever100,
-    }
-
-
     protected	static	InGameSystem	m_instance	=	null;
 
 	public	PlayerControl	m_PlayerControl;

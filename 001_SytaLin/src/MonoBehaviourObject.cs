@@ -17,4 +17,14 @@ public class MonoBehaviourObject : MonoBehaviour
 			return m_cachedTransform;
 		}
 	}
+
+	public Vector3 _position
+	{
+		get { return _transform.position; }
+	}
+
+	public void SetActive(bool bActive)
+	{
+		gameObject.SetActive(bActive);
+	}
 }

@@ -104,35 +104,35 @@ public class UIMailContents : UICustomCell
 		// type, so a coupon can land here as a plain equip or character case.
 		switch((EPAYMENT_TYPE)info.PaymentType)
 		{
-		case EPAYMENT_TYPE.PAYMENT_TYPE_CASH:
+		case EPAYMENT_TYPE.ePaymentType_Diamond:
 			m_receiveIcon.spriteName = "IconCash";
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_HEART:
+		case EPAYMENT_TYPE.ePaymentType_Stamina:
 			m_receiveIcon.spriteName = "IconHeart";
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_GOLD:
+		case EPAYMENT_TYPE.ePaymentType_Gold:
 			m_receiveIcon.spriteName = "IconGameMoney";
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_SOCIALPOINT:
+		case EPAYMENT_TYPE.ePaymentType_SocialPoint:
 			m_receiveIcon.spriteName = "IconSocialPoint";
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_SKILL_BOOK:
+		case EPAYMENT_TYPE.ePaymentType_SkillStone:
 			m_receiveIcon.spriteName = "IconMail_It_109";
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_RUNESTONE:
+		case EPAYMENT_TYPE.ePaymentType_Rune:
 			m_receiveIcon.spriteName = "IconMail_It_104";
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_ARENA_POINT:
+		case EPAYMENT_TYPE.ePaymentType_Elemental:
 			m_receiveIcon.spriteName = "IconMail_It_108";
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_CHARACTER:
+		case EPAYMENT_TYPE.ePaymentType_Char:
 			StaticData.iMuhan_BT_Char charInfo;
 			if(StaticData.Instance.GetMuhanCharacters.TryGetValue(info.ItemID, out charInfo))
 			{
@@ -145,7 +145,7 @@ public class UIMailContents : UICustomCell
 			}
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP:
+		case EPAYMENT_TYPE.ePaymentType_EquipItem:
 			iEquip equipInfo;
 			if(StaticData.Instance.GetEquipments.TryGetValue(info.ItemID, out equipInfo))
 			{
@@ -156,19 +156,19 @@ public class UIMailContents : UICustomCell
 			}
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_Ore:
+		case EPAYMENT_TYPE.ePaymentType_RankingArenaPoint:
 			m_receiveIcon.spriteName = "IconVSPointMiddle";
 			break;
 
-		case EPAYMENT_TYPE.PAYMENT_TYPE_COUPON:					// 쿠폰
+		case EPAYMENT_TYPE.ePaymentType_Coupon:					// 쿠폰
 			// 아이콘을 정한다.
 			iCoupon couponInfo = StaticData.Instance.GetCoupon(info.ItemID);
 
 			// Default grade 1 is used when no gacha row matches the coupon's GachaID. The loop
 			// does not break, so if several rows match, the last matching row sets the grade.
 			int grade = 1;
-			if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP
-				|| couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_CHARACTER)
+			if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem
+				|| couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Char)
 			{
 				for(int i = 0; i < StaticData.Instance.GetCouponGacha.Count; i++)
 				{
@@ -186,7 +186,7 @@ public class UIMailContents : UICustomCell
 						// 고정된 장비면
 						else if(gInfo.DataType == 1)
 						{
-							if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
+							if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem)
 							{
 								iEquip eguiptmenInfo;
 								StaticData.Instance.GetEquipments.TryGetValue(gInfo.Data, out eguiptmenInfo);
@@ -209,35 +209,35 @@ public class UIMailContents : UICustomCell
 
 			switch(couponInfo.PaymentType)
 			{
-			case (int)EPAYMENT_TYPE.PAYMENT_TYPE_CASH:
+			case (int)EPAYMENT_TYPE.ePaymentType_Diamond:
 				m_receiveIcon.spriteName = "IconCash";
 				break;
 
-			case (int)EPAYMENT_TYPE.PAYMENT_TYPE_HEART:
+			case (int)EPAYMENT_TYPE.ePaymentType_Stamina:
 				m_receiveIcon.spriteName = "IconHeart";
 				break;
 
-			case (int)EPAYMENT_TYPE.PAYMENT_TYPE_GOLD:
+			case (int)EPAYMENT_TYPE.ePaymentType_Gold:
 				m_receiveIcon.spriteName = "IconGameMoney";
 				break;
 
-			case (int)EPAYMENT_TYPE.PAYMENT_TYPE_SOCIALPOINT:
+			case (int)EPAYMENT_TYPE.ePaymentType_SocialPoint:
 				m_receiveIcon.spriteName = "IconSocialPoint";
 				break;
 
-			case (int)EPAYMENT_TYPE.PAYMENT_TYPE_Ore:
+			case (int)EPAYMENT_TYPE.ePaymentType_RankingArenaPoint:
 				m_receiveIcon.spriteName = "IconVSPointMiddle";
 				break;
 
-			case (int)EPAYMENT_TYPE.PAYMENT_TYPE_ARENA_POINT:
+			case (int)EPAYMENT_TYPE.ePaymentType_Elemental:
 				m_receiveIcon.spriteName = "IconMail_It_108";
 				break;
 
-			case (int)EPAYMENT_TYPE.PAYMENT_TYPE_SKILL_BOOK:
+			case (int)EPAYMENT_TYPE.ePaymentType_SkillStone:
 				m_receiveIcon.spriteName = "IconMail_It_109";
 				break;
 
-			case (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP:
+			case (int)EPAYMENT_TYPE.ePaymentType_EquipItem:
 				string[] arrSpriteName = {"IconMail_It_106", "IconMail_It_105", "IconMail_It_104", "IconMail_It_103", "IconMail_It_102", "IconMail_It_101"};
 				m_receiveIcon.spriteName = arrSpriteName[Mathf.Clamp(grade, 1, 6) - 1];
 
@@ -247,7 +247,7 @@ public class UIMailContents : UICustomCell
 				UIPanelShopEquipmentResult._isMailboxReceive = info.MailID;
 				break;
 
-			case (int)EPAYMENT_TYPE.PAYMENT_TYPE_CHARACTER:
+			case (int)EPAYMENT_TYPE.ePaymentType_Char:
 				string[] arrSpriteName2 = {"IconMail_Rt_102", "IconMail_Rt_102", "IconMail_Rt_101", "IconMail_Rt_101", "IconMail_Rt_101", "IconMail_Rt_101"};
 				m_receiveIcon.spriteName = arrSpriteName2[Mathf.Clamp(grade, 1, 6) - 1];
 
@@ -259,7 +259,7 @@ public class UIMailContents : UICustomCell
 		// Heart requests cannot be claimed, so the get button is hidden and copy and delete are
 		// shown. Other payment types never toggle these buttons back, so the prefab's defaults
 		// must already suit them.
-		case EPAYMENT_TYPE.PAYMENT_TYPE_REQUEST_HEART:
+		case EPAYMENT_TYPE.ePaymentType_None:
 			m_BtnCopy.SetActive(true);
 			m_BtnDelete.SetActive(true);
 			m_BtnGet.SetActive(false);
@@ -284,7 +284,7 @@ public class UIMailContents : UICustomCell
 			myPortrait = Define.Instance.LoadTextureFromAssetBundle("IconProfileLogo.png", "portraitData.ab");
 
 			// 장비 일 경우
-			if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
+			if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem)
 			{
 				iEquip equipInfo;
 
@@ -294,7 +294,7 @@ public class UIMailContents : UICustomCell
 				}
 			}
 			// 캐릭터 일 경우
-			else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_CHARACTER)
+			else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Char)
 			{
 				StaticData.iMuhan_BT_Char charInfo;
 
@@ -303,7 +303,7 @@ public class UIMailContents : UICustomCell
 					setContents(m_mailinfo, myPortrait, Localization.instance.Get("MailBattle", charInfo.CharName), "");
 				}
 			}
-			else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_GOLD)
+			else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Gold)
 			{
 				setContents(info, myPortrait, Localization.instance.Get("MailBattleGold", info.ItemCnt), "");
 			}
@@ -312,7 +312,7 @@ public class UIMailContents : UICustomCell
 		{
 			string strMsg = Localization.instance.Get("MailGiveGM13");
 
-			if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_CHARACTER)
+			if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Char)
 			{
 				StaticData.iMuhan_BT_Char charInfo;
 
@@ -321,7 +321,7 @@ public class UIMailContents : UICustomCell
 					setContents(info, Define.Instance.GetPortrait(charInfo.strID), Localization.instance.Get("MailGM12", strMsg, charInfo.CharName));
 				}
 			}
-			else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_RUNESTONE)
+			else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Rune)
 			{
 				iRuneInfo runeInfo = new iRuneInfo();
 				if(StaticData.Instance.GetRuneData(info.ItemID, ref runeInfo) == true)
@@ -333,7 +333,7 @@ public class UIMailContents : UICustomCell
 			{
 				iEquip equipInfo;
 
-				if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
+				if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem)
 				{
 					if(StaticData.Instance.GetEquipments.TryGetValue(info.ItemID, out equipInfo) == true)
 					{
@@ -362,7 +362,7 @@ public class UIMailContents : UICustomCell
             string rewardInfo = "";
 
             // 쿠폰
-            if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_COUPON)
+            if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Coupon)
             {
                 iCoupon couponInfo = StaticData.Instance.GetCoupon(info.ItemID);
                 // This mutates the shared mail info. From here on, the coupon is treated as its
@@ -372,8 +372,8 @@ public class UIMailContents : UICustomCell
                 rewardInfo = Localization.instance.Get(couponInfo.CodeName);
 
                 int grade = 1;
-                if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP
-                    || couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_CHARACTER)
+                if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem
+                    || couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Char)
                 {
                     for(int i = 0; i < StaticData.Instance.GetCouponGacha.Count; i++)
                     {
@@ -391,7 +391,7 @@ public class UIMailContents : UICustomCell
                             // 고정된 장비면
                             else if(gInfo.DataType == 1)
                             {
-                                if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
+                                if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem)
                                 {
                                     iEquip equipInfo;
                                     StaticData.Instance.GetEquipments.TryGetValue(gInfo.Data, out equipInfo);
@@ -417,7 +417,7 @@ public class UIMailContents : UICustomCell
                     StaticData.iMuhan_BT_Char charInfo2 = null;
 
                     // 장비일 경우
-                    if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
+                    if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem)
                     {
                         UIPanelShopEquipmentResult._isMailboxReceive = info.MailID;
                         foreach(var pairs in StaticData.Instance.GetEquipments)
@@ -443,7 +443,7 @@ public class UIMailContents : UICustomCell
                         }
                     }
                 }
-                else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_ARENA_POINT)
+                else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Elemental)
                 {
                     Texture myPortrait;
                     myPortrait = Define.Instance.LoadTextureFromAssetBundle("IconProfileLogo.png", "portraitData.ab");
@@ -457,19 +457,19 @@ public class UIMailContents : UICustomCell
             Texture myPortrait1;
             myPortrait1 = Define.Instance.LoadTextureFromAssetBundle("IconProfileLogo.png", "portraitData.ab");
 
-            if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_CASH)
+            if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Diamond)
             {
                 setContents(info, myPortrait1, Localization.instance.Get("MailGM1", strMsg, info.ItemCnt));
             }
-            else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_HEART)
+            else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Stamina)
             {
                 setContents(info, myPortrait1, Localization.instance.Get("MailGM2", strMsg, info.ItemCnt));
             }
-            else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_GOLD)
+            else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Gold)
             {
                 setContents(info, myPortrait1, Localization.instance.Get("MailGM3", strMsg, info.ItemCnt));
             }
-            else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
+            else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem)
             {
                 iEquip equipInfo;
                 if(StaticData.Instance.GetEquipments.TryGetValue(info.ItemID, out equipInfo) == true)
@@ -500,7 +500,7 @@ public class UIMailContents : UICustomCell
                     }
                 }
             }
-            else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_CHARACTER)
+            else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Char)
             {
                 StaticData.iMuhan_BT_Char charInfo;
 
@@ -533,27 +533,27 @@ public class UIMailContents : UICustomCell
                     }
                 }
             }
-            else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_SOCIALPOINT)
+            else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_SocialPoint)
             {
                 setContents(info, myPortrait1, Localization.instance.Get("MailGM7", strMsg, info.ItemCnt));
             }
-            else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_SKILL_BOOK)
+            else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_SkillStone)
             {
                 // The skill book text always shows a count of 1, whatever ItemCnt holds.
                 string strReward = Localization.instance.Get("MySkillbook") + "1" + Localization.instance.Get("CountNum");  // 나의 기술서
                 setContents(info, myPortrait1, Localization.instance.Get("MailGM12", strMsg, strReward));
             }
-            else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_Ore)
+            else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_RankingArenaPoint)
             {
                 string oreString = info.ItemCnt.ToString() + " " + Localization.instance.Get("ArenaPoint");       //토레 아이뎀
                 setContents(info, myPortrait1, Localization.instance.Get("MailGM12", strMsg, oreString));
             }
-            else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_RUNESTONE)
+            else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Rune)
             {
                 string fusionString = Localization.instance.Get("Gem") + info.ItemCnt.ToString() + Localization.instance.Get("CountNum");       //륜석 아이템
                 setContents(info, myPortrait1, Localization.instance.Get("MailGM12", strMsg, fusionString));
             }
-            else if (info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_REQUEST_HEART)
+            else if (info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_None)
             {
                 setContents(info, myPortrait1, Localization.instance.Get("MailUser11", info.ExtraComments), info.NickName);
             }
@@ -574,54 +574,54 @@ public class UIMailContents : UICustomCell
                 nickname = (m_mailinfo.NickName != null && m_mailinfo.NickName.Length > 0) ? m_mailinfo.NickName : Localization.instance.Get("GameTitle");
             }
 				
-			if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_CASH)
+			if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Diamond)
 			{
 				setContents(m_mailinfo, friendInfo.GetCharacterPortrait(), Localization.instance.Get("MailUser2",info.ItemCnt), nickname);
 			}
-			else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_HEART)
+			else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Stamina)
 			{
 				setContents(m_mailinfo, friendInfo.GetCharacterPortrait(), Localization.instance.Get("MailUser3",info.ItemCnt), nickname);
 			}
-			else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_SOCIALPOINT)
+			else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_SocialPoint)
 			{
 				setContents(m_mailinfo, friendInfo.GetCharacterPortrait(), Localization.instance.Get("MailUser1",info.ItemCnt), nickname);
 			}
-			else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_GOLD)
+			else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Gold)
 			{
 				setContents(m_mailinfo, friendInfo.GetCharacterPortrait(), Localization.instance.Get("MailUser6",info.ItemCnt), nickname);
 			}
-			else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_RUNESTONE)
+			else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Rune)
 			{
 				setContents(m_mailinfo, friendInfo.GetCharacterPortrait(), Localization.instance.Get("MailUser7",info.ItemCnt), nickname);
 			}
-			else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_SKILL_BOOK)
+			else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_SkillStone)
 			{
 				setContents(m_mailinfo, friendInfo.GetCharacterPortrait(), Localization.instance.Get("MailUser8",info.ItemCnt), nickname);
 			}
 			// 쿠폰
-			else if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_COUPON)
+			else if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Coupon)
 			{
 				iCoupon couponInfo = StaticData.Instance.GetCoupon(info.ItemID);
 
 				string reward = "";
 
-				if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_CHARACTER)
+				if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Char)
 				{
 					reward = "MailUser4";
 				}
-				else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
+				else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem)
 				{
 					reward = "MailUser5";
 				}
-				else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_RUNESTONE)
+				else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Rune)
 				{
 					reward = "MailUser7";
 				}
-				else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_SKILL_BOOK)
+				else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_SkillStone)
 				{
 					reward = "MailUser8";
 				}
-				else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_ARENA_POINT)
+				else if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Elemental)
 				{
 					reward = "MailUser10";
 				}
@@ -629,7 +629,7 @@ public class UIMailContents : UICustomCell
 				// Coupon types not listed leave reward empty, so the localization key is empty.
 				setContents(m_mailinfo, friendInfo.GetCharacterPortrait(), Localization.instance.Get(reward, info.ItemCnt), nickname);
 			}
-            else if (info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_REQUEST_HEART)
+            else if (info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_None)
             {
                 Texture myPortrait;
                 myPortrait = Define.Instance.LoadTextureFromAssetBundle("IconProfileLogo.png", "portraitData.ab");
@@ -643,7 +643,7 @@ public class UIMailContents : UICustomCell
 			myPortrait = Define.Instance.LoadTextureFromAssetBundle("IconProfileLogo.png", "portraitData.ab");
 
 			// 쿠폰 인 경우
-			if(info.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_COUPON)
+			if(info.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Coupon)
 			{
 				iCoupon couponInfo = StaticData.Instance.GetCoupon(info.ItemID);
 				
@@ -657,7 +657,7 @@ public class UIMailContents : UICustomCell
 		m_maingame.playAudioClip("UI_Button.ogg", false);
 
 		// 획득가능한 캐릭터, 장비 갯수를 체크해 본다.
-		if(this.m_mailinfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_CHARACTER)
+		if(this.m_mailinfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_Char)
 		{
 			// The claim is refused when slots are already full, so the server is not asked to add
 			// a character past the limit. Coupons are already rewritten to their reward type by
@@ -670,7 +670,7 @@ public class UIMailContents : UICustomCell
 
 			UIPanelCharacterMixResult._isMailboxReceive = m_mailinfo.MailID;
 		}
-		else if(this.m_mailinfo.PaymentType == (int)EPAYMENT_TYPE.PAYMENT_TYPE_EQUIP)
+		else if(this.m_mailinfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem)
 		{
 			if(iLogin.Inst.ArrEquip.Count >= Define.Instance.MaxEquipmentCount)
 			{

@@ -123,7 +123,7 @@ public class UIMainGameTimer : MonoBehaviour
 			for(int ii = 0; ii < iLogin.Inst.ArrFreeGachaInfo.Count; ++ii)
 			{
 				CFreeGachaInfo info =  iLogin.Inst.ArrFreeGachaInfo[ii];
-				if( info.eFreeGachaType == EFREE_GACHA_TYPE.GOLD ) // 무료영입 골드
+				if( info.eFreeGachaType == EFREE_GACHA_TYPE.HiringShop ) // 무료영입 골드
 				{
 					if( info.i32RemainRefreshTime > 0 )
 					{
@@ -159,7 +159,7 @@ public class UIMainGameTimer : MonoBehaviour
 			for(int ii = 0; ii < iLogin.Inst.ArrFreeGachaInfo.Count; ++ii)
 			{
 				CFreeGachaInfo info =  iLogin.Inst.ArrFreeGachaInfo[ii];
-				if( info.eFreeGachaType == EFREE_GACHA_TYPE.EQUIPMENT ) // 무료영입 달유물
+				if( info.eFreeGachaType == EFREE_GACHA_TYPE.EquipItemShop ) // 무료영입 달유물
 				{
 					if( info.i32RemainRefreshTime > 0 )
 					{

@@ -544,7 +544,7 @@ public class UIPanelCharacterInfo : UIPopupPanel {
 
         CUpdatePartyInfoRequest req = new CUpdatePartyInfoRequest();
         // Setting the party index to NONE asks the server to take this character out of its party.
-        req.eUpdatePartyIdx = EPARTY_INDEX.NONE;
+        req.eUpdatePartyIdx = EPARTY_INDEX.ePartyIndex_None;
         req.i16CharSlot = (short)_cinfo.Slot;
         WebClient.Instance.Command.UpdatePartyInfo(req);
 	}
@@ -559,7 +559,7 @@ public class UIPanelCharacterInfo : UIPopupPanel {
          new MuhanServer_NotifyHandler.EventHandler_UpdatePvPBattleTeamInfo(UpdatePvPBattleTeamInfoCallback);
 
         CUpdatePvPBattleTeamInfoRequest req = new CUpdatePvPBattleTeamInfoRequest();
-        req.eUpdateTeamIdx = EPARTY_INDEX.NONE;
+        req.eUpdateTeamIdx = EPARTY_INDEX.ePartyIndex_None;
         req.i16CharSlot = (short)_cinfo.Slot;
         WebClient.Instance.Command.UpdatePvPBattleTeamInfo(req);
 	}

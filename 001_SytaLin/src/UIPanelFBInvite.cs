@@ -176,13 +176,13 @@ public class UIPanelFBInvite : UIPopupPanel
             {
                 foreach(SytaLin.CRewardInfo data in notify.listRewardInfo)
                 {
-                    if(data.ePaymentType == SytaLin.EPAYMENT_TYPE.SOCIAL_POINT)
+                    if(data.ePaymentType == SytaLin.EPAYMENT_TYPE.ePaymentType_SocialPoint)
                     {
                         // Reward counts are assigned directly rather than added, so the server is
                         // taken to send the new totals.
                         MuhanDefine.iLogin.Inst.SocialPoint = data.i32ItemCnt;
                     }
-                    else if(data.ePaymentType == SytaLin.EPAYMENT_TYPE.GAME_MONEY)
+                    else if(data.ePaymentType == SytaLin.EPAYMENT_TYPE.ePaymentType_Gold)
                     {
                         MuhanDefine.iLogin.Inst.GameMoney = data.i32ItemCnt;
                     }

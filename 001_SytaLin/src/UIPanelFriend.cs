@@ -680,9 +680,9 @@ public class UIPanelFriend : UIPopupPanel
 				{
 					// Reward entries carry the new totals, not amounts to add, so they replace the
 					// stored balances.
-					if( cReward.ePaymentType == EPAYMENT_TYPE.eGOODS_SOCIALPOINT )
+					if( cReward.ePaymentType == EPAYMENT_TYPE.ePaymentType_SocialPoint )
 						iLogin.Inst.SocialPoint = cReward.i32ItemCnt;
-					else if( cReward.ePaymentType == EPAYMENT_TYPE.eGOODS_GAMEMONEY )
+					else if( cReward.ePaymentType == EPAYMENT_TYPE.ePaymentType_Gold )
 						iLogin.Inst.GameMoney = cReward.i32ItemCnt;
 				}
 			}

@@ -185,7 +185,7 @@ public class UIPanelGachaEquipmentProcess : UIPopupPanel {
             }
 
             // 재화 갱신
-            if (notify.eMoneyType == EMONEY_TYPE.EMT_USE_DIAMOND)
+            if (notify.eMoneyType == EMONEY_TYPE.eMoneyType_Diamond)
                 iLogin.Inst.Diamond = notify.i32MoneyAmount;
 
             bool isRefresh = notify.bIsRefresh;

@@ -169,7 +169,7 @@ public class UIPanelGachaProcess : UIPopupPanel {
             // 재화 갱신
             EMONEY_TYPE moneyType = notify.eMoneyType;
             int moneyAmount = notify.i32MoneyAmount;
-            if (moneyType == EMONEY_TYPE.EMT_USE_DIAMOND)
+            if (moneyType == EMONEY_TYPE.eMoneyType_Diamond)
                 iLogin.Inst.Diamond = moneyAmount;
 
 

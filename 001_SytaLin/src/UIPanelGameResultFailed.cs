@@ -254,7 +254,7 @@ public class UIPanelGameResultFailed : UIPopupPanel {
                 endGameReq.i32GameToken = MuhanDefine.StartGameInfo.GameToken;
                 endGameReq.i32ActID = GameMain.m_selectAct;
                 endGameReq.i32StageID = GameMain.m_selectstage;
-                endGameReq.eStageClearType = ESTAGE_CLEAR_TYPE.ESTAGE_CLEAR_TYPE_FAILED;
+                endGameReq.eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_Failed;
                 // Play time is cast to short and NPC count to byte, so values past those ranges
                 // wrap.
                 endGameReq.i16ClearTime = (short)m_playtime;
@@ -270,7 +270,7 @@ public class UIPanelGameResultFailed : UIPopupPanel {
                 endGameReq.i32GameToken = MuhanDefine.StartGameInfo.GameToken;
                 endGameReq.i32ActID = GameMain.m_selectAct;
                 endGameReq.i32StageID = GameMain.m_selectstage;
-                endGameReq.eStageClearType = ESTAGE_CLEAR_TYPE.ESTAGE_CLEAR_TYPE_FAILED;
+                endGameReq.eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_Failed;
                 endGameReq.i16ClearTime = (short)m_playtime;
                 endGameReq.u8ClearNPCCnt = (byte)InGameSystem.Instance.NPCCount;
                 endGameReq.u8ClearBossCnt = 0;

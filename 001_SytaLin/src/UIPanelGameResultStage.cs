@@ -311,7 +311,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 						go.SendMessage( "initialize", einfo, SendMessageOptions.DontRequireReceiver );
 				} else if( info.RewardType == 5 )
 				{
-						iSkillStoneItem sinfo = null;
+						iSkillStoneItem sinfo;
 						if( StaticData.Instance.GetSkillStoneItem.TryGetValue( info.ItemID, out sinfo ) )
 								go.GetComponent<UIPanelSkillStoneContent>().initialize( info.ItemID );
 				} else if( info.RewardType == 6 )
@@ -634,7 +634,7 @@ public class UIPanelGameResultStage : UIPopupPanel
 
 	private void SendEndGameProtocall()
 	{
-		ESTAGE_CLEAR_TYPE stagetype = m_bGameClear ? ESTAGE_CLEAR_TYPE.SCT_WIN : ESTAGE_CLEAR_TYPE.SCT_LOSE;
+		ESTAGE_CLEAR_TYPE stagetype = m_bGameClear ? ESTAGE_CLEAR_TYPE.eStageClearType_Clear : ESTAGE_CLEAR_TYPE.eStageClearType_Failed;
 
 		if( m_bGameClear )
 			m_maingame.playAudioClip( "IN_027.ogg" );

@@ -339,7 +339,7 @@ public class UIPanelGameResultVS : UIPopupPanel {
 
             string strPhotoURI = "http://event.example:25000/bannerNotice/3vs3.jpg";
 
-            m_maingame.onPostFbBoast(gameObject, SytaLin.EBOAST_TYPE.EBOAST_THREE_VS_THREE_RESULT, strTitle, strName, strDescription, strPhotoURI );
+            m_maingame.onPostFbBoast(gameObject, SytaLin.EBOAST_TYPE.PvPBattleWin, strTitle, strName, strDescription, strPhotoURI );
         } else {
             // Not logged in: this click only starts the Facebook login, and the user has to press
             // again to post.
@@ -356,7 +356,7 @@ public class UIPanelGameResultVS : UIPopupPanel {
             string postfix = MuhanDefine.Define.Instance.ExternValue.Get("TwitterPost_Suffix");
             content += postfix;
 
-            m_maingame.onPostTwBoast(gameObject, SytaLin.EBOAST_TYPE.EBOAST_THREE_VS_THREE_RESULT, content, strBoastFileName);
+            m_maingame.onPostTwBoast(gameObject, SytaLin.EBOAST_TYPE.PvPBattleWin, content, strBoastFileName);
         }
     }
 

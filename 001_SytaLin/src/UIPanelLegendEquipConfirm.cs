@@ -176,7 +176,7 @@ public class UIPanelLegendEquipConfirm : UIPopupPanel
             iLogin.Inst.EquipMaterialCnt = notify.i32EquipMaterialCnt;
 
             //-- 제조비용(게인) 보정
-            if (notify.eMoneyType == EMONEY_TYPE.IT_GAIN)
+            if (notify.eMoneyType == EMONEY_TYPE.eMoneyType_Gold)
             {
                 iLogin.Inst.GameMoney = notify.i32MoneyAmount;
             }

@@ -198,14 +198,14 @@ public class UIPanelLoginConfirm : UIPopupPanel {
                     m_maingame.ClearLobbyMissionPopup();
                 }
 
-                GameMain.ResetLogin( EPLATFORM_TYPE.PLATFORM_FACEBOOK, false );
+                GameMain.ResetLogin( EPLATFORM_TYPE.ePlatformType_FaceBook, false );
 
             }
             else if( UIPanelMessageBox.m_attribute == (int) PopupAttributes.LOGIN_REPLACE ) {
                 GameTitle._bIsReplaceLogin = true;
 
                 StartNetworkLoading();
-                GameMain.ResetLogin( EPLATFORM_TYPE.PLATFORM_FACEBOOK, false );
+                GameMain.ResetLogin( EPLATFORM_TYPE.ePlatformType_FaceBook, false );
             }
         }
        else if( clickType == 0 && bIsIngame )

@@ -51,7 +51,7 @@ public class UIPanelMailBox : UIPopupPanel
 		m_scrollView.requestNextInformation += requestNextInformation;
 		m_scrollView.requestPrevInformation += requestPrevInformation;
 
-        m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.EPAY_GIFTBAG;
+        m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.ePaymentType_Char;
     }
     // Use this for initialization
     void Start()
@@ -143,40 +143,40 @@ public class UIPanelMailBox : UIPopupPanel
 		// CheckAndDisplayMailCount. Any type not listed, including 0, falls to tab 6.
 		switch(type)
 		{
-			case SytaLin.EPAYMENT_TYPE.EPAY_GIFTBAG:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_Char:
 			{
 				m_BtnTab[0].GetComponent<UITogglebox>().isChecked = true;
 			}
 			break;
-			case SytaLin.EPAYMENT_TYPE.EPAY_FRIENDMAIL:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_Stamina:
 			{
 				m_BtnTab[2].GetComponent<UITogglebox>().isChecked = true;
 			}
 			break;
-			case SytaLin.EPAYMENT_TYPE.EPAY_FRIENDHELP:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_EquipItem:
 			{
 				m_BtnTab[1].GetComponent<UITogglebox>().isChecked = true;
 			}
 			break;
-			case SytaLin.EPAYMENT_TYPE.EPAY_MISSION:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_Gold:
 			{
 				m_BtnTab[3].GetComponent<UITogglebox>().isChecked = true;
 			}
 			break;
-			case SytaLin.EPAYMENT_TYPE.EPAY_REFUND_INGAMEGEM:
-			case SytaLin.EPAYMENT_TYPE.EPAY_REFUND_INGAMEGOLD:
-			case SytaLin.EPAYMENT_TYPE.EPAY_SALESDEF_INGAMEGEM:
-			case SytaLin.EPAYMENT_TYPE.EPAY_INCENTIVE:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_Rune:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_SkillStone:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_RankingArenaPoint:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_CouponCode:
 			{
 				m_BtnTab[6].GetComponent<UITogglebox>().isChecked = true;
 			}
 			break;
-			case SytaLin.EPAYMENT_TYPE.EPAY_FRIENDCHALLENGE:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_Diamond:
 			{
 				m_BtnTab[5].GetComponent<UITogglebox>().isChecked = true;
 			}
 			break;
-			case SytaLin.EPAYMENT_TYPE.EPAY_COUPON:
+			case SytaLin.EPAYMENT_TYPE.ePaymentType_Coupon:
 			{
 				m_BtnTab[4].GetComponent<UITogglebox>().isChecked = true;
 			}
@@ -226,30 +226,30 @@ public class UIPanelMailBox : UIPopupPanel
 		// The combined-tab count sums five refund/incentive payment types, and this sum is shown
 		// on tab index 6. The list built by changeList(0) selects by raw values 8 to 12 instead,
 		// so the badge and the list only agree if these enum members have those values.
-		int count = 	CountMailContentsByType(SytaLin.EPAYMENT_TYPE.EPAY_REFUND_INGAMEGEM)
-						+ CountMailContentsByType(SytaLin.EPAYMENT_TYPE.EPAY_REFUND_INGAMEGOLD)
-						+ CountMailContentsByType(SytaLin.EPAYMENT_TYPE.EPAY_SALESDEF_INGAMEGOLD)
-						+ CountMailContentsByType(SytaLin.EPAYMENT_TYPE.EPAY_SALESDEF_INGAMEGEM)
-						+ CountMailContentsByType(SytaLin.EPAYMENT_TYPE.EPAY_INCENTIVE);
+		int count = 	CountMailContentsByType(SytaLin.EPAYMENT_TYPE.ePaymentType_Rune)
+						+ CountMailContentsByType(SytaLin.EPAYMENT_TYPE.ePaymentType_SkillStone)
+						+ CountMailContentsByType(SytaLin.EPAYMENT_TYPE.ePaymentType_Elemental)
+						+ CountMailContentsByType(SytaLin.EPAYMENT_TYPE.ePaymentType_RankingArenaPoint)
+						+ CountMailContentsByType(SytaLin.EPAYMENT_TYPE.ePaymentType_CouponCode);
 						
 		// Label and noti indexes follow the tab order used by EnableTab and onClickTab: 0 gift, 1
 		// friend help, 2 friend mail, 3 mission, 4 coupon, 5 challenge, 6 combined. Each call
 		// rescans the whole mailbox, so this method makes about thirteen passes.
-		m_LabelMailCount[0].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_GIFTBAG ) .ToString() ;
-		m_LabelMailCount[2].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_FRIENDMAIL ) .ToString() ;
-		m_LabelMailCount[1].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_FRIENDHELP ) .ToString() ;
-		m_LabelMailCount[3].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_MISSION ) .ToString() ;
+		m_LabelMailCount[0].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Char ) .ToString() ;
+		m_LabelMailCount[2].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Stamina ) .ToString() ;
+		m_LabelMailCount[1].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_EquipItem ) .ToString() ;
+		m_LabelMailCount[3].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Gold ) .ToString() ;
 		m_LabelMailCount[6].GetComponent<UILabel>().text = count.ToString() ;
-		m_LabelMailCount[5].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_FRIENDCHALLENGE ) .ToString() ;
-		m_LabelMailCount[4].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_COUPON ) .ToString() ;
+		m_LabelMailCount[5].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Diamond ) .ToString() ;
+		m_LabelMailCount[4].GetComponent<UILabel>().text = CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Coupon ) .ToString() ;
 
-		m_MailCountNoti[0].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_GIFTBAG ) > 0 ) ;
-		m_MailCountNoti[2].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_FRIENDMAIL ) > 0 ) ;
-		m_MailCountNoti[1].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_FRIENDHELP ) > 0 ) ;
-		m_MailCountNoti[3].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_MISSION ) > 0 ) ;
+		m_MailCountNoti[0].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Char ) > 0 ) ;
+		m_MailCountNoti[2].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Stamina ) > 0 ) ;
+		m_MailCountNoti[1].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_EquipItem ) > 0 ) ;
+		m_MailCountNoti[3].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Gold ) > 0 ) ;
 		m_MailCountNoti[6].SetActive( count > 0 ) ;
-		m_MailCountNoti[5].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_FRIENDCHALLENGE ) > 0 ) ;
-		m_MailCountNoti[4].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.EPAY_COUPON ) > 0 ) ;
+		m_MailCountNoti[5].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Diamond ) > 0 ) ;
+		m_MailCountNoti[4].SetActive( CountMailContentsByType( SytaLin.EPAYMENT_TYPE.ePaymentType_Coupon ) > 0 ) ;
 	}
 	// 탭에 따른 갯수 카운트 - CheckAndDisplayMailCount()에 사용
 	private int CountMailContentsByType( SytaLin.EPAYMENT_TYPE eType )
@@ -517,7 +517,7 @@ public class UIPanelMailBox : UIPopupPanel
 	{
 		m_maingame.playAudioClip("UI_Cancel.ogg", false);
 		// The gift tab is restored on close, so the next open starts on gifts.
-		m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.EPAY_GIFTBAG;
+		m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.ePaymentType_Char;
 		go.SendMessage("onAnimActivityTriggerEvent");
 	}
 
@@ -580,70 +580,70 @@ public class UIPanelMailBox : UIPopupPanel
 		{
 			// Clicking the tab already shown does nothing, but the loading indicator started above
 			// must still be stopped before returning.
-			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.EPAY_GIFTBAG )
+			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.ePaymentType_Char )
 			{
                 StopNetworkLoading();
 				return;
 			}
-			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.EPAY_GIFTBAG;
+			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.ePaymentType_Char;
             // "Get all" is turned off on the gift, friend help and combined tabs; on the other
             // tabs it is enabled only when the tab has mail.
             MuhanDefine.Define.Instance.SetButtonEnable(m_BtnGetAll, false);
-        	changeList( SytaLin.EPAYMENT_TYPE.EPAY_GIFTBAG );
+        	changeList( SytaLin.EPAYMENT_TYPE.ePaymentType_Char );
 		}
 		else if( go == m_BtnTab[ (int)1 ].gameObject )
 		{
-			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.EPAY_FRIENDHELP )
+			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.ePaymentType_EquipItem )
 			{
                 StopNetworkLoading();
 				return;
 			}
-			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.EPAY_FRIENDHELP;
+			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.ePaymentType_EquipItem;
             MuhanDefine.Define.Instance.SetButtonEnable(m_BtnGetAll, false);
-        	changeList( SytaLin.EPAYMENT_TYPE.EPAY_FRIENDHELP );
+        	changeList( SytaLin.EPAYMENT_TYPE.ePaymentType_EquipItem );
 		}
 		else if( go == m_BtnTab[ (int)2 ].gameObject )
 		{
-			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.EPAY_FRIENDMAIL )
+			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.ePaymentType_Stamina )
 			{
                 StopNetworkLoading();
 				return;
 			}
-			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.EPAY_FRIENDMAIL;
-        	changeList( SytaLin.EPAYMENT_TYPE.EPAY_FRIENDMAIL );
+			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.ePaymentType_Stamina;
+        	changeList( SytaLin.EPAYMENT_TYPE.ePaymentType_Stamina );
             MuhanDefine.Define.Instance.SetButtonEnable(m_BtnGetAll, m_currentViewingList.Count > 0);
 		}
 		else if( go == m_BtnTab[ (int)3 ].gameObject )
 		{
-			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.EPAY_MISSION )
+			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.ePaymentType_Gold )
 			{
                 StopNetworkLoading();
 				return;
 			}			
-			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.EPAY_MISSION;
-        	changeList( SytaLin.EPAYMENT_TYPE.EPAY_MISSION );
+			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.ePaymentType_Gold;
+        	changeList( SytaLin.EPAYMENT_TYPE.ePaymentType_Gold );
             MuhanDefine.Define.Instance.SetButtonEnable(m_BtnGetAll, m_currentViewingList.Count > 0);
 		}
 		else if( go == m_BtnTab[ (int)4 ].gameObject )
 		{
-			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.EPAY_COUPON )
+			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.ePaymentType_Coupon )
 			{
                 StopNetworkLoading();
 				return;
 			}
-			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.EPAY_COUPON;
-        	changeList( SytaLin.EPAYMENT_TYPE.EPAY_COUPON );
+			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.ePaymentType_Coupon;
+        	changeList( SytaLin.EPAYMENT_TYPE.ePaymentType_Coupon );
             MuhanDefine.Define.Instance.SetButtonEnable(m_BtnGetAll, m_currentViewingList.Count > 0);
 		}
 		else if( go == m_BtnTab[ (int)5 ].gameObject )
 		{
-			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.EPAY_FRIENDCHALLENGE )
+			if( m_eCurrentViewingContentList == SytaLin.EPAYMENT_TYPE.ePaymentType_Diamond )
 			{
                 StopNetworkLoading();
 				return;
 			}
-			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.EPAY_FRIENDCHALLENGE;
-        	changeList( SytaLin.EPAYMENT_TYPE.EPAY_FRIENDCHALLENGE );
+			m_eCurrentViewingContentList = SytaLin.EPAYMENT_TYPE.ePaymentType_Diamond;
+        	changeList( SytaLin.EPAYMENT_TYPE.ePaymentType_Diamond );
             MuhanDefine.Define.Instance.SetButtonEnable(m_BtnGetAll, m_currentViewingList.Count > 0);
 		}
 		else if( go == m_BtnTab[ (int)6 ].gameObject )

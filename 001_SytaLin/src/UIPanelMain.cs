@@ -291,8 +291,8 @@ public class UIPanelMain : UIPopupPanel {
 		m_BtnGameCenter.SetActive(false);
 		// The Facebook button and the option button are opposites: Amazon builds show the option
 		// button only, and every other platform shows the Facebook button only.
-		m_BtnFacebook.SetActive(iLogin.Inst.ePlatformType != SytaLin.EPLATFORM_TYPE.EPLATFORM_TYPE_AMAZON);
-		m_BtnOption.SetActive(iLogin.Inst.ePlatformType == SytaLin.EPLATFORM_TYPE.EPLATFORM_TYPE_AMAZON);
+		m_BtnFacebook.SetActive(iLogin.Inst.ePlatformType != SytaLin.EPLATFORM_TYPE.ePlatformType_Num);
+		m_BtnOption.SetActive(iLogin.Inst.ePlatformType == SytaLin.EPLATFORM_TYPE.ePlatformType_Num);
 
 		SetNationTimeTest();
 		m_objHeadhunting.SetActive(iLogin.Inst.IsHeadhuntingEnable);
@@ -2187,7 +2187,7 @@ public class UIPanelMain : UIPopupPanel {
 		// button.
 		if(iLogin.Inst.ArrWebEventURL.Count > 0) {
 			WebViewObject webview = (WebViewObject) Instantiate(m_webviewObject);
-			webview.StartActivity(iLogin.Inst.get_newsNoticeUrl(iLogin.Inst.ArrWebEventURL[0]), true);
+			webview.StartActivity(iLogin.Inst.get_newsNoticeUrl(iLogin.Inst.ArrWebEventURL[0]), true, 0);
 			webview.SetMargins(0, 0, 0, webview.topBarHeight);
 			webview.SetVisibility(true);
 			webview.transform.parent = m_BtnWebEventNotic.transform;

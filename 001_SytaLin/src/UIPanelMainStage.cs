@@ -373,7 +373,7 @@ public class UIPanelMainStage : UIPopupPanel
 			// The key packs the act into the upper 16 bits: act 21, stage 3 gives 21*65536+3 =
 			// 1376259.
 			int stageKey = (GameMain.m_selectAct<<16)+stageIndex;
-			iStageData stageData = null ;
+			iStageData stageData;
 			if( StaticData.Instance.GetStageData.TryGetValue(stageKey, out stageData ) == true )
 			{
 				UIPanelMainStageContents cell 	= (UIPanelMainStageContents) content.m_cell ;

@@ -83,7 +83,7 @@ public class UIPanelMainStageContents : UICustomCell
 		if( m_stageiden != null)
 			m_stageiden.SetActive(stageID % 2 == 0);
 		
-		iStageData stageData = null;		
+		iStageData stageData;		
 		for(int i = 0 ;i < StaticData.Instance.GetSpecialStage.Count ; i ++)
 		{
 			stageData = StaticData.Instance.GetSpecialStage[i];

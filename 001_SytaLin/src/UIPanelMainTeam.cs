@@ -535,7 +535,7 @@ public class UIPanelMainTeam : UIPopupPanel
 		{
 			m_isBeginGame = true;
 			GameMain.StartGameForStoryModeCallback(notify.Result, ref notify);
-			m_maingame.LoadIngameScene();
+			m_maingame.LoadIngameScene(false);
 		}
 		else
 		{
@@ -550,7 +550,7 @@ public class UIPanelMainTeam : UIPopupPanel
 		{
 			m_isBeginGame = true;
 			GameMain.StartGameForSpecialModeCallback(notify.Result, ref notify);
-			m_maingame.LoadIngameScene();
+			m_maingame.LoadIngameScene(false);
 		}
 		else
 		{
@@ -562,7 +562,7 @@ public class UIPanelMainTeam : UIPopupPanel
 	private void SetStartGame(bool isSuccess, int errorCode)
 	{
 		StopNetworkLoading();
-		if(isSuccess)			m_maingame.LoadIngameScene();
+		if(isSuccess)			m_maingame.LoadIngameScene(false);
 		else					OpenMessageBox(UIPopupPanel.GetErrorMsg(errorCode), UIPanelMessageBox.MsgType.MB_OK);
 	}
 
@@ -842,7 +842,7 @@ public class UIPanelMainTeam : UIPopupPanel
 		if(MuhanDefine.iLogin.Inst.ArrWebEventURL.Count > 0)
 		{
 			WebViewObject ptrWebView = (WebViewObject)UnityEngine.Object.Instantiate(m_WebViewPrefab);
-			ptrWebView.StartActivity(MuhanDefine.iLogin.Inst.get_newsNoticeUrl(MuhanDefine.iLogin.Inst.ArrWebEventURL[0]), true);
+			ptrWebView.StartActivity(MuhanDefine.iLogin.Inst.get_newsNoticeUrl(MuhanDefine.iLogin.Inst.ArrWebEventURL[0]), true, 0);
 			ptrWebView.SetMargins(0, 0, 0, ptrWebView.topBarHeight);
 			ptrWebView.SetVisibility(true);
 			ptrWebView.transform.parent = m_BtnWebEventNotic.transform;

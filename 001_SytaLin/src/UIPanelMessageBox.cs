@@ -6,6 +6,14 @@ public class UIPanelMessageBox : MonoBehaviour {
 	public const int	NO = 0;
 	public const int	YES = 1;
 
+	public const int	UNDEFIND = -1;
+	public const int	GAME_NONE = 0;
+	public const int	GAME_LOGIN = 4000;
+	public const int	CHANGE_TOKEN_SUCCESS = 4001;
+	public const int	SWITCHSERVER = 4002;
+	public const int	NEWBIESERVER = 4003;
+	public const int	CHANGING_NICKNAME = 4004;
+
 	/// <summary>
 	/// Passed through m_attribute to tell which request a dialog answers. TimerConnectionOut makes
 	/// any button return to the title scene.

@@ -389,9 +389,9 @@ public class UIPanelMissionReward : UIPopupPanel
         msg += m_strTwitterSuffix;
 
         if (Define._currentScene == "Ingame")
-            GameRuns.GetGameRuns().onPostTwBoast(this.gameObject, EBOAST_TYPE.BOAST_TYPE_MISSION_COMPLETE, msg, strBoastFileName);
+            GameRuns.GetGameRuns().onPostTwBoast(this.gameObject, EBOAST_TYPE.MissionComplete, msg, strBoastFileName);
         else
-            m_maingame.onPostTwBoast(this.gameObject, EBOAST_TYPE.BOAST_TYPE_MISSION_COMPLETE, msg, strBoastFileName);
+            m_maingame.onPostTwBoast(this.gameObject, EBOAST_TYPE.MissionComplete, msg, strBoastFileName);
     }
 
     void onClickPostFaceBook(GameObject go)
@@ -428,13 +428,13 @@ public class UIPanelMissionReward : UIPopupPanel
             {
 				string img = "http://banner.example:25000/bannerNotice/Mission.jpg";
 
-                GameRuns.GetGameRuns().onPostFbBoast(this.gameObject, EBOAST_TYPE.BOAST_TYPE_MISSION_COMPLETE, postTitle, linkName, postMessage, img);
+                GameRuns.GetGameRuns().onPostFbBoast(this.gameObject, EBOAST_TYPE.MissionComplete, postTitle, linkName, postMessage, img);
             }
             else
             {
 				string img = "http://banner.example:25000/bannerNotice/Mission.jpg";
 
-                m_maingame.onPostFbBoast(this.gameObject, EBOAST_TYPE.BOAST_TYPE_MISSION_COMPLETE, postTitle, linkName, postMessage, img);
+                m_maingame.onPostFbBoast(this.gameObject, EBOAST_TYPE.MissionComplete, postTitle, linkName, postMessage, img);
             }
         }
         else

@@ -406,7 +406,7 @@ public class UIPanelNewPVPResult : UIPopupPanel
 			
 			string imgPath = "http://event.example:25000/bannerNotice/Rank.jpg";
 			
-			m_maingame.onPostFbBoast(this.gameObject, EBOAST_TYPE.eArenaBoast, title, caption, message, imgPath);
+			m_maingame.onPostFbBoast(this.gameObject, EBOAST_TYPE.RankingArenaWin, title, caption, message, imgPath);
 		}
 		else
 		{
@@ -428,7 +428,7 @@ public class UIPanelNewPVPResult : UIPopupPanel
 		string suffix = Define.Instance.ExternValue.Get("TwitterPost_Suffix");
 		message = message + suffix;
 		
-		m_maingame.onPostTwBoast(this.gameObject, EBOAST_TYPE.eArenaBoast, message, strBoastFileName);
+		m_maingame.onPostTwBoast(this.gameObject, EBOAST_TYPE.RankingArenaWin, message, strBoastFileName);
 	}
 	
 	private void onPostTWBoastComplete()

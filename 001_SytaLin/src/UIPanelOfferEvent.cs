@@ -189,7 +189,7 @@ public class UIPanelOfferEvent : MonoBehaviourObject
 	//----------------------------------------------------
 	static public bool isOfferWindowAwakenMat1()
 	{
-		if (StartGameInfo.GameType != EGAME_TYPE.SPECIALSTAGE)
+		if (StartGameInfo.GameType != EGAME_TYPE.eGameType_SpecialMode)
 		{
 			return false;
 		}
@@ -224,7 +224,7 @@ public class UIPanelOfferEvent : MonoBehaviourObject
 	//----------------------------------------------------
 	static public bool isOfferWindowSkillUp()
 	{
-		if (StartGameInfo.GameType != EGAME_TYPE.STAGE)
+		if (StartGameInfo.GameType != EGAME_TYPE.eGameType_StoryMode)
 		{
 			return false;
 		}

@@ -448,7 +448,7 @@ public class UIPanelOption : UIPopupPanel
 	void onClickCheck_FreeGiftNotify(GameObject go)
     {
         m_maingame.playAudioClip("UI_Select.ogg");
-        ePushOnOff OnOff = (Define._isFreeGiftNotification == 1? ePushOnOff.ON : ePushOnOff.OFF);
+        ePushOnOff OnOff = (Define._isFreeGiftNotification == 1? ePushOnOff.ePushOnOff_ON : ePushOnOff.ePushOnOff_OFF);
         GCMManager.PushOnOff(iLogin.Inst.uid, OnOff);
         PlayerPrefs.SetInt("_isFreeGiftNotification", Define._isFreeGiftNotification);
     }

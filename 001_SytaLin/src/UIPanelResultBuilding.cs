@@ -106,7 +106,7 @@ public class UIPanelResultBuilding : UIPopupPanel
 
     void SendEndGameForPenetrateBuilding()
     {
-        ESTAGE_CLEAR_TYPE eResult = m_isWinGame ? ESTAGE_CLEAR_TYPE.STAGE_CLEAR : ESTAGE_CLEAR_TYPE.STAGE_FAIL;
+        ESTAGE_CLEAR_TYPE eResult = m_isWinGame ? ESTAGE_CLEAR_TYPE.eStageClearType_Clear : ESTAGE_CLEAR_TYPE.eStageClearType_Failed;
 
         StartNetworkLoading();
 

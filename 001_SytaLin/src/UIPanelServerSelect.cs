@@ -42,11 +42,11 @@ public class UIPanelServerSelect : UIPopupPanel {
 	}
 	
 	public override void DidEndedAppearAnim() {
-		if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.EPLATFORM_TYPE_NORMAL_ACCOUNT) {
+		if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.ePlatformType_Guest) {
 			iCharacterInfo info = iLogin.Inst.ArrJoinChars[0];
 			m_UserPortrait.mainTexture = info.GetPortrait();
 		}
-		else if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.EPLATFORM_TYPE_FACEBOOK) {
+		else if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.ePlatformType_FaceBook) {
 			string purl = iLogin.Inst.profileURL;
 			// A profile URL counts as usable only if it is longer than 4 characters and contains
 			// "http"; otherwise the first character's portrait is shown.
@@ -124,7 +124,7 @@ public class UIPanelServerSelect : UIPopupPanel {
 				GameTitle._strUID = _SaveID;
 				// The platform is taken from the live Facebook login state, not from the stored
 				// platform type.
-				GameTitle._ePlatformType = (FB.IsLoggedIn) ? EPLATFORM_TYPE.EPLATFORM_TYPE_FACEBOOK : EPLATFORM_TYPE.EPLATFORM_TYPE_NORMAL_ACCOUNT;
+				GameTitle._ePlatformType = (FB.IsLoggedIn) ? EPLATFORM_TYPE.ePlatformType_FaceBook : EPLATFORM_TYPE.ePlatformType_Guest;
 				Define.Instance.LoadSceneLevel("Title");
 				break;
 			}

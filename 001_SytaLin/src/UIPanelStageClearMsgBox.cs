@@ -104,7 +104,7 @@ public class UIPanelStageClearMsgBox : MonoBehaviour
 			{
 				boast_msg = Localization.instance.Get("BoastStoryMode_FB_Desc", m_nAct, m_strDiff);	
 			}
-            m_maingame.onPostFbBoast(gameObject, EBOAST_TYPE.BOAST_STORY, caption, boast_title, boast_msg, strBoastFileName);
+            m_maingame.onPostFbBoast(gameObject, EBOAST_TYPE.ActClear, caption, boast_title, boast_msg, strBoastFileName);
         }
 		else
 			m_maingame.LoginFacebook();
@@ -115,7 +115,7 @@ public class UIPanelStageClearMsgBox : MonoBehaviour
 		string msg = Localization.instance.Get("BoastStoryMode_Twitter", m_nAct, m_strDiff);
 		string suffix = Define.Instance.ExternValue.Get("TwitterPost_Suffix");
 		msg += suffix;
-        m_maingame.onPostTwBoast(gameObject, EBOAST_TYPE.BOAST_STORY, msg, strBoastFileName);
+        m_maingame.onPostTwBoast(gameObject, EBOAST_TYPE.ActClear, msg, strBoastFileName);
 		
 	}
 	

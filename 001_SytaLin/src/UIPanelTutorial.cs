@@ -9,6 +9,11 @@ public class UIPanelTutorial : UIPopupPanel
 	#region Member Variables
 	public const int _TUTORIAL_CHAR2 = 10672;
 
+	public enum EPage
+	{
+		Page_96_Logined = 96,
+	}
+
 	GameMain m_maingame;
 	public UIPanelAnimActivity m_animActivity;
 	public GameObject m_backBlack;
@@ -86,7 +91,7 @@ public class UIPanelTutorial : UIPopupPanel
 		{
 			bool_uiTutorial = true;
 		}
-		else if (m_deathMatchStage > 0 && lastAct == m_deathMatchAct && lastStage == m_deathMatchStage && PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("isOpenTelvatiaBuilding"), 0) == 0)
+		else if (m_deathMatchStage > 0 && lastAct == m_deathMatchAct && lastStage == m_deathMatchStage && PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("isOpenMuhanBuilding"), 0) == 0)
 		{
 			bool_uiTutorial = true;
 		}
@@ -165,7 +170,7 @@ public class UIPanelTutorial : UIPopupPanel
 			{
 				cpage = 190;
 			}
-			else if (lastAct == m_deathMatchAct && lastStage == m_deathMatchStage && PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("isOpenTelvatiaBuilding"), 0) == 0)
+			else if (lastAct == m_deathMatchAct && lastStage == m_deathMatchStage && PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("isOpenMuhanBuilding"), 0) == 0)
 			{
 				cpage = 184;
 			}
@@ -1049,7 +1054,7 @@ public class UIPanelTutorial : UIPopupPanel
 			}
 			else if (cpage == 185)
 			{
-				PlayerPrefs.SetInt(iLogin.Inst.GetPrefsName("isOpenTelvatiaBuilding"), 1);
+				PlayerPrefs.SetInt(iLogin.Inst.GetPrefsName("isOpenMuhanBuilding"), 1);
 				m_step[19].SetActive(true);
 			}
 			else

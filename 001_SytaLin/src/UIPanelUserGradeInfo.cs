@@ -41,10 +41,10 @@ public class UIPanelUserGradeInfo : UIPopupPanel {
        m_portraitObject.transform.localPosition = Vector3.zero;
        m_portraitObject.transform.localScale = Vector3.one;
         
-        if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.EPLATFORM_TYPE_NORMAL_ACCOUNT) {
+        if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.ePlatformType_Guest) {
 			iCharacterInfo info = iLogin.Inst.ArrChars[0];
 			m_texPic.mainTexture = info.GetPortrait();
-		} else if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.EPLATFORM_TYPE_FACEBOOK) {
+		} else if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.ePlatformType_FaceBook) {
 			string purl = iLogin.Inst.profileURL;
 			if ((purl != null) && (purl.Length > 4) && purl.Contains("http")) {
 				m_texPic.mainTexture = Define.Instance.GetProfileImageFromLocal(purl, OnProfileLoadComplete);

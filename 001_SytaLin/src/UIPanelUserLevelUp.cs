@@ -268,7 +268,7 @@ public class UIPanelUserLevelUp : UIPopupPanel
 			}
 			
 			string bannerPath = "http://us.event.game-promo.example:25000/bannerNotice/Promotion.jpg";
-			m_maingame.onPostFbBoast( gameObject, SytaLin.EBOAST_TYPE.GRADE, title, gameName, desc, bannerPath );
+			m_maingame.onPostFbBoast( gameObject, SytaLin.EBOAST_TYPE.PlayerLvlUp, title, gameName, desc, bannerPath );
 		} else {
 			// When not logged in, the tap only starts Facebook login; the user has to tap again to
 			// post.
@@ -282,7 +282,7 @@ public class UIPanelUserLevelUp : UIPopupPanel
 		string twitterDesc = Localization.instance.Get( "BoastPromotion_Twitter", level );
 		string twitterPostSuffix = Define.Instance.ExternValue.Get( "TwitterPost_Suffix" );
 		twitterDesc = twitterDesc + twitterPostSuffix;
-		m_maingame.onPostTwBoast( gameObject, SytaLin.EBOAST_TYPE.GRADE, twitterDesc, strBoastFileName );
+		m_maingame.onPostTwBoast( gameObject, SytaLin.EBOAST_TYPE.PlayerLvlUp, twitterDesc, strBoastFileName );
 	}
 
 	

@@ -65,14 +65,14 @@ public class UIPanelUserProfile : UIPopupPanel {
 		// The provision button only appears when the system language is Korean.
 		m_BtnProvision.SetActive((Define.Instance.GetSystemLanguage() == SystemLanguage.Korean));
 		
-		if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.EPLATFORM_TYPE_NORMAL_ACCOUNT) {
+		if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.ePlatformType_Guest) {
 			m_strFacebook.text = Localization.instance.Get("FacebookLogin");
 			iCharacterInfo info = iLogin.Inst.ArrJoinChars[0];
 			m_UserPortrait.mainTexture = info.GetPortrait();
 			m_UserPortrait.MakePixelPerfect();
 			m_BtnFacebookLogout.SetActive(false);
 			m_BtnFacebook.SetActive(true);
-		} else if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.EPLATFORM_TYPE_FACEBOOK) {
+		} else if (iLogin.Inst.ePlatformType == EPLATFORM_TYPE.ePlatformType_FaceBook) {
 			m_strFacebook.text = Localization.instance.Get("FacebookLogout");
 			string profileURL = iLogin.Inst.profileURL;
 			if ((profileURL != null) && (profileURL.Length > 4) && profileURL.Contains("http")) {

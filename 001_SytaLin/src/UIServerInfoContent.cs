@@ -63,9 +63,8 @@ public class UIServerInfoContent : UICustomCell
         this.m_strGradeName.text = (m_info.u8Lvl > 0) ? Localization.instance.Get("UserLevelDescKey_" + m_info.u8Lvl) : "";
         this.m_strCharName.Text = m_info.strNickName;
 
-        // This tests the GameObject's name, not the nickname text. At or above 9 characters the
-        // font drops to 80%, e.g. 30 becomes 24.
-        if (name.Length >= 9)
+        // At or above 9 characters the font drops to 80%, e.g. 30 becomes 24.
+        if (m_strCharName.Text.Length >= 9)
         {
             m_strCharName.FontSize = (int)(m_FontSize * 0.8);
         }

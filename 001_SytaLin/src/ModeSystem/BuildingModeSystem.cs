@@ -16,7 +16,7 @@ namespace ModeSystem
 		static private InGameUser m_eWinner			= InGameUser.NPC;
 		
 		// 게임오버되었는지
-		private bool m_bFinish						= false;
+		protected bool m_bFinish						= false;
 		
 		private bool m_bReady						= false;
 		
@@ -87,7 +87,7 @@ namespace ModeSystem
 				// If another NPC remains, only the round count goes up and the round does not
 				// finish. Winner is still set to Player below, so Result reads it when the last
 				// NPC falls.
-				if( InGameSystem.Instance.m_CharacterManager.IsNextNPCCharacterBuildingMode() ) {
+				if( IsNextNPCCharacter() ) {
 					m_iBattleRound++;
 					InGameSystem.Instance.m_InGameUI.KO();
 				}
@@ -127,6 +127,11 @@ namespace ModeSystem
 				
 				AudioManager.Instance.PlayAudioClip( m_Audio_Fever_FinalHit );
 			}
+		}
+		
+		protected virtual bool IsNextNPCCharacter()
+		{
+			return InGameSystem.Instance.m_CharacterManager.IsNextNPCCharacterBuildingMode();
 		}
 		
 		// Fever Mode

@@ -140,7 +140,7 @@ namespace ModeSystem
                 character.IngamePosIndex = MAX_NPC_COUNT - 1;
 
             if (m_iKOCharacterIndex != slot.IndexSlot)
-                character.MovePositionAsync(PLAYER_OFFSET_Z + (character.IngamePosIndex * -SIDE_OFFSET));
+                character.MovePositionAsync(PLAYER_OFFSET_Z + (character.IngamePosIndex * -SIDE_OFFSET), 0.1f, false);
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace ModeSystem
         private void KODelegate(BaseCharacter baseChar)
         {
             baseChar.GetAnimator.SetBool( "CAttackStun", true );
-            baseChar.MovePosition(PLAYER_OFFSET_Z + (baseChar.IngamePosIndex * -SIDE_OFFSET));
+            baseChar.MovePosition(PLAYER_OFFSET_Z + (baseChar.IngamePosIndex * -SIDE_OFFSET), false);
         }
 
         /// <summary>
