@@ -937,7 +937,7 @@ public class BaseCharacter : MonoBehaviourObject
         // m_SkillAttrInfo is rebuilt on every hit. Clearing it first keeps buffs from an earlier
         // hit or from a Damage call out of this attack.
         m_SkillAttrInfo.Clear();
-        // An event value of 2 means Down, and it overrides both the Center/Upper choice and the
+        // An event value of 2 means Down, and it overrides both the Lower/Upper choice and the
         // counter-stun choice above.
         if (HitPosition == 2)
         {

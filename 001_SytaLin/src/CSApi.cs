@@ -88,7 +88,7 @@ public class CSApi
 	{
 		get
 		{
-			return BraveRix.eStoreType.NONE;
+			return BraveRix.eStoreType.eStoreType_Invalid;
 		}
 	}
 

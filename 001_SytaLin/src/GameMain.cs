@@ -2443,9 +2443,8 @@ public class GameMain : UIPopupPanel
         }
     }
     /// <summary>
-    /// Values below 0 mean "unchanged" and are skipped. In this mapping the CASH type sets Diamond
-    /// and the DIA type sets Stamina. The stamina timer is only updated with the DIA entry, and
-    /// only when a time of 0 or more is passed.
+    /// Values below 0 mean "unchanged" and are skipped. The stamina timer is only updated with the
+    /// stamina entry, and only when a time of 0 or more is passed.
     /// </summary>
     public static void add_arrPaymentInfo(ref List<CRecvPaymentInfo> listMail, int nRemainChargeStaminaTime = -1)
     {

@@ -84,7 +84,7 @@ public class UIPanelSkillBookList : UIPopupPanel
     {
         // Only a YES on the buy-slot box starts the request; any other box or click is ignored
         // here.
-        if (clickType == (int)UIPanelMessageBox.MessageBoxClick.MBC_YES && UIPanelMessageBox.m_attribute == (int)UIPanelMessageBox.MessageBoxAttribute.MBA_BUY_SKILLBOOK_SLOT)
+        if (clickType == UIPanelMessageBox.YES && UIPanelMessageBox.m_attribute == (int)UIPanelMessageBox.iAttribute.BuyCSItem)
         {
             StartNetworkLoading();
 
@@ -228,7 +228,7 @@ public class UIPanelSkillBookList : UIPopupPanel
         // The selection is dropped before buying, since the initBooks call after a successful
         // purchase rebuilds the list anyway.
         this.m_listSellSlot.Clear();
-        base.OpenMessageBox(Localization.instance.Get("AskBuySlot"), UIPanelMessageBox.MsgType.MB_OKCancel, (int)UIPanelMessageBox.MessageBoxAttribute.MBA_BUY_SKILLBOOK_SLOT, this.gameObject);
+        base.OpenMessageBox(Localization.instance.Get("AskBuySlot"), UIPanelMessageBox.MsgType.MB_OKCancel, (int)UIPanelMessageBox.iAttribute.BuyCSItem, this.gameObject);
     }
 
     private void onSkillBookSlotExpansionEventHandler(SytaLin.CExpandSkillStoneItemInventoryNotify notify)

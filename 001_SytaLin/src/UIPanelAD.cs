@@ -177,7 +177,7 @@ public class UIPanelAD : UIPopupPanel
     #region message box
     public override void ReponseMessageBox(int clickType)
     {
-        if (clickType == (int)UIPanelMessageBox.ConfirmType.eOk)
+        if (clickType == UIPanelMessageBox.YES)
         {
             if (UIPanelMessageBox.m_attribute == 100)
             {

@@ -88,7 +88,7 @@ public class UIPanelCharacterLevelUp : UIPopupPanel
 			m_isReceivePacket = false;
 			GameMain._isBlockBackspace  = false;
 			m_maingame.playAudioClip("IN_020.ogg");
-			m_BtnLevelUpOK.SendMessage(UIPanelAnimScene.onAnimActivityTriggerEvent);
+			m_BtnLevelUpOK.SendMessage("onAnimActivityTriggerEvent");
 		}
 	}
 
@@ -189,7 +189,7 @@ public class UIPanelCharacterLevelUp : UIPopupPanel
 	{	
 	}
 	public override void DidEndedAppearAnim() {
-		m_maingame.CheckDidEndedAppearAnim();
+		m_maingame.CheckDidEndedAppearAnim(false);
 		iCharacterInfo ci = m_slot1.get_info();
 		// A character already at max level cannot be raised, so slot 1 is emptied on appearing.
 		if( ci.CharID > 0 && ci.Lev >= CGameConfig.GetMaxCharLvl((byte)ci.Grade)) {
@@ -398,7 +398,7 @@ public class UIPanelCharacterLevelUp : UIPopupPanel
 		
 		m_maingame.m_panelMain.GetPanelTeamList().setAllCharacterClearSelected();
 		UIPanelAnimScene._AtOnce = true;
-		go.SendMessage(UIPanelAnimScene.onAnimActivityTriggerEvent);
+		go.SendMessage("onAnimActivityTriggerEvent");
 		m_maingame.m_panelMain.GetPanelTeamList().setPanelState( (TeamManageTab) i );
 	}
 	
@@ -435,7 +435,7 @@ public class UIPanelCharacterLevelUp : UIPopupPanel
 	{
 		m_maingame.playAudioClip("UI_Cancel.ogg");
 		m_maingame.setDefaultViewType();
-		go.SendMessage(UIPanelAnimScene.onAnimActivityTriggerEvent);
+		go.SendMessage("onAnimActivityTriggerEvent");
 	}
 	
 	void onClickSlot1(GameObject go)

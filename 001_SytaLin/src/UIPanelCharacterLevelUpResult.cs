@@ -115,6 +115,6 @@ public class UIPanelCharacterLevelUpResult : UIPopupPanel
 
 	public void onClickOK(GameObject go)
 	{
-		go.SendMessage(UIPanelAnimScene.onAnimActivityTriggerEvent);
+		go.SendMessage("onAnimActivityTriggerEvent");
 	}
 }

@@ -175,7 +175,7 @@ public class UIPanelGacha9 : UIPopupPanel {
     {
         // Reacts only to OK on the confirmation dialog that onClickGachaItem opens with the
         // MB_GACHA9 attribute. Other dialogs, such as error boxes, fall through.
-        if (clickType == 1 && UIPanelMessageBox.m_attribute == (int)UIPanelAnimScene.TAtrribute.MB_GACHA9)
+        if (clickType == 1 && UIPanelMessageBox.m_attribute == (int)UIPanelMessageBox.iAttribute.BuyCSItem)
         {
             UIPanelAnimActivity aa = m_BtnGachaItem[m_selectedItem].GetComponent<UIPanelAnimActivity>();
 
@@ -334,7 +334,7 @@ public class UIPanelGacha9 : UIPopupPanel {
                 m_selectedItem = i;
 
                 UIPanelMessageBox._MsgPivot = UIWidget.Pivot.Left;
-                m_maingame.OpenMessageBox(Localization.instance.Get("AskGacha9", new object[]{m_cost}), UIPanelMessageBox.MsgType.MB_OKCancel, (int)UIPanelAnimScene.TAtrribute.MB_GACHA9, gameObject); 
+                m_maingame.OpenMessageBox(Localization.instance.Get("AskGacha9", new object[]{m_cost}), UIPanelMessageBox.MsgType.MB_OKCancel, (int)UIPanelMessageBox.iAttribute.BuyCSItem, gameObject); 
                 break;
             }
 

@@ -147,7 +147,7 @@ public class UIPanelGachaSelect : UIPopupPanel
 	}
 	public override void ReponseMessageBox(int clickType)
 	{
-		if(clickType == (int)UIPanelMessageBox.Result.MSG_OK)
+		if(clickType == UIPanelMessageBox.YES)
 		{
 		}
 	}

@@ -114,7 +114,7 @@ public class UIPanelInventoryAddGem : UIPopupPanel {
 
 	public override void ReponseMessageBox(int clickType)
 	{
-		if(clickType == (int)UIPanelMessageBox.Result.MSG_OK)       
+		if(clickType == UIPanelMessageBox.YES)       
 		{
 
 			// m_attribute is the value passed to OpenMessageBox in onClickAddGem, which decides

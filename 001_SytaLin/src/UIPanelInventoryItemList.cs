@@ -361,7 +361,7 @@ public class UIPanelInventoryItemList : UIPopupPanel
             m_BtnBuySlot.SetActive(true);
         }
 
-        m_scrollViewEquip.resetPosClipRange();
+        m_scrollViewEquip.resetPosClipRange(0f);
         m_scrollViewEquip.resetScrollbarValue(0.0f);
 
         StopNetworkLoading();
@@ -1176,7 +1176,7 @@ public class UIPanelInventoryItemList : UIPopupPanel
 						SetSelectedOneSlotItem(0, ref m_PreSelectedEquipObj[0], ref cell.m_objSelected, ref _Item2);
 						
 						// 오른쪽 슬롯에 선택정보 표시
-						UIPanelInventoryMain.Instance().GetInvenStrengthen().SetItemInfo(ref m_SelectEquipItem[0]._iEquip);
+						UIPanelInventoryMain.Instance().GetInvenStrengthen().SetItemInfo(ref m_SelectEquipItem[0]._iEquip, false);
 					}
 					else
 					{
@@ -1284,7 +1284,7 @@ public class UIPanelInventoryItemList : UIPopupPanel
 					if (m_tabindex == 1)
 					{
 						SetSelectedOneSlotItem(0, ref m_PreSelectedEquipObj[0], ref cell.m_objSelected, ref _Item2);
-						UIPanelInventoryMain.Instance().GetInvenAddGem().SetItemInfo(ref m_SelectEquipItem[0]._iEquip);
+						UIPanelInventoryMain.Instance().GetInvenAddGem().SetItemInfo(ref m_SelectEquipItem[0]._iEquip, false);
 						
 						// If no gem is chosen yet, the panel switches to the gem tab and keeps the
 						// selected slot. CheckArrAddGemContents then lists only gems whose

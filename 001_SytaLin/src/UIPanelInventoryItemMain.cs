@@ -492,7 +492,7 @@ public class UIPanelInventoryItemMain : UIPopupPanel {
 	
 	public override void ReponseMessageBox( int clickType)
 	{
-		if( clickType == (int)UIPanelMessageBox.ATTRIBUTE_TYPE.ATTR_OK)
+		if( clickType == UIPanelMessageBox.YES)
 		{	
 			// Attribute 250 opens the combine panel. 1541 is the gem removal confirm box set up in
 			// onClickGemUnEquip.

@@ -613,68 +613,69 @@ public class UIPanelInventoryMain : UIPopupPanel {
         int StatValue = statPoint;
 
         // Zero or negative values are returned as they are, with no enhancement applied. A stat
-        // type not in the list below also keeps its base value.
+        // type not in the list below also keeps its base value. statType counts from 0, one below
+        // EEQUIP_ATTR_TYPE.
         if (statPoint > 0) {
-            switch (statType) {
-                case (int)UIPanelInventoryItemMain.EquipStat.AP:
+            switch (statType + 1) {
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncAttackPower:
                     // The enhancement level is cast to byte, so a level above 255 would wrap
                     // around. The last argument is always 0.
                     StatValue = SytaLin.CContentsFormular.GetEquipAttackPower(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.DP:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncDefencePower:
                     StatValue = SytaLin.CContentsFormular.GetEquipDefencePower(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.HP:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncHealthPoint:
                     StatValue = SytaLin.CContentsFormular.GetEquipHealthPoint(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.CRIT:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncCriticalRate:
                     StatValue = SytaLin.CContentsFormular.GetEquipCriticalRate(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.AS:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncAttackSpeed:
                     StatValue = SytaLin.CContentsFormular.GetEquipAttackSpeed(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.COUN:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncCounterAttackRate:
                     StatValue = SytaLin.CContentsFormular.GetEquipCounterAttackRate(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.GOLD:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncAcquireGoldRatio:
                     StatValue = SytaLin.CContentsFormular.GetEquipAcquireGoldRatio(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.EXP:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncAcquireExpRatio:
                     StatValue = SytaLin.CContentsFormular.GetEquipAcquireExpRatio(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.CHAR:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncAcquireCharRatio:
                     StatValue = SytaLin.CContentsFormular.GetEquipAcquireCharRatio(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.EQUIP:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncAcquireEquipRatio:
                     StatValue = SytaLin.CContentsFormular.GetEquipAcquireEquipRatio(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.SKILL:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.DecSkillCoolTime:
                     StatValue = SytaLin.CContentsFormular.GetEquipDecSkillCoolTime(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.TEAM:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.DecTeamChargeCoolTime:
                     StatValue = SytaLin.CContentsFormular.GetEquipDecTeamChangeCoolTime(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.APPLY_HIT:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncApplyEffect:
                     StatValue = SytaLin.CContentsFormular.GetEquipIncApplyEffect(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.RESIST_HIT:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncResistEffect:
                     StatValue = SytaLin.CContentsFormular.GetEquipIncResistEffect(statPoint, (byte)nReinforceLvl, 0);
                     break;
 
-                case (int)UIPanelInventoryItemMain.EquipStat.CRIT_HIT:
+                case (int)SytaLin.EEQUIP_ATTR_TYPE.IncCriticalDamage:
                     StatValue = SytaLin.CContentsFormular.GetEquipIncCriticalDamage(statPoint, (byte)nReinforceLvl, 0);
                     break;
             }
@@ -688,27 +689,27 @@ public class UIPanelInventoryMain : UIPopupPanel {
         switch (nType) {
             // Belt and Necklace share the same colour. Other types leave the sprite's colour as it
             // was.
-            case (int)UIPanelInventoryItemMain.EquipType.Band:
+            case (int)SytaLin.EEQUIP_TYPE.eEquipType_Jacket:
                 pUISprite.color = new Color(161.0f / 255.0f, 37.0f / 255.0f, 0);
                 break;
 
-            case (int)UIPanelInventoryItemMain.EquipType.Belt:
+            case (int)SytaLin.EEQUIP_TYPE.eEquipType_Pants:
                 pUISprite.color = new Color(1.0f / 255.0f, 66.0f / 255.0f, 141.0f / 255.0f);
                 break;
 
-            case (int)UIPanelInventoryItemMain.EquipType.Bracelet:
+            case (int)SytaLin.EEQUIP_TYPE.eEquipType_Vehicle:
                 pUISprite.color = new Color(40.0f / 255.0f, 111.0f / 255.0f, 0);
                 break;
 
-            case (int)UIPanelInventoryItemMain.EquipType.Necklace:
+            case (int)SytaLin.EEQUIP_TYPE.eEquipType_Accessary:
                 pUISprite.color = new Color(1.0f / 255.0f, 66.0f / 255.0f, 141.0f / 255.0f);
                 break;
 
-            case (int)UIPanelInventoryItemMain.EquipType.Ring:
+            case (int)SytaLin.EEQUIP_TYPE.eEquipType_NightSnack:
                 pUISprite.color = new Color(119.0f / 255.0f, 41.0f / 255.0f, 169.0f / 255.0f);
                 break;
 
-            case (int)UIPanelInventoryItemMain.EquipType.Weapon:
+            case (int)SytaLin.EEQUIP_TYPE.eEquipType_Weapon:
                 pUISprite.color = new Color(186.0f / 255.0f, 88.0f / 255.0f, 0);
                 break;
         }

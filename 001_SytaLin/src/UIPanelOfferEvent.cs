@@ -82,7 +82,7 @@ public class UIPanelOfferEvent : MonoBehaviourObject
 		}
 		else if (Define._currentScene == "Ingame")
 		{
-			GameMain._MainEnterState = GameMain.eMAINENTER.OffereventOpen;
+			GameMain._MainEnterState = 8;
 			UIMainGameTimer.Instance.calc_finishbattle_time();
 			GameMain.BeginLoadingScene("Main");
 		}

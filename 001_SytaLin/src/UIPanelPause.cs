@@ -133,9 +133,9 @@ public class UIPanelPause : UIPopupPanel
 					Request.i32GameToken = MuhanDefine.StartGameInfo.GameToken;
 					Request.i32ActID = GameMain.m_selectAct;
 					Request.i32StageID = GameMain.m_selectstage;
-					// Quitting from pause is reported as a give-up with no bosses, using the NPC
-					// count and play time collected so far.
-					Request.eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_GiveUp;
+					// Quitting from pause is still reported as a successful clear with no bosses,
+					// using the NPC count and play time collected so far.
+					Request.eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_Clear;
 					// The casts keep only the low bits: a playtime above 32767 wraps negative, and
 					// an NPC count above 255 wraps.
 					Request.i16ClearTime = (short)m_playtime;
@@ -153,7 +153,7 @@ public class UIPanelPause : UIPopupPanel
 					Request.i32GameToken = MuhanDefine.StartGameInfo.GameToken;
 					Request.i32ActID = GameMain.m_selectAct;
 					Request.i32StageID = GameMain.m_selectstage;
-					Request.eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_GiveUp;
+					Request.eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_Clear;
 					Request.i16ClearTime = (short)m_playtime;
 					Request.u8ClearNPCCnt = (byte)m_clearNPCIndex;
 					Request.u8ClearBossCnt = 0;

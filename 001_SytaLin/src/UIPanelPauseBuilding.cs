@@ -78,7 +78,7 @@ public class UIPanelPauseBuilding : UIPopupPanel
 			// This lookup result is not used by the request.
 			iDeathMatch deathmatch = StaticData.Instance.GetDeathMatch[MuhanDefine.StartGameInfo.SelectedMuhanBuildingFloor];
             
-			ESTAGE_CLEAR_TYPE clearType = ESTAGE_CLEAR_TYPE.eStageClearType_GiveUp;
+			ESTAGE_CLEAR_TYPE clearType = ESTAGE_CLEAR_TYPE.eStageClearType_Clear;
 			
 			WebClient.Instance.EventDelegate.OnEndGameForDeathMatch = this.EndGameForDeathMatchCallback;
 

@@ -43,7 +43,7 @@ public class UIPanelPointShopConfirm : UIPopupPanel
 
     public override void ReponseMessageBox(int clickType)
     {
-        if (clickType == (int)UIPanelMessageBox.BTN_TYPE.LEFT_BTN)
+        if (clickType == UIPanelMessageBox.YES)
         {
         }
     }

@@ -81,7 +81,7 @@ public class UIPanelRank : UIPopupPanel
     {
         m_maingame.m_panelTop.EnableNickName(false);
 
-        UIPanelCharacterInfo._EnterTeamMode = (int)UIPanelCharacterInfo.TEAMMODE.Arena;
+        UIPanelCharacterInfo._EnterTeamMode = 1;
     }
 
     void OnDisable()

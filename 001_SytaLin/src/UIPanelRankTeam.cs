@@ -13,6 +13,15 @@ public class UIPanelRankTeam : UIPopupPanel
 	}
 	public static EDITMODE _EditMode = EDITMODE.Offense;
 
+	public enum TEAM
+	{
+		TopRow,
+		MidLtRow,
+		MidMidRow,
+		MidRtRow,
+		BottomRow
+	}
+
 	GameMain m_maingame = null;
 	MuhanDefine.iCharacterInfo m_selectCharacter = new MuhanDefine.iCharacterInfo();
 	List<MuhanDefine.iCharacterInfo> m_arrChars = new List<MuhanDefine.iCharacterInfo>();
@@ -313,7 +322,7 @@ public class UIPanelRankTeam : UIPopupPanel
 
 	public override void ReponseMessageBox(int clickType)
 	{
-		if (clickType == (int)UIPanelMessageBox.BtnType.MB_BTN_OK)
+		if (clickType == UIPanelMessageBox.YES)
 		{
 		}
 	}
@@ -766,7 +775,7 @@ public class UIPanelRankTeam : UIPopupPanel
 					// panel. A tap on any other slot only makes that slot the selected one.
 					if (IsEqualSlot(m_selectCharacter.Slot, i))
 					{
-						UIPanelCharacterInfo._ViewType = (_EditMode == EDITMODE.Defence) ? UIPanelCharacterInfo.EType.VIEWTYPE_DEFENCE_TEAM : UIPanelCharacterInfo.EType.VIEWTYPE_OFFENCE_TEAM;
+						UIPanelCharacterInfo._ViewType = (_EditMode == EDITMODE.Defence) ? UIPanelCharacterInfo.EType.NewPvPInfoDefence : UIPanelCharacterInfo.EType.NewPvPInfoOffense;
 						UIPanelCharacterInfo._cinfo = m_selectCharacter;
 						go.SendMessage("onAnimActivityTriggerEvent");
 					}
@@ -949,7 +958,7 @@ public class UIPanelRankTeam : UIPopupPanel
 			return;
 		}
 
-        UIPanelCharacterInfo._ViewType = (_EditMode == EDITMODE.Defence) ? UIPanelCharacterInfo.EType.VIEWTYPE_DEFENCE_TEAM : UIPanelCharacterInfo.EType.VIEWTYPE_OFFENCE_TEAM;
+        UIPanelCharacterInfo._ViewType = (_EditMode == EDITMODE.Defence) ? UIPanelCharacterInfo.EType.NewPvPInfoDefence : UIPanelCharacterInfo.EType.NewPvPInfoOffense;
 		UICustomDragPanelContents cm = go.GetComponent<UICustomDragPanelContents>();
 		UIPanelTeamCharacterListContent chars = cm.GetComponentInChildren<UIPanelTeamCharacterListContent>();
 		if (chars != null)

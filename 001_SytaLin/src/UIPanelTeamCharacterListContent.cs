@@ -44,6 +44,11 @@ public class UIPanelTeamCharacterListContent : UICustomCell
 		m_partyType = partyType;
 	}
 
+	public void set_charinfo(MuhanDefine.iCharacterInfo info)
+	{
+		set_charinfo(info, m_partyType);
+	}
+
 	/// <summary>
 	/// viewtype replaces the stored party type and chooses which team index makes the "participate"
 	/// mark show: 0 party, 1 PvP, 2 arena offense, 3 arena defence, 4 infinity PvE.

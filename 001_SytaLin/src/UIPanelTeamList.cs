@@ -358,10 +358,10 @@ public class UIPanelTeamList : UIPopupPanel
 
 	public override void ReponseMessageBox(int clickType)
 	{
-        if( clickType != (int)UIPanelMessageBox.ButtonType.EBT_OK )
+        if( clickType != UIPanelMessageBox.YES )
 			return;
 
-		if( UIPanelMessageBox.m_attribute == (int)UIPanelMessageBox.MsgBoxButton.MSGBOX_TeamSlotBuy )
+		if( UIPanelMessageBox.m_attribute == (int)UIPanelMessageBox.iAttribute.BuyCSItem )
 		{
 			StartNetworkLoading();
 			
@@ -370,7 +370,7 @@ public class UIPanelTeamList : UIPopupPanel
 			NoneRequest req = new NoneRequest();
             WebClient.Instance.Command.ExpandCharInventory(req);
 		}
-		else if( UIPanelMessageBox.m_attribute == (int)UIPanelMessageBox.MsgBoxButton.MSGBOX_TeamConnectionError )
+		else if( UIPanelMessageBox.m_attribute == (int)UIPanelMessageBox.iAttribute.None )
 		{
 			if ( m_tabindex == TeamManageTab.LevelUP && GetUIPanelCharacterLevelUp().GetState() == 1 )
 				select_characterLvUP( m_selectedPortrait );
@@ -1128,7 +1128,7 @@ public class UIPanelTeamList : UIPopupPanel
 
 		m_listSellSlot.Clear();
 
-		OpenMessageBox( Localization.instance.Get("AskBuySlot"), UIPanelMessageBox.MsgType.MB_OKCancel, (int)UIPanelMessageBox.MsgBoxButton.MSGBOX_TeamSlotBuy, this.gameObject );
+		OpenMessageBox( Localization.instance.Get("AskBuySlot"), UIPanelMessageBox.MsgType.MB_OKCancel, (int)UIPanelMessageBox.iAttribute.BuyCSItem, this.gameObject );
 	}
 
 	private void onClickCharacterSell( GameObject go )

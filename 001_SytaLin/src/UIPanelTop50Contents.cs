@@ -46,7 +46,7 @@ public class UIPanelTop50Contents : UICustomCell
 					charInfo.bIsAwakening = info.arrTeamInfo[i].bIsAwakening;
 					charInfo.Lev = info.arrTeamInfo[i].CharLv;
 					charInfo.Grade = info.arrTeamInfo[i].CurGrade;
-					m_cinfo[i].set_charinfo(charInfo);
+					m_cinfo[i].set_charinfo(charInfo, 0);
 				}
 			}
 		}

@@ -492,7 +492,7 @@ public class UIPanelVS : UIPopupPanel
 		StartGameInfo.isRechallengeBattle = false;
 		StartGameInfo.RevengeRecordIdx = 0L;
 		
-		GameObject panelSearch = m_maingame.m_panelMain.CreatePanelVSSearch();
+		m_maingame.m_panelMain.CreatePanelVSSearch();
 		m_panelSearch = m_maingame.m_panelMain.GetPanelVSSearch();
 		
 		m_panelSearch.gameObject.SetActive(true);
@@ -507,6 +507,6 @@ public class UIPanelVS : UIPopupPanel
 		req.i64RecordIdx = 0;
 		WebCommunityClient.Instance.Command.MatchingPvPBattle(req);
 		
-		m_maingame.adjustment_character3d();
+		m_maingame.adjustment_character3d(0);
 	}
 }

@@ -50,7 +50,7 @@ public class UIPointShopContents : UICustomCell
 	}
 	public void initialize(UIPanelPointShop.TYPE type, iPointShop data)
 	{
-		string filename = (type == UIPanelPointShop.TYPE.RankArena) ? "Arena_" : "Deathmatch_";
+		string filename = (type == UIPanelPointShop.TYPE.Arena) ? "Arena_" : "Deathmatch_";
 
 		m_shoptype = type;
 		m_info = data;
@@ -117,7 +117,7 @@ public class UIPointShopContents : UICustomCell
 
 	void ReponseMessageBox(int clickType)
 	{
-		if (clickType == (int)UIPanelMessageBox.ButtonType.OK)
+		if (clickType == UIPanelMessageBox.YES)
 		{
 		}
 	}
@@ -125,7 +125,7 @@ public class UIPointShopContents : UICustomCell
 	{
 		m_maingame.playAudioClip("UI_Button.ogg", false);
 
-		if (m_shoptype == UIPanelPointShop.TYPE.RankArena)
+		if (m_shoptype == UIPanelPointShop.TYPE.Arena)
 		{
 			// The affordability check compares m_info.Cost, which for buff items can differ from
 			// the level-based cost shown on the label.

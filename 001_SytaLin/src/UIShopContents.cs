@@ -370,7 +370,7 @@ public class UIShopContents : MonoBehaviour
 	}
 	void ReponseMessageBox(int clickType)
 	{
-		if (clickType == (int)UIPanelMessageBox.ButtonType.OK)
+		if (clickType == UIPanelMessageBox.YES)
 		{
 		}
 	}

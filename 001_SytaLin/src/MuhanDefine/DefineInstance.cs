@@ -337,12 +337,12 @@ namespace MuhanDefine
 		{
 			switch (equipType)
 			{
-			case (int)UIPanelInventoryItemMain.EquipType.Band: return new Color(161.0f / 255.0f, 37.0f / 255.0f, 0);
-			case (int)UIPanelInventoryItemMain.EquipType.Belt:
-			case (int)UIPanelInventoryItemMain.EquipType.Necklace: return new Color(1.0f / 255.0f, 66.0f / 255.0f, 141.0f / 255.0f);
-			case (int)UIPanelInventoryItemMain.EquipType.Bracelet: return new Color(40.0f / 255.0f, 111.0f / 255.0f, 0);
-			case (int)UIPanelInventoryItemMain.EquipType.Ring: return new Color(119.0f / 255.0f, 41.0f / 255.0f, 169.0f / 255.0f);
-			case (int)UIPanelInventoryItemMain.EquipType.Weapon: return new Color(186.0f / 255.0f, 88.0f / 255.0f, 0);
+			case (int)SytaLin.EEQUIP_TYPE.eEquipType_Jacket: return new Color(161.0f / 255.0f, 37.0f / 255.0f, 0);
+			case (int)SytaLin.EEQUIP_TYPE.eEquipType_Pants:
+			case (int)SytaLin.EEQUIP_TYPE.eEquipType_Accessary: return new Color(1.0f / 255.0f, 66.0f / 255.0f, 141.0f / 255.0f);
+			case (int)SytaLin.EEQUIP_TYPE.eEquipType_Vehicle: return new Color(40.0f / 255.0f, 111.0f / 255.0f, 0);
+			case (int)SytaLin.EEQUIP_TYPE.eEquipType_NightSnack: return new Color(119.0f / 255.0f, 41.0f / 255.0f, 169.0f / 255.0f);
+			case (int)SytaLin.EEQUIP_TYPE.eEquipType_Weapon: return new Color(186.0f / 255.0f, 88.0f / 255.0f, 0);
 			}
 			return Color.white;
 		}

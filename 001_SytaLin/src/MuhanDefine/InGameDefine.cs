@@ -417,7 +417,7 @@ public class InGameDefine
     /// </summary>
     static public bool IsShare(InGameUser isUser)
     {
-        if (isUser == InGameUser.IG_ENEMY)
+        if (isUser == InGameUser.NPC)
         {
             if (StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle) return false;
 
@@ -450,7 +450,7 @@ public class InGameDefine
     /// </summary>
     static public bool IsSplash(InGameUser isUser)
     {
-        if (isUser != InGameUser.IG_ENEMY)
+        if (isUser != InGameUser.NPC)
         {
             if (StartGameInfo.GameType == EGAME_TYPE.eGameType_PvPBattle) return false;
 
