@@ -993,6 +993,7 @@ public class CharacterManager : MonoBehaviourObject {
                 tempSlot.GetCharacter.KO_DELEGATE = KoDelegate;
                 tempSlot._transform.localPosition = Vector3.zero;
                 tempSlot._transform.localRotation = Quaternion.identity;
+                tempSlot.GetCharacter.SetEffect(m_CharacterEffectManager.m_NPCEffect);
                 tempSlot.GetCharacter.SetFeverHandPosition();
                 
                 tempSlot.GetCharacter.AI_SetAnimatorInfo();

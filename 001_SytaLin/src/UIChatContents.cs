@@ -60,6 +60,10 @@ public class UIChatContents : MonoBehaviour
 
     void onClickUserName(GameObject go)
     {
+        if (null != m_delegate_object)
+        {
+            m_delegate_object.onClickUserName(this);
+        }
     }
 
     /// <summary>

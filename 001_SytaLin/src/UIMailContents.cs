@@ -13,7 +13,7 @@ public class UIMailContents : UICustomCell
 	public UILabel m_strRemainTime;
 	public UIGrid m_contents_grid;
 
-	private iMailBoxInfo m_mailinfo = null;
+	private iMailBoxInfo m_mailinfo;
 	private GameMain m_maingame = null;
 
     private Dictionary<string, string> m_mailMask = new Dictionary<string,string>();
@@ -197,10 +197,10 @@ public class UIMailContents : UICustomCell
 							}
 							else
 							{
-								StaticData.iMuhan_BT_Char charInfo = null;
-								StaticData.Instance.GetMuhanCharacters.TryGetValue(gInfo.Data, out charInfo);
+								StaticData.iMuhan_BT_Char couponCharInfo;
+								StaticData.Instance.GetMuhanCharacters.TryGetValue(gInfo.Data, out couponCharInfo);
 
-								grade = charInfo.BaseGrade;
+								grade = couponCharInfo.BaseGrade;
 							}
 						}
 					}
@@ -400,7 +400,7 @@ public class UIMailContents : UICustomCell
                                 }
                                 else
                                 {
-                                    StaticData.iMuhan_BT_Char charInfo = null;
+                                    StaticData.iMuhan_BT_Char charInfo;
                                     StaticData.Instance.GetMuhanCharacters.TryGetValue(gInfo.Data, out charInfo);
 
                                     grade = charInfo.BaseGrade;
@@ -414,7 +414,7 @@ public class UIMailContents : UICustomCell
                     // entry is first depends on dictionary enumeration order. If no entry has that
                     // grade, ItemID keeps the coupon ID.
                     iEquip equipInfo2;
-                    StaticData.iMuhan_BT_Char charInfo2 = null;
+                    StaticData.iMuhan_BT_Char charInfo2;
 
                     // 장비일 경우
                     if(couponInfo.PaymentType == (int)EPAYMENT_TYPE.ePaymentType_EquipItem)

@@ -141,7 +141,7 @@ public class UIPanelChatCharacterInfo : UIPopupPanel {
 		m_charParent.SetActive(true);
 		
 		// The model is put on the GUI3DViewport layer so that the viewport camera renders it.
-		m_maingame.load_character(ib, m_charParent.transform, LayerMask.NameToLayer("GUI3DViewport"));
+		m_maingame.load_character(ib, m_charParent.transform, LayerMask.NameToLayer("GUI3DViewport"), false);
 		m_maingame.apply_characterAnim(m_charParent.GetComponentInChildren<Animator>(), false);
 	
 		yield return null;

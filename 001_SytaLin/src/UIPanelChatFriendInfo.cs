@@ -44,6 +44,9 @@ public class UIPanelChatFriendInfo : UIPopupPanel {
 	}
 	
 	public override void EnterPanel(){
+		m_strNickName = _strNickName;
+		m_strUID = _strUID;
+		SetCharInfo(_info);
 		m_popuppanelEntered = true;
 	}
 	

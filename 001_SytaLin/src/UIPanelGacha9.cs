@@ -174,7 +174,7 @@ public class UIPanelGacha9 : UIPopupPanel {
     public override void ReponseMessageBox(int clickType)
     {
         // Reacts only to OK on the confirmation dialog that onClickGachaItem opens with the
-        // MB_GACHA9 attribute. Other dialogs, such as error boxes, fall through.
+        // BuyCSItem attribute. Other dialogs, such as error boxes, fall through.
         if (clickType == 1 && UIPanelMessageBox.m_attribute == (int)UIPanelMessageBox.iAttribute.BuyCSItem)
         {
             UIPanelAnimActivity aa = m_BtnGachaItem[m_selectedItem].GetComponent<UIPanelAnimActivity>();

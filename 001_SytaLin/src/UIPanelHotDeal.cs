@@ -128,8 +128,8 @@ public class UIPanelHotDeal : MonoBehaviour {
         
         // 프로세스
         _Purchased = true;
-        m_maingame.isPurchaseRestore = true;
-        InAppManager.Instance.ConsumPurchase( m_productID, false );
+        m_maingame.set_isPurchaseRestore( true );
+        InAppManager.Instance.ConsumPurchase( m_productID, false, string.Empty );
         
         RemoveObjHotDeal();
         gameObject.SetActive( false );

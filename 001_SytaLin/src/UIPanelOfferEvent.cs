@@ -77,7 +77,7 @@ public class UIPanelOfferEvent : MonoBehaviourObject
 	{
 		if (Define._currentScene == "Main")
 		{
-			GameMain.GetGameMain().InsertPopupToMain("20Shop");
+			GameMain.GetGameMain().InsertPopupToMain("20Shop", GamePopupType.None);
 			onClickClose(m_BtnClose);
 		}
 		else if (Define._currentScene == "Ingame")

@@ -1,6 +1,3 @@
-using UnityEngine;
-
-using SytaLin;
 using MuhanDefine;
 
 namespace ModeSystem

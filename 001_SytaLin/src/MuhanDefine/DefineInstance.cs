@@ -146,10 +146,12 @@ namespace MuhanDefine
 		}
 
 		/// <summary>
-		/// Letterboxes the cameras to the 960x640 layout the UI is made for.
+		/// Letterboxes the cameras to the 960x640 layout the UI is made for. Every scene root calls it in
+		/// Awake, so it also records the scene as _currentScene.
 		/// </summary>
 		public void SubmitScreenRatio(Camera[] cameras)
 		{
+			_currentScene = Application.loadedLevelName;
 			float targetRatio = 960.0f / 640.0f;
 			float screenRatio = (float)Screen.width / (float)Screen.height;
 			Rect rect = new Rect(0.0f, 0.0f, 1.0f, 1.0f);

@@ -1,0 +1,34 @@
+// Stands in for the content server (CSApi.start_server_url + VersionCheck.aspx): the version check that names the game server and the patch files.
+using System.Collections.Generic;
+using BraveRix;
+using MiniJSON;
+
+namespace Servers
+{
+	public static class ContentServer
+	{
+		/// <summary>
+		/// Reads the MSG field (VersionEncryptor over MiniJSON) and answers, under the same cipher, with the keys
+		/// GameTitle.VersionCheckCallback and CSApi read. A client whose resource version differs from the patch
+		/// host's is given the patch file list.
+		/// </summary>
+		public static HttpResponse Handle(HttpRequest request)
+		{
+			Dictionary<string, object> check = (Dictionary<string, object>)Json.Deserialize(VersionEncryptor.Decrypt(request.Form()[BraveRixPacketKey.MSG]));
+			Dictionary<string, object> reply = new Dictionary<string, object>();
+			reply[BraveRixPacketKey.Result] = true;
+			reply[BraveRixPacketKey.ErrorCode] = 0;
+			reply[BraveRixPacketKey.LoginServerURL] = SytaLin.MuhanServerURL.Muhan_Dev;
+			reply[BraveRixPacketKey.ResourceVersion] = PatchHost.Version;
+			reply[BraveRixPacketKey.ResourceTimeOutCheck] = false;
+			reply["ResourceTimeOut"] = 30;
+			List<object> files = new List<object>();
+			if (System.Convert.ToInt32(check[BraveRixPacketKey.ResourceVersion]) != PatchHost.Version)
+			{
+				files.Add(PatchHost.TablesURL);
+			}
+			reply[BraveRixPacketKey.ArrResourceFileURL] = files;
+			return HttpResponse.Text(VersionEncryptor.Encrypt(Json.Serialize(reply)));
+		}
+	}
+}
