@@ -4,14 +4,14 @@ using System.Collections.Generic;
 
 public class WWWRequest
 {
-	private WWWForm m_form = new WWWForm();
-	private bool m_hasPostData = false;
+	private WWWForm m_form = null;
+	private Hashtable m_headers = new Hashtable();
 
 	public byte[] PostData
 	{
 		get
 		{
-			return m_hasPostData ? m_form.data : null;
+			return ( m_form != null ) ? m_form.data : null;
 		}
 	}
 
@@ -19,31 +19,30 @@ public class WWWRequest
 	{
 		get
 		{
-			Hashtable headers = new Hashtable();
-			if( m_hasPostData == true )
-			{
-				foreach( KeyValuePair<string, string> header in m_form.headers )
-				{
-					headers[ header.Key ] = header.Value;
-				}
-			}
-			return headers;
+			return m_headers;
 		}
 	}
 	//---------------------------------------------------------
 	public void AddPostData( string key, string value )
 	{
+		if( m_form == null )
+		{
+			m_form = new WWWForm();
+		}
 		m_form.AddField( key, value );
-		m_hasPostData = true;
+		foreach( KeyValuePair<string, string> header in m_form.headers )
+		{
+			m_headers[ header.Key ] = header.Value;
+		}
 	}
 	//---------------------------------------------------------
 	public void ClearPostData()
 	{
-		m_form = new WWWForm();
-		m_hasPostData = false;
+		m_form = null;
 	}
 	//---------------------------------------------------------
 	public void ClearHeaders()
 	{
+		m_headers.Clear();
 	}
 }
