@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -17,16 +18,39 @@ namespace Host
 		public const string FirstScene = "Logo";
 
 		/// <summary>
-		/// Each scene's root objects as the scenes would hold them: name, tag and scripts.
+		/// Each scene's objects as the scenes would hold them, "NAME:TAG:SCRIPTS[:OPTIONS]": ROOT/CHILD names a child that the
+		/// root's field of that name holds; the options are "hidden" (the object starts inactive) and "-FIELD" (a field the scene leaves empty).
 		/// </summary>
 		public static readonly string[][] Scenes =
 		{
 			new[] { "Logo", "GameLogo::GameLogo" },
-			new[] { "Title", "GameTitle:GameState:GameTitle" },
+			new[] { "Title", "GameTitle:GameState:GameTitle", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
+				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
-			new[] { "Main", "GameMain:GameState:GameMain", "UIPanelMain::UIPanelMain" },
+			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene",
+				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" },
 			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl" },
 			new[] { "CutScene", "GameCutScene::GameCutScene" },
+		};
+
+		/// <summary>
+		/// The prefabs the scripts load and then look for a script on: resource path and its objects, described as the scenes' are.
+		/// </summary>
+		public static readonly string[][] Prefabs =
+		{
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial" },
+			new[] { "Ingame/UIRootFore", "UIRootFore::GetUIRootFore", "UIRootFore/PanelLoading::UIPanel:hidden", "UIRootFore/PanelMessageBox::UIPanelMessageBox:hidden",
+				"UIRootFore/PanelLoginConfirm::UIPanelLoginConfirm:hidden", "UIRootFore/PanelAD::UIPanelAD:hidden", "UIRootFore/PanelMissionReward::UIPanelMissionReward:hidden",
+				"UIRootFore/PanelStageClearMsgBox::UIPanelStageClearMsgBox:hidden" },
+		};
+
+		/// <summary>
+		/// The events the scenes' animation clips send when they end: clip, function and its argument.
+		/// </summary>
+		public static readonly object[][] AnimationEvents =
+		{
+			new object[] { "Title_Intro", "onEventAnimation", 10 },
+			new object[] { "Title_Outro", "onEventAnimation", 20 },
 		};
 
 		static readonly ConcurrentQueue<string> s_lines = new ConcurrentQueue<string>();
@@ -57,8 +81,11 @@ namespace Host
 				string line;
 				while (s_lines.TryDequeue(out line))
 					Command(line);
+				string scene = EngineHost.LoadedLevelName;
 				if (!EngineHost.RunFrame())
 					break;
+				if (EngineHost.LoadedLevelName != scene)
+					Console.WriteLine("Scene " + EngineHost.LoadedLevelName);
 				Thread.Sleep((int)(EngineHost.FrameStep * 1000));
 			}
 			Servers.StandIns.Stop();
@@ -76,15 +103,48 @@ namespace Host
 			Environment.SetEnvironmentVariable("http_proxy", proxy);
 			Assembly game = Assembly.Load("Game");
 			foreach (string[] scene in Scenes)
-				EngineHost.RegisterScene(scene[0], scene.Skip(1).Select(root => SceneObject(game, root)).ToArray());
+				EngineHost.RegisterScene(scene[0], Roots(game, scene.Skip(1)));
+			foreach (string[] prefab in Prefabs)
+				EngineHost.RegisterPrefab(prefab[0], Roots(game, prefab.Skip(1))[0]);
+			foreach (object[] animationEvent in AnimationEvents)
+				EngineHost.RegisterAnimationEvent((string)animationEvent[0], (string)animationEvent[1], animationEvent[2]);
 			EngineHost.LoadFirstScene(FirstScene);
 		}
 
-		static EngineHost.SceneObject SceneObject(Assembly game, string description)
+		static EngineHost.SceneObject[] Roots(Assembly game, IEnumerable<string> descriptions)
+		{
+			List<EngineHost.SceneObject> roots = new List<EngineHost.SceneObject>();
+			foreach (string description in descriptions)
+			{
+				string[] path = description.Split(':')[0].Split('/');
+				EngineHost.SceneObject sceneObject = SceneObject(game, path[path.Length - 1], description);
+				if (path.Length == 1)
+				{
+					roots.Add(sceneObject);
+					continue;
+				}
+				EngineHost.SceneObject parent = roots.First(root => root.Name == path[0]);
+				for (int level = 1; level < path.Length - 1; level++)
+					parent = parent.Children.First(child => child.Name == path[level]);
+				parent.Children = parent.Children.Append(sceneObject).ToArray();
+			}
+			return roots.ToArray();
+		}
+
+		static Type Script(Assembly game, string name)
+		{
+			return game.GetType(name) ?? typeof(UICamera).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name, true);
+		}
+
+		static EngineHost.SceneObject SceneObject(Assembly game, string name, string description)
 		{
 			string[] parts = description.Split(':');
-			Type[] scripts = parts[2].Split(',').Select(name => game.GetType(name, true)).ToArray();
-			return new EngineHost.SceneObject(parts[0], parts[1].Length > 0 ? parts[1] : null, scripts);
+			Type[] scripts = parts[2].Split(',', StringSplitOptions.RemoveEmptyEntries).Select(script => Script(game, script)).ToArray();
+			string[] options = parts.Length > 3 ? parts[3].Split(',') : new string[0];
+			EngineHost.SceneObject sceneObject = new EngineHost.SceneObject(name, parts[1].Length > 0 ? parts[1] : null, scripts);
+			sceneObject.Active = !options.Contains("hidden");
+			sceneObject.UnsetFields = options.Where(option => option.StartsWith("-")).Select(option => option.Substring(1)).ToArray();
+			return sceneObject;
 		}
 
 		/// <summary>

@@ -1,7 +1,9 @@
 // Stands in for the game server and the community server (…/HandlingMsg.aspx): each command answers with its notify, ErrorCode 0, built from the request and the player record.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using BraveRix;
 using GarmeLia.Common;
 using MiniJSON;
@@ -14,6 +16,10 @@ namespace Servers
 		private static readonly Dictionary<string, PlayerRecord> s_players = new Dictionary<string, PlayerRecord>();
 		private static PlayerRecord s_current;
 		private static int s_gameToken;
+		/// <summary>
+		/// Purchase tokens handed out, each true once its receipt has been granted.
+		/// </summary>
+		private static readonly Dictionary<string, bool> s_purchaseTokens = new Dictionary<string, bool>();
 
 		/// <summary>
 		/// The form carries Command and MSG (MuhanPacketEncryptor over the request's MiniJSON), as WebClient posts
@@ -55,6 +61,10 @@ namespace Servers
 			}
 			notify.ErrorCode = 0;
 			notify.Result = true;
+			if (command.StartsWith("StartGameFor"))
+			{
+				notify.GetType().GetField("i32GameToken").SetValue(notify, ++s_gameToken);
+			}
 			switch (command)
 			{
 				case "CheckUserType":
@@ -62,14 +72,124 @@ namespace Servers
 					break;
 				case "StartGameForStoryMode":
 					CStartGameForStoryModeNotify start = (CStartGameForStoryModeNotify)notify;
-					start.i32GameToken = ++s_gameToken;
 					start.listPartyCharInfo = s_current.Login.listCharInvInfo.FindAll(character => character.u8PartyIdx > 0);
+					break;
+				case "StartGameForBreakDownStress":
+					((CStartGameForBreakDownStressNotify)notify).cLeaderCharInfo = s_current.Login.listCharInvInfo.Find(character => character.u8PartyIdx == 1);
+					break;
+				case "StartGameForBattleforRevenge":
+					CStartGameForBattleforRevengeNotify revenge = (CStartGameForBattleforRevengeNotify)notify;
+					revenge.cLeaderCharInfo = s_current.Login.listCharInvInfo.Find(character => character.u8PartyIdx == 1);
+					revenge.i32RemainDiamond = s_current.Login.cPlayerInfo.i32Diamond;
+					break;
+				case "EndGameForBreakDownStress":
+					((CEndGameForBreakDownStressNotify)notify).i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
+					break;
+				case "EndGameForBattleforRevenge":
+					((CEndGameForBattleforRevengeNotify)notify).i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
+					break;
+				case "EndGameForDeathMatch":
+					CEndGameForDeathMatchNotify floorEnd = (CEndGameForDeathMatchNotify)notify;
+					floorEnd.i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
+					floorEnd.i32RemainDeathMatchPoint = s_current.Login.cDeathMatchInfo.i32DeathMatchPoint;
+					floorEnd.i32NextFloorID = s_current.Login.cDeathMatchInfo.i32CurFloorID;
 					break;
 				case "EndGameForStoryMode":
 					CEndGameForStoryModeNotify end = (CEndGameForStoryModeNotify)notify;
 					CStageInfo stage = s_current.Stage(end.i32ActID, end.i32StageID);
 					end.i32ClearCnt = stage != null ? stage.i32ClearCnt : 0;
 					end.cRewardInfo.i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
+					end.cRewardInfo.cPlayerLevelInfo.u8Lvl = end.cRewardInfo.cPlayerLevelInfo.u8PrevLvl = s_current.Login.cPlayerInfo.u8Lvl;
+					end.cRewardInfo.cPlayerLevelInfo.u8ExpRatio = s_current.Login.cPlayerInfo.u8ExpRatio;
+					break;
+				case "PurchaseGoldFromGoldShop":
+					XElement gold = PlayerRecord.Row("Muhan_BT_GoldShop", "ID", ((CPurchaseGoldFromGoldShopRequest)request).i32GoldID);
+					((CPurchaseGoldFromGoldShopNotify)notify).i32RemainDiamond = s_current.Spend(EMONEY_TYPE.eMoneyType_Diamond, (int)gold.Element("Cost"));
+					((CPurchaseGoldFromGoldShopNotify)notify).i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, (int)gold.Element("BonusAmount")).i32Value;
+					break;
+				case "PurchaseStaminaFromStaminaShop":
+					CPurchaseStaminaFromStaminaShopNotify stamina = (CPurchaseStaminaFromStaminaShopNotify)notify;
+					XElement staminaRow = PlayerRecord.Row("Muhan_BT_StaminaShop", "ID", ((CPurchaseStaminaFromStaminaShopRequest)request).i32StaminaID);
+					stamina.eMoneyType = (EMONEY_TYPE)(int)staminaRow.Element("MoneyType");
+					stamina.i32MoneyAmount = s_current.Spend(stamina.eMoneyType, (int)staminaRow.Element("Cost"));
+					stamina.i16Stamina = (short)s_current.Pay(EPAYMENT_TYPE.ePaymentType_Stamina, (int)staminaRow.Element("StaminaCnt") + (int)staminaRow.Element("BonusCnt")).i32Value;
+					stamina.u8DailyStaminaChargeCnt = --s_current.Login.cPlayerInfo.cDailyCntInfo.u8DailyStaminaChargeCnt;
+					break;
+				case "SellEquipNRuneItemToShop":
+					CSellEquipNRuneItemToShopRequest sell = (CSellEquipNRuneItemToShopRequest)request;
+					int price = 0;
+					foreach (short slot in sell.listEquipSlot)
+					{
+						price += CGameConfig.GetSellEquipItemPrice((byte)(int)PlayerRecord.Row("Muhan_BT_EquipItems", "ID", s_current.Login.DicEquipItemInvInfo[slot].i32BaseEquipID).Element("EquipGrade"));
+						s_current.Login.DicEquipItemInvInfo.Remove(slot);
+					}
+					foreach (short slot in sell.listRuneSlot)
+					{
+						price += CGameConfig.GetSellRuneItemPrice((byte)(int)PlayerRecord.Row("Muhan_BT_RuneItems", "RuneID", s_current.Login.DicRuneItemInvInfo[slot]).Element("Grade"));
+						s_current.Login.DicRuneItemInvInfo.Remove(slot);
+					}
+					((CSellEquipNRuneItemToShopNotify)notify).i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, price).i32Value;
+					break;
+				case "RewardMission":
+					XElement mission = PlayerRecord.Row("Muhan_BT_Mission", "MissionID", ((CRewardMissionRequest)request).i32MissionID);
+					s_current.Login.listMissionInfo.Find(info => info.i32MissionID == (int)mission.Element("MissionID")).eProgressType = EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward;
+					((CRewardMissionNotify)notify).cResultInfo.listPaymentInfo.Add(s_current.Pay((EPAYMENT_TYPE)(int)mission.Element("RewardPaymentType"), (int)mission.Element("RewardCnt")));
+					break;
+				case "BoastToFriend":
+					((CBoastToFriendNotify)notify).i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
+					break;
+				case "AcceptGameFriend":
+					((CAcceptGameFriendNotify)notify).cFriendInfo = Player(((CAcceptGameFriendRequest)request).i64FriendPID).FriendInfo();
+					break;
+				case "AttachRuneItem":
+					CAttachRuneItemRequest runeRequest = (CAttachRuneItemRequest)request;
+					CEquipItemInfo equip = s_current.Login.DicEquipItemInvInfo.Values.First(item => item.i64ItemDBID == runeRequest.i64ItemDBID);
+					XElement rune = PlayerRecord.Row("Muhan_BT_RuneItems", "RuneID", s_current.Login.DicRuneItemInvInfo[runeRequest.i16RuneSlot]);
+					CRuneInfo socket = new CRuneInfo();
+					socket.u8RuneIdx = runeRequest.u8RuneIdx;
+					socket.i32RuneID = (int)rune.Element("RuneID");
+					socket.i32RuneData = (int)rune.Element("MinAttrValue");
+					equip.DicRuneInfo[runeRequest.u8RuneIdx] = socket;
+					s_current.Login.DicRuneItemInvInfo.Remove(runeRequest.i16RuneSlot);
+					CAttachRuneItemNotify runeNotify = (CAttachRuneItemNotify)notify;
+					runeNotify.i32RuneID = socket.i32RuneID;
+					runeNotify.i32RuneData = socket.i32RuneData;
+					runeNotify.i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, CGameConfig.GetAttachRuneItemCost((byte)(int)rune.Element("Grade"))).i32Value;
+					break;
+				case "PurchaseCharFromHirngShop":
+					CPurchaseCharFromHiringShopNotify hiring = (CPurchaseCharFromHiringShopNotify)notify;
+					XElement tab = PlayerRecord.Row("Muhan_BT_HiringShop", "TabID", ((CPurchaseCharFromHiringShopRequest)request).i32TabID);
+					hiring.eMoneyType = (EMONEY_TYPE)(int)tab.Element("MoneyType");
+					hiring.i32MoneyAmount = s_current.Spend(hiring.eMoneyType, (int)tab.Element("Cost"));
+					hiring.cHiringCharInfo = s_current.Hire();
+					break;
+				case "GeneratePurchaseTokenFromCashShop":
+					((CGeneratePurchaseTokenFromCashShopNotify)notify).strPurchaseToken = Guid.NewGuid().ToString("N");
+					s_purchaseTokens[((CGeneratePurchaseTokenFromCashShopNotify)notify).strPurchaseToken] = false;
+					break;
+				case "PurchaseProductFromCashShop":
+					Answer((CPurchaseProductFromCashShopRequest)request, (CPurchaseProductFromCashShopNotify)notify);
+					break;
+				case "ReceiveMail":
+					((CReceiveMailNotify)notify).cRecvMailInfo = s_current.ReceiveMail(((CReceiveMailRequest)request).i64MailID);
+					break;
+				case "SyncContentsDataTime":
+					((CSyncContentsDataTimeNotify)notify).i16StaminaCnt = s_current.Login.cPlayerInfo.i16Stamina;
+					break;
+				case "AttachStoneItem":
+					CAttachStoneItemRequest stoneRequest = (CAttachStoneItemRequest)request;
+					CAttachStoneItemNotify stoneNotify = (CAttachStoneItemNotify)notify;
+					stoneNotify.i32SkillStoneID = s_current.AttachStone(stoneRequest.i16CharSlot, stoneRequest.i32SkillID, stoneRequest.i16SkillStoneSlot);
+					stoneNotify.i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
+					break;
+				case "GrowChar":
+					CGrowCharNotify grow = (CGrowCharNotify)notify;
+					CCharInfo grown = s_current.Login.listCharInvInfo.Find(character => character.i16Slot == grow.i16MainCharSlot);
+					grow.cCharLevelInfo.i16Slot = grown.i16Slot;
+					grow.cCharLevelInfo.u8CharLvl = grown.u8CharLvl;
+					grow.cCharLevelInfo.i32CharExp = grown.i32CharExp;
+					grow.listSubCharInfo = ((CGrowCharRequest)request).listSubCharSlotInfo;
+					grow.i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
 					break;
 				case "UpdatePartyInfo":
 					foreach (CCharInfo character in s_current.Login.listCharInvInfo)
@@ -78,6 +198,33 @@ namespace Servers
 					}
 					break;
 			}
+		}
+
+		/// <summary>
+		/// Verifies the store receipt as the billing server would: its developer payload must be a token this
+		/// server handed out and not yet granted; then the cash shop row's first payment is paid.
+		/// </summary>
+		private static void Answer(CPurchaseProductFromCashShopRequest request, CPurchaseProductFromCashShopNotify notify)
+		{
+			Dictionary<string, object> receipt = Json.Deserialize(request.DicPurchaseInfo["PurchaseData"]) as Dictionary<string, object>;
+			string payload = receipt == null ? null : receipt["developerPayload"] as string;
+			bool granted;
+			if (payload == null || !s_purchaseTokens.TryGetValue(payload, out granted) || granted)
+			{
+				notify.Result = false;
+				notify.ErrorCode = payload != null && s_purchaseTokens.ContainsKey(payload) ? (int)EOperationErrorCode.Failed_DuplicatedReceipt : (int)eErrorCode.eErrorCode_Failed_Unknow;
+				return;
+			}
+			s_purchaseTokens[payload] = true;
+			XElement product = PlayerRecord.Table("Muhan_BT_CashShop").First(row => (string)row.Element("ProductID") == request.DicPurchaseInfo["ProductID"]);
+			notify.strProductID = (string)product.Element("ProductID");
+			notify.cResultInfo = new CResultPaymentInfo();
+			notify.cResultInfo.listPaymentInfo.Add(s_current.Pay((EPAYMENT_TYPE)(int)product.Element("PaymentType1"), (int)product.Element("PaymentCnt1")));
+		}
+
+		private static PlayerRecord Player(long pid)
+		{
+			return s_players.Values.First(player => player.i64PID == pid);
 		}
 
 		private static void Change(string command, object request)
@@ -92,8 +239,52 @@ namespace Servers
 					s_current = new PlayerRecord(s_players.Count + 1001, registration.strUID, registration.strName, registration.ePlatformType);
 					s_players[s_current.strUID] = s_current;
 					break;
+				case "RewardCPI":
+					s_current.Login.i32CPICnt++;
+					break;
+				case "RequestGameFriend":
+					CFriendInfo requester = s_current.FriendInfo();
+					CAcceptWaitingFriendInfo waiting = new CAcceptWaitingFriendInfo();
+					waiting.i64PID = requester.i64PID;
+					waiting.strNickName = requester.strNickName;
+					waiting.i32CharID = requester.i32CharID;
+					Player(((CRequestGameFriendRequest)request).i64FriendPID).listAcceptWaitingFriendInfo.Add(waiting);
+					break;
+				case "AcceptGameFriend":
+					PlayerRecord friend = Player(((CAcceptGameFriendRequest)request).i64FriendPID);
+					s_current.listAcceptWaitingFriendInfo.RemoveAll(other => other.i64PID == friend.i64PID);
+					s_current.listFriendInfo.Add(friend.FriendInfo());
+					friend.listFriendInfo.Add(s_current.FriendInfo());
+					break;
+				case "BoastToFriend":
+					CBoastInfo boast = s_current.Login.cBoastInfo ?? (s_current.Login.cBoastInfo = new CBoastInfo());
+					switch (((CBoastToFriendRequest)request).eBoastType)
+					{
+						case EBOAST_TYPE.MissionComplete:
+							boast.u8DailyMissionCompleteCnt++;
+							break;
+						case EBOAST_TYPE.PvPBattleWin:
+							boast.u8DailyPvPBattleWinCnt++;
+							break;
+						case EBOAST_TYPE.RankingArenaWin:
+							boast.u8DailyRankingArenaWinCnt++;
+							break;
+					}
+					break;
 				case "ChangeNickName":
 					s_current.Login.cPlayerInfo.strNickName = ((CChangeNickNameRequest)request).strNickName;
+					break;
+				case "UpdateUserGameConfig":
+					CUpdateUserGameConfigRequest config = (CUpdateUserGameConfigRequest)request;
+					s_current.Login.bIsOpenProfile = config.bIsOpenProfile;
+					s_current.Login.bIsBlockMessage = config.bIsBlockMessage;
+					break;
+				case "RecvDailyVIPReward":
+					s_current.ReceiveDailyVIPReward();
+					break;
+				case "GrowChar":
+					CGrowCharRequest growth = (CGrowCharRequest)request;
+					s_current.Grow(growth.i16MainCharSlot, growth.listSubCharSlotInfo);
 					break;
 				case "UpdatePartyInfo":
 					CUpdatePartyInfoRequest party = (CUpdatePartyInfoRequest)request;
@@ -112,6 +303,21 @@ namespace Servers
 				case "StartGameForStoryMode":
 					CStartGameForStoryModeRequest start = (CStartGameForStoryModeRequest)request;
 					s_current.Login.cPlayerInfo.i16Stamina -= (short)(int)PlayerRecord.StageTable(start.i32ActID, start.i32StageID).Element("DecStaminaCnt");
+					break;
+				case "EndGameForBreakDownStress":
+					s_current.Login.cPlayerInfo.i32Gold += ((CEndGameForBreakDownStressRequest)request).i16RewardGold;
+					break;
+				case "EndGameForBattleforRevenge":
+					s_current.Login.cPlayerInfo.i32Gold += ((CEndGameForBattleforRevengeRequest)request).i16RewardGold;
+					break;
+				case "EndGameForDeathMatch":
+					if (((CEndGameForDeathMatchRequest)request).eStageClearType == ESTAGE_CLEAR_TYPE.eStageClearType_Clear)
+					{
+						XElement floor = PlayerRecord.DeathMatchFloor(s_current.Login.cDeathMatchInfo.i32CurFloorID);
+						s_current.Login.cPlayerInfo.i32Gold += (int)floor.Element("RewardGold");
+						s_current.Login.cDeathMatchInfo.i32DeathMatchPoint += (int)floor.Element("RewardPoint");
+						s_current.Login.cDeathMatchInfo.i32CurFloorID = Math.Max((int)floor.Element("NextFloorID"), s_current.Login.cDeathMatchInfo.i32CurFloorID);
+					}
 					break;
 				case "EndGameForStoryMode":
 					CEndGameForStoryModeRequest end = (CEndGameForStoryModeRequest)request;

@@ -31,7 +31,8 @@ namespace Servers
 
 		/// <summary>
 		/// Each data/tables/*.xml is encoded with Galnevex_Xts.EncryptFile into the .xts that StaticData reads,
-		/// and stored at the top of the zip that ResourceManager unpacks into Define.dataPath.
+		/// and stored at the top of the zip that ResourceManager unpacks into Define.dataPath, beside the (blank) out-game
+		/// sound bundle whose presence GameTitle takes for an installed patch.
 		/// </summary>
 		private static byte[] ZipTables()
 		{
@@ -47,6 +48,7 @@ namespace Servers
 					zip.PutNextEntry(new ZipEntry(Path.GetFileName(xts)));
 					zip.Write(bytes, 0, bytes.Length);
 				}
+				zip.PutNextEntry(new ZipEntry("OutgameSound.ab"));
 			}
 			Directory.Delete(temporary, true);
 			return memory.ToArray();

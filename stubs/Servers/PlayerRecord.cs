@@ -18,6 +18,15 @@ namespace Servers
 		/// The account as Login sends it; the other notifies take their namesake fields from it.
 		/// </summary>
 		public CLoginNotify Login = new CLoginNotify();
+		/// <summary>
+		/// The mail box ViewMailBoxInfo lists: a new account finds its first attendance reward in it.
+		/// </summary>
+		public List<CMailBoxInfo> listMailBoxInfo = new List<CMailBoxInfo>();
+		/// <summary>
+		/// The friends and the friend requests waiting for this player, as LoadFriendsInfo lists them.
+		/// </summary>
+		public List<CFriendInfo> listFriendInfo = new List<CFriendInfo>();
+		public List<CAcceptWaitingFriendInfo> listAcceptWaitingFriendInfo = new List<CAcceptWaitingFriendInfo>();
 
 		/// <summary>
 		/// A new guest: the first three characters of Muhan_BT_Char (the party), the first two equipment items
@@ -43,6 +52,7 @@ namespace Servers
 				info.i16Slot = slot++;
 				info.i32CharID = (int)character.Element("ID");
 				info.u8CharLvl = 1;
+				info.u8CurGrade = (byte)(int)character.Element("BaseGrade");
 				info.u8PartyIdx = (byte)slot;
 				info.DicSkillInfo[0] = new CSkillInfo(int.Parse(SkillID((string)character.Element("Skill1"))), 0);
 				Login.listCharInvInfo.Add(info);
@@ -60,8 +70,32 @@ namespace Servers
 			{
 				Login.DicRuneItemInvInfo[slot++] = (int)rune.Element("RuneID");
 			}
+			slot = 0;
+			foreach (XElement stone in Table("Muhan_BT_StoneItem").Take(2))
+			{
+				Login.DicSkillStoneItemInvInfo[slot++] = (int)stone.Element("SkillStoneID");
+			}
 			Login.DicMonthlyLimitedCashShopOpenSec = Table("Muhan_BT_MonthlyLimitedCashShop").ToDictionary(shop => (int)shop.Element("ID"), shop => 0);
+			XElement attendance = Table("Muhan_BT_Attendance").First();
+			Mail((EPAYMENT_TYPE)(int)attendance.Element("PaymentType"), 0, (int)attendance.Element("PaymentValue"));
+			foreach (XElement row in Table("Muhan_BT_Mission"))
+			{
+				CMissionInfo mission = new CMissionInfo();
+				mission.i64PID = pid;
+				mission.i32MissionID = (int)row.Element("MissionID");
+				mission.i32CompleteValue = (int)row.Element("CompleteValue");
+				mission.eProgressType = EMISSION_PROGRESS_TYPE.eMissionProgressType_Processing;
+				Login.listMissionInfo.Add(mission);
+			}
+			XElement vip = Table("Muhan_BT_VIPInfo").First();
+			Login.cPlayerInfo.cDailyCntInfo.u8MaxStaminaChargeCnt = Login.cPlayerInfo.cDailyCntInfo.u8DailyStaminaChargeCnt = (byte)(int)vip.Element("MaxStaminaChargeCnt");
+			Login.cDeathMatchInfo.i32CurFloorID = (int)Table("Muhan_BT_DeathMatch").First().Element("FloorID");
 			Login.i32ShardID = 1;
+			CPlayerBaseInfo shard = new CPlayerBaseInfo();
+			shard.i32ShardID = Login.i32ShardID;
+			shard.strNickName = player.strNickName;
+			shard.u8Lvl = player.u8Lvl;
+			Login.listPlayerInfo.Add(shard);
 			Login.strCommunityServerURL = StandIns.CommunityServerURL;
 			Login.strChattingServerURL = StandIns.ChattingServerURL;
 		}
@@ -86,6 +120,166 @@ namespace Servers
 			stage.i32ClearCnt++;
 		}
 
+		/// <summary>
+		/// How other players see this one: nickname and the leader of the party.
+		/// </summary>
+		public CFriendInfo FriendInfo()
+		{
+			CCharInfo leader = Login.listCharInvInfo.Find(character => character.u8PartyIdx == 1);
+			CFriendInfo friend = new CFriendInfo();
+			friend.i64PID = i64PID;
+			friend.strNickName = Login.cPlayerInfo.strNickName;
+			friend.i32CharID = leader.i32CharID;
+			friend.u8CharLvl = leader.u8CharLvl;
+			friend.bIsGameFriend = true;
+			return friend;
+		}
+
+		/// <summary>
+		/// A hired character joins the roster in the next free slot: the first of Muhan_BT_Char the player lacks.
+		/// </summary>
+		public CRecvCharInfo Hire()
+		{
+			XElement row = Table("Muhan_BT_Char").FirstOrDefault(character => !Login.listCharInvInfo.Exists(owned => owned.i32CharID == (int)character.Element("ID"))) ?? Table("Muhan_BT_Char").First();
+			CCharInfo info = new CCharInfo();
+			info.i16Slot = (short)(Login.listCharInvInfo.Max(owned => owned.i16Slot) + 1);
+			info.i32CharID = (int)row.Element("ID");
+			info.u8CurGrade = (byte)(int)row.Element("BaseGrade");
+			info.u8CharLvl = 1;
+			Login.listCharInvInfo.Add(info);
+			CRecvCharInfo hired = new CRecvCharInfo();
+			hired.i16Slot = info.i16Slot;
+			hired.i32CharID = info.i32CharID;
+			hired.u8CurGrade = info.u8CurGrade;
+			hired.u8CharLvl = info.u8CharLvl;
+			hired.bIsNewChar = true;
+			return hired;
+		}
+
+		public void Mail(EPAYMENT_TYPE paymentType, int itemID, int count)
+		{
+			CMailBoxInfo mail = new CMailBoxInfo();
+			mail.i64MailID = listMailBoxInfo.Count == 0 ? 1 : listMailBoxInfo.Max(other => other.i64MailID) + 1;
+			mail.ePaymentType = paymentType;
+			mail.i32ItemID = itemID;
+			mail.i32ItemCnt = count;
+			listMailBoxInfo.Add(mail);
+			Login.i16MailCnt = (short)listMailBoxInfo.Count;
+		}
+
+		/// <summary>
+		/// Takes the mail with this ID (-1: every mail) out of the box and pays what it carries; gold,
+		/// diamonds and stamina come back as the new totals.
+		/// </summary>
+		public CRecvMailInfo ReceiveMail(long mailID)
+		{
+			CRecvMailInfo received = new CRecvMailInfo();
+			foreach (CMailBoxInfo mail in listMailBoxInfo.FindAll(mail => mailID == -1 || mail.i64MailID == mailID))
+			{
+				listMailBoxInfo.Remove(mail);
+				received.listRecvMailInfo.Add(mail.i64MailID);
+				received.DicPaymentInfo[mail.i64MailID] = Pay(mail.ePaymentType, mail.i32ItemCnt);
+			}
+			Login.i16MailCnt = (short)listMailBoxInfo.Count;
+			return received;
+		}
+
+		public CRecvPaymentInfo Pay(EPAYMENT_TYPE paymentType, int amount)
+		{
+			CPlayerInfo player = Login.cPlayerInfo;
+			CRecvPaymentInfo payment = new CRecvPaymentInfo();
+			payment.ePaymentType = paymentType;
+			switch (paymentType)
+			{
+				case EPAYMENT_TYPE.ePaymentType_Gold:
+					payment.i32Value = player.i32Gold += amount;
+					break;
+				case EPAYMENT_TYPE.ePaymentType_Diamond:
+					payment.i32Value = player.i32Diamond += amount;
+					break;
+				case EPAYMENT_TYPE.ePaymentType_Stamina:
+					payment.i32Value = player.i16Stamina += (short)amount;
+					break;
+				default:
+					payment.i32Value = -1;
+					break;
+			}
+			return payment;
+		}
+
+		/// <summary>
+		/// The sub characters leave the roster; their experience (CGameConfig's rules) raises the main character's
+		/// level up to its grade's maximum, and each costs gold.
+		/// </summary>
+		public void Grow(short mainSlot, List<short> subSlots)
+		{
+			CCharInfo main = Login.listCharInvInfo.Find(character => character.i16Slot == mainSlot);
+			foreach (CCharInfo sub in Login.listCharInvInfo.FindAll(character => subSlots.Contains(character.i16Slot)))
+			{
+				main.i32CharExp += CGameConfig.GetGrowCharExp(sub.bIsAwakening, sub.u8CurGrade, sub.u8CharLvl);
+				Login.cPlayerInfo.i32Gold += CGameConfig.GetGrowCharCost(main.u8CurGrade, sub.u8CurGrade);
+				Login.listCharInvInfo.Remove(sub);
+			}
+			while (main.u8CharLvl < CGameConfig.GetMaxCharLvl(main.u8CurGrade) && main.i32CharExp >= CGameConfig.GetNecessaryCharExp(main.u8CurGrade, main.u8CharLvl))
+			{
+				main.i32CharExp -= CGameConfig.GetNecessaryCharExp(main.u8CurGrade, main.u8CharLvl);
+				main.u8CharLvl++;
+			}
+		}
+
+		/// <summary>
+		/// Sets the skill stone from the inventory slot into the character's skill, for the gold its level costs;
+		/// returns the stone's ID.
+		/// </summary>
+		public int AttachStone(short charSlot, int skillID, short stoneSlot)
+		{
+			int stoneID = Login.DicSkillStoneItemInvInfo[stoneSlot];
+			Login.DicSkillStoneItemInvInfo.Remove(stoneSlot);
+			Login.listCharInvInfo.Find(character => character.i16Slot == charSlot).DicSkillInfo.Values.First(skill => skill.i32SkillID == skillID).i32SkillStoneID = stoneID;
+			Login.cPlayerInfo.i32Gold += CGameConfig.GetAttachStoneItemCost((short)(int)Row("Muhan_BT_StoneItem", "SkillStoneID", stoneID).Element("SkillLvl"));
+			return stoneID;
+		}
+
+		/// <summary>
+		/// Mails the day's VIP gold for the player's VIP level and marks the day claimed.
+		/// </summary>
+		public void ReceiveDailyVIPReward()
+		{
+			XElement vip = Table("Muhan_BT_VIPInfo").First(row => (int)row.Element("VIPLvl") == Login.cVIPInfo.u8VIPLvl);
+			Mail(EPAYMENT_TYPE.ePaymentType_Gold, 0, (int)vip.Element("DailyRewardGold"));
+			Login.cVIPInfo.bIsDailyReward = true;
+		}
+
+		/// <summary>
+		/// Takes a price in the given money from the wallet and returns what is left of that money.
+		/// </summary>
+		public int Spend(EMONEY_TYPE moneyType, int cost)
+		{
+			CPlayerInfo player = Login.cPlayerInfo;
+			switch (moneyType)
+			{
+				case EMONEY_TYPE.eMoneyType_Gold:
+					return player.i32Gold -= cost;
+				case EMONEY_TYPE.eMoneyType_SocialPoint:
+					return player.i32SocialPoint -= cost;
+				default:
+					return player.i32Diamond -= cost;
+			}
+		}
+
+		/// <summary>
+		/// The row of a shipped table whose column holds the ID.
+		/// </summary>
+		public static XElement Row(string table, string column, int id)
+		{
+			return Table(table).First(row => (int)row.Element(column) == id);
+		}
+
+		public static XElement DeathMatchFloor(int floorID)
+		{
+			return Table("Muhan_BT_DeathMatch").First(floor => (int)floor.Element("FloorID") == floorID);
+		}
+
 		public static XElement StageTable(int actID, int stageID)
 		{
 			return Table("Muhan_BT_Stage").First(stage => (int)stage.Element("ActID") == actID && (int)stage.Element("ID") == stageID);
@@ -99,7 +293,7 @@ namespace Servers
 			return column.Length >= 9 ? column.Substring(0, 5) + column.Substring(7, 2) : column;
 		}
 
-		private static IEnumerable<XElement> Table(string name)
+		public static IEnumerable<XElement> Table(string name)
 		{
 			return XDocument.Load(Path.Combine(UnityEngine.EngineHost.DataRoot, "tables", name + ".xml")).Descendants("Node");
 		}

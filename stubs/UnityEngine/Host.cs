@@ -17,6 +17,7 @@ namespace UnityEngine
 			public readonly Type[] Scripts;
 			public SceneObject[] Children = new SceneObject[0];
 			public bool Active = true;
+			public string[] UnsetFields = new string[0];
 
 			public SceneObject(string name, string tag, params Type[] scripts)
 			{
@@ -35,7 +36,7 @@ namespace UnityEngine
 		}
 
 		public const int BlankArrayLength = 5;
-		const int WireDepth = 2;
+		const int WireDepth = 3;
 		const BindingFlags InstanceMembers = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		static readonly List<string> sceneNames = new List<string>();
@@ -47,6 +48,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
 		static readonly List<string> layers = new List<string>();
+		static readonly Dictionary<string, List<KeyValuePair<string, object>>> animationEvents = new Dictionary<string, List<KeyValuePair<string, object>>>();
 		static string pendingScene;
 		static bool quitMessageSent;
 		static string persistentDataPath;
@@ -108,6 +110,19 @@ namespace UnityEngine
 
 		public static void RegisterPrefab(string resourcePath, SceneObject root) { prefabs[resourcePath] = root; }
 
+		public static void RegisterAnimationEvent(string clipName, string functionName, object argument)
+		{
+			if (!animationEvents.ContainsKey(clipName))
+				animationEvents[clipName] = new List<KeyValuePair<string, object>>();
+			animationEvents[clipName].Add(new KeyValuePair<string, object>(functionName, argument));
+		}
+
+		internal static IEnumerable<KeyValuePair<string, object>> AnimationEvents(string clipName)
+		{
+			List<KeyValuePair<string, object>> found;
+			return animationEvents.TryGetValue(clipName, out found) ? found : Enumerable.Empty<KeyValuePair<string, object>>();
+		}
+
 		public static void Reset()
 		{
 			foreach (GameObject gameObject in objects)
@@ -123,6 +138,7 @@ namespace UnityEngine
 			sceneNames.Clear();
 			scenes.Clear();
 			prefabs.Clear();
+			animationEvents.Clear();
 			Touches.Clear();
 			KeysDown.Clear();
 			KeysUp.Clear();
@@ -152,6 +168,8 @@ namespace UnityEngine
 						StartCoroutine(behaviour, routine, "Start");
 				}
 			CallOnLive("Update");
+			foreach (Animation animation in LiveObjects().ToList().SelectMany(g => g.components.OfType<Animation>()).Where(a => a.isActiveAndEnabled).ToList())
+				animation.SendEvents();
 			RunInvocations();
 			StepCoroutines(false);
 			CallOnLive("LateUpdate");
@@ -253,6 +271,7 @@ namespace UnityEngine
 			if (!asset)
 				Register(gameObject);
 			gameObject.tag = description.Tag ?? "Untagged";
+			gameObject.unsetFields = description.UnsetFields;
 			gameObject.SetActiveQuietly(false);
 			gameObject.transform.SetParent(parent, false);
 			foreach (Type type in description.Scripts)
@@ -268,16 +287,29 @@ namespace UnityEngine
 			for (Type type = script.GetType(); type != null && type.Assembly != typeof(EngineHost).Assembly; type = type.BaseType)
 				foreach (FieldInfo field in type.GetFields(InstanceMembers))
 				{
-					if (!Cloning.IsSerialized(field))
+					if (!Cloning.IsSerialized(field) || script.gameObject.unsetFields.Contains(field.Name))
 						continue;
 					Type fieldType = field.FieldType;
 					Type elementType = fieldType.IsArray ? fieldType.GetElementType() : fieldType;
-					if (elementType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(elementType))
-						continue;
 					object current = field.GetValue(script);
+					if (!typeof(Object).IsAssignableFrom(elementType))
+					{
+						if (current == null)
+							field.SetValue(script, SerializedDefault(fieldType, 0));
+						continue;
+					}
+					if (elementType == typeof(Object) || elementType.IsAbstract && elementType != typeof(Collider))
+						continue;
 					if (current != null && !(current is Array && ((Array)current).Length == 0))
 						continue;
-					if (fieldType.IsArray)
+					MonoBehaviour[] existing = sceneScripts.Where(s => s.GetType() == elementType && elementType.Assembly == script.GetType().Assembly).ToArray();
+					if (fieldType.IsArray && existing.Length > 0)
+					{
+						Array found = Array.CreateInstance(elementType, existing.Length);
+						Array.Copy(existing, found, existing.Length);
+						field.SetValue(script, found);
+					}
+					else if (fieldType.IsArray)
 					{
 						Array blanks = Array.CreateInstance(elementType, BlankArrayLength);
 						for (int i = 0; i < BlankArrayLength; i++)
@@ -289,19 +321,46 @@ namespace UnityEngine
 				}
 		}
 
+		/// <summary>
+		/// What a scene holds in a serialized field it leaves unset: an empty string, array or list, or a serializable class's
+		/// instance with the same in its own fields.
+		/// </summary>
+		static object SerializedDefault(Type type, int depth)
+		{
+			if (type == typeof(string))
+				return "";
+			if (type.IsArray)
+				return Array.CreateInstance(type.GetElementType(), 0);
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+				return Activator.CreateInstance(type);
+			if (type.IsValueType || !type.IsDefined(typeof(SerializableAttribute), false) || type.Assembly == typeof(object).Assembly || depth >= WireDepth + 5 || type.GetConstructor(Type.EmptyTypes) == null)
+				return null;
+			object instance = Activator.CreateInstance(type);
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (Cloning.IsSerialized(field) && field.GetValue(instance) == null && !typeof(Object).IsAssignableFrom(field.FieldType))
+					field.SetValue(instance, SerializedDefault(field.FieldType, depth + 1));
+			return instance;
+		}
+
 		static object Blank(MonoBehaviour script, string name, Type type, int depth, List<MonoBehaviour> sceneScripts)
 		{
-			MonoBehaviour existing = typeof(MonoBehaviour).IsAssignableFrom(type) ? sceneScripts.FirstOrDefault(s => s.GetType() == type) : null;
+			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
+				return Resources.Placeholder(name, type);
+			Transform described = script.transform.SelfAndDescendants().Skip(1).FirstOrDefault(t => t.name == name && !t.gameObject.isBlank);
+			if (described != null)
+				return type == typeof(GameObject) ? (object)described.gameObject : described.GetComponent(type);
+			MonoBehaviour existing = type.Assembly == script.GetType().Assembly ? sceneScripts.FirstOrDefault(s => s.GetType() == type) : null;
 			if (existing != null)
 				return existing;
 			GameObject blank = new GameObject(name, true);
 			blank.isAsset = false;
+			blank.isBlank = true;
 			if (!script.transform.root.gameObject.isAsset)
 				Register(blank);
 			blank.SetActiveQuietly(false);
 			blank.transform.SetParent(script.transform, false);
 			Component component = blank.transform;
-			if (type != typeof(GameObject) && type != typeof(Transform) && type != typeof(Component) && (!type.IsAbstract || type == typeof(Collider)))
+			if (type != typeof(GameObject) && type != typeof(Transform) && type != typeof(Component))
 				component = blank.AddComponent(type == typeof(Collider) ? typeof(BoxCollider) : type);
 			if (component is MonoBehaviour && depth + 1 < WireDepth)
 				WireFields((MonoBehaviour)component, depth + 1, sceneScripts);

@@ -31,6 +31,7 @@ namespace UnityEngine
 	{
 		internal float startTime = float.NegativeInfinity;
 		internal bool playing;
+		internal bool eventsSent;
 
 		public AnimationClip clip { get; internal set; }
 		public string name { get; set; }
@@ -55,6 +56,7 @@ namespace UnityEngine
 		internal void Start()
 		{
 			playing = true;
+			eventsSent = false;
 			startTime = Time.time;
 		}
 	}
@@ -118,6 +120,16 @@ namespace UnityEngine
 		}
 
 		public void Stop(string animationName) { State(animationName).playing = false; }
+
+		internal void SendEvents()
+		{
+			foreach (AnimationState state in states.Where(s => s.playing && !s.eventsSent && s.time >= s.length).ToList())
+			{
+				state.eventsSent = true;
+				foreach (KeyValuePair<string, object> animationEvent in EngineHost.AnimationEvents(state.name))
+					gameObject.SendMessage(animationEvent.Key, animationEvent.Value, SendMessageOptions.DontRequireReceiver);
+			}
+		}
 	}
 
 	public class RuntimeAnimatorController : Object
@@ -150,6 +162,7 @@ namespace UnityEngine
 		void Set(string name, object value)
 		{
 			object old;
+			name = name ?? string.Empty;
 			if (!parameters.TryGetValue(name, out old) || !old.Equals(value))
 				enteredAt = Time.time;
 			parameters[name] = value;

@@ -99,6 +99,8 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keptOnLoad;
 		internal bool isAsset;
+		internal bool isBlank;
+		internal string[] unsetFields = new string[0];
 		bool activeFlag = true;
 
 		public string tag = "Untagged";
@@ -122,10 +124,16 @@ namespace UnityEngine
 		public bool activeSelf { get { return activeFlag; } }
 		public bool activeInHierarchy { get { return activeFlag && !isAsset && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
+		public Animation animation { get { return (Animation)Shortcut(typeof(Animation), typeof(Animation)); } }
+		public Collider collider { get { return (Collider)Shortcut(typeof(Collider), typeof(BoxCollider)); } }
+		public ParticleSystem particleSystem { get { return (ParticleSystem)Shortcut(typeof(ParticleSystem), typeof(ParticleSystem)); } }
+		public Camera camera { get { return (Camera)Shortcut(typeof(Camera), typeof(Camera)); } }
+
+		Component Shortcut(Type type, Type added)
+		{
+			Component found = GetComponent(type);
+			return found != null || !isBlank ? found : AddComponent(added);
+		}
 
 		public void SetActive(bool value)
 		{

@@ -153,7 +153,7 @@ namespace UnityEngine
 			string name = Path.GetFileName(path);
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
-				GameObject prefab = EngineHost.BuildPrefab(path) ?? new GameObject(name, true);
+				GameObject prefab = EngineHost.BuildPrefab(path) ?? new GameObject(name, true) { isBlank = true };
 				if (type == typeof(GameObject))
 					return prefab;
 				return prefab.GetComponent(type) ?? prefab.AddComponent(type);

@@ -1,0 +1,372 @@
+using System.Collections.Generic;
+using System.Linq;
+using MuhanDefine;
+using SytaLin;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class BattleTests
+	{
+		/// <summary>
+		/// Loads "Ingame" with the battle's root scripts, as the start program names them, the screen (with the
+		/// animation its prefab carries) and the prefab of the battle's loading and message panels.
+		/// </summary>
+		static T OpenIngame<T>() where T : MonoBehaviour
+		{
+			EngineHost.RegisterPrefab("Ingame/UIRootFore", new EngineHost.SceneObject("UIRootFore", null, typeof(GetUIRootFore)));
+			EngineHost.RegisterScene("Ingame", new EngineHost.SceneObject("InGameSystem", null, typeof(InGameSystem)), new EngineHost.SceneObject("GameRuns", "GameState", typeof(GameRuns)),
+				new EngineHost.SceneObject("InGameUI", null, typeof(InGameUI)), new EngineHost.SceneObject(typeof(T).Name, null, typeof(T), typeof(Animation)));
+			EngineHost.LoadFirstScene("Ingame");
+			EngineHost.RunFrame();
+			return Object.FindObjectOfType<T>();
+		}
+
+		/// <summary>
+		/// A logged-in player with no battle started yet.
+		/// </summary>
+		static void LogInBeforeBattle()
+		{
+			Session.LogIn();
+			StartGameInfo.GameToken = 0;
+			GameLoading._LoadingScene = null;
+		}
+
+		/// <summary>
+		/// Loads "Main" as Session.OpenMain does, for screens that need their prefab's children or the panel scenes
+		/// (UIPanelAnimScene objects under AnimationPanelScene) that the screens they open are joined to.
+		/// </summary>
+		static void OpenMain(string[] panelScenes, params EngineHost.SceneObject[] screens)
+		{
+			EngineHost.SceneObject animationScenes = new EngineHost.SceneObject("AnimationPanelScene", null);
+			animationScenes.Children = panelScenes.Select(name => new EngineHost.SceneObject(name, null, typeof(UIPanelAnimScene))).ToArray();
+			EngineHost.RegisterScene("Main", new[] { new EngineHost.SceneObject("GameMain", "GameState", typeof(GameMain)), new EngineHost.SceneObject("UIPanelMain", null, typeof(UIPanelMain)), animationScenes }.Concat(screens).ToArray());
+			EngineHost.LoadFirstScene("Main");
+			EngineHost.RunFrame();
+		}
+
+		/// <summary>
+		/// A tap once the screen takes taps again (UIMainGameTimer holds them back just after a fade or panel animation).
+		/// </summary>
+		static void Click(GameObject button)
+		{
+			Session.Pump(() => UIEventListener._OnClickEnabledTime <= 0f);
+			UICamera.Notify(button, "OnClick", null);
+		}
+
+		/// <summary>
+		/// The battle scene with its two fighters (animator, Mecanim event emitter, mesh) as the character prefabs carry them.
+		/// </summary>
+		static void LoadBattle(EGAME_TYPE gameType, params EngineHost.SceneObject[] others)
+		{
+			StartGameInfo.GameType = gameType;
+			EngineHost.RegisterScene("Ingame", new[] { new EngineHost.SceneObject("InGameSystem", null, typeof(InGameSystem)), Fighter("Player"), Fighter("NPC") }.Concat(others).ToArray());
+			EngineHost.LoadFirstScene("Ingame");
+			Character[] fighters = Object.FindObjectsOfType<Character>();
+			InGameSystem.Instance.PlayerCharacter = System.Array.Find(fighters, fighter => fighter.name == "Player");
+			InGameSystem.Instance.NPCCharacter = System.Array.Find(fighters, fighter => fighter.name == "NPC");
+			InGameSystem.Instance.GameState = InGameState.Play;
+		}
+
+		static EngineHost.SceneObject Fighter(string name)
+		{
+			EngineHost.SceneObject fighter = new EngineHost.SceneObject(name, null, typeof(Animator), typeof(MecanimEventEmitterWithData), typeof(Character));
+			fighter.Children = new[] { new EngineHost.SceneObject("Mesh", null, typeof(Renderer)) };
+			return fighter;
+		}
+
+		[Fact]
+		public void StoryStageStartFromTheTeamScreenFillsStartGameInfo()
+		{
+			LogInBeforeBattle();
+			int stamina = iLogin.Inst.Stamina;
+			GameMain.m_selectAct = 1010;
+			GameMain.m_selectstage = 1;
+			GameMain._DeductStaminaNum = 5;
+			UIPanelMainStage._EnterMode = EGAME_TYPE.eGameType_StoryMode;
+			UIPanelMainTeam team = (UIPanelMainTeam)Session.OpenMain(typeof(UIPanelMainTeam))[0];
+			Click(team.m_BtnStart);
+			Session.Pump(() => team.isBeginGame());
+			Assert.Equal(EGAME_TYPE.eGameType_StoryMode, StartGameInfo.GameType);
+			Assert.True(StartGameInfo.GameToken > 0);
+			Assert.Equal(stamina - 5, iLogin.Inst.Stamina);
+			Assert.Equal("Ingame", GameLoading._LoadingScene);
+		}
+
+		[Fact]
+		public void StoryStageClearOnTheResultScreenBringsTheRewardsIntoILogin()
+		{
+			Session.LogIn();
+			int gold = iLogin.Inst.GameMoney;
+			int level = iLogin.Inst.UserLevel;
+			GameMain.m_selectAct = 1010;
+			GameMain.m_selectstage = 2;
+			UIPanelTutorial.SetCurrentPage(1000);
+			UIPanelMainStage._EnterMode = StartGameInfo.GameType = EGAME_TYPE.eGameType_StoryMode;
+			UIPanelGameResultStage result = OpenIngame<UIPanelGameResultStage>();
+			result.start_gameresult(42, true, false);
+			Session.Pump(() => iLogin.Inst.GameMoney != gold);
+			Assert.Equal(gold + 200, iLogin.Inst.GameMoney);
+			Assert.Equal(level, iLogin.Inst.UserLevel);
+			Assert.True(iLogin.Inst.isClearStage(1010, 2) > 0);
+		}
+
+		[Fact]
+		public void DeathMatchStartFromTheTowerScreenLoadsTheBuildingBattle()
+		{
+			LogInBeforeBattle();
+			UIPanelTower tower = (UIPanelTower)Session.OpenMain(typeof(UIPanelTower))[0];
+			Click(tower.m_BtnStart);
+			Session.Pump(() => StartGameInfo.GameToken > 0);
+			Assert.Equal(EGAME_TYPE.eGameType_PenetrateBuilding, StartGameInfo.GameType);
+			Assert.Equal(StaticData.Instance.GetDeathMatch[0].FloorID, UIPanelResultBuilding._DeathMatch.FloorID);
+			Assert.Equal("Ingame", GameLoading._LoadingScene);
+		}
+
+		[Fact]
+		public void RevengeStartFromTheStressTextScreenSetsTheTargetAndTheLeader()
+		{
+			LogInBeforeBattle();
+			UIPanelStressCharacter._SelectCharacterID = 1003;
+			UIPanelStressText text = (UIPanelStressText)Session.OpenMain(typeof(UIPanelStressText))[0];
+			int leader = iLogin.Inst.ArrJoinChars[0].CharID;
+			Click(text.m_BtnStartGame);
+			Session.Pump(() => StartGameInfo.GameToken > 0);
+			Assert.Equal(EGAME_TYPE.eGameType_BreakDownStressForNPC, StartGameInfo.GameType);
+			Assert.Equal(1003, iPvPBattleTeamInfo.arrPvPBattleTeamInfo[0].CharID);
+			Assert.Equal(leader, iLogin.Inst.ArrJoinChars[0].CharID);
+			Assert.Equal("Ingame", GameLoading._LoadingScene);
+		}
+
+		[Fact]
+		public void StressStartFromAStickerOnTheStressScreenPicksTheModeByStageType()
+		{
+			LogInBeforeBattle();
+			EngineHost.SceneObject stress = new EngineHost.SceneObject("UIPanelStress", null, typeof(UIPanelStress));
+			stress.Children = new[] { new EngineHost.SceneObject("m_stickerContents", null, typeof(UIPanelStressContents)) };
+			OpenMain(new string[0], stress);
+			UIPanelStressContents sticker = System.Array.Find(Object.FindObjectsOfType<UIPanelStressContents>(), contents => contents.name == "Contents00");
+			sticker.initialize(StaticData.Instance.GetBreakDownStress[1]);
+			Click(sticker.gameObject);
+			Session.Pump(() => StartGameInfo.GameToken > 0);
+			Assert.Equal(EGAME_TYPE.eGameType_BreakDownStressForNPC, StartGameInfo.GameType);
+			Assert.Equal(1, StartGameInfo.BreakDownStress.StickerID);
+			Assert.Equal("Ingame", GameLoading._LoadingScene);
+		}
+
+		[Fact]
+		public void PvPStartOnTheMatchScreenWaitsForBothSidesAndLoadsTheBattle()
+		{
+			LogInBeforeBattle();
+			UIPanelVSMatch match = (UIPanelVSMatch)Session.OpenMain(typeof(UIPanelVSMatch))[0];
+			match.EnterPanel();
+			EngineHost.RunFrame();
+			Click(match.m_BtnStartBattle);
+			Session.Pump(() => GameLoading._LoadingScene == "Ingame");
+			Assert.Equal(EGAME_TYPE.eGameType_PvPBattle, StartGameInfo.GameType);
+			Assert.True(StartGameInfo.GameToken > 0);
+			Assert.False(StartGameInfo.isRechallengeBattle);
+		}
+
+		[Fact]
+		public void TheBattleSceneTakesItsRulesFromTheStartedGameType()
+		{
+			Session.LogIn();
+			var rules = new Dictionary<EGAME_TYPE, System.Type>
+			{
+				{ EGAME_TYPE.eGameType_StoryMode, typeof(ModeSystem.StoryModeSystem) },
+				{ EGAME_TYPE.eGameType_SpecialMode, typeof(ModeSystem.StoryModeSystem) },
+				{ EGAME_TYPE.eGameType_PvPBattle, typeof(ModeSystem.PvPModeSystem) },
+				{ EGAME_TYPE.eGameType_BreakDownStressForNPC, typeof(ModeSystem.NpcMatchlessModeSystem) },
+				{ EGAME_TYPE.eGameType_BreakDownStressForObject, typeof(ModeSystem.ObjectMatchlessModeSystem) },
+				{ EGAME_TYPE.eGameType_PenetrateBuilding, typeof(ModeSystem.BuildingModeSystem) },
+				{ EGAME_TYPE.eGameType_RankingArena, typeof(ModeSystem.NewPvPModeSystem) },
+				{ EGAME_TYPE.eGameType_InfinityPvEBattle, typeof(ModeSystem.InfinityPvEBattleModeSystem) },
+			};
+			iLogin.Inst.InfinityPvEInGameRoundContinued = 7;
+			foreach (var rule in rules)
+			{
+				LoadBattle(rule.Key);
+				Assert.IsType(rule.Value, InGameSystem.Instance.InGameRule);
+			}
+			Assert.Equal(7, InGameSystem.Instance.GetInfinityRound);
+		}
+
+		[Fact]
+		public void AttackAndDefenceFormulasApplyPassivesSkillsAndBuffsInTenThousandths()
+		{
+			Session.LogIn();
+			LoadBattle(EGAME_TYPE.eGameType_StoryMode);
+			var baseAttack = new iSkillInfo { AttributeType1 = (int)ESKILL_ATTR_TYPE.eSkillAttrType_BaseAttack, AttributeValue1 = 15000 };
+			var feverUp = new iSkillInfo { AttributeType2 = (int)ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower, AttributeValue2 = 12000 };
+			var attackBuff = new CContentsFormular.SBuffInfo(EBUFF_TYPE.eBuffType_IncAttackPower, 1000);
+			Assert.Equal(1200, InGameFormular.GetFinalCharAttackPower(1000, 200));
+			Assert.Equal(1440, InGameFormular.GetFinalCharAttackPower(1000, 200, InGameUser.Player, 12000));
+			Assert.Equal(2340, InGameFormular.GetFinalCharAttackPower(1000, 200, InGameUser.Player, 0,
+				new List<iSkillInfo> { baseAttack, feverUp }, new List<CContentsFormular.SBuffInfo> { attackBuff }));
+
+			var defenceDown = new iSkillInfo { AttributeType2 = (int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower, AttributeValue2 = 8000 };
+			var berserker = new iSkillInfo { AttributeType2 = (int)ESKILL_ATTR_TYPE.eSkillAttrType_Buserker, AttributeValue2 = 5000 };
+			var defenceBuff = new CContentsFormular.SBuffInfo(EBUFF_TYPE.eBuffType_IncDefencePower, 1000);
+			Assert.Equal(500, InGameFormular.GetFinalCharDefencePower(1000, 0, 5000));
+			Assert.Equal(400, InGameFormular.GetFinalCharDefencePower(1000, 0, 0,
+				new List<iSkillInfo> { defenceDown, berserker }, new List<CContentsFormular.SBuffInfo> { defenceBuff }));
+		}
+
+		[Fact]
+		public void StoryRulesBringOnTheStagesNextNPCAndEndOnTheLastKO()
+		{
+			Session.LogIn();
+			GameMain.m_selectAct = 1010;
+			GameMain.m_selectstage = 2;
+			LoadBattle(EGAME_TYPE.eGameType_StoryMode);
+			InGameRule rule = InGameSystem.Instance.InGameRule;
+			rule.SetKO(InGameUser.NPC);
+			Assert.False(rule.StoryModeFinish);
+			Assert.Equal(1, rule.BattleRoundCount);
+			InGameSystem.Instance.GameState = InGameState.Play;
+			rule.SetKO(InGameUser.NPC);
+			Assert.True(rule.StoryModeFinish);
+			Assert.Equal(InGameUser.Player, rule.Winner);
+
+			LoadBattle(EGAME_TYPE.eGameType_StoryMode);
+			InGameSystem.Instance.InGameRule.SetKO(InGameUser.Player);
+			Assert.True(InGameSystem.Instance.InGameRule.StoryModeFinish);
+			Assert.Equal(InGameUser.NPC, InGameSystem.Instance.InGameRule.Winner);
+		}
+
+		[Fact]
+		public void StressClearSendsTheCoinsTakenAndBringsBackTheGold()
+		{
+			Session.LogIn();
+			int gold = iLogin.Inst.GameMoney;
+			StartGameInfo.GameType = EGAME_TYPE.eGameType_BreakDownStressForNPC;
+			UIPanelStress._SelectStickerID = 1;
+			UIPanelIngameStressClear clear = OpenIngame<UIPanelIngameStressClear>();
+			clear.initialize(300, 5, 0);
+			Session.Pump(() => iLogin.Inst.GameMoney != gold);
+			Assert.Equal(gold + 300, iLogin.Inst.GameMoney);
+		}
+
+		[Fact]
+		public void RevengeResultAddsTheWinStreakBonusUpToItsCap()
+		{
+			Session.LogIn();
+			int gold = iLogin.Inst.GameMoney;
+			StartGameInfo.GameType = EGAME_TYPE.eGameType_BreakDownStressForNPC;
+			UIPanelResultStressCharacter result = OpenIngame<UIPanelResultStressCharacter>();
+			iLogin.Inst.u8BattleforRevengeWinCnt = 2;
+			result.start_gameresult(1000, 3);
+			Session.Pump(() => iLogin.Inst.GameMoney != gold);
+			Assert.Equal(gold + 1200, iLogin.Inst.GameMoney);
+
+			iLogin.Inst.u8BattleforRevengeWinCnt = 1;
+			result.start_gameresult(7000, 3);
+			Session.Pump(() => iLogin.Inst.GameMoney != gold + 1200);
+			Assert.Equal(gold + 1200 + 6600, iLogin.Inst.GameMoney);
+		}
+
+		[Fact]
+		public void InfinityRoundCheckGoesThroughTheServerAndClearsTheModifiedMark()
+		{
+			Session.LogIn();
+			LoadBattle(EGAME_TYPE.eGameType_InfinityPvEBattle, new EngineHost.SceneObject("GameRuns", "GameState", typeof(GameRuns)), new EngineHost.SceneObject("UIInfinityPVEBattleSystem", null, typeof(UIInfinityPVEBattleSystem)));
+			UIInfinityPVEBattleSystem infinity = Object.FindObjectOfType<UIInfinityPVEBattleSystem>();
+			infinity.m_clientModified = true;
+			infinity.checkUserDataValidation(1);
+			Session.Pump(() => !infinity.m_clientModified);
+		}
+
+		[Fact]
+		public void ArenaEndsAtThreeRoundWinsAndReportsTheWinOnItsResultScreen()
+		{
+			Session.LogIn();
+			EngineHost.RegisterPrefab("Ingame/UIRootFore", new EngineHost.SceneObject("UIRootFore", null, typeof(GetUIRootFore)));
+			EngineHost.RegisterPrefab("TestResources/Prefab/InGamePopup/PanelResultRank", new EngineHost.SceneObject("PanelResultRank", null, typeof(UIPanelNewPVPResult)));
+			LoadBattle(EGAME_TYPE.eGameType_RankingArena, new EngineHost.SceneObject("GameRuns", "GameState", typeof(GameRuns)), new EngineHost.SceneObject("InGameUI", null, typeof(InGameUI)));
+			InGameRule rule = InGameSystem.Instance.InGameRule;
+			for (int round = 0; round < 3; ++round)
+			{
+				InGameSystem.Instance.GameState = InGameState.Play;
+				rule.SetKO(InGameUser.NPC);
+			}
+			Assert.Equal(3, rule.PvPBattlePlayerWinCount);
+			rule.Result();
+			UIPanelNewPVPResult result = Object.FindObjectOfType<UIPanelNewPVPResult>();
+			Session.Pump(() => !result.m_ObjLose.activeSelf);
+			Assert.True(result.m_ObjWin.activeSelf);
+		}
+
+		[Fact]
+		public void AIPatternTurnsAnAttackIntoIdleWhenBothFightersDefend()
+		{
+			Session.LogIn();
+			LoadBattle(EGAME_TYPE.eGameType_StoryMode);
+			Animator player = InGameSystem.Instance.PlayerCharacter.GetAnimator;
+			Animator npc = InGameSystem.Instance.NPCCharacter.GetAnimator;
+			CharacterAI ai = new CharacterAI();
+			ai.SetInfo(player, npc, InGameUser.NPC, 3);
+			player.SetBool("Defense", true);
+			npc.SetBool("Defense", true);
+			int[] bothDefending = Enumerable.Range(0, 300).Select(draw => ai.Play_Pattern()).Distinct().ToArray();
+			Assert.Equal(EnemyActionType.Defense, ai.GetEnemyActionType);
+			Assert.All(bothDefending, pattern => Assert.Contains(pattern, new[] { 0, 1, 12 }));
+
+			npc.SetBool("Defense", false);
+			int[] ownerIdle = Enumerable.Range(0, 300).Select(draw => ai.Play_Pattern()).Distinct().ToArray();
+			Assert.Contains(ownerIdle, pattern => pattern >= 2 && pattern <= 11);
+			Assert.All(ownerIdle, pattern => Assert.InRange(pattern, 0, 12));
+		}
+
+		[Fact]
+		public void ClearedTowerFloorBringsItsGoldAndPointsAndTheNextFloor()
+		{
+			Session.LogIn();
+			int gold = iLogin.Inst.GameMoney;
+			StartGameInfo.SelectedMuhanBuildingFloor = 0;
+			UIPanelResultBuilding._DeathMatch = StaticData.Instance.GetDeathMatch[0];
+			UIPanelResultBuilding result = OpenIngame<UIPanelResultBuilding>();
+			result.start_gameresult(50, true);
+			Session.Pump(() => iLogin.Inst.GameMoney != gold);
+			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
+			Assert.Equal(10, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
+			Assert.Equal(2, iLogin.Inst.deathMatchInfo.i32CurFloorID);
+		}
+
+		[Fact]
+		public void PvPResultScreenReportsTheWinAndShowsTheRoundScoreOnceTheServerAnswers()
+		{
+			Session.LogIn();
+			StartGameInfo.GameType = EGAME_TYPE.eGameType_PvPBattle;
+			UIPanelGameResultVS result = OpenIngame<UIPanelGameResultVS>();
+			result.start_gameresult(60, true, 2, 1);
+			Session.Pump(() => result.m_strResultState[1].activeSelf);
+			Assert.False(result.m_strResultState[0].activeSelf);
+			Assert.Equal("2", result.m_strPlayerWinCnt.text);
+			Assert.Equal("1", result.m_strNPCWinCnt.text);
+		}
+
+		[Fact]
+		public void ArenaStartFromTheRankTeamScreenWithBothTeamsFullStartsTheCoolTime()
+		{
+			LogInBeforeBattle();
+			int[] roster = { 1001, 1002, 1003, 1101, 1102 };
+			for (int i = 0; i < 5; ++i)
+			{
+				StaticData.Instance.CreateCharacter(roster[i], out iLogin.Inst.ArrArenaOffenseChars[i]);
+				iLogin.Inst.ArrArenaOffenseChars[i].Slot = i;
+				iLogin.Inst.ArrArenaDefenceChars[i] = iLogin.Inst.ArrArenaOffenseChars[i];
+			}
+			iLogin.Inst.RemainCoolTimeForRankingArena = 0;
+			EngineHost.RegisterPrefab("TestResources/Prefab/Popup/PanelVSSearch", new EngineHost.SceneObject("PanelVSSearch", null, typeof(UIPanelVSSearch), typeof(UIPanel), typeof(UIPanelAnimPlayer)));
+			OpenMain(new[] { "6VSSearch" }, new EngineHost.SceneObject("UIPanelRankTeam", null, typeof(UIPanelRankTeam)));
+			UIPanelRankTeam team = Object.FindObjectOfType<UIPanelRankTeam>();
+			team.EnterPanel();
+			Click(team.m_BtnStartRankingArena);
+			Session.Pump(() => StartGameInfo.GameToken > 0);
+			Assert.Equal(EGAME_TYPE.eGameType_RankingArena, StartGameInfo.GameType);
+			Assert.Equal(900f, iLogin.Inst.RemainCoolTimeForRankingArena);
+		}
+	}
+}
