@@ -18,8 +18,9 @@ namespace Host
 		public const string FirstScene = "Logo";
 
 		/// <summary>
-		/// Each scene's objects as the scenes would hold them, "NAME:TAG:SCRIPTS[:OPTIONS]": ROOT/CHILD names a child that the
-		/// root's field of that name holds; the options are "hidden" (the object starts inactive) and "-FIELD" (a field the scene leaves empty).
+		/// Each scene's objects as the scenes would hold them, "PATH:TAG:SCRIPTS[:OPTIONS]". PARENT/NAME is a child object: a script
+		/// field above it named NAME (or NAME0, NAME1... for an array) holds it. The options are "hidden" (the object starts inactive),
+		/// "-FIELD" (a field the scene leaves empty) and "FIELD=VALUE" (a value the scene sets).
 		/// </summary>
 		public static readonly string[][] Scenes =
 		{
@@ -27,18 +28,27 @@ namespace Host
 			new[] { "Title", "GameTitle:GameState:GameTitle", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
-			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene",
+			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene", "AnimationPanelScene/20ShopEvent::UIPanelAnimScene",
 				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" },
-			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl" },
+			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem",
+				"CharacterManager/arrPlayerSlot0::CharacterSlot:m_IsPlayer=True,m_Index=0", "CharacterManager/arrPlayerSlot1::CharacterSlot:m_IsPlayer=True,m_Index=1",
+				"CharacterManager/arrPlayerSlot2::CharacterSlot:m_IsPlayer=True,m_Index=2", "CharacterManager/arrNPCSlot0::CharacterSlot:m_Index=0",
+				"InGameUI/m_PanelInGame::InGamePanel", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete0::Animation,UISprite", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete1::Animation,UISprite",
+				"InGameUI/m_PanelInGame/m_AniSkillReadyComplete2::Animation,UISprite", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete3::Animation,UISprite" },
 			new[] { "CutScene", "GameCutScene::GameCutScene" },
 		};
 
 		/// <summary>
-		/// The prefabs the scripts load and then look for a script on: resource path and its objects, described as the scenes' are.
+		/// The prefabs the scripts load and then look for a script on: resource path ("PREFIX*": every asset-bundle prefab of the
+		/// bundles so named) and its objects, described as the scenes' are.
 		/// </summary>
 		public static readonly string[][] Prefabs =
 		{
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial" },
+			new[] { "TestResources/Prefab/InGamePopup/Effect", "Effect::CharacterEffectManager" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStage", "PanelIngameStage::InGamePanelStage" },
+			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character", "Character/Model::Renderer" },
+			new[] { "TestResources/Prefab/Popup/PanelShopEvent", "PanelShopEvent::UIPanelShopEvent,UIPanel,UIPanelAnimPlayer,Animation", "PanelShopEvent/Scroll::UIDraggablePanel", "PanelShopEvent/Scroll/m_Grid::UIGrid" },
 			new[] { "Ingame/UIRootFore", "UIRootFore::GetUIRootFore", "UIRootFore/PanelLoading::UIPanel:hidden", "UIRootFore/PanelMessageBox::UIPanelMessageBox:hidden",
 				"UIRootFore/PanelLoginConfirm::UIPanelLoginConfirm:hidden", "UIRootFore/PanelAD::UIPanelAD:hidden", "UIRootFore/PanelMissionReward::UIPanelMissionReward:hidden",
 				"UIRootFore/PanelStageClearMsgBox::UIPanelStageClearMsgBox:hidden" },
@@ -67,6 +77,7 @@ namespace Host
 					maxSeconds = double.Parse(args[i + 1], System.Globalization.CultureInfo.InvariantCulture);
 			}
 			Start();
+			Console.WriteLine("Scene " + EngineHost.LoadedLevelName);
 			Thread reader = new Thread(() =>
 			{
 				string line;
@@ -144,6 +155,7 @@ namespace Host
 			EngineHost.SceneObject sceneObject = new EngineHost.SceneObject(name, parts[1].Length > 0 ? parts[1] : null, scripts);
 			sceneObject.Active = !options.Contains("hidden");
 			sceneObject.UnsetFields = options.Where(option => option.StartsWith("-")).Select(option => option.Substring(1)).ToArray();
+			sceneObject.Values = options.Where(option => option.Contains("=")).ToDictionary(option => option.Split('=')[0], option => option.Split('=')[1]);
 			return sceneObject;
 		}
 

@@ -191,6 +191,68 @@ namespace Servers
 					grow.listSubCharInfo = ((CGrowCharRequest)request).listSubCharSlotInfo;
 					grow.i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
 					break;
+				case "AttachEquipItem":
+					CAttachEquipItemNotify attach = (CAttachEquipItemNotify)notify;
+					CEquipItemInfo worn = s_current.Login.DicEquipItemInvInfo[attach.i16EquipSlot];
+					Dictionary<EEQUIP_TYPE, CEquipItemInfo> wearing = s_current.Login.listCharInvInfo.Find(character => character.i16Slot == attach.i16CharSlot).DicAttachEquipInfo;
+					attach.eEquipType = (EEQUIP_TYPE)(int)PlayerRecord.Row("Muhan_BT_EquipItems", "ID", worn.i32BaseEquipID).Element("EquipType");
+					attach.i32EquipID = worn.i32BaseEquipID;
+					attach.i64ItemDBID = worn.i64ItemDBID;
+					s_current.Login.DicEquipItemInvInfo.Remove(attach.i16EquipSlot);
+					if (wearing.ContainsKey(attach.eEquipType))
+					{
+						attach.cDetachEquipItemInfo = s_current.Unequip(wearing, attach.eEquipType);
+					}
+					wearing[attach.eEquipType] = worn;
+					break;
+				case "DetachEquipItem":
+					CDetachEquipItemNotify detach = (CDetachEquipItemNotify)notify;
+					CDetachEquipItemInfo taken = s_current.Unequip(s_current.Login.listCharInvInfo.Find(character => character.i16Slot == detach.i16CharSlot).DicAttachEquipInfo, detach.eEquipType);
+					detach.i16EquipSlot = taken.i16EquipSlot;
+					detach.i32EquipID = taken.i32EquipID;
+					detach.i64ItemDBID = taken.i64ItemDBID;
+					break;
+				case "PurchaseEquipItemFromEquipItemShop":
+					CPurchaseEquipItemFromEquipItemShopNotify box = (CPurchaseEquipItemFromEquipItemShopNotify)notify;
+					XElement boxTab = PlayerRecord.Row("Muhan_BT_EquipItemShop", "TabID", ((CPurchaseEquipItemFromEquipItemShopRequest)request).i32TabID);
+					box.eMoneyType = (EMONEY_TYPE)(int)boxTab.Element("MoneyType");
+					box.i32MoneyAmount = s_current.Spend(box.eMoneyType, (int)boxTab.Element("Cost"));
+					box.cEquipItemInfo = s_current.GiveEquipItem((int)PlayerRecord.Table("Muhan_BT_EquipItems").First().Element("ID"));
+					break;
+				case "ExpandEquipItemInventory":
+					CExpandEquipItemInventoryNotify expand = (CExpandEquipItemInventoryNotify)notify;
+					expand.i32RemainDiamond = s_current.Login.cPlayerInfo.i32Diamond += CGameConfig.ci16ExpandEquipInvCost;
+					expand.u8MaxEquipInvCnt = s_current.Login.cPlayerInfo.u8MaxEquipInvCnt += CGameConfig.cu8ExpandEquipInvCnt;
+					break;
+				case "LoadFixedGachaCouponInfoForUser":
+					((CLoadFixedGachaCouponInfoForUserNotify)notify).DicFixedGachaInfo = s_current.FixedGachaCard(((CLoadFixedGachaCouponInfoForUserRequest)request).i32FixedGachaCouponID);
+					break;
+				case "SelectFixedGachaCouponForUser":
+					CSelectFixedGachaCouponForUserNotify draw = (CSelectFixedGachaCouponForUserNotify)notify;
+					Dictionary<byte, int> card = s_current.FixedGachaCard(draw.i32FixedGachaCouponID);
+					XElement fixedGacha = PlayerRecord.Row("Muhan_BT_FixedGachaCoupon", "ID", draw.i32FixedGachaCouponID);
+					XElement coupon = PlayerRecord.Row("Muhan_BT_Coupon", "CouponID", (int)fixedGacha.Element("FixedCouponID" + (card.Count + 1)));
+					draw.eMoneyType = (EMONEY_TYPE)(int)fixedGacha.Element("MoneyType");
+					draw.i32MoneyAmount = s_current.Spend(draw.eMoneyType, (int)fixedGacha.Element("Cost" + (card.Count + 1)));
+					draw.i32ResultID = card[draw.u8GachaIdx] = (int)PlayerRecord.Row("Muhan_BT_CouponGachaInfo", "GachaID", (int)coupon.Element("GachaID")).Element("Data");
+					break;
+				case "ReinforceChar":
+					CReinforceCharNotify reinforce = (CReinforceCharNotify)notify;
+					CCharInfo reinforced = s_current.Login.listCharInvInfo.Find(character => character.i16Slot == ((CReinforceCharRequest)request).i16MainSlot);
+					s_current.Login.listCharInvInfo.RemoveAll(character => character.i16Slot == reinforce.i16SubSlot);
+					reinforce.i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, CGameConfig.GetReinforceCost(reinforced.u8CurGrade, (byte)(reinforced.u8ReinforceLvl + 1))).i32Value;
+					reinforce.bIsSuccess = true;
+					reinforce.i32MainSlot = reinforced.i16Slot;
+					reinforce.u8ReinforceLvl = ++reinforced.u8ReinforceLvl;
+					break;
+				case "SellCharToShop":
+					CSellCharToShopNotify soldChars = (CSellCharToShopNotify)notify;
+					foreach (CCharInfo character in s_current.Login.listCharInvInfo.FindAll(owned => soldChars.listCharSlot.Contains(owned.i16Slot)))
+					{
+						s_current.Login.listCharInvInfo.Remove(character);
+						soldChars.i32ReminGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, CGameConfig.GetSellCharPrice(character.u8CurGrade)).i32Value;
+					}
+					break;
 				case "UpdatePartyInfo":
 					foreach (CCharInfo character in s_current.Login.listCharInvInfo)
 					{

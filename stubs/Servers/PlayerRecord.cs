@@ -27,6 +27,10 @@ namespace Servers
 		/// </summary>
 		public List<CFriendInfo> listFriendInfo = new List<CFriendInfo>();
 		public List<CAcceptWaitingFriendInfo> listAcceptWaitingFriendInfo = new List<CAcceptWaitingFriendInfo>();
+		/// <summary>
+		/// The slots drawn so far on each fixed gacha coupon's board: slot number (from 1) to the result ID.
+		/// </summary>
+		public Dictionary<int, Dictionary<byte, int>> dicFixedGachaCards = new Dictionary<int, Dictionary<byte, int>>();
 
 		/// <summary>
 		/// A new guest: the first three characters of Muhan_BT_Char (the party), the first two equipment items
@@ -154,6 +158,52 @@ namespace Servers
 			hired.u8CharLvl = info.u8CharLvl;
 			hired.bIsNewChar = true;
 			return hired;
+		}
+
+		/// <summary>
+		/// A new item of the equipment ID goes into the first free inventory slot.
+		/// </summary>
+		public CRecvEquipItemInfo GiveEquipItem(int equipID)
+		{
+			CEquipItemInfo item = new CEquipItemInfo();
+			item.i64ItemDBID = Login.DicEquipItemInvInfo.Values.Concat(Login.listCharInvInfo.SelectMany(character => character.DicAttachEquipInfo.Values)).Max(owned => owned.i64ItemDBID) + 1;
+			item.i32BaseEquipID = equipID;
+			CRecvEquipItemInfo given = new CRecvEquipItemInfo();
+			given.i16Slot = FreeEquipSlot();
+			given.i32EquipID = equipID;
+			given.i64ItemDBID = item.i64ItemDBID;
+			Login.DicEquipItemInvInfo[given.i16Slot] = item;
+			return given;
+		}
+
+		short FreeEquipSlot()
+		{
+			return (short)Enumerable.Range(0, short.MaxValue).First(slot => !Login.DicEquipItemInvInfo.ContainsKey((short)slot));
+		}
+
+		/// <summary>
+		/// The item a character wears in that place goes back into the first free inventory slot.
+		/// </summary>
+		public CDetachEquipItemInfo Unequip(Dictionary<EEQUIP_TYPE, CEquipItemInfo> wearing, EEQUIP_TYPE equipType)
+		{
+			CDetachEquipItemInfo taken = new CDetachEquipItemInfo();
+			taken.eEquipType = equipType;
+			taken.i16EquipSlot = FreeEquipSlot();
+			taken.i32EquipID = wearing[equipType].i32BaseEquipID;
+			taken.i64ItemDBID = wearing[equipType].i64ItemDBID;
+			Login.DicEquipItemInvInfo[taken.i16EquipSlot] = wearing[equipType];
+			wearing.Remove(equipType);
+			return taken;
+		}
+
+		public Dictionary<byte, int> FixedGachaCard(int couponID)
+		{
+			Dictionary<byte, int> card;
+			if (!dicFixedGachaCards.TryGetValue(couponID, out card))
+			{
+				dicFixedGachaCards[couponID] = card = new Dictionary<byte, int>();
+			}
+			return card;
 		}
 
 		public void Mail(EPAYMENT_TYPE paymentType, int itemID, int count)

@@ -18,6 +18,7 @@ namespace UnityEngine
 			public SceneObject[] Children = new SceneObject[0];
 			public bool Active = true;
 			public string[] UnsetFields = new string[0];
+			public Dictionary<string, string> Values = new Dictionary<string, string>();
 
 			public SceneObject(string name, string tag, params Type[] scripts)
 			{
@@ -37,6 +38,7 @@ namespace UnityEngine
 
 		public const int BlankArrayLength = 5;
 		const int WireDepth = 3;
+		const int SerializationDepth = 7;
 		const BindingFlags InstanceMembers = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		static readonly List<string> sceneNames = new List<string>();
@@ -249,10 +251,15 @@ namespace UnityEngine
 			SendToAll("OnLevelWasLoaded", LoadedLevel);
 		}
 
+		/// <summary>
+		/// The prefab registered under the path, or under a "PREFIX*" key the path starts with (e.g. every prefab of the bundles so named).
+		/// </summary>
 		internal static GameObject BuildPrefab(string resourcePath)
 		{
 			SceneObject root;
-			return prefabs.TryGetValue(resourcePath, out root) ? Build(new[] { root }, true)[0] : null;
+			if (!prefabs.TryGetValue(resourcePath, out root))
+				root = prefabs.FirstOrDefault(prefab => prefab.Key.EndsWith("*") && resourcePath.StartsWith(prefab.Key.TrimEnd('*'))).Value;
+			return root != null ? Build(new[] { root }, true)[0] : null;
 		}
 
 		static List<GameObject> Build(SceneObject[] roots, bool asset)
@@ -275,7 +282,16 @@ namespace UnityEngine
 			gameObject.SetActiveQuietly(false);
 			gameObject.transform.SetParent(parent, false);
 			foreach (Type type in description.Scripts)
-				scripts.AddRange(new[] { gameObject.AddComponent(type) }.OfType<MonoBehaviour>());
+			{
+				Component component = gameObject.AddComponent(type);
+				foreach (KeyValuePair<string, string> value in description.Values)
+				{
+					FieldInfo field = type.GetField(value.Key);
+					if (field != null)
+						field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value.Value) : Convert.ChangeType(value.Value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+				}
+				scripts.AddRange(new[] { component }.OfType<MonoBehaviour>());
+			}
 			foreach (SceneObject child in description.Children)
 				BuildObject(child, gameObject.transform, asset, scripts);
 			gameObject.SetActiveQuietly(description.Active);
@@ -302,8 +318,9 @@ namespace UnityEngine
 						continue;
 					if (current != null && !(current is Array && ((Array)current).Length == 0))
 						continue;
+					int described = Enumerable.Range(0, BlankArrayLength).Count(i => Described(script, field.Name + i) != null);
 					MonoBehaviour[] existing = sceneScripts.Where(s => s.GetType() == elementType && elementType.Assembly == script.GetType().Assembly).ToArray();
-					if (fieldType.IsArray && existing.Length > 0)
+					if (fieldType.IsArray && described == 0 && existing.Length > 0)
 					{
 						Array found = Array.CreateInstance(elementType, existing.Length);
 						Array.Copy(existing, found, existing.Length);
@@ -311,8 +328,8 @@ namespace UnityEngine
 					}
 					else if (fieldType.IsArray)
 					{
-						Array blanks = Array.CreateInstance(elementType, BlankArrayLength);
-						for (int i = 0; i < BlankArrayLength; i++)
+						Array blanks = Array.CreateInstance(elementType, described > 0 ? described : BlankArrayLength);
+						for (int i = 0; i < blanks.Length; i++)
 							blanks.SetValue(Blank(script, field.Name + i, elementType, depth, sceneScripts), i);
 						field.SetValue(script, blanks);
 					}
@@ -333,7 +350,7 @@ namespace UnityEngine
 				return Array.CreateInstance(type.GetElementType(), 0);
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 				return Activator.CreateInstance(type);
-			if (type.IsValueType || !type.IsDefined(typeof(SerializableAttribute), false) || type.Assembly == typeof(object).Assembly || depth >= WireDepth + 5 || type.GetConstructor(Type.EmptyTypes) == null)
+			if (type.IsValueType || !type.IsDefined(typeof(SerializableAttribute), false) || type.Assembly == typeof(object).Assembly || depth >= SerializationDepth || type.GetConstructor(Type.EmptyTypes) == null)
 				return null;
 			object instance = Activator.CreateInstance(type);
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -342,11 +359,16 @@ namespace UnityEngine
 			return instance;
 		}
 
+		static Transform Described(MonoBehaviour script, string name)
+		{
+			return script.transform.SelfAndDescendants().Skip(1).FirstOrDefault(t => t.name == name && !t.gameObject.isBlank);
+		}
+
 		static object Blank(MonoBehaviour script, string name, Type type, int depth, List<MonoBehaviour> sceneScripts)
 		{
 			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
 				return Resources.Placeholder(name, type);
-			Transform described = script.transform.SelfAndDescendants().Skip(1).FirstOrDefault(t => t.name == name && !t.gameObject.isBlank);
+			Transform described = Described(script, name);
 			if (described != null)
 				return type == typeof(GameObject) ? (object)described.gameObject : described.GetComponent(type);
 			MonoBehaviour existing = type.Assembly == script.GetType().Assembly ? sceneScripts.FirstOrDefault(s => s.GetType() == type) : null;
@@ -683,7 +705,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			time = deltaTime = realtimeSinceStartup = 0f;
+			time = deltaTime = 0f;
 			timeScale = 1f;
 			frameCount = 0;
 		}

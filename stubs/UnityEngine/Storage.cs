@@ -168,9 +168,9 @@ namespace UnityEngine
 	{
 		public static AssetBundle CreateFromFile(string path) { return new AssetBundle { name = Path.GetFileName(path) }; }
 
-		public Object Load(string name) { return Resources.Placeholder(name, typeof(GameObject)); }
+		public Object Load(string name) { return Resources.Placeholder(this.name + "/" + name, typeof(GameObject)); }
 
-		public Object Load(string name, Type type) { return Resources.Placeholder(name, type); }
+		public Object Load(string name, Type type) { return Resources.Placeholder(this.name + "/" + name, type); }
 
 		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { asset = Load(name, type) }; }
 

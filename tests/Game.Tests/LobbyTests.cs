@@ -12,7 +12,7 @@ namespace Game.Tests
 		/// A logged-in guest in Main with the screen built from its prefab, after its first frame; the team list the
 		/// character screens share is a prefab too.
 		/// </summary>
-		static T Open<T>() where T : MonoBehaviour
+		internal static T Open<T>() where T : MonoBehaviour
 		{
 			Session.LogIn();
 			Session.Prefab("TestResources/Prefab/Popup/PanelTeamList", typeof(UIPanelTeamList), typeof(UIPanel));

@@ -75,7 +75,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The screens (UIPanelAnimScene objects under AnimationPanelScene) the Main scene holds for the tests' panels.
 		/// </summary>
-		static readonly string[] AnimationScenes = { "1Main", "21ShopNormalResult" };
+		static readonly string[] AnimationScenes = { "1Main", "11InventoryMain", "21ShopNormalResult" };
 
 		/// <summary>
 		/// Loads "Main" with AnimationPanelScene, GameMain (tagged GameState) and UIPanelMain, then creates each
@@ -126,6 +126,15 @@ namespace Game.Tests
 				foreach (Type component in components)
 					gameObject.AddComponent(component);
 			return objects;
+		}
+
+		/// <summary>
+		/// Cells as a screen's prefab holds them in an array field, each built from a prefab of its own with the script named.
+		/// </summary>
+		public static T[] Cells<T>(int count) where T : Component
+		{
+			Prefab("Session/" + typeof(T).Name, typeof(T));
+			return Enumerable.Range(0, count).Select(index => ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Session/" + typeof(T).Name))).GetComponent<T>()).ToArray();
 		}
 
 		/// <summary>

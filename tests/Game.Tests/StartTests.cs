@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using MuhanDefine;
+using SytaLin;
 using UnityEngine;
 using Xunit;
 
@@ -28,28 +29,69 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A first run with empty PlayerPrefs: Logo, Title (version check, the patch after OK on the Wi-Fi box, touch to
-		/// start, guest registration and login), then Loading and, since a new guest's tutorial page is below 14, the
-		/// tutorial battle in Ingame.
+		/// Opens the first scene through the start program, as a run of the program does.
 		/// </summary>
-		[Fact]
-		public void AFirstRunTakesANewGuestFromLogoThroughTitleToTheTutorialBattle()
+		static void Start()
 		{
 			EngineHost.Reset();
-			EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "StartTests-" + Path.GetRandomFileName());
 			Host.Program.Start();
 			Scenes.Clear();
 			Scenes.Add(EngineHost.LoadedLevelName);
+		}
+
+		/// <summary>
+		/// A first run with empty PlayerPrefs: the patch after OK on the Wi-Fi box, then touch to start.
+		/// </summary>
+		static void FirstRun()
+		{
+			EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "StartTests-" + Path.GetRandomFileName());
+			Start();
 			RunUntil(() => GameObject.Find("m_butOKCenter") != null);
 			Host.Program.Command("click m_butOKCenter");
 			RunUntil(() => GameObject.Find("m_BtnTouchToStart") != null);
 			Host.Program.Command("click m_BtnTouchToStart");
 			RunUntil(() => EngineHost.LoadedLevelName == "Ingame");
+		}
+
+		/// <summary>
+		/// Logo, Title (version check, patch, touch to start, guest registration and login), then Loading and, since a new
+		/// guest's tutorial page is below 14, the tutorial battle in Ingame.
+		/// </summary>
+		[Fact]
+		public void AFirstRunTakesANewGuestFromLogoThroughTitleToTheTutorialBattle()
+		{
+			FirstRun();
 			Assert.Equal(new[] { "Logo", "Title", "Loading", "Ingame" }, Scenes);
 			Assert.StartsWith("Guest", iLogin.Inst.uid);
 			Assert.True(iLogin.Inst.i64PID > 0);
 			Assert.Equal(3, iLogin.Inst.ArrChars.Count);
 			Assert.Equal(iLogin.Inst.uid, PlayerPrefs.GetString("NewGuestUID"));
+		}
+
+		/// <summary>
+		/// Once the server holds the tutorial stages cleared, the next run logs in as the same guest without a touch
+		/// and goes from Title to the Main lobby.
+		/// </summary>
+		[Fact]
+		public void ARunAfterTheTutorialStagesAreClearedLogsTheSameGuestIntoTheLobby()
+		{
+			FirstRun();
+			string guest = iLogin.Inst.uid;
+			CEndGameForStoryModeNotify cleared = null;
+			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => cleared = notify;
+			CEndGameForStoryModeRequest request = new CEndGameForStoryModeRequest();
+			request.i32ActID = 1010;
+			request.i32StageID = 3;
+			request.eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_Clear;
+			WebClient.Instance.Command.EndGameForStoryMode(request);
+			RunUntil(() => cleared != null);
+
+			Start();
+			RunUntil(() => EngineHost.LoadedLevelName == "Main");
+			Assert.Equal(new[] { "Logo", "Title", "Loading", "Main" }, Scenes);
+			Assert.Equal(guest, iLogin.Inst.uid);
+			Assert.Equal(1, iLogin.Inst.isClearStage(1010, 3));
+			Assert.NotNull(GameMain.GetGameMain());
 		}
 	}
 }
