@@ -1370,9 +1370,9 @@ public class InGameSystem : MonoBehaviour
                         else if (m_sSkillInfo.LastLvlUpAttribute == 2)
                         {
                             //Check debuff attribyte
-                            if(m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower ||
-                               m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed ||
-                               m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower)
+                            if(m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_Recovery ||
+                               m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint ||
+                               m_sSkillInfo.AttributeType2 == (int)ESKILL_ATTR_TYPE.eSkillAttrType_TargetNowHP)
                                {
                                     m_sSkillInfo.AttributeValue2 -=  m_sSkillInfo.LastLvlUpValue;
                                }

@@ -118,10 +118,12 @@ public class UIPanelDailyCheck : UIPopupPanel {
 			content.transform.localScale = Vector3.one;
 			content.transform.localPosition = Vector3.zero;
 			content.gameObject.SetActive(true);			
+			iDay++;		
 			
+			// iDay has already been incremented here, so the sound plays while the cell before the
+			// claimed day is being created.
 			if(iDay == m_dailyID)
 				m_maingame.playAudioClip("UI_Stamp.ogg");
-			iDay++;		
 			yield return null;
 		}
 		

@@ -337,7 +337,7 @@ public class UIPanelInventoryCombineGem : UIPopupPanel
 
 	public override void ReponseMessageBox(int clickType)
 	{
-		if (clickType == (int)UIPanelMessageBox.MsgType.MB_OK )
+		if (clickType == UIPanelMessageBox.YES )
 		{
 			// Attribute 100 is the combine confirmation set in onClickCombineGem.
 			if(UIPanelMessageBox.m_attribute == 100)

@@ -86,7 +86,7 @@ public class UIPanelInventoryGemInfo : UIPopupPanel
 
 	public override void ReponseMessageBox(int clickType)
 	{
-		if (clickType == (int)UIPanelMessageBox.MsgType.MB_OK)
+		if (clickType == UIPanelMessageBox.YES)
 		{
 			if(UIPanelMessageBox.m_attribute == 100)
 			{

@@ -193,12 +193,12 @@ public class UIPanelInventoryPopupDevide : UIPopupPanel {
 
 				} else {
 						m_maingame.OpenMessageBox(GetErrorMsg(errorcode), UIPanelMessageBox.MsgType.MB_OK, 0, null);
-						bIsClickClose = true;
+
 				}
 				
 				this.StopNetworkLoading();
-        // The close animation runs after both success and failure; the result popup opens when it
-        // ends only after a success.
+        // The close animation runs after both success and failure. bIsClickClose is false at this
+        // point, so the result popup opens when the animation ends.
         m_BtnClose.SendMessage("onAnimActivityTriggerEvent");
 
 		}

@@ -97,37 +97,28 @@ public class GAEvent
 public class TransactionHitBuilder
 {
 	public string TransactionID { get; private set; }
-	public string Affiliation { get; private set; }
 	public double Revenue { get; private set; }
-	public double Tax { get; private set; }
-	public double Shipping { get; private set; }
 	public string CurrencyCode { get; private set; }
 
 	public TransactionHitBuilder SetTransactionID(string transactionID) { TransactionID = transactionID; return this; }
-	public TransactionHitBuilder SetAffiliation(string affiliation) { Affiliation = affiliation; return this; }
+	public TransactionHitBuilder SetAffiliation(string affiliation) { return this; }
 	public TransactionHitBuilder SetRevenue(double revenue) { Revenue = revenue; return this; }
-	public TransactionHitBuilder SetTax(double tax) { Tax = tax; return this; }
-	public TransactionHitBuilder SetShipping(double shipping) { Shipping = shipping; return this; }
+	public TransactionHitBuilder SetTax(double tax) { return this; }
+	public TransactionHitBuilder SetShipping(double shipping) { return this; }
 	public TransactionHitBuilder SetCurrencyCode(string currencyCode) { CurrencyCode = currencyCode; return this; }
 }
 
 public class ItemHitBuilder
 {
-	public string TransactionID { get; private set; }
-	public string Name { get; private set; }
 	public string SKU { get; private set; }
-	public string Category { get; private set; }
-	public double Price { get; private set; }
-	public long Quantity { get; private set; }
-	public string CurrencyCode { get; private set; }
 
-	public ItemHitBuilder SetTransactionID(string transactionID) { TransactionID = transactionID; return this; }
-	public ItemHitBuilder SetName(string name) { Name = name; return this; }
+	public ItemHitBuilder SetTransactionID(string transactionID) { return this; }
+	public ItemHitBuilder SetName(string name) { return this; }
 	public ItemHitBuilder SetSKU(string sku) { SKU = sku; return this; }
-	public ItemHitBuilder SetCategory(string category) { Category = category; return this; }
-	public ItemHitBuilder SetPrice(double price) { Price = price; return this; }
-	public ItemHitBuilder SetQuantity(long quantity) { Quantity = quantity; return this; }
-	public ItemHitBuilder SetCurrencyCode(string currencyCode) { CurrencyCode = currencyCode; return this; }
+	public ItemHitBuilder SetCategory(string category) { return this; }
+	public ItemHitBuilder SetPrice(double price) { return this; }
+	public ItemHitBuilder SetQuantity(long quantity) { return this; }
+	public ItemHitBuilder SetCurrencyCode(string currencyCode) { return this; }
 }
 
 public static class NativeBinding

@@ -437,7 +437,7 @@ public class InGameDefine
 
             if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_Invalid) return false;
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode) return false;
         }
 
         return true;
@@ -471,7 +471,7 @@ public class InGameDefine
 
             if (StartGameInfo.GameType == EGAME_TYPE.eGameType_BreakDownStressForNPC) return false;
 
-            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_Invalid)
+            if (StartGameInfo.GameType == EGAME_TYPE.eGameType_StoryMode)
             {
                 return false;
             }
@@ -621,7 +621,7 @@ public class InGameDefine
     /// </summary>
     static public bool IsAct1Difficult0Stage3Below() // 1막 노말 3스테이지 이하 처리용
     {
-        if (StartGameInfo.GameType != EGAME_TYPE.eGameType_Invalid) return false;
+        if (StartGameInfo.GameType != EGAME_TYPE.eGameType_StoryMode) return false;
 
         int iGameAct = Define.Instance.GetGameAct(GameMain.m_selectAct);
 

@@ -86,10 +86,6 @@ public class UICamera : MonoBehaviour
 
 public class UICheckbox : MonoBehaviour
 {
-	public delegate void OnStateChange(bool state);
-
-	public static UICheckbox current;
-
 	public UISprite checkSprite;
 	public bool startsChecked = true;
 	/// <summary>
@@ -97,7 +93,6 @@ public class UICheckbox : MonoBehaviour
 	/// </summary>
 	public Transform radioButtonRoot;
 	public bool optionCanBeNone;
-	public OnStateChange onStateChange;
 	bool mChecked = true;
 	bool mStarted;
 
@@ -156,12 +151,6 @@ public class UICheckbox : MonoBehaviour
 				}
 			}
 			mChecked = state;
-			current = this;
-			if (onStateChange != null)
-			{
-				onStateChange(mChecked);
-			}
-			current = null;
 		}
 		if (checkSprite != null)
 		{
