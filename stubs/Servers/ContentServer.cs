@@ -8,6 +8,13 @@ namespace Servers
 	public static class ContentServer
 	{
 		/// <summary>
+		/// The error a test's own call sets the version check to answer with (3: client too old, 4: server closed, whose
+		/// text is ClosedServerText); 0 answers OK.
+		/// </summary>
+		public static int ErrorCode;
+		public static string ClosedServerText;
+
+		/// <summary>
 		/// Reads the MSG field (VersionEncryptor over MiniJSON) and answers, under the same cipher, with the keys
 		/// GameTitle.VersionCheckCallback and CSApi read. A client whose resource version differs from the patch
 		/// host's is given the patch file list.
@@ -16,8 +23,9 @@ namespace Servers
 		{
 			Dictionary<string, object> check = (Dictionary<string, object>)Json.Deserialize(VersionEncryptor.Decrypt(request.Form()[BraveRixPacketKey.MSG]));
 			Dictionary<string, object> reply = new Dictionary<string, object>();
-			reply[BraveRixPacketKey.Result] = true;
-			reply[BraveRixPacketKey.ErrorCode] = 0;
+			reply[BraveRixPacketKey.Result] = ErrorCode == 0;
+			reply[BraveRixPacketKey.ErrorCode] = ErrorCode;
+			reply["closedservertext"] = ClosedServerText;
 			reply[BraveRixPacketKey.LoginServerURL] = SytaLin.MuhanServerURL.Muhan_Dev;
 			reply[BraveRixPacketKey.ResourceVersion] = PatchHost.Version;
 			reply[BraveRixPacketKey.ResourceTimeOutCheck] = false;
