@@ -11,7 +11,7 @@ namespace Host
 	/// <summary>
 	/// Does Unity's part for the game: starts the server stand-ins, points the game's server host names at them,
 	/// names each scene's root scripts, opens the first scene and runs the frame loop.
-	/// Typed lines stand in for touches: "click NAME" clicks the named object, "quit" ends.
+	/// Typed lines stand in for touches: "click NAME" clicks the named object, "hold X Y" and "release" hold a finger on the screen, "quit" ends.
 	/// </summary>
 	public static class Program
 	{
@@ -28,12 +28,13 @@ namespace Host
 			new[] { "Title", "GameTitle:GameState:GameTitle", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
-			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene", "AnimationPanelScene/20ShopEvent::UIPanelAnimScene",
+			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene", "AnimationPanelScene/2MainAct::UIPanelAnimScene",
+				"AnimationPanelScene/3MainStage::UIPanelAnimScene", "AnimationPanelScene/4MainTeam::UIPanelAnimScene", "AnimationPanelScene/20ShopEvent::UIPanelAnimScene",
 				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" },
-			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem",
+			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",
 				"CharacterManager/arrPlayerSlot0::CharacterSlot:m_IsPlayer=True,m_Index=0", "CharacterManager/arrPlayerSlot1::CharacterSlot:m_IsPlayer=True,m_Index=1",
 				"CharacterManager/arrPlayerSlot2::CharacterSlot:m_IsPlayer=True,m_Index=2", "CharacterManager/arrNPCSlot0::CharacterSlot:m_Index=0",
-				"InGameUI/m_PanelInGame::InGamePanel", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete0::Animation,UISprite", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete1::Animation,UISprite",
+				"InGameUI/m_PanelInGame::InGamePanel,Animation", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete0::Animation,UISprite", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete1::Animation,UISprite",
 				"InGameUI/m_PanelInGame/m_AniSkillReadyComplete2::Animation,UISprite", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete3::Animation,UISprite" },
 			new[] { "CutScene", "GameCutScene::GameCutScene" },
 		};
@@ -46,8 +47,14 @@ namespace Host
 		{
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial" },
 			new[] { "TestResources/Prefab/InGamePopup/Effect", "Effect::CharacterEffectManager" },
-			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStage", "PanelIngameStage::InGamePanelStage" },
-			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character", "Character/Model::Renderer" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStage", "PanelIngameStage::InGamePanelStage,Animation,InGameAnimationEvent" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultFailed", "PanelResultFailed::Animation,UIPanelGameResultFailed" },
+			new[] { "stagesData*", "StageBackground::Animation" },
+			new[] { "stageIntroData*", "StageIntro::Animation,InGameAnimationEvent:playAutomatically=False" },
+			new[] { "Ingame/MsgFinish", "MsgFinish::InGameAnimationControl", "MsgFinish/m_Animation::Animation,InGameAnimationEvent", "MsgFinish/Finish::", "MsgFinish/Finish/SpriteWin::", "MsgFinish/Finish/SpriteLose::" },
+			new[] { "Ingame/MsgRound", "MsgRound::Animation,InGameAnimationEvent" },
+			new[] { "Ingame/Msg*", "Msg::InGameAnimationControl", "Msg/m_Animation::Animation,InGameAnimationEvent" },
+			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character:defaultState=Appearance", "Character/Model::Renderer" },
 			new[] { "TestResources/Prefab/Popup/PanelShopEvent", "PanelShopEvent::UIPanelShopEvent,UIPanel,UIPanelAnimPlayer,Animation", "PanelShopEvent/Scroll::UIDraggablePanel", "PanelShopEvent/Scroll/m_Grid::UIGrid" },
 			new[] { "Ingame/UIRootFore", "UIRootFore::GetUIRootFore", "UIRootFore/PanelLoading::UIPanel:hidden", "UIRootFore/PanelMessageBox::UIPanelMessageBox:hidden",
 				"UIRootFore/PanelLoginConfirm::UIPanelLoginConfirm:hidden", "UIRootFore/PanelAD::UIPanelAD:hidden", "UIRootFore/PanelMissionReward::UIPanelMissionReward:hidden",
@@ -55,12 +62,27 @@ namespace Host
 		};
 
 		/// <summary>
-		/// The events the scenes' animation clips send when they end: clip, function and its argument.
+		/// The events the scenes' animation clips and animator states send when they end: clip or state, function and its argument.
 		/// </summary>
 		public static readonly object[][] AnimationEvents =
 		{
 			new object[] { "Title_Intro", "onEventAnimation", 10 },
 			new object[] { "Title_Outro", "onEventAnimation", 20 },
+			new object[] { "PanelIngameStage", "MSG_STAGE_INTRO", "" },
+			new object[] { "StageIntro", "MSG_INTRO", null },
+			new object[] { "Appearance", "AppearancePlayer", 0f },
+			new object[] { "Appearance", "AppearanceNPC", 0f },
+			new object[] { "IngameMsgText", "MSG_SPEECH", null },
+			new object[] { "IngameMsgReadyGo", "MSG_READY", null },
+			new object[] { "IngameMsgReadyGo", "MSG_GO", null },
+			new object[] { "Attack", "Attack", 1 },
+			new object[] { "Attack", "Hit", 0 },
+			new object[] { "IngameMsgKO", "KOEnd", null },
+			new object[] { "KO", "KO", null },
+			new object[] { "KO", "KOEnd", null },
+			new object[] { "Victory", "Victory", null },
+			new object[] { "Victory", "VictoryEnd", null },
+			new object[] { "IngameFinish", "MSG_FINISH", null },
 		};
 
 		static readonly ConcurrentQueue<string> s_lines = new ConcurrentQueue<string>();
@@ -160,13 +182,24 @@ namespace Host
 		}
 
 		/// <summary>
-		/// One typed line: "click NAME" clicks the named active object as a touch would; "quit" ends the run.
+		/// One typed line: "click NAME" clicks the named active object as a touch would; "hold X Y" holds a finger on the screen
+		/// point until "release"; "quit" ends the run.
 		/// </summary>
 		public static void Command(string line)
 		{
 			if (line == "quit")
 			{
 				Application.Quit();
+			}
+			else if (line.StartsWith("hold "))
+			{
+				string[] point = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				EngineHost.Touches.Clear();
+				EngineHost.Touches.Add(new Touch { position = new Vector2(float.Parse(point[1]), float.Parse(point[2])), phase = TouchPhase.Stationary });
+			}
+			else if (line == "release")
+			{
+				EngineHost.Touches.Clear();
 			}
 			else if (line.StartsWith("click "))
 			{

@@ -127,6 +127,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			foreach (GameObject gameObject in objects.Where(g => g.transform.parent == null).ToList())
+				DestroyNow(gameObject);
 			foreach (GameObject gameObject in objects)
 			{
 				gameObject.destroyed = true;
@@ -172,6 +174,8 @@ namespace UnityEngine
 			CallOnLive("Update");
 			foreach (Animation animation in LiveObjects().ToList().SelectMany(g => g.components.OfType<Animation>()).Where(a => a.isActiveAndEnabled).ToList())
 				animation.SendEvents();
+			foreach (Animator animator in LiveObjects().ToList().SelectMany(g => g.components.OfType<Animator>()).Where(a => a.isActiveAndEnabled).ToList())
+				animator.SendEvents();
 			RunInvocations();
 			StepCoroutines(false);
 			CallOnLive("LateUpdate");
@@ -284,11 +288,18 @@ namespace UnityEngine
 			foreach (Type type in description.Scripts)
 			{
 				Component component = gameObject.AddComponent(type);
+				if (component is Animation)
+					((Animation)component).clip = new AnimationClip { name = description.Name };
 				foreach (KeyValuePair<string, string> value in description.Values)
 				{
 					FieldInfo field = type.GetField(value.Key);
+					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
+					Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
+					object converted = valueType == null ? null : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 					if (field != null)
-						field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value.Value) : Convert.ChangeType(value.Value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						field.SetValue(component, converted);
+					else if (property != null)
+						property.SetValue(component, converted);
 				}
 				scripts.AddRange(new[] { component }.OfType<MonoBehaviour>());
 			}
@@ -392,6 +403,8 @@ namespace UnityEngine
 
 		internal static void Activate(GameObject gameObject)
 		{
+			foreach (Animation animation in gameObject.components.OfType<Animation>().Where(a => a.enabled && a.playAutomatically && gameObject.activeInHierarchy))
+				animation.Play();
 			foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList())
 			{
 				if (!gameObject.activeInHierarchy || behaviour.destroyed)

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: legacy animation, the animator and audio, with blank clips that play for their length.
+// Stands in for the Unity engine: legacy animation, the animator and audio, with blank clips and animator states that play for their length and then send their registered events.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -151,6 +151,7 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		readonly Dictionary<int, float> layerWeights = new Dictionary<int, float>();
+		readonly Dictionary<string, float> enteredStates = new Dictionary<string, float>();
 		string playedState;
 		float enteredAt;
 
@@ -164,8 +165,23 @@ namespace UnityEngine
 			object old;
 			name = name ?? string.Empty;
 			if (!parameters.TryGetValue(name, out old) || !old.Equals(value))
+			{
 				enteredAt = Time.time;
+				if (true.Equals(value))
+					enteredStates[name] = Time.time;
+			}
 			parameters[name] = value;
+		}
+
+		internal void SendEvents()
+		{
+			foreach (KeyValuePair<string, float> state in enteredStates.Where(s => (Time.time - s.Value) * speed >= 1f).ToList())
+			{
+				enteredStates.Remove(state.Key);
+				if (state.Key == playedState || GetBool(state.Key))
+					foreach (KeyValuePair<string, object> animationEvent in EngineHost.AnimationEvents(state.Key))
+						gameObject.SendMessage(animationEvent.Key, animationEvent.Value, SendMessageOptions.DontRequireReceiver);
+			}
 		}
 
 		T Get<T>(string name) { object value; return parameters.TryGetValue(name, out value) && value is T ? (T)value : default(T); }
@@ -184,10 +200,20 @@ namespace UnityEngine
 		{
 			playedState = stateName;
 			enteredAt = Time.time - normalizedTime;
+			enteredStates[stateName] = enteredAt;
 		}
 
+		/// <summary>
+		/// The controller's default state, which the animator enters when it goes live (set by a scene description).
+		/// </summary>
+		public string defaultState;
+
 		public void StartPlayback() { }
-		public void StopPlayback() { }
+		public void StopPlayback()
+		{
+			if (defaultState != null)
+				Play(defaultState);
+		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{

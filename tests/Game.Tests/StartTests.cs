@@ -69,6 +69,21 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// Without a touch the tutorial battle plays through its stage guide, intro, appearances and Ready-Go; the NPC
+		/// then knocks out the idle player, the finish plays and the failed result opens; its main button goes to Main.
+		/// </summary>
+		[Fact]
+		public void TheTutorialBattlePlaysWithoutATouchToTheFailedResultAndBackToTheLobby()
+		{
+			FirstRun();
+			RunUntil(() => GameObject.Find("m_butGoMain") != null);
+			Assert.Equal(0, InGameSystem.Instance.PlayerCharacter.CurrentHP);
+			Host.Program.Command("click m_butGoMain");
+			RunUntil(() => EngineHost.LoadedLevelName == "Main");
+			Assert.Equal(new[] { "Logo", "Title", "Loading", "Ingame", "Loading", "Main" }, Scenes);
+		}
+
+		/// <summary>
 		/// Once the server holds the tutorial stages cleared, the next run logs in as the same guest without a touch
 		/// and goes from Title to the Main lobby.
 		/// </summary>
