@@ -45,7 +45,7 @@ namespace Host
 		/// </summary>
 		public static readonly string[][] Prefabs =
 		{
-			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial" },
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial,BoxCollider" },
 			new[] { "TestResources/Prefab/InGamePopup/Effect", "Effect::CharacterEffectManager" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStage", "PanelIngameStage::InGamePanelStage,Animation,InGameAnimationEvent" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultFailed", "PanelResultFailed::Animation,UIPanelGameResultFailed" },
@@ -55,6 +55,10 @@ namespace Host
 			new[] { "Ingame/MsgRound", "MsgRound::Animation,InGameAnimationEvent" },
 			new[] { "Ingame/Msg*", "Msg::InGameAnimationControl", "Msg/m_Animation::Animation,InGameAnimationEvent" },
 			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character:defaultState=Appearance", "Character/Model::Renderer" },
+			new[] { "TestResources/Prefab/Popup/PanelMainTeam", "PanelMainTeam::UIPanelMainTeam,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "PanelMainTeam/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel",
+				"PanelMainTeam/m_scrollView/m_scrollGrid::UIGrid", "PanelMainTeam/m_stageContents::UIPanelMainStageContents:-m_actDifficultColor" }.Concat(Enumerable.Range(0, 8).SelectMany(i => new[] { "PanelMainTeam/m_stageContents/m_objectNPC" + i + "::",
+				"PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPC" + i + "::UITexture", "PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPCStance" + i + "::UISprite",
+				"PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPCStanceFrame" + i + "::UISprite" })).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelShopEvent", "PanelShopEvent::UIPanelShopEvent,UIPanel,UIPanelAnimPlayer,Animation", "PanelShopEvent/Scroll::UIDraggablePanel", "PanelShopEvent/Scroll/m_Grid::UIGrid" },
 			new[] { "Ingame/UIRootFore", "UIRootFore::GetUIRootFore", "UIRootFore/PanelLoading::UIPanel:hidden", "UIRootFore/PanelMessageBox::UIPanelMessageBox:hidden",
 				"UIRootFore/PanelLoginConfirm::UIPanelLoginConfirm:hidden", "UIRootFore/PanelAD::UIPanelAD:hidden", "UIRootFore/PanelMissionReward::UIPanelMissionReward:hidden",

@@ -329,7 +329,9 @@ namespace UnityEngine
 						continue;
 					if (current != null && !(current is Array && ((Array)current).Length == 0))
 						continue;
-					int described = Enumerable.Range(0, BlankArrayLength).Count(i => Described(script, field.Name + i) != null);
+					int described = 0;
+					while (Described(script, field.Name + described) != null)
+						described++;
 					MonoBehaviour[] existing = sceneScripts.Where(s => s.GetType() == elementType && elementType.Assembly == script.GetType().Assembly).ToArray();
 					if (fieldType.IsArray && described == 0 && existing.Length > 0)
 					{
