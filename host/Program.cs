@@ -11,16 +11,60 @@ namespace Host
 	/// <summary>
 	/// Does Unity's part for the game: starts the server stand-ins, points the game's server host names at them,
 	/// names each scene's root scripts, opens the first scene and runs the frame loop.
-	/// Typed lines stand in for touches: "click NAME" clicks the named object, "hold X Y" and "release" hold a finger on the screen, "quit" ends.
+	/// Typed lines stand in for touches: "click NAME" clicks the named object, "hold X Y" and "release" hold a finger on the screen,
+	/// "type TEXT" finishes the on-screen keyboard, "pause" and "resume" send the app to the background and back, "screen" prints
+	/// what the screen shows, "quit" ends. Each area's scene objects, prefabs and clip events are in a file of their own beside this one.
 	/// </summary>
-	public static class Program
+	public static partial class Program
 	{
 		public const string FirstScene = "Logo";
 
 		/// <summary>
+		/// The screens the Main scene holds under AnimationPanelScene besides 1Main: each name UIPanelMain's CreatePanel* and the
+		/// screens open. The number a name starts with is its layer; layer 100 names are popups.
+		/// </summary>
+		static readonly string[] AnimationScenes =
+		{
+			"2MainAct", "3MainStage", "4MainTeam", "6VSSearch", "2VS", "3VSRecord", "4VSTeam", "5VSMatch", "3Rank", "5RankTeam", "3RankRecord", "3RankMuhan", "2MainTower",
+			"6Stress", "6StressCharacter", "10Option", "6UserProfile", "6Mission", "99Quest", "6UserGacha9", "6GachaSelect", "11Team", "11InventoryMain", "11CharacterEnchant",
+			"11CharacterOverEnchant", "11CharacterLevelUp", "11CharacterMix", "11CharacterSkill", "12Awake", "12LegendEquip", "12CharacterEnchantResult",
+			"12CharacterLeveulUpResult", "12CharacterMixResult", "12CharacterMixResultFailed", "13CharacterSuperMixProcess", "13GachaProcess", "13GachaEquipmentProcess",
+			"15CharacterInfo", "16Dic", "16CharacterStanceResult", "17DicReward", "17MainFriend", "18Friend", "19FriendCharacterInfo", "20Mail", "20Shop", "20ShopEvent",
+			"20PointShop", "21ShopCharacterResult", "21ShopGemResult", "21ShopEquipmentResult", "21ShopNormalResult", "21ShopPresenttResult", "22ShopCharacterProcess",
+			"22TutorialCharacterProcess", "22ShopEquipmentProcess", "22AwakeProcess", "22InventoryCombineProcess", "50Chat", "51ChatCharacterInfo", "51ChatFriendInfo",
+			"100DailyCheck", "100ShopConfirm", "100ShopEventConfirm", "100PointShopConfirm", "100ShopConfirmFriend", "100UserGradeInfo", "100Top50", "100CharacterEquipMsgBox",
+			"100UpgradeInfo", "100ClearGradeInfo", "100Latto", "100Heart", "100Quit", "100RankRewardList", "100MsgBoxMuhan", "100EnchantConfirm", "100InventoryPopupItemSell",
+			"100InventoryPopupDevide", "100InventoryPopupMaterialSell", "100InventoryPopupResult", "100InventoryPopupCharSell", "100LegendEquipConfirm", "100LegendCharacter",
+			"100LegendCharacterConfirm", "100MissionReward", "100DropItemInfo", "100DropSPItemInfo", "100LoginConfirm", "100UnityAds", "100InventorySkillbookSell",
+			"100CharSkillUpgradeConfirm", "100SkillBookList", "100FacebookInvite", "100HelpSkill", "100HelpPromotion", "100HelpAwaken", "100BuyCash", "100BuyGold",
+			"100NicknameEdit", "100StressText", "100ServerSelect", "100VIPToday", "100VIPRewardInfo",
+		};
+
+		/// <summary>
+		/// The screens UIPanelMain shows its team list with: their intro players are the screen's and the list's.
+		/// </summary>
+		static readonly string[] TeamListScenes = { "11CharacterOverEnchant", "11CharacterEnchant", "11CharacterLevelUp", "11CharacterMix", "11CharacterSkill", "11Team", "4VSTeam" };
+
+		/// <summary>
+		/// UIPanelMain's menu buttons and the screen each opens (their click handlers send onAnimActivityTriggerEvent to the button).
+		/// </summary>
+		static readonly string[][] MainButtons =
+		{
+			new[] { "m_BtnStartStory", "2MainAct" }, new[] { "m_BtnTeam", "11Team" }, new[] { "m_BtnEquip", "11InventoryMain" }, new[] { "m_BtnFriend", "18Friend" },
+			new[] { "m_BtnShop", "20Shop" }, new[] { "m_BtnMission", "6Mission" }, new[] { "m_BtnQuest", "99Quest" }, new[] { "m_BtnOption", "10Option" },
+			new[] { "m_BtnUserGacha9", "6UserGacha9" }, new[] { "m_Btn3vs3", "2VS" }, new[] { "m_BtnArena", "3Rank" }, new[] { "m_BtnDeathMatch", "2MainTower" },
+		};
+
+		static int Layer(string sceneName)
+		{
+			return int.Parse(new string(sceneName.TakeWhile(char.IsDigit).ToArray()));
+		}
+
+		/// <summary>
 		/// Each scene's objects as the scenes would hold them, "PATH:TAG:SCRIPTS[:OPTIONS]". PARENT/NAME is a child object: a script
-		/// field above it named NAME (or NAME0, NAME1... for an array) holds it. The options are "hidden" (the object starts inactive),
-		/// "-FIELD" (a field the scene leaves empty) and "FIELD=VALUE" (a value the scene sets).
+		/// field above it named NAME (or NAME0, NAME1... for an array) holds it. The options are "hidden" (the object starts inactive), "first"
+		/// (its scripts wake before its parent's),
+		/// "-FIELD" (a field the scene leaves empty) and "FIELD=VALUE" (a value the scene sets; for an array, its length).
 		/// </summary>
 		public static readonly string[][] Scenes =
 		{
@@ -28,9 +72,10 @@ namespace Host
 			new[] { "Title", "GameTitle:GameState:GameTitle", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
-			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene", "AnimationPanelScene/2MainAct::UIPanelAnimScene",
-				"AnimationPanelScene/3MainStage::UIPanelAnimScene", "AnimationPanelScene/4MainTeam::UIPanelAnimScene", "AnimationPanelScene/20ShopEvent::UIPanelAnimScene",
-				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" },
+			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial", "GameMain/m_panel_msgbox::UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
+				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + (Layer(name) >= 100) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
+				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
+				"UIPanelMain/" + button[0] + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=" + button[1])).ToArray(),
 			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",
 				"CharacterManager/arrPlayerSlot0::CharacterSlot:m_IsPlayer=True,m_Index=0", "CharacterManager/arrPlayerSlot1::CharacterSlot:m_IsPlayer=True,m_Index=1",
 				"CharacterManager/arrPlayerSlot2::CharacterSlot:m_IsPlayer=True,m_Index=2", "CharacterManager/arrNPCSlot0::CharacterSlot:m_Index=0",
@@ -138,14 +183,23 @@ namespace Host
 			string proxy = Servers.StandIns.Start();
 			Environment.SetEnvironmentVariable("HTTP_PROXY", proxy);
 			Environment.SetEnvironmentVariable("http_proxy", proxy);
-			Assembly game = Assembly.Load("Game");
-			foreach (string[] scene in Scenes)
-				EngineHost.RegisterScene(scene[0], Roots(game, scene.Skip(1)));
-			foreach (string[] prefab in Prefabs)
-				EngineHost.RegisterPrefab(prefab[0], Roots(game, prefab.Skip(1))[0]);
-			foreach (object[] animationEvent in AnimationEvents)
-				EngineHost.RegisterAnimationEvent((string)animationEvent[0], (string)animationEvent[1], animationEvent[2]);
+			Register();
 			EngineHost.LoadFirstScene(FirstScene);
+		}
+
+		/// <summary>
+		/// Registers every area's scenes (an area's objects of a scene follow the objects above), prefabs and clip events.
+		/// </summary>
+		public static void Register()
+		{
+			Assembly game = Assembly.Load("Game");
+			IEnumerable<string[]> scenes = new[] { Scenes, LobbyScenes, StageScenes, CharacterScenes, InventoryScenes, ShopScenes, SocialScenes, VersusScenes }.SelectMany(area => area);
+			foreach (IGrouping<string, string[]> scene in scenes.GroupBy(scene => scene[0]))
+				EngineHost.RegisterScene(scene.Key, Roots(game, scene.SelectMany(part => part.Skip(1))));
+			foreach (string[] prefab in new[] { Prefabs, LobbyPrefabs, StagePrefabs, CharacterPrefabs, InventoryPrefabs, ShopPrefabs, SocialPrefabs, VersusPrefabs }.SelectMany(area => area))
+				EngineHost.RegisterPrefab(prefab[0], Roots(game, prefab.Skip(1))[0]);
+			foreach (object[] animationEvent in new[] { AnimationEvents, LobbyAnimationEvents, StageAnimationEvents, CharacterAnimationEvents, InventoryAnimationEvents, ShopAnimationEvents, SocialAnimationEvents, VersusAnimationEvents }.SelectMany(area => area))
+				EngineHost.RegisterAnimationEvent((string)animationEvent[0], (string)animationEvent[1], animationEvent[2]);
 		}
 
 		static EngineHost.SceneObject[] Roots(Assembly game, IEnumerable<string> descriptions)
@@ -180,6 +234,7 @@ namespace Host
 			string[] options = parts.Length > 3 ? parts[3].Split(',') : new string[0];
 			EngineHost.SceneObject sceneObject = new EngineHost.SceneObject(name, parts[1].Length > 0 ? parts[1] : null, scripts);
 			sceneObject.Active = !options.Contains("hidden");
+			sceneObject.WakesFirst = options.Contains("first");
 			sceneObject.UnsetFields = options.Where(option => option.StartsWith("-")).Select(option => option.Substring(1)).ToArray();
 			sceneObject.Values = options.Where(option => option.Contains("=")).ToDictionary(option => option.Split('=')[0], option => option.Split('=')[1]);
 			return sceneObject;
@@ -187,7 +242,8 @@ namespace Host
 
 		/// <summary>
 		/// One typed line: "click NAME" clicks the named active object as a touch would; "hold X Y" holds a finger on the screen
-		/// point until "release"; "quit" ends the run.
+		/// point until "release"; "type TEXT" finishes the open on-screen keyboard with TEXT; "pause" and "resume" send the app to
+		/// the background and back; "screen" prints the loaded scene's active objects by path, each label with its text; "quit" ends the run.
 		/// </summary>
 		public static void Command(string line)
 		{
@@ -200,6 +256,21 @@ namespace Host
 				string[] point = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				EngineHost.Touches.Clear();
 				EngineHost.Touches.Add(new Touch { position = new Vector2(float.Parse(point[1]), float.Parse(point[2])), phase = TouchPhase.Stationary });
+			}
+			else if (line.StartsWith("type "))
+			{
+				if (EngineHost.Keyboard == null || !EngineHost.Keyboard.active)
+					Debug.LogWarning("type: no keyboard is open");
+				else
+					EngineHost.FinishKeyboard(line.Substring(5));
+			}
+			else if (line == "pause" || line == "resume")
+			{
+				EngineHost.SetPaused(line == "pause");
+			}
+			else if (line == "screen")
+			{
+				Console.Write(Screen());
 			}
 			else if (line == "release")
 			{
@@ -214,6 +285,29 @@ namespace Host
 				else
 					UICamera.Notify(target, "OnClick", null);
 			}
+		}
+
+		/// <summary>
+		/// What the renderer would show: the loaded scene's active labels with their text and the active objects a touch reaches
+		/// (a collider or a click listener), one a line by path.
+		/// </summary>
+		public static string Screen()
+		{
+			System.Text.StringBuilder shown = new System.Text.StringBuilder("Screen " + EngineHost.LoadedLevelName + "\n");
+			foreach (Transform transform in UnityEngine.Object.FindObjectsOfType<Transform>())
+			{
+				UILabel label = transform.GetComponent<UILabel>();
+				SysFontText text = transform.GetComponent<SysFontText>();
+				string written = label != null && label.enabled ? label.text : text != null && text.enabled ? text.Text : null;
+				bool touched = transform.GetComponent<Collider>() != null || transform.GetComponent<UIEventListener>() != null;
+				if (string.IsNullOrEmpty(written) && !touched)
+					continue;
+				string path = transform.name;
+				for (Transform parent = transform.parent; parent != null; parent = parent.parent)
+					path = parent.name + "/" + path;
+				shown.Append("  " + path + (string.IsNullOrEmpty(written) ? "" : " \"" + written.Replace("\n", "\\n") + "\"") + "\n");
+			}
+			return shown.ToString();
 		}
 	}
 }

@@ -11,7 +11,7 @@ using SytaLin;
 
 namespace Servers
 {
-	public static class GameServer
+	public static partial class GameServer
 	{
 		private static readonly Dictionary<string, PlayerRecord> s_players = new Dictionary<string, PlayerRecord>();
 		private static PlayerRecord s_current;
@@ -260,7 +260,31 @@ namespace Servers
 					}
 					break;
 			}
+			AnswerLobby(command, request, notify);
+			AnswerStage(command, request, notify);
+			AnswerCharacter(command, request, notify);
+			AnswerInventory(command, request, notify);
+			AnswerShop(command, request, notify);
+			AnswerSocial(command, request, notify);
+			AnswerVersus(command, request, notify);
 		}
+
+		/// <summary>
+		/// The notify fields that only this area's commands know (in the area's own file).
+		/// </summary>
+		static partial void AnswerLobby(string command, object request, BaseNotify notify);
+
+		static partial void AnswerStage(string command, object request, BaseNotify notify);
+
+		static partial void AnswerCharacter(string command, object request, BaseNotify notify);
+
+		static partial void AnswerInventory(string command, object request, BaseNotify notify);
+
+		static partial void AnswerShop(string command, object request, BaseNotify notify);
+
+		static partial void AnswerSocial(string command, object request, BaseNotify notify);
+
+		static partial void AnswerVersus(string command, object request, BaseNotify notify);
 
 		/// <summary>
 		/// Verifies the store receipt as the billing server would: its developer payload must be a token this
@@ -390,7 +414,31 @@ namespace Servers
 					}
 					break;
 			}
+			ChangeLobby(command, request);
+			ChangeStage(command, request);
+			ChangeCharacter(command, request);
+			ChangeInventory(command, request);
+			ChangeShop(command, request);
+			ChangeSocial(command, request);
+			ChangeVersus(command, request);
 		}
+
+		/// <summary>
+		/// The record changes of this area's commands (in the area's own file).
+		/// </summary>
+		static partial void ChangeLobby(string command, object request);
+
+		static partial void ChangeStage(string command, object request);
+
+		static partial void ChangeCharacter(string command, object request);
+
+		static partial void ChangeInventory(string command, object request);
+
+		static partial void ChangeShop(string command, object request);
+
+		static partial void ChangeSocial(string command, object request);
+
+		static partial void ChangeVersus(string command, object request);
 
 		private static void Fill(object notify, params object[] sources)
 		{

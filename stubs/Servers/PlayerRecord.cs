@@ -8,7 +8,7 @@ using SytaLin;
 
 namespace Servers
 {
-	public class PlayerRecord
+	public partial class PlayerRecord
 	{
 		public long i64PID;
 		public string strUID;
@@ -102,7 +102,31 @@ namespace Servers
 			Login.listPlayerInfo.Add(shard);
 			Login.strCommunityServerURL = StandIns.CommunityServerURL;
 			Login.strChattingServerURL = StandIns.ChattingServerURL;
+			StockLobby();
+			StockStage();
+			StockCharacter();
+			StockInventory();
+			StockShop();
+			StockSocial();
+			StockVersus();
 		}
+
+		/// <summary>
+		/// What a new account holds for this area's jobs (in the area's own file).
+		/// </summary>
+		partial void StockLobby();
+
+		partial void StockStage();
+
+		partial void StockCharacter();
+
+		partial void StockInventory();
+
+		partial void StockShop();
+
+		partial void StockSocial();
+
+		partial void StockVersus();
 
 		public CStageInfo Stage(int actID, int stageID)
 		{

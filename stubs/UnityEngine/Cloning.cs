@@ -42,6 +42,7 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name, true);
 			copy.isAsset = false;
 			copy.isBlank = source.isBlank;
+			copy.wakesFirst = source.wakesFirst;
 			copy.tag = source.tag;
 			copy.layer = source.layer;
 			copy.SetActiveQuietly(false);

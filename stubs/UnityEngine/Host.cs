@@ -17,6 +17,10 @@ namespace UnityEngine
 			public readonly Type[] Scripts;
 			public SceneObject[] Children = new SceneObject[0];
 			public bool Active = true;
+			/// <summary>
+			/// The object's scripts wake before its parent's, as the scene orders them.
+			/// </summary>
+			public bool WakesFirst;
 			public string[] UnsetFields = new string[0];
 			public Dictionary<string, string> Values = new Dictionary<string, string>();
 
@@ -283,6 +287,7 @@ namespace UnityEngine
 				Register(gameObject);
 			gameObject.tag = description.Tag ?? "Untagged";
 			gameObject.unsetFields = description.UnsetFields;
+			gameObject.wakesFirst = description.WakesFirst;
 			gameObject.SetActiveQuietly(false);
 			gameObject.transform.SetParent(parent, false);
 			foreach (Type type in description.Scripts)
@@ -295,7 +300,7 @@ namespace UnityEngine
 					FieldInfo field = type.GetField(value.Key);
 					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
 					Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
-					object converted = valueType == null ? null : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+					object converted = valueType == null ? null : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 					if (field != null)
 						field.SetValue(component, converted);
 					else if (property != null)
@@ -407,6 +412,8 @@ namespace UnityEngine
 		{
 			foreach (Animation animation in gameObject.components.OfType<Animation>().Where(a => a.enabled && a.playAutomatically && gameObject.activeInHierarchy))
 				animation.Play();
+			foreach (Transform child in gameObject.transform.children.Where(child => child.gameObject.wakesFirst && child.gameObject.activeSelf).ToList())
+				Activate(child.gameObject);
 			foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList())
 			{
 				if (!gameObject.activeInHierarchy || behaviour.destroyed)
@@ -417,7 +424,7 @@ namespace UnityEngine
 					Call(behaviour, "OnEnable");
 			}
 			foreach (Transform child in gameObject.transform.children.ToList())
-				if (child.gameObject.activeSelf)
+				if (child.gameObject.activeSelf && !child.gameObject.wakesFirst)
 					Activate(child.gameObject);
 		}
 

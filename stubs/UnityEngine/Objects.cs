@@ -100,6 +100,7 @@ namespace UnityEngine
 		internal bool keptOnLoad;
 		internal bool isAsset;
 		internal bool isBlank;
+		internal bool wakesFirst;
 		internal string[] unsetFields = new string[0];
 		bool activeFlag = true;
 

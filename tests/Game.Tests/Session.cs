@@ -109,6 +109,39 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// Loads "Main" as the start program describes it (host/), for the guest LogIn made, and runs frames until the
+		/// lobby takes clicks.
+		/// </summary>
+		public static GameMain Main()
+		{
+			Host.Program.Register();
+			EngineHost.LoadFirstScene("Main");
+			EngineHost.RunFrame();
+			Pump(() => UIEventListener._OnClickEnabledTime <= 0f);
+			return GameMain.GetGameMain();
+		}
+
+		/// <summary>
+		/// Clicks the named active object as the start program's "click NAME" does, once it is there and the game takes
+		/// clicks; then runs a frame.
+		/// </summary>
+		public static void Click(string name)
+		{
+			Pump(() => GameObject.Find(name) != null && UIEventListener._OnClickEnabledTime <= 0f);
+			Host.Program.Command("click " + name);
+			EngineHost.RunFrame();
+		}
+
+		/// <summary>
+		/// The screen a click opened: runs frames until its script is live, and returns it.
+		/// </summary>
+		public static T Shown<T>() where T : Component
+		{
+			Pump(() => UnityEngine.Object.FindObjectOfType<T>() != null);
+			return UnityEngine.Object.FindObjectOfType<T>();
+		}
+
+		/// <summary>
 		/// A prefab under Resources as the game ships it: a root with the scripts named.
 		/// </summary>
 		public static void Prefab(string resourcePath, params Type[] scripts)
