@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -9,8 +11,68 @@ namespace Host
 		{
 		};
 
+		/// <summary>
+		/// A scroll list under PATH as UICustomScrollView fills it: its grid, the blank content each row is cloned from
+		/// (touched to pick the row) and the cell script laid over the rows in sight.
+		/// </summary>
+		static string[] ScrollList(string path, string cell)
+		{
+			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12", path + "/m_scrollGrid::UIGrid",
+				path + "/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider", path + "/m_customCell::" + cell };
+		}
+
+		/// <summary>
+		/// The popups UIPanelInventoryMain loads the first time it shows them (the scene leaves their fields empty).
+		/// </summary>
+		const string InventoryPopups = ":-m_pInventoryItemMainLeft,-m_pInventoryItemMainRight,-m_pInventoryItemStrengthen,-m_pInventoryItemDevide,-m_pInventoryItemCombine,-m_pInventoryAddGem,-m_pInventoryCombineGem,-m_pInventoryGemInfo";
+
+		/// <summary>
+		/// A panel's message box and loading panel are GameMain's, set in its Awake.
+		/// </summary>
+		const string OwnMessageBox = "-m_panel_msgbox,-m_panel_loading";
+
+		/// <summary>
+		/// A screen prefab UIPanelMain opens as a numbered screen: its script with the panel and intro player SetMainPanelMember takes.
+		/// </summary>
+		static string[] Screen(string path, string script, params string[] objects)
+		{
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			return new[] { path, name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + OwnMessageBox }.Concat(objects.Select(item => name + "/" + item)).ToArray();
+		}
+
+		/// <summary>
+		/// A popup prefab inside the inventory screen: its script only.
+		/// </summary>
+		static string[] Popup(string path, string script, params string[] objects)
+		{
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			return new[] { path, name + "::" + script + ":" + OwnMessageBox }.Concat(objects.Select(item => name + "/" + item)).ToArray();
+		}
+
 		static readonly string[][] InventoryPrefabs =
 		{
+			new[] { "TestResources/Prefab/Popup/PanelInventory", "PanelInventory::UIPanelInventoryMain,UIPanel,UIPanelAnimPlayer,Animation" + InventoryPopups + "," + OwnMessageBox,
+				"PanelInventory/m_pInventoryItemList::UIPanelInventoryItemList:" + OwnMessageBox, "PanelInventory/m_pInventoryItemList/BuySlot::", "PanelInventory/m_pInventoryItemList/BuySlot/m_BtnBuySlot::BoxCollider",
+				"PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + OwnMessageBox }.Concat(ScrollList("PanelInventory/m_pInventoryItemList/m_scrollViewEquip", "UIPanelInventoryEquipContents"))
+				.Concat(ScrollList("PanelInventory/m_pInventoryChar/m_scrollViewTeam", "UIPanelTeamCharacterListContent"))
+				.Concat(Enumerable.Range(0, 4).Select(i => "PanelInventory/m_pInventoryItemList/m_BtnTabs" + i + "::UITogglebox,BoxCollider"))
+				.Concat(Enumerable.Range(0, 6).SelectMany(i => new[] { "PanelInventory/m_pInventoryChar/m_equip" + i + "::UIEquipSlot,BoxCollider", "PanelInventory/m_pInventoryChar/m_equipEmpty" + i + "::" })).ToArray(),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemLeft", "UIPanelInventoryItemMain"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemRight", "UIPanelInventoryItemMain"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemEnchant", "UIPanelInventoryStrengthen"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemDevide", "UIPanelInventoryDevide"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemCombine", "UIPanelInventoryCombine", "m_EquipContents0::UIPanelInventoryEquipContents,BoxCollider", "m_EquipContents1::UIPanelInventoryEquipContents,BoxCollider",
+				"m_EmptyEquipSlot0::", "m_EmptyEquipSlot1::"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryJewelInsert", "UIPanelInventoryAddGem"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryJewelCombine", "UIPanelInventoryCombineGem", "m_GemContents0::UIPanelInventoryGemContents,BoxCollider", "m_GemContents1::UIPanelInventoryGemContents,BoxCollider",
+				"m_EmptyGemSlot0::", "m_EmptyGemSlot1::"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemJewelRight", "UIPanelInventoryGemInfo"),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupItemSell", "UIPanelInventoryPopupSellAll"),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupDevide", "UIPanelInventoryPopupDevide"),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupMaterialSell", "UIPanelInventoryPopupMaterialSell"),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupResult", "UIPanelInventoryPopupResult"),
+			Screen("TestResources/Prefab/Popup/PanelInventoryCombineProcess", "UIPanelInventoryCombineProcess"),
+			Screen("TestResources/Prefab/Popup/PanelCharacterEquipMsgBox", "UIPanelCharacterEquipMsgBox"),
 		};
 
 		static readonly object[][] InventoryAnimationEvents =
