@@ -49,34 +49,55 @@ namespace Host
 			return new[] { path, name + "::" + script + ":" + OwnMessageBox }.Concat(objects.Select(item => name + "/" + item)).ToArray();
 		}
 
+		/// <summary>
+		/// A button that opens the numbered screen as its click handler asks (its panel's handler, which wakes after it, is kept).
+		/// </summary>
+		static string Opens(string button, string screen)
+		{
+			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=" + screen;
+		}
+
+		/// <summary>
+		/// A button that closes the popup on top, or with back, goes back to the screen below.
+		/// </summary>
+		static string Closes(string button, bool back = false)
+		{
+			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene," + (back ? "m_isPreviousRestore" : "m_isDisappearSelf") + "=True";
+		}
+
 		static readonly string[][] InventoryPrefabs =
 		{
-			new[] { "TestResources/Prefab/Popup/PanelInventory", "PanelInventory::UIPanelInventoryMain,UIPanel,UIPanelAnimPlayer,Animation" + InventoryPopups + "," + OwnMessageBox,
+			new[] { "TestResources/Prefab/Popup/PanelInventory", "PanelInventory::UIPanelInventoryMain,UIPanel,UIPanelAnimPlayer,Animation,UIPanelAnimActivity" + InventoryPopups + "," + OwnMessageBox + ",-m_animPanelScene,m_animPanelSceneWithName=100InventoryPopupResult",
 				"PanelInventory/m_pInventoryItemList::UIPanelInventoryItemList:" + OwnMessageBox, "PanelInventory/m_pInventoryItemList/BuySlot::", "PanelInventory/m_pInventoryItemList/BuySlot/m_BtnBuySlot::BoxCollider",
-				"PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + OwnMessageBox }.Concat(ScrollList("PanelInventory/m_pInventoryItemList/m_scrollViewEquip", "UIPanelInventoryEquipContents"))
+				Opens("PanelInventory/m_pInventoryItemList/m_BtnMaterialSell", "100InventoryPopupMaterialSell"), Opens("PanelInventory/m_pInventoryItemList/m_BtnSellEquipItem", "100InventoryPopupItemSell"),
+				"PanelInventory/m_pInventoryItemList/m_BtnSelectSellEquipItem::BoxCollider", "PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + OwnMessageBox, Closes("PanelInventory/m_pInventoryChar/m_BtnClose", true) }
+				.Concat(ScrollList("PanelInventory/m_pInventoryItemList/m_scrollViewEquip", "UIPanelInventoryEquipContents"))
 				.Concat(ScrollList("PanelInventory/m_pInventoryChar/m_scrollViewTeam", "UIPanelTeamCharacterListContent"))
 				.Concat(Enumerable.Range(0, 4).Select(i => "PanelInventory/m_pInventoryItemList/m_BtnTabs" + i + "::UITogglebox,BoxCollider"))
 				.Concat(Enumerable.Range(0, 6).SelectMany(i => new[] { "PanelInventory/m_pInventoryChar/m_equip" + i + "::UIEquipSlot,BoxCollider", "PanelInventory/m_pInventoryChar/m_equipEmpty" + i + "::" })).ToArray(),
-			Popup("TestResources/Prefab/Popup/PanelInventoryItemLeft", "UIPanelInventoryItemMain"),
-			Popup("TestResources/Prefab/Popup/PanelInventoryItemRight", "UIPanelInventoryItemMain"),
-			Popup("TestResources/Prefab/Popup/PanelInventoryItemEnchant", "UIPanelInventoryStrengthen"),
-			Popup("TestResources/Prefab/Popup/PanelInventoryItemDevide", "UIPanelInventoryDevide"),
-			Popup("TestResources/Prefab/Popup/PanelInventoryItemCombine", "UIPanelInventoryCombine", "m_EquipContents0::UIPanelInventoryEquipContents,BoxCollider", "m_EquipContents1::UIPanelInventoryEquipContents,BoxCollider",
-				"m_EmptyEquipSlot0::", "m_EmptyEquipSlot1::"),
-			Popup("TestResources/Prefab/Popup/PanelInventoryJewelInsert", "UIPanelInventoryAddGem"),
-			Popup("TestResources/Prefab/Popup/PanelInventoryJewelCombine", "UIPanelInventoryCombineGem", "m_GemContents0::UIPanelInventoryGemContents,BoxCollider", "m_GemContents1::UIPanelInventoryGemContents,BoxCollider",
-				"m_EmptyGemSlot0::", "m_EmptyGemSlot1::"),
-			Popup("TestResources/Prefab/Popup/PanelInventoryItemJewelRight", "UIPanelInventoryGemInfo"),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupItemSell", "UIPanelInventoryPopupSellAll"),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupDevide", "UIPanelInventoryPopupDevide"),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupMaterialSell", "UIPanelInventoryPopupMaterialSell"),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupResult", "UIPanelInventoryPopupResult"),
-			Screen("TestResources/Prefab/Popup/PanelInventoryCombineProcess", "UIPanelInventoryCombineProcess"),
-			Screen("TestResources/Prefab/Popup/PanelCharacterEquipMsgBox", "UIPanelCharacterEquipMsgBox"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemLeft", "UIPanelInventoryItemMain", Opens("m_BtnSell", "100InventoryPopupItemSell")),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemRight", "UIPanelInventoryItemMain", Opens("m_BtnSell", "100InventoryPopupItemSell")),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemEnchant", "UIPanelInventoryStrengthen", "m_BtnStrengthen::BoxCollider", "m_AniStrengthen::Animation,UIAnimationEventListener:m_object_hooking=PanelInventoryItemEnchant"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemDevide", "UIPanelInventoryDevide", Opens("m_BtnDevide", "100InventoryPopupDevide")),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemCombine", "UIPanelInventoryCombine", Opens("m_BtnCombineEquip", "22InventoryCombineProcess"),
+				"m_EquipContents0::UIPanelInventoryEquipContents,BoxCollider", "m_EquipContents1::UIPanelInventoryEquipContents,BoxCollider", "m_EmptyEquipSlot0::", "m_EmptyEquipSlot1::"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryJewelInsert", "UIPanelInventoryAddGem", "m_BtnAddGem::BoxCollider"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryJewelCombine", "UIPanelInventoryCombineGem", "m_BtnCombineGem::BoxCollider",
+				"m_GemContents0::UIPanelInventoryGemContents,BoxCollider", "m_GemContents1::UIPanelInventoryGemContents,BoxCollider", "m_EmptyGemSlot0::", "m_EmptyGemSlot1::"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemJewelRight", "UIPanelInventoryGemInfo", "m_BtnCombineGem::BoxCollider"),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupItemSell", "UIPanelInventoryPopupSellAll", new[] { Closes("m_BtnClose"), Closes("m_BtnSell") }
+				.Concat(Enumerable.Range(0, 10).Select(i => "m_SellItemList" + i + "::UIPanelInventoryEquipContents")).ToArray()),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupDevide", "UIPanelInventoryPopupDevide", Closes("m_BtnClose"), Closes("m_BtnDevide")),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupMaterialSell", "UIPanelInventoryPopupMaterialSell", Closes("m_BtnClose"), Closes("m_BtnSell")),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupResult", "UIPanelInventoryPopupResult", Closes("m_BtnClose"), Closes("m_BtnOK"), Closes("m_BtnCenterOK")),
+			Screen("TestResources/Prefab/Popup/PanelInventoryCombineProcess", "UIPanelInventoryCombineProcess", "m_BtnAutoClose::", Closes("m_BtnAutoPrevious", true)),
+			Screen("TestResources/Prefab/Popup/PanelCharacterEquipMsgBox", "UIPanelCharacterEquipMsgBox", Closes("m_BtnOK"), Closes("m_BtnCancel")),
 		};
 
 		static readonly object[][] InventoryAnimationEvents =
 		{
+			new object[] { "EquipEnchant_Success", "onEventAnimation", 100 },
+			new object[] { "EquipEnchant_Fail", "onEventAnimation", 100 },
 		};
 	}
 }

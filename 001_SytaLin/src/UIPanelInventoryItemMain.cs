@@ -120,8 +120,7 @@ public class UIPanelInventoryItemMain : UIPopupPanel {
 		bool isStrengthen = true;
 
 		// 업그레이드 불가능한 아이템은 틀림
-		if (m_Equip.EquipType == 4 
-			|| m_Equip.ReinforceLvl >= 10)
+		if (m_Equip.EquipType == 4)
 		{
 			isStrengthen = false;
 		}
@@ -486,6 +485,10 @@ public class UIPanelInventoryItemMain : UIPopupPanel {
 	/// <param name="go">Go.</param>
 	public void onClickStrengthen(GameObject go) {
 		m_maingame.playAudioClip("UI_Button.ogg");
+		if (m_Equip.ReinforceLvl >= CGameConfig.cu8MaxEquipReinforceLvl) {
+			m_maingame.OpenMessageBox(Localization.instance.Get("AskItemCombine"), UIPanelMessageBox.MsgType.MB_OKCancel, 250, gameObject);
+			return;
+		}
 
 	UIPanelInventoryMain.Instance().ShowItemStrengthen(ref m_Equip, m_bIsEquip);
 	}

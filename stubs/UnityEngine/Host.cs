@@ -22,6 +22,9 @@ namespace UnityEngine
 			/// </summary>
 			public bool WakesFirst;
 			public string[] UnsetFields = new string[0];
+			/// <summary>
+			/// Field values the scene sets; an object field's value names the object itself or one above it.
+			/// </summary>
 			public Dictionary<string, string> Values = new Dictionary<string, string>();
 
 			public SceneObject(string name, string tag, params Type[] scripts)
@@ -300,7 +303,7 @@ namespace UnityEngine
 					FieldInfo field = type.GetField(value.Key);
 					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
 					Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
-					object converted = valueType == null ? null : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+					object converted = valueType == null ? null : typeof(Object).IsAssignableFrom(valueType) ? Above(gameObject.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 					if (field != null)
 						field.SetValue(component, converted);
 					else if (property != null)
@@ -312,6 +315,13 @@ namespace UnityEngine
 				BuildObject(child, gameObject.transform, asset, scripts);
 			gameObject.SetActiveQuietly(description.Active);
 			return gameObject;
+		}
+
+		static object Above(Transform transform, string name, Type type)
+		{
+			while (transform.name != name)
+				transform = transform.parent;
+			return type == typeof(GameObject) ? (object)transform.gameObject : transform.GetComponent(type);
 		}
 
 		static void WireFields(MonoBehaviour script, int depth, List<MonoBehaviour> sceneScripts)

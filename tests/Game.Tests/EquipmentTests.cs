@@ -1,61 +1,86 @@
+using System.Linq;
 using MuhanDefine;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
 	public class EquipmentTests
 	{
-		/// <summary>
-		/// The inventory screen (11InventoryMain) as the lobby builds it from its prefab, with the party leader chosen on its left.
-		/// </summary>
-		static UIPanelInventoryMain OpenInventory()
-		{
-			Session.LogIn();
-			Session.Prefab("TestResources/Prefab/Popup/PanelInventory", typeof(UIPanelInventoryMain), typeof(UIPanel), typeof(UIPanelAnimPlayer));
-			Session.OpenMain();
-			GameMain.GetGameMain().m_panelMain.CreatePanelInventoryMain();
-			UIPanelInventoryMain inventory = UIPanelInventoryMain.Instance();
-			iCharacterInfo wearer = iLogin.Inst.ArrChars[0];
-			// The screen's prefab holds six places to wear equipment.
-			inventory.GetInvenChar().m_equip = Session.Cells<UIEquipSlot>(6);
-			inventory.GetInvenChar().m_equipEmpty = Session.Objects(6);
-			inventory.GetInvenChar().SetSelectedCharInfo(ref wearer);
-			return inventory;
-		}
-
 		[Fact]
 		public void AnItemPutOnLeavesTheBagForTheCharacterAndTakenOffComesBack()
 		{
-			UIPanelInventoryMain inventory = OpenInventory();
-			iCharacterInfo wearer = iLogin.Inst.ArrChars[0];
-			iEquip equip = iLogin.Inst.ArrEquip[0];
-			UIPanelInventoryItemMain item = inventory.GetInvenItemMainLeft();
-			item.gameObject.SetActive(true);
-			item.SetItemInfo(ref equip);
-			Session.Click(item.m_BtnEquip);
-			Session.Pump(() => iLogin.Inst.ArrEquip.Count == 1);
-			Assert.Equal(equip.ID, iLogin.Inst.get_character_slot(wearer.Slot).arrAttachEquipInfo[equip.EquipType].ID);
+			Inventory.Open();
+			Inventory.Pick(2, "Equip_10001");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnEquip");
+			Inventory.Shown(Inventory.Panel + "m_pInventoryChar/m_equip0/m_strName", "Equip_10001");
+			Assert.Equal(10001, iLogin.Inst.get_character_slot(0).arrAttachEquipInfo[0].ID);
 
-			iEquip worn = iLogin.Inst.get_character_slot(wearer.Slot).arrAttachEquipInfo[equip.EquipType];
-			item.gameObject.SetActive(true);
-			item.SetItemInfo(ref worn, true);
-			Session.Click(item.m_BtnUnEquip);
-			Session.Pump(() => iLogin.Inst.ArrEquip.Count == 2);
-			Assert.Equal(0, iLogin.Inst.get_character_slot(wearer.Slot).arrAttachEquipInfo[equip.EquipType].ID);
-			Assert.Contains(iLogin.Inst.ArrEquip, owned => owned.ItemDBID == equip.ItemDBID && owned.ID == equip.ID);
+			Inventory.Pick(2, "Equip_10001");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemLeft(Clone)/m_BtnUnEquip");
+			Session.Pump(() => iLogin.Inst.ArrEquip.Count == 5);
+			Assert.Equal(0, iLogin.Inst.get_character_slot(0).arrAttachEquipInfo[0].ID);
 		}
 
 		[Fact]
-		public void BuyingEquipmentSlotsOnTheEquipmentTabRaisesTheBagLimitForDiamonds()
+		public void StrengtheningRaisesTheItemALevelForGoldAndShowsTheResult()
 		{
-			UIPanelInventoryItemList list = OpenInventory().GetInvenItemList();
-			int slots = Define.Instance.MaxEquipmentCount;
-			int diamond = iLogin.Inst.Diamond;
-			Session.Click(list.m_BtnTabs[1].gameObject);
-			Session.Click(list.m_BtnBuySlot);
-			Session.Click(GameMain.GetGameMain().m_panel_msgbox.m_butOK);
-			Session.Pump(() => Define.Instance.MaxEquipmentCount == slots + SytaLin.CGameConfig.cu8ExpandEquipInvCnt);
-			Assert.Equal(diamond + SytaLin.CGameConfig.ci16ExpandEquipInvCost, iLogin.Inst.Diamond);
+			Inventory.Open();
+			int gold = iLogin.Inst.GameMoney;
+			Inventory.Pick(1, "Equip_10002");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnStrengthen");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemEnchant(Clone)/m_BtnStrengthen");
+			Inventory.Shown(Inventory.Popup + "PanelInventoryPopupResult(Clone)/m_strStrengthValue", "+1");
+			Assert.Equal(1, iLogin.Inst.ArrEquip.Find(equip => equip.ID == 10002).ReinforceLvl);
+			Assert.Equal(gold + SytaLin.CGameConfig.GetReinforceEquipItemCost(0, 1), iLogin.Inst.GameMoney);
+		}
+
+		[Fact]
+		public void TwoItemsAtTheTopLevelCombineIntoOneAGradeHigherForMaterialsAndGold()
+		{
+			Inventory.Open();
+			CombineTheTopLevelItems();
+			Inventory.Press(Inventory.MessageOK);
+			Inventory.Shown(Inventory.Popup + "PanelInventoryPopupResult(Clone)/m_ItemCombineEquipSlot/m_strName", "Equip_10005");
+			Assert.Equal(20 + SytaLin.CGameConfig.GetEquipMaterialCntForCombineEquipItem(1), iLogin.Inst.EquipMaterialCnt);
+			Assert.Equal(4, iLogin.Inst.ArrEquip.Count);
+		}
+
+		[Fact]
+		public void CombiningWithoutEnoughMaterialsShowsTheGamesMessageAndSendsNothing()
+		{
+			Inventory.Open();
+			iLogin.Inst.EquipMaterialCnt = 4;
+			CombineTheTopLevelItems();
+			Inventory.Shown("GameMain/m_panel_msgbox/m_strSysMsg", "NotEnoughMaterial");
+			Assert.Equal(5, iLogin.Inst.ArrEquip.Count);
+		}
+
+		[Fact]
+		public void ADismantledItemTurnsIntoMaterials()
+		{
+			Inventory.Open();
+			Inventory.Pick(1, "Equip_10002");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnDevide");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemDevide(Clone)/m_BtnDevide");
+			Inventory.Press(Inventory.Popup + "PanelInventoryPopupDevide(Clone)/m_BtnDevide");
+			Inventory.Shown(Inventory.Popup + "PanelInventoryPopupResult(Clone)/m_UIResultDevide/m_strSingleMatNum", "5");
+			Assert.Equal(4, iLogin.Inst.ArrEquip.Count);
+			Assert.Equal(20 - SytaLin.CGameConfig.GetEquipMaterialCntForCombineEquipItem(1), iLogin.Inst.EquipMaterialCnt);
+		}
+
+		/// <summary>
+		/// A top-level item's strengthen button asks to combine; the other top-level item goes in beside it, and the combine button is pressed.
+		/// </summary>
+		static void CombineTheTopLevelItems()
+		{
+			Inventory.Pick(3, "Equip_10001");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnStrengthen");
+			Inventory.Press(Inventory.MessageOK);
+			Inventory.Shown(Inventory.Panel + "m_pInventoryItemList/m_strItemCount", "2/30");
+			Inventory.Press(Inventory.Cell(1));
+			Session.Pump(() => GameObject.Find(Inventory.Panel + "PanelInventoryItemCombine(Clone)/m_EquipContents1") != null);
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemCombine(Clone)/m_BtnCombineEquip");
 		}
 	}
 }

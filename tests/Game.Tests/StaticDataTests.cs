@@ -27,7 +27,7 @@ public class StaticDataTests
 		StaticData data = Data;
 		Assert.True(data.isDataLoaded());
 		Assert.Equal(5, data.GetMuhanCharacters.Count);
-		Assert.Equal(2, data.GetRuneInfo.Count);
+		Assert.Equal(3, data.GetRuneInfo.Count);
 		Assert.Single(data.GetActs[0]);
 		Assert.Equal(3, data.GetAiHitInfos.Count);
 		Assert.Equal(1101, data.get_stageinfo(9000, 1).NormalNPC[0]);
@@ -35,7 +35,7 @@ public class StaticDataTests
 		Assert.Equal(3, data.get_stageCount(1010));
 
 		Assert.Equal(20, data.GetSkillInfo.Count);
-		Assert.Equal(3, data.GetEquipments.Count);
+		Assert.Equal(5, data.GetEquipments.Count);
 		Assert.Equal(2, data.GetSkillStoneItem.Count);
 		Assert.Equal(5, data.GetUserLevelInfo.Count);
 		Assert.Equal(3, data.GetVIPRewardInfo.Count);
