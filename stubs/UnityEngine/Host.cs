@@ -317,6 +317,9 @@ namespace UnityEngine
 			return gameObject;
 		}
 
+		/// <summary>
+		/// The object of that name among the transform and those above it (a field value naming a described object), as the type asks.
+		/// </summary>
 		static object Above(Transform transform, string name, Type type)
 		{
 			while (transform.name != name)
