@@ -21,7 +21,8 @@ namespace Host
 
 		/// <summary>
 		/// The screens the Main scene holds under AnimationPanelScene besides 1Main: each name UIPanelMain's CreatePanel* and the
-		/// screens open. The number a name starts with is its layer; layer 100 names are popups.
+		/// screens open. The number a name starts with is its layer; layer 100 names, results and processes are popups (they show over the
+		/// screen they came from).
 		/// </summary>
 		static readonly string[] AnimationScenes =
 		{
@@ -64,7 +65,7 @@ namespace Host
 		/// Each scene's objects as the scenes would hold them, "PATH:TAG:SCRIPTS[:OPTIONS]". PARENT/NAME is a child object: a script
 		/// field above it named NAME (or NAME0, NAME1... for an array) holds it. The options are "hidden" (the object starts inactive), "first"
 		/// (its scripts wake before its parent's),
-		/// "-FIELD" (a field the scene leaves empty) and "FIELD=VALUE" (a value the scene sets; for an array, its length).
+		/// "-FIELD" (a field the scene leaves empty) and "FIELD=VALUE" (a value the scene sets; for an array, its length: the scene's described scripts of its type come first).
 		/// </summary>
 		public static readonly string[][] Scenes =
 		{
@@ -72,8 +73,8 @@ namespace Host
 			new[] { "Title", "GameTitle:GameState:GameTitle", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
-			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial", "GameMain/m_panel_msgbox::UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
-				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + (Layer(name) >= 100) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
+			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial,m_panels=" + (AnimationScenes.Length + 2), "GameMain/m_panel_msgbox::UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
+				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + (Layer(name) >= 100 || name.Contains("Result") || name.Contains("Process")) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
 				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
 				"UIPanelMain/" + button[0] + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=" + button[1])).ToArray(),
 			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",
