@@ -7,8 +7,14 @@ namespace Host
 	/// </summary>
 	public static partial class Program
 	{
+		/// <summary>
+		/// The lobby's start-pack button (hot deal), its monthly-offer counter (the event shop) and the shop object the
+		/// shortcut popups open the shop through.
+		/// </summary>
 		static readonly string[][] ShopScenes =
 		{
+			new[] { "Main", "UIPanelMain/m_monthTimesLimit::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=20ShopEvent",
+				"GameMain/m_goShopObject::UIPanelAnimActivity:-m_animPanelScene,m_animPanelSceneWithName=20Shop" },
 		};
 
 		/// <summary>
@@ -17,23 +23,39 @@ namespace Host
 		const string Popup = "-m_panel_msgbox,-m_panel_loading";
 
 		/// <summary>
-		/// A card of the shop's tabs and of its confirm popup: UIShopContents with its buy button (m_BtnBuy) or confirm button
-		/// (m_BtnBuyConfirm, opening the screen the purchase goes on to); the other button is there, hidden.
+		/// A screen's prefab: its root with the script, panel, intro player and animation, and its objects under it.
 		/// </summary>
-		static string[] ShopCard(string path, string button, string options)
+		static string[] Screen(string name, string script, string options, params string[] objects)
 		{
-			return new[] { path + "::UIShopContents:-m_freeGacha,m_freeGacha=0" + options, path + "/" + button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene",
-				path + "/" + (button == "m_BtnBuy" ? "m_BtnBuyConfirm" : "m_BtnBuy") + ":::hidden" };
+			return new[] { "TestResources/Prefab/Popup/" + name, name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + options + Popup }
+				.Concat(objects.Select(line => name + "/" + line)).ToArray();
 		}
 
 		/// <summary>
-		/// The main shop's seven tabs, their grids in scroll views and the six card templates (categories 1 to 6).
+		/// A button that opens the named screen when its script sends onAnimActivityTriggerEvent.
 		/// </summary>
-		static readonly string[] PanelShop = new[] { "PanelShop::UIPanelShop,UIPanel,UIPanelAnimPlayer,Animation:" + Popup,
-			"PanelShop/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,m_isPreviousRestore=True", "PanelShop/m_BtnReflashPurchase::BoxCollider" }
-			.Concat(Enumerable.Range(0, 7).SelectMany(tab => new[] { "PanelShop/m_BtnTabs" + tab + "::UITogglebox,BoxCollider", "PanelShop/Scroll" + tab + "::UIDraggablePanel",
-				"PanelShop/Scroll" + tab + "/m_contentGrid" + tab + "::UIGrid" }))
-			.Concat(Enumerable.Range(0, 6).SelectMany(card => ShopCard("PanelShop/m_typecontents" + card, "m_BtnBuy", ",hidden"))).ToArray();
+		static string Opens(string button, string sceneName)
+		{
+			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene" + (sceneName.Length > 0 ? ",m_animPanelSceneWithName=" + sceneName : "");
+		}
+
+		/// <summary>
+		/// A button that goes back to the screen below.
+		/// </summary>
+		static string Back(string button)
+		{
+			return button + "::UIPanelAnimActivity,BoxCollider:first,m_isPreviousRestore=True";
+		}
+
+		/// <summary>
+		/// A card of the shop's tabs and of its confirm popups: UIShopContents with its buy button (m_BtnBuy) or confirm button
+		/// (m_BtnBuyConfirm, opening the screen the purchase goes on to); the other button is there, hidden.
+		/// </summary>
+		static string[] ShopCard(string path, string button, string sceneName, string options)
+		{
+			return new[] { path + "::UIShopContents:-m_freeGacha,m_freeGacha=0" + options, Opens(path + "/" + button, sceneName),
+				path + "/" + (button == "m_BtnBuy" ? "m_BtnBuyConfirm" : "m_BtnBuy") + ":::hidden" };
+		}
 
 		/// <summary>
 		/// The confirm popup's card per category: hiring and the equipment box go on to their process screens, gold and
@@ -43,18 +65,64 @@ namespace Host
 
 		static string[] ShopConfirm(string name)
 		{
-			return new[] { name + "::UIPanelShopConfirm,UIPanel,UIPanelAnimPlayer,Animation:m_shopContents=0," + Popup, name + "/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,m_isPreviousRestore=True" }
-				.Concat(Enumerable.Range(0, 6).SelectMany(card => ShopCard(name + "/m_shopContents" + card, "m_BtnBuyConfirm", "")
-				.Select(line => line.EndsWith("-m_animPanelScene") ? line + ",m_animPanelSceneWithName=" + ShopConfirmScenes[card] : line))).ToArray();
+			return Screen(name, "UIPanelShopConfirm", "m_shopContents=0,", Back("m_BtnClose"))
+				.Concat(Enumerable.Range(0, 6).SelectMany(card => ShopCard(name + "/m_shopContents" + card, "m_BtnBuyConfirm", ShopConfirmScenes[card], ""))).ToArray();
+		}
+
+		/// <summary>
+		/// The process screens that play a draw while the server answers: the first clip of their animation is the draw; at its
+		/// end m_BtnAutoClose opens the result.
+		/// </summary>
+		static string[] Process(string name, string script, string resultScene)
+		{
+			return Screen(name, script, "", Opens("m_BtnAutoClose", resultScene), Back("m_BtnAutoPrevious"));
+		}
+
+		/// <summary>
+		/// A list in a UICustomScrollView: the blank row it copies and the cell with the script named.
+		/// </summary>
+		static string[] ScrollList(string path, string cell, params string[] cellObjects)
+		{
+			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel", path + "/m_scrollGrid::UIGrid", path + "/m_dragableBlankContent::UICustomDragPanelContents",
+				path + "/m_customCell::" + cell }.Concat(cellObjects.Select(line => path + "/m_customCell/" + line)).ToArray();
 		}
 
 		static readonly string[][] ShopPrefabs =
 		{
-			new[] { "TestResources/Prefab/Popup/PanelShop" }.Concat(PanelShop).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelShopConfirm" }.Concat(ShopConfirm("PanelShopConfirm")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelShopConfirmFriend" }.Concat(ShopConfirm("PanelShopConfirmFriend")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelShopNormalResult", "PanelShopNormalResult::UIPanelShopNormalResult,UIPanel,UIPanelAnimPlayer,Animation:" + Popup,
-				"PanelShopNormalResult/m_BtnOK::UIPanelAnimActivity,BoxCollider:first,m_isPreviousRestore=True", "PanelShopNormalResult/m_strComment::UILabel" },
+			Screen("PanelShop", "UIPanelShop", "", Back("m_BtnClose"), "m_BtnReflashPurchase::BoxCollider", Opens("GoLatto", "100Latto"))
+				.Concat(Enumerable.Range(0, 7).SelectMany(tab => new[] { "PanelShop/m_BtnTabs" + tab + "::UITogglebox,BoxCollider", "PanelShop/Scroll" + tab + "::UIDraggablePanel",
+					"PanelShop/Scroll" + tab + "/m_contentGrid" + tab + "::UIGrid" }))
+				.Concat(Enumerable.Range(0, 6).SelectMany(card => ShopCard("PanelShop/m_typecontents" + card, "m_BtnBuy", "", ",hidden"))).ToArray(),
+			ShopConfirm("PanelShopConfirm"),
+			ShopConfirm("PanelShopConfirmFriend"),
+			Screen("PanelShopNormalResult", "UIPanelShopNormalResult", "", Back("m_BtnOK"), "m_strComment::UILabel"),
+			Screen("PanelLatto", "UIPanelLatto", "", Back("m_BtnOK"), "m_strGold::UILabel"),
+			Screen("PanelHeart", "UIPanelHeart", "", Back("m_BtnClose"), Opens("m_BtnBuyHeart", "20Shop")),
+			Screen("PanelBuyCash", "UIPanelBuyCash", "", Back("m_btnClose"), "m_BtnGoVideoAds::BoxCollider", "m_BtnGoStore0::BoxCollider", "m_BtnGoStore1::BoxCollider"),
+			Screen("PanelBuyGold", "UIPanelBuyGold", "", Back("m_btnClose"), "m_BtnGoVideoAds::BoxCollider", "m_BtnGoStore0::BoxCollider", "m_BtnGoStore1::BoxCollider"),
+			Process("PanelShopCharacterProcess", "UIPanelShopCharacterProcess", "21ShopCharacterResult"),
+			Process("PanelTutorialCharacterProcess", "UIPanelTutorialCharacterProcess", "21ShopCharacterResult"),
+			Process("PanelShopEquipmentProcess", "UIPanelShopEquipmentProcess", ""),
+			Process("PanelGachaProcess", "UIPanelGachaProcess", "21ShopCharacterResult"),
+			Process("PanelGachaEquipmentProcess", "UIPanelGachaEquipmentProcess", "21ShopEquipmentResult"),
+			Screen("PanelCharacterMixResult", "UIPanelCharacterMixResult", "", Back("m_BtnMixOK"), Back("m_BtnBuyOK"), Opens("m_BtnBuyAgain", "22ShopCharacterProcess")),
+			Screen("PanelShopEquipmentResult", "UIPanelShopEquipmentResult", "", Back("m_BtnOK")),
+			Screen("PanelShopGemResult", "UIPanelShopGemResult", "", Back("m_BtnOK")),
+			Screen("PanelShopPresentResult", "UIPanelShopPresentResult", "", Back("m_BtnOK")),
+			Screen("PanelGacha9", "UIPanelGacha9", "", Back("m_BtnClose"), "m_strCost::UILabel", "m_strCurrentCash::UILabel")
+				.Concat(Enumerable.Range(0, 9).Select(slot => Opens("PanelGacha9/m_BtnGachaItem" + slot, ""))).ToArray(),
+			Screen("PanelGachaSelect", "UIPanelGachaSelect", "", Back("m_BtnClose"), Opens("m_BtnGoGacha", "6UserGacha9"), "m_BtnTab0::UITogglebox,BoxCollider",
+				"m_BtnTab1::UITogglebox,BoxCollider", "m_BtnTab2::UITogglebox,BoxCollider")
+				.Concat(ScrollList("PanelGachaSelect/m_scrollView", "UIPanelGachaSelectContent", "m_BtnSelect::BoxCollider", "m_BtnUnSelect::BoxCollider")).ToArray(),
+			Screen("PanelPointShop", "UIPanelPointShop", "", Back("m_BtnClose"), "m_strArenaPoint::UILabel", "m_strDeathMatchPoint::UILabel")
+				.Concat(ScrollList("PanelPointShop/m_scrollView", "UIPointShopContents", Opens("m_BtnBuy", "100PointShopConfirm"), "m_strCost::UILabel", "m_strHead::UILabel")).ToArray(),
+			Screen("PanelPointShopConfirm", "UIPanelPointShopConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuyFinal", "21ShopNormalResult"), "m_shopContents::UIPointShopContents",
+				"m_shopContents/m_BtnBuy:::hidden"),
+			Screen("PanelShopEventConfirm", "UIPanelShopEventConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuy", "21ShopNormalResult"), "m_shopContent::UIShopEventContents",
+				"m_shopContent/m_BtnBuy:::hidden"),
+			Screen("PanelAD", "UIPanelAD", "", Back("m_BtnClose"), "m_BtnShowAd::BoxCollider", "m_BtnClaim::BoxCollider", "m_strNotice::UILabel", "m_ObjShowAd::", "m_ObjReward::"),
+			new[] { "TestResources/Prefab/Popup/PanelHotDeal", "PanelHotDeal::UIPanelHotDeal", "PanelHotDeal/m_BtnHide::BoxCollider", "PanelHotDeal/m_BtnPurchase::BoxCollider",
+				"PanelHotDeal/m_strPrice::UILabel" },
 		};
 
 		static readonly object[][] ShopAnimationEvents =

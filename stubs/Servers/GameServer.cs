@@ -325,9 +325,6 @@ namespace Servers
 					s_current = new PlayerRecord(s_players.Count + 1001, registration.strUID, registration.strName, registration.ePlatformType);
 					s_players[s_current.strUID] = s_current;
 					break;
-				case "RewardCPI":
-					s_current.Login.i32CPICnt++;
-					break;
 				case "RequestGameFriend":
 					CFriendInfo requester = s_current.FriendInfo();
 					CAcceptWaitingFriendInfo waiting = new CAcceptWaitingFriendInfo();
