@@ -52,7 +52,7 @@ namespace Host
 		{
 			new[] { "m_BtnStartStory", "2MainAct" }, new[] { "m_BtnTeam", "11Team" }, new[] { "m_BtnEquip", "11InventoryMain" }, new[] { "m_BtnFriend", "18Friend" },
 			new[] { "m_BtnShop", "20Shop" }, new[] { "m_BtnMission", "6Mission" }, new[] { "m_BtnQuest", "99Quest" }, new[] { "m_BtnOption", "10Option" },
-			new[] { "m_BtnUserGacha9", "6UserGacha9" }, new[] { "m_Btn3vs3", "2VS" }, new[] { "m_BtnArena", "3Rank" }, new[] { "m_BtnDeathMatch", "2MainTower" },
+			new[] { "m_BtnUserGacha9", "6GachaSelect" }, new[] { "m_Btn3vs3", "2VS" }, new[] { "m_BtnArena", "3Rank" }, new[] { "m_BtnDeathMatch", "2MainTower" },
 		};
 
 		static int Layer(string sceneName)
@@ -106,6 +106,7 @@ namespace Host
 				"PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPCStanceFrame" + i + "::UISprite" })).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelShopEvent", "PanelShopEvent::UIPanelShopEvent,UIPanel,UIPanelAnimPlayer,Animation:-m_panel_msgbox,-m_panel_loading", "PanelShopEvent/Scroll::UIDraggablePanel", "PanelShopEvent/Scroll/m_Grid::UIGrid",
 				"PanelShopEvent/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,m_isPreviousRestore=True", "PanelShopEvent/m_ObjContents::UIShopEventContents:m_tfPos2=0,m_tfPos3=0,m_tfPos4=0",
+				"PanelShopEvent/m_ObjContents/m_ObjBonusItem::", "PanelShopEvent/m_ObjContents/m_ObjBonusItem/Desc::UILabel", "PanelShopEvent/m_ObjContents/m_ObjBonusItem/Icon::UITexture",
 				"PanelShopEvent/m_ObjContents/m_BtnBuy::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=100ShopEventConfirm" },
 			new[] { "Ingame/UIRootFore", "UIRootFore::GetUIRootFore", "UIRootFore/PanelLoading::UIPanel:hidden", "UIRootFore/PanelMessageBox::UIPanelMessageBox:hidden",
 				"UIRootFore/PanelLoginConfirm::UIPanelLoginConfirm:hidden", "UIRootFore/PanelAD::UIPanelAD:hidden", "UIRootFore/PanelMissionReward::UIPanelMissionReward:hidden",

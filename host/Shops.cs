@@ -79,11 +79,11 @@ namespace Host
 		}
 
 		/// <summary>
-		/// A list in a UICustomScrollView: the blank row it copies and the cell with the script named.
+		/// A list in a UICustomScrollView showing five rows at once: the blank row it copies and the cell with the script named.
 		/// </summary>
 		static string[] ScrollList(string path, string cell, params string[] cellObjects)
 		{
-			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel", path + "/m_scrollGrid::UIGrid", path + "/m_dragableBlankContent::UICustomDragPanelContents",
+			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5", path + "/m_scrollGrid::UIGrid", path + "/m_dragableBlankContent::UICustomDragPanelContents",
 				path + "/m_customCell::" + cell }.Concat(cellObjects.Select(line => path + "/m_customCell/" + line)).ToArray();
 		}
 
@@ -110,16 +110,18 @@ namespace Host
 			Screen("PanelShopGemResult", "UIPanelShopGemResult", "", Back("m_BtnOK")),
 			Screen("PanelShopPresentResult", "UIPanelShopPresentResult", "", Back("m_BtnOK")),
 			Screen("PanelGacha9", "UIPanelGacha9", "", Back("m_BtnClose"), "m_strCost::UILabel", "m_strCurrentCash::UILabel")
-				.Concat(Enumerable.Range(0, 9).Select(slot => Opens("PanelGacha9/m_BtnGachaItem" + slot, ""))).ToArray(),
+				.Concat(Enumerable.Range(0, 9).SelectMany(slot => new[] { Opens("PanelGacha9/m_BtnGachaItem" + slot, ""), "PanelGacha9/m_sprGachaItem" + slot + "::UISprite",
+					"PanelGacha9/m_arrCharList" + slot + "::UIPanelTeamCharacterListContent", "PanelGacha9/m_arrEquipList" + slot + "::UIEquipSlot", "PanelGacha9/m_arrGemList" + slot + "::UIGemSlot" })).ToArray(),
 			Screen("PanelGachaSelect", "UIPanelGachaSelect", "", Back("m_BtnClose"), Opens("m_BtnGoGacha", "6UserGacha9"), "m_BtnTab0::UITogglebox,BoxCollider",
-				"m_BtnTab1::UITogglebox,BoxCollider", "m_BtnTab2::UITogglebox,BoxCollider")
+				"m_BtnTab1::UITogglebox,BoxCollider", "m_BtnTab2::UITogglebox,BoxCollider", "m_objGachaType0::", "m_objGachaType1::", "m_objGachaType2::", "m_objGachaType3::",
+				"m_objGachaType4::", "m_objGachaType5::")
 				.Concat(ScrollList("PanelGachaSelect/m_scrollView", "UIPanelGachaSelectContent", "m_BtnSelect::BoxCollider", "m_BtnUnSelect::BoxCollider")).ToArray(),
 			Screen("PanelPointShop", "UIPanelPointShop", "", Back("m_BtnClose"), "m_strArenaPoint::UILabel", "m_strDeathMatchPoint::UILabel")
 				.Concat(ScrollList("PanelPointShop/m_scrollView", "UIPointShopContents", Opens("m_BtnBuy", "100PointShopConfirm"), "m_strCost::UILabel", "m_strHead::UILabel")).ToArray(),
 			Screen("PanelPointShopConfirm", "UIPanelPointShopConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuyFinal", "21ShopNormalResult"), "m_shopContents::UIPointShopContents",
-				"m_shopContents/m_BtnBuy:::hidden"),
-			Screen("PanelShopEventConfirm", "UIPanelShopEventConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuy", "21ShopNormalResult"), "m_shopContent::UIShopEventContents",
-				"m_shopContent/m_BtnBuy:::hidden"),
+				"m_shopContents/m_BtnBuy::BoxCollider:hidden"),
+			Screen("PanelShopEventConfirm", "UIPanelShopEventConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuy", "21ShopNormalResult"), "m_shopContent::UIShopEventContents:m_tfPos2=0,m_tfPos3=0,m_tfPos4=0",
+				"m_shopContent/m_BtnBuy::BoxCollider:hidden", "m_shopContent/m_ObjBonusItem::", "m_shopContent/m_ObjBonusItem/Desc::UILabel", "m_shopContent/m_ObjBonusItem/Icon::UITexture"),
 			Screen("PanelAD", "UIPanelAD", "", Back("m_BtnClose"), "m_BtnShowAd::BoxCollider", "m_BtnClaim::BoxCollider", "m_strNotice::UILabel", "m_ObjShowAd::", "m_ObjReward::"),
 			new[] { "TestResources/Prefab/Popup/PanelHotDeal", "PanelHotDeal::UIPanelHotDeal", "PanelHotDeal/m_BtnHide::BoxCollider", "PanelHotDeal/m_BtnPurchase::BoxCollider",
 				"PanelHotDeal/m_strPrice::UILabel" },

@@ -1,4 +1,6 @@
 // Stands in for the game server's shops: point shops, rewarded videos and review rewards, paid from the shop tables and the remote-config values into the player record.
+using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -123,13 +125,21 @@ namespace Servers
 		public int i32RankingArenaPoint;
 
 		/// <summary>
-		/// Enough diamonds, arena and death-match points for each shop job to run once.
+		/// Enough diamonds, arena and death-match points for each shop job to run once; the fixed gacha coupons and the monthly
+		/// offers are open until their tables' close dates.
 		/// </summary>
 		partial void StockShop()
 		{
+			Login.DicRemainFixedGachaOpenSec = Table("Muhan_BT_FixedGachaCoupon").ToDictionary(coupon => (int)coupon.Element("ID"), coupon => SecondsUntil((string)coupon.Element("CloseDate")));
+			Login.DicMonthlyLimitedCashShopOpenSec = Table("Muhan_BT_MonthlyLimitedCashShop").ToDictionary(offer => (int)offer.Element("ID"), offer => SecondsUntil((string)offer.Element("EndDate")));
 			Login.cPlayerInfo.i32Diamond += 200;
 			i32RankingArenaPoint = (int)Table("Muhan_BT_RankingArenaShop").First().Element("Cost");
 			Login.cDeathMatchInfo.i32DeathMatchPoint += (int)Table("Muhan_BT_DeathMatchShop").First().Element("Cost");
+		}
+	
+		static int SecondsUntil(string date)
+		{
+			return (int)Math.Min(int.MaxValue, (DateTime.Parse(date, CultureInfo.InvariantCulture) - DateTime.Now).TotalSeconds);
 		}
 	}
 }
