@@ -324,13 +324,14 @@ namespace Game.Tests
 		{
 			Session.LogIn();
 			int gold = iLogin.Inst.GameMoney;
+			int points = iLogin.Inst.deathMatchInfo.i32DeathMatchPoint;
 			StartGameInfo.SelectedMuhanBuildingFloor = 0;
 			UIPanelResultBuilding._DeathMatch = StaticData.Instance.GetDeathMatch[0];
 			UIPanelResultBuilding result = OpenIngame<UIPanelResultBuilding>();
 			result.start_gameresult(50, true);
 			Session.Pump(() => iLogin.Inst.GameMoney != gold);
 			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
-			Assert.Equal(10, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
+			Assert.Equal(points + 10, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
 			Assert.Equal(2, iLogin.Inst.deathMatchInfo.i32CurFloorID);
 		}
 

@@ -5,45 +5,40 @@ namespace Game.Tests
 {
 	public class CashShopTests
 	{
-		static UIShopContents OpenCashCell()
+		[Fact]
+		public void AnUnpaidPurchaseEndsInTheStoresMessageAndNothingIsGranted()
 		{
-			Session.LogIn();
-			Session.Prefab("TestResources/Prefab/Popup/PanelShopNormalResult", typeof(UIPanelShopNormalResult), typeof(UIPanel), typeof(UIPanelAnimPlayer));
-			UIShopContents cell = (UIShopContents)Session.OpenMain(typeof(UIShopContents))[0];
-			UIPanelShopConfirm._Category = 3;
-			UIPanelShopConfirm._Kind = 0;
-			cell.initialize(UIPanelShopConfirm._Category, UIPanelShopConfirm._Kind);
-			return cell;
+			ShopSteps.Buy(3);
+			Assert.Equal("The purchase was not paid", ShopSteps.Message());
+			Assert.False(iLogin.Inst.IsPurchased);
+			Assert.Equal(300, iLogin.Inst.Diamond);
 		}
 
 		[Fact]
-		public void AnUnpaidPurchaseEndsInTheErrorBoxAndNothingIsGranted()
+		public void TheUnpaidStartPackGrantsNothing()
 		{
-			UIShopContents cell = OpenCashCell();
-			int diamond = iLogin.Inst.Diamond;
-			Session.Click(cell.m_BtnBuyConfirm);
-			Session.Pump(() => GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
-			Assert.Null(WebClient.Instance.EventDelegate.OnPurchaseProductFromCashShop);
+			Session.LogIn();
+			Session.Main();
+			Session.Click("m_BtnStartPack");
+			Session.Click("m_BtnPurchase");
+			Assert.Equal("The purchase was not paid", ShopSteps.Message());
 			Assert.False(iLogin.Inst.IsPurchased);
-			Assert.Equal(diamond, iLogin.Inst.Diamond);
 		}
 
 		[Fact]
 		public void APaidPurchaseIsVerifiedByTheServerGrantedAndConsumed()
 		{
-			UIShopContents cell = OpenCashCell();
-			int diamond = iLogin.Inst.Diamond;
 			GoogleIAB.testPurchasesSucceed = true;
 			try
 			{
-				Session.Click(cell.m_BtnBuyConfirm);
+				ShopSteps.Buy(3);
 				Session.Pump(() => iLogin.Inst.IsPurchased);
 			}
 			finally
 			{
 				GoogleIAB.testPurchasesSucceed = false;
 			}
-			Assert.Equal(diamond + StaticData.Instance.GetCashShop[0].PaymentCnt1, iLogin.Inst.Diamond);
+			Assert.Equal(300 + StaticData.Instance.GetCashShop[0].PaymentCnt1, iLogin.Inst.Diamond);
 			InAppListener.RequestQueryInventory();
 			Assert.Empty(InAppManager.Instance.m_listdictPruchaseData);
 		}
@@ -51,11 +46,10 @@ namespace Game.Tests
 		[Fact]
 		public void APaidPurchaseLeftUnverifiedIsRestoredAtTheNextStart()
 		{
-			UIShopContents cell = OpenCashCell();
 			GoogleIAB.testPurchasesSucceed = true;
 			try
 			{
-				Session.Click(cell.m_BtnBuyConfirm);
+				ShopSteps.Buy(3);
 				Session.Pump(() => WebClient.Instance.EventDelegate.OnPurchaseProductFromCashShop != null);
 			}
 			finally
@@ -64,14 +58,13 @@ namespace Game.Tests
 			}
 
 			Session.LogIn();
-			Session.Prefab("TestResources/Prefab/Popup/PanelShopNormalResult", typeof(UIPanelShopNormalResult), typeof(UIPanel), typeof(UIPanelAnimPlayer));
-			Session.OpenMain();
-			int diamond = iLogin.Inst.Diamond;
+			Session.Main();
 			InAppManager.Instance.Init(null);
 			Assert.Single(InAppManager.Instance.m_listdictPruchaseData);
-			Assert.True(GameMain.GetGameMain().CheckInAppPurchaseRestore());
+			Session.Click("m_BtnShop");
+			Session.Click("m_BtnReflashPurchase");
 			Session.Pump(() => iLogin.Inst.IsPurchased);
-			Assert.Equal(diamond + StaticData.Instance.GetCashShop[0].PaymentCnt1, iLogin.Inst.Diamond);
+			Assert.Equal(300 + StaticData.Instance.GetCashShop[0].PaymentCnt1, iLogin.Inst.Diamond);
 			Assert.Empty(InAppManager.Instance.m_listdictPruchaseData);
 		}
 	}

@@ -1,5 +1,4 @@
 using MuhanDefine;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -7,22 +6,23 @@ namespace Game.Tests
 	public class HiringTests
 	{
 		[Fact]
-		public void HiringPaysTheTabPriceAndHandsTheNewCharacterToTheResultScreen()
+		public void HiringPaysTheTabPriceAndShowsTheNewCharacter()
 		{
-			Session.LogIn();
-			UIPanelShopCharacterProcess panel = (UIPanelShopCharacterProcess)Session.OpenMain(typeof(UIPanelShopCharacterProcess))[0];
-			// The draw animation the prefab plays while the server answers.
-			_ = panel.gameObject.AddComponent<Animation>()["Gacha"];
-			int diamond = iLogin.Inst.Diamond;
-			StaticData.Instance.read_hiringShop();
-			iShopItem tab = StaticData.Instance.GetHiringShop[0];
-			UIPanelCharacterMixResult._isMailboxReceive = 0;
-			UIPanelCharacterMixResult._cinfo = new iCharacterInfo();
-			UIPanelShopCharacterProcess._selectBuyTab = tab.ID;
-			panel.EnterPanel();
-			Session.Pump(() => UIPanelCharacterMixResult._cinfo.CharID > 0);
-			Assert.Equal(diamond - tab.Cost, iLogin.Inst.Diamond);
-			Assert.Equal(UIPanelCharacterMixResult.MixResultType.Buy, UIPanelCharacterMixResult._isSuccess);
+			ShopSteps.Buy(1);
+			UIPanelCharacterMixResult result = Session.Shown<UIPanelCharacterMixResult>();
+			Session.Pump(() => iLogin.Inst.Diamond == 300 - StaticData.Instance.GetHiringShop[0].Cost);
+			Session.Pump(() => result.m_cinfo.get_info().CharID == UIPanelCharacterMixResult._cinfo.CharID);
+		}
+
+		[Fact]
+		public void HiringAgainWithTooFewDiamondsOpensTheDiamondShortcut()
+		{
+			ShopSteps.Buy(1);
+			Session.Shown<UIPanelCharacterMixResult>();
+			Session.Pump(() => iLogin.Inst.Diamond == 300 - StaticData.Instance.GetHiringShop[0].Cost);
+			iLogin.Inst.Diamond = StaticData.Instance.GetHiringShop[0].Cost / 2;
+			Session.Click("m_BtnBuyAgain");
+			Session.Shown<UIPanelBuyCash>();
 		}
 	}
 }

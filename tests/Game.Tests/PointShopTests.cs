@@ -5,18 +5,28 @@ namespace Game.Tests
 {
 	public class PointShopTests
 	{
+		const string Cell = "GameMain/m_baseCameraAnchor/PanelPointShop(Clone)/m_scrollView/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)/m_BtnBuy";
+
 		[Fact]
-		public void AProductDearerThanThePlayersDeathMatchPointsIsRefusedBeforeTheConfirmScreen()
+		public void TheDeathMatchShopSpendsThePointsMailsTheCouponAndThenRefusesTheNextBuy()
 		{
 			Session.LogIn();
-			UIPointShopContents cell = (UIPointShopContents)Session.OpenMain(typeof(UIPointShopContents))[0];
-			iPointShop product = StaticData.Instance.GetDeathMatchPointShop[0];
-			Assert.True(product.Cost > iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
-			UIPanelPointShopConfirm._info = new iPointShop();
-			cell.initialize(UIPanelPointShop.TYPE.DeathMatch, product);
-			Session.Click(cell.m_BtnBuy);
-			Assert.Equal(KeyTextReader.Instance.Get("NotEnoughPoints"), GameMain.GetGameMain().m_panel_msgbox.m_strMsg.text);
-			Assert.Equal(0, UIPanelPointShopConfirm._info.ID);
+			GameMain main = Session.Main();
+			// The tower's shop button opens the point shop so.
+			UIPanelPointShop._Type = UIPanelPointShop.TYPE.DeathMatch;
+			main.find_UIPanelAnimScene("20PointShop").onBeginEvent();
+			int mails = iLogin.Inst.MailCnt;
+			Session.Click(Cell);
+			// The buy button opens the result once the confirm popup has entered and its intro has played.
+			Session.Pump(() => UnityEngine.Object.FindObjectOfType<UIPanelPointShopConfirm>().m_shopContents.m_strHead.text == "DeathMatchShop_1" && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnBuyFinal");
+			Session.Shown<UIPanelShopNormalResult>();
+			Session.Pump(() => iLogin.Inst.MailCnt == mails + 1);
+			Assert.Equal(0, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
+
+			Session.Click("m_BtnOK");
+			Session.Click(Cell);
+			Assert.Equal(KeyTextReader.Instance.Get("NotEnoughPoints"), ShopSteps.Message());
 		}
 	}
 }

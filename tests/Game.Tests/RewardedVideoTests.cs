@@ -6,20 +6,20 @@ namespace Game.Tests
 	public class RewardedVideoTests
 	{
 		[Fact]
-		public void AWatchedVideoIsClaimedOnceAndTheDailyCapStopsTheNext()
+		public void AWatchedVideoMailsItsRewardAndTheDailyCapStopsTheNext()
 		{
 			Session.LogIn();
-			UIPanelAD panel = (UIPanelAD)Session.OpenMain(typeof(UIPanelAD))[0];
-			Session.Click(panel.m_BtnShowAd);
-			Assert.True(panel.m_ObjReward.activeSelf);
-			Session.Click(panel.m_BtnClaim);
-			Session.Pump(() => iLogin.Inst.i32CPICnt == 1);
+			GameMain main = Session.Main();
+			// The diamond shortcut's video button opens the video popup so.
+			main.find_UIPanelAnimScene("100UnityAds").onBeginEvent();
+			int mails = iLogin.Inst.MailCnt;
+			Session.Click("m_BtnShowAd");
+			Session.Click("m_BtnClaim");
+			Session.Pump(() => iLogin.Inst.i32CPICnt == 1 && iLogin.Inst.MailCnt == mails + 1);
 
 			iLogin.Inst.i32CPICnt = Define.Instance.ExternValue.GetInt32("MaxUnityAdsCount");
-			panel.m_ObjReward.SetActive(false);
-			Session.Click(panel.m_BtnShowAd);
-			Assert.False(panel.m_ObjReward.activeSelf);
-			Assert.True(GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
+			Session.Click("m_BtnShowAd");
+			Assert.Equal(Localization.instance.Get("eErrorCode_Failed_ExceedMaxDailyCPICnt", iLogin.Inst.i32CPICnt), ShopSteps.Message());
 		}
 	}
 }

@@ -4,32 +4,83 @@ using Xunit;
 
 namespace Game.Tests
 {
+	/// <summary>
+	/// The shop as a new guest reaches it from the lobby: the shop button, a tab, the first card's buy button and the
+	/// confirm popup's button.
+	/// </summary>
+	static class ShopSteps
+	{
+		public static void Buy(int tab)
+		{
+			Session.LogIn();
+			Session.Main();
+			Session.Click("m_BtnShop");
+			Session.Click("m_BtnTabs" + tab);
+			Session.Click("m_BtnBuy");
+			Confirm(tab);
+		}
+
+		/// <summary>
+		/// The confirm popup's button on the card of the tab's category.
+		/// </summary>
+		public static void Confirm(int tab)
+		{
+			Session.Click("GameMain/m_foreCameraAnchor/PanelShopConfirm(Clone)/m_shopContents" + (tab - 1) + "/m_BtnBuyConfirm");
+		}
+
+		public static string Message()
+		{
+			Session.Pump(() => GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
+			return GameMain.GetGameMain().m_panel_msgbox.m_strSysMsg.Text;
+		}
+	}
+
 	public class ShopTests
 	{
 		[Fact]
-		public void GoldAndStaminaPurchasesChargeTheWalletAndStaminaStopsAtTheDailyCap()
+		public void GoldIsBoughtWithDiamondsFromTheGoldTab()
+		{
+			ShopSteps.Buy(4);
+			UIPanelShopNormalResult result = Session.Shown<UIPanelShopNormalResult>();
+			Session.Pump(() => result.m_strComment.text == "SuccessBuyShop");
+			Assert.Equal(300 - StaticData.Instance.GetGoldShop[0].Cost, iLogin.Inst.Diamond);
+		}
+
+		[Fact]
+		public void StaminaIsBoughtOnceADayAndTheSecondBuyIsRefusedWithTheVIPLimit()
+		{
+			ShopSteps.Buy(5);
+			Session.Shown<UIPanelShopNormalResult>();
+			Session.Pump(() => iLogin.Inst.DailyStaminaChargeCount == 0);
+			int stamina = iLogin.Inst.Stamina;
+			Session.Click("m_BtnOK");
+			Session.Click("m_BtnBuy");
+			ShopSteps.Confirm(5);
+			Assert.Equal("VIPLimit", ShopSteps.Message());
+			Assert.Equal(stamina, iLogin.Inst.Stamina);
+		}
+
+		[Fact]
+		public void TheLottoGoldCardOpensTheLottoWithTheGoldWon()
 		{
 			Session.LogIn();
-			UIPanelShop shop = (UIPanelShop)Session.OpenMain(typeof(UIPanelShop))[0];
-			int diamond = iLogin.Inst.Diamond;
-			int stamina = iLogin.Inst.Stamina;
-			UIPanelShopConfirm._Kind = 0;
-			UIPanelShopConfirm._Category = 4;
-			shop.onEventShopConfirm(new GameObject("Confirm"));
-			Session.Pump(() => iLogin.Inst.Diamond == diamond - StaticData.Instance.GetGoldShop[0].Cost);
+			Session.Main();
+			Session.Click("m_BtnShop");
+			Session.Click("m_BtnTabs4");
+			Session.Click("GameMain/m_baseCameraAnchor/PanelShop(Clone)/Scroll4/m_contentGrid4/Contents01/m_BtnBuy");
+			ShopSteps.Confirm(4);
+			UIPanelLatto lotto = Session.Shown<UIPanelLatto>();
+			Session.Pump(() => lotto.m_strGold.text == "1,000");
+		}
 
-			UIPanelShopConfirm._Category = 5;
-			shop.onEventShopConfirm(new GameObject("Confirm"));
-			Session.Pump(() => iLogin.Inst.Stamina == stamina + StaticData.Instance.GetStaminaShop[0].StaminaCnt);
-			Assert.Equal(diamond - StaticData.Instance.GetGoldShop[0].Cost - StaticData.Instance.GetStaminaShop[0].Cost, iLogin.Inst.Diamond);
-			Assert.Equal(0, iLogin.Inst.DailyStaminaChargeCount);
-
-			Assert.False(GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
-			int chargedStamina = iLogin.Inst.Stamina;
-			shop.onEventShopConfirm(new GameObject("Confirm"));
-			Session.Pump(() => GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
-			Session.Pump(() => WebClient.Instance.Command.Empty());
-			Assert.Equal(chargedStamina, iLogin.Inst.Stamina);
+		[Fact]
+		public void RestoringPurchasesFindsNothingOwned()
+		{
+			Session.LogIn();
+			Session.Main();
+			Session.Click("m_BtnShop");
+			Session.Click("m_BtnReflashPurchase");
+			Assert.Equal("NotFoundPurchase", ShopSteps.Message());
 		}
 	}
 }

@@ -71,7 +71,7 @@ public class StaticDataTests
 		data.read_CashShop();
 		Assert.Single(data.GetHiringShop);
 		Assert.Single(data.GetEquipShop);
-		Assert.Single(data.GetGoldShop);
+		Assert.Equal(2, data.GetGoldShop.Count);
 		Assert.Single(data.GetStaminaShop);
 		Assert.Single(data.GetMakeItemRecipe);
 		Assert.Single(data.GetCashShop);
