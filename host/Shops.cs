@@ -8,8 +8,8 @@ namespace Host
 	public static partial class Program
 	{
 		/// <summary>
-		/// The lobby's start-pack button (hot deal), its monthly-offer counter (the event shop) and the shop object the
-		/// shortcut popups open the shop through.
+		/// The lobby's monthly-offer counter, which opens the event shop, and the shop object the diamond shortcut's store
+		/// buttons open the shop through.
 		/// </summary>
 		static readonly string[][] ShopScenes =
 		{
@@ -25,7 +25,7 @@ namespace Host
 		/// <summary>
 		/// A screen's prefab: its root with the script, panel, intro player and animation, and its objects under it.
 		/// </summary>
-		static string[] Screen(string name, string script, string options, params string[] objects)
+		static string[] PopupPrefab(string name, string script, string options, params string[] objects)
 		{
 			return new[] { "TestResources/Prefab/Popup/" + name, name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + options + Popup }
 				.Concat(objects.Select(line => name + "/" + line)).ToArray();
@@ -49,7 +49,7 @@ namespace Host
 
 		/// <summary>
 		/// A card of the shop's tabs and of its confirm popups: UIShopContents with its buy button (m_BtnBuy) or confirm button
-		/// (m_BtnBuyConfirm, opening the screen the purchase goes on to); the other button is there, hidden.
+		/// (m_BtnBuyConfirm, opening the screen the purchase goes on to); the other button is there, hidden; no free-draw timer.
 		/// </summary>
 		static string[] ShopCard(string path, string button, string sceneName, string options)
 		{
@@ -65,7 +65,7 @@ namespace Host
 
 		static string[] ShopConfirm(string name)
 		{
-			return Screen(name, "UIPanelShopConfirm", "m_shopContents=0,", Back("m_BtnClose"))
+			return PopupPrefab(name, "UIPanelShopConfirm", "m_shopContents=0,", Back("m_BtnClose"))
 				.Concat(Enumerable.Range(0, 6).SelectMany(card => ShopCard(name + "/m_shopContents" + card, "m_BtnBuyConfirm", ShopConfirmScenes[card], ""))).ToArray();
 		}
 
@@ -75,7 +75,7 @@ namespace Host
 		/// </summary>
 		static string[] Process(string name, string script, string resultScene)
 		{
-			return Screen(name, script, "", Opens("m_BtnAutoClose", resultScene), Back("m_BtnAutoPrevious"));
+			return PopupPrefab(name, script, "", Opens("m_BtnAutoClose", resultScene), Back("m_BtnAutoPrevious"));
 		}
 
 		/// <summary>
@@ -89,40 +89,40 @@ namespace Host
 
 		static readonly string[][] ShopPrefabs =
 		{
-			Screen("PanelShop", "UIPanelShop", "", Back("m_BtnClose"), "m_BtnReflashPurchase::BoxCollider", Opens("GoLatto", "100Latto"))
+			PopupPrefab("PanelShop", "UIPanelShop", "", Back("m_BtnClose"), "m_BtnReflashPurchase::BoxCollider", Opens("GoLatto", "100Latto"))
 				.Concat(Enumerable.Range(0, 7).SelectMany(tab => new[] { "PanelShop/m_BtnTabs" + tab + "::UITogglebox,BoxCollider", "PanelShop/Scroll" + tab + "::UIDraggablePanel",
 					"PanelShop/Scroll" + tab + "/m_contentGrid" + tab + "::UIGrid" }))
 				.Concat(Enumerable.Range(0, 6).SelectMany(card => ShopCard("PanelShop/m_typecontents" + card, "m_BtnBuy", "", ",hidden"))).ToArray(),
 			ShopConfirm("PanelShopConfirm"),
 			ShopConfirm("PanelShopConfirmFriend"),
-			Screen("PanelShopNormalResult", "UIPanelShopNormalResult", "", Back("m_BtnOK"), "m_strComment::UILabel"),
-			Screen("PanelLatto", "UIPanelLatto", "", Back("m_BtnOK"), "m_strGold::UILabel"),
-			Screen("PanelHeart", "UIPanelHeart", "", Back("m_BtnClose"), Opens("m_BtnBuyHeart", "20Shop")),
-			Screen("PanelBuyCash", "UIPanelBuyCash", "", Back("m_btnClose"), "m_BtnGoVideoAds::BoxCollider", "m_BtnGoStore0::BoxCollider", "m_BtnGoStore1::BoxCollider"),
-			Screen("PanelBuyGold", "UIPanelBuyGold", "", Back("m_btnClose"), "m_BtnGoVideoAds::BoxCollider", "m_BtnGoStore0::BoxCollider", "m_BtnGoStore1::BoxCollider"),
+			PopupPrefab("PanelShopNormalResult", "UIPanelShopNormalResult", "", Back("m_BtnOK"), "m_strComment::UILabel"),
+			PopupPrefab("PanelLatto", "UIPanelLatto", "", Back("m_BtnOK"), "m_strGold::UILabel"),
+			PopupPrefab("PanelHeart", "UIPanelHeart", "", Back("m_BtnClose"), Opens("m_BtnBuyHeart", "20Shop")),
+			PopupPrefab("PanelBuyCash", "UIPanelBuyCash", "", Back("m_btnClose"), "m_BtnGoVideoAds::BoxCollider", "m_BtnGoStore0::BoxCollider", "m_BtnGoStore1::BoxCollider"),
+			PopupPrefab("PanelBuyGold", "UIPanelBuyGold", "", Back("m_btnClose"), "m_BtnGoVideoAds::BoxCollider", "m_BtnGoStore0::BoxCollider", "m_BtnGoStore1::BoxCollider"),
 			Process("PanelShopCharacterProcess", "UIPanelShopCharacterProcess", "21ShopCharacterResult"),
 			Process("PanelTutorialCharacterProcess", "UIPanelTutorialCharacterProcess", "21ShopCharacterResult"),
 			Process("PanelShopEquipmentProcess", "UIPanelShopEquipmentProcess", ""),
 			Process("PanelGachaProcess", "UIPanelGachaProcess", "21ShopCharacterResult"),
 			Process("PanelGachaEquipmentProcess", "UIPanelGachaEquipmentProcess", "21ShopEquipmentResult"),
-			Screen("PanelCharacterMixResult", "UIPanelCharacterMixResult", "", Back("m_BtnMixOK"), Back("m_BtnBuyOK"), Opens("m_BtnBuyAgain", "22ShopCharacterProcess")),
-			Screen("PanelShopEquipmentResult", "UIPanelShopEquipmentResult", "", Back("m_BtnOK")),
-			Screen("PanelShopGemResult", "UIPanelShopGemResult", "", Back("m_BtnOK")),
-			Screen("PanelShopPresentResult", "UIPanelShopPresentResult", "", Back("m_BtnOK")),
-			Screen("PanelGacha9", "UIPanelGacha9", "", Back("m_BtnClose"), "m_strCost::UILabel", "m_strCurrentCash::UILabel")
+			PopupPrefab("PanelCharacterMixResult", "UIPanelCharacterMixResult", "", Back("m_BtnMixOK"), Back("m_BtnBuyOK"), Opens("m_BtnBuyAgain", "22ShopCharacterProcess")),
+			PopupPrefab("PanelShopEquipmentResult", "UIPanelShopEquipmentResult", "", Back("m_BtnOK")),
+			PopupPrefab("PanelShopGemResult", "UIPanelShopGemResult", "", Back("m_BtnOK")),
+			PopupPrefab("PanelShopPresentResult", "UIPanelShopPresentResult", "", Back("m_BtnOK")),
+			PopupPrefab("PanelGacha9", "UIPanelGacha9", "", Back("m_BtnClose"), "m_strCost::UILabel", "m_strCurrentCash::UILabel")
 				.Concat(Enumerable.Range(0, 9).SelectMany(slot => new[] { Opens("PanelGacha9/m_BtnGachaItem" + slot, ""), "PanelGacha9/m_sprGachaItem" + slot + "::UISprite",
 					"PanelGacha9/m_arrCharList" + slot + "::UIPanelTeamCharacterListContent", "PanelGacha9/m_arrEquipList" + slot + "::UIEquipSlot", "PanelGacha9/m_arrGemList" + slot + "::UIGemSlot" })).ToArray(),
-			Screen("PanelGachaSelect", "UIPanelGachaSelect", "", Back("m_BtnClose"), Opens("m_BtnGoGacha", "6UserGacha9"), "m_BtnTab0::UITogglebox,BoxCollider",
+			PopupPrefab("PanelGachaSelect", "UIPanelGachaSelect", "", Back("m_BtnClose"), Opens("m_BtnGoGacha", "6UserGacha9"), "m_BtnTab0::UITogglebox,BoxCollider",
 				"m_BtnTab1::UITogglebox,BoxCollider", "m_BtnTab2::UITogglebox,BoxCollider", "m_objGachaType0::", "m_objGachaType1::", "m_objGachaType2::", "m_objGachaType3::",
 				"m_objGachaType4::", "m_objGachaType5::")
 				.Concat(ScrollList("PanelGachaSelect/m_scrollView", "UIPanelGachaSelectContent", "m_BtnSelect::BoxCollider", "m_BtnUnSelect::BoxCollider")).ToArray(),
-			Screen("PanelPointShop", "UIPanelPointShop", "", Back("m_BtnClose"), "m_strArenaPoint::UILabel", "m_strDeathMatchPoint::UILabel")
+			PopupPrefab("PanelPointShop", "UIPanelPointShop", "", Back("m_BtnClose"), "m_strArenaPoint::UILabel", "m_strDeathMatchPoint::UILabel")
 				.Concat(ScrollList("PanelPointShop/m_scrollView", "UIPointShopContents", Opens("m_BtnBuy", "100PointShopConfirm"), "m_strCost::UILabel", "m_strHead::UILabel")).ToArray(),
-			Screen("PanelPointShopConfirm", "UIPanelPointShopConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuyFinal", "21ShopNormalResult"), "m_shopContents::UIPointShopContents",
+			PopupPrefab("PanelPointShopConfirm", "UIPanelPointShopConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuyFinal", "21ShopNormalResult"), "m_shopContents::UIPointShopContents",
 				"m_shopContents/m_BtnBuy::BoxCollider:hidden"),
-			Screen("PanelShopEventConfirm", "UIPanelShopEventConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuy", "21ShopNormalResult"), "m_shopContent::UIShopEventContents:m_tfPos2=0,m_tfPos3=0,m_tfPos4=0",
+			PopupPrefab("PanelShopEventConfirm", "UIPanelShopEventConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuy", "21ShopNormalResult"), "m_shopContent::UIShopEventContents:m_tfPos2=0,m_tfPos3=0,m_tfPos4=0",
 				"m_shopContent/m_BtnBuy::BoxCollider:hidden", "m_shopContent/m_ObjBonusItem::", "m_shopContent/m_ObjBonusItem/Desc::UILabel", "m_shopContent/m_ObjBonusItem/Icon::UITexture"),
-			Screen("PanelAD", "UIPanelAD", "", Back("m_BtnClose"), "m_BtnShowAd::BoxCollider", "m_BtnClaim::BoxCollider", "m_strNotice::UILabel", "m_ObjShowAd::", "m_ObjReward::"),
+			PopupPrefab("PanelAD", "UIPanelAD", "", Back("m_BtnClose"), "m_BtnShowAd::BoxCollider", "m_BtnClaim::BoxCollider", "m_strNotice::UILabel", "m_ObjShowAd::", "m_ObjReward::"),
 			new[] { "TestResources/Prefab/Popup/PanelHotDeal", "PanelHotDeal::UIPanelHotDeal", "PanelHotDeal/m_BtnHide::BoxCollider", "PanelHotDeal/m_BtnPurchase::BoxCollider",
 				"PanelHotDeal/m_strPrice::UILabel" },
 		};
