@@ -126,12 +126,13 @@ namespace Servers
 
 		/// <summary>
 		/// Enough diamonds, arena and death-match points for each shop job to run once; the fixed gacha coupons and the monthly
-		/// offers are open until their tables' close dates.
+		/// offers are open until their tables' close dates, each to be bought once this month.
 		/// </summary>
 		partial void StockShop()
 		{
 			Login.DicRemainFixedGachaOpenSec = Table("Muhan_BT_FixedGachaCoupon").ToDictionary(coupon => (int)coupon.Element("ID"), coupon => SecondsUntil((string)coupon.Element("CloseDate")));
 			Login.DicMonthlyLimitedCashShopOpenSec = Table("Muhan_BT_MonthlyLimitedCashShop").ToDictionary(offer => (int)offer.Element("ID"), offer => SecondsUntil((string)offer.Element("EndDate")));
+			Login.i16LimitCnt = (short)Login.DicMonthlyLimitedCashShopOpenSec.Count;
 			Login.cPlayerInfo.i32Diamond += 200;
 			i32RankingArenaPoint = (int)Table("Muhan_BT_RankingArenaShop").First().Element("Cost");
 			Login.cDeathMatchInfo.i32DeathMatchPoint += (int)Table("Muhan_BT_DeathMatchShop").First().Element("Cost");
