@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -5,12 +7,124 @@ namespace Host
 	/// </summary>
 	public static partial class Program
 	{
+		/// <summary>
+		/// The lobby's monthly-offer counter, which opens the event shop, and the shop object the diamond shortcut's store
+		/// buttons open the shop through.
+		/// </summary>
 		static readonly string[][] ShopScenes =
 		{
+			new[] { "Main", "UIPanelMain/m_monthTimesLimit::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=20ShopEvent",
+				"GameMain/m_goShopObject::UIPanelAnimActivity:-m_animPanelScene,m_animPanelSceneWithName=20Shop" },
 		};
+
+		/// <summary>
+		/// A popup panel's options: it takes GameMain's message box and loading panel in Awake.
+		/// </summary>
+		const string Popup = "-m_panel_msgbox,-m_panel_loading";
+
+		/// <summary>
+		/// A screen's prefab: its root with the script, panel, intro player and animation, and its objects under it.
+		/// </summary>
+		static string[] PopupPrefab(string name, string script, string options, params string[] objects)
+		{
+			return new[] { "TestResources/Prefab/Popup/" + name, name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + options + Popup }
+				.Concat(objects.Select(line => name + "/" + line)).ToArray();
+		}
+
+		/// <summary>
+		/// A button that opens the named screen when its script sends onAnimActivityTriggerEvent.
+		/// </summary>
+		static string Opens(string button, string sceneName)
+		{
+			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene" + (sceneName.Length > 0 ? ",m_animPanelSceneWithName=" + sceneName : "");
+		}
+
+		/// <summary>
+		/// A button that goes back to the screen below.
+		/// </summary>
+		static string Back(string button)
+		{
+			return button + "::UIPanelAnimActivity,BoxCollider:first,m_isPreviousRestore=True";
+		}
+
+		/// <summary>
+		/// A card of the shop's tabs and of its confirm popups: UIShopContents with its buy button (m_BtnBuy) or confirm button
+		/// (m_BtnBuyConfirm, opening the screen the purchase goes on to); the other button is there, hidden; no free-draw timer.
+		/// </summary>
+		static string[] ShopCard(string path, string button, string sceneName, string options)
+		{
+			return new[] { path + "::UIShopContents:-m_freeGacha,m_freeGacha=0" + options, Opens(path + "/" + button, sceneName),
+				path + "/" + (button == "m_BtnBuy" ? "m_BtnBuyConfirm" : "m_BtnBuy") + ":::hidden" };
+		}
+
+		/// <summary>
+		/// The confirm popup's card per category: hiring and the equipment box go on to their process screens, gold and
+		/// stamina to the result.
+		/// </summary>
+		static readonly string[] ShopConfirmScenes = { "22ShopCharacterProcess", "22ShopEquipmentProcess", "", "21ShopNormalResult", "21ShopNormalResult", "" };
+
+		static string[] ShopConfirm(string name)
+		{
+			return PopupPrefab(name, "UIPanelShopConfirm", "m_shopContents=0,", Back("m_BtnClose"))
+				.Concat(Enumerable.Range(0, 6).SelectMany(card => ShopCard(name + "/m_shopContents" + card, "m_BtnBuyConfirm", ShopConfirmScenes[card], ""))).ToArray();
+		}
+
+		/// <summary>
+		/// The process screens that play a draw while the server answers: the first clip of their animation is the draw; at its
+		/// end m_BtnAutoClose opens the result.
+		/// </summary>
+		static string[] Process(string name, string script, string resultScene)
+		{
+			return PopupPrefab(name, script, "", Opens("m_BtnAutoClose", resultScene), Back("m_BtnAutoPrevious"));
+		}
+
+		/// <summary>
+		/// A list in a UICustomScrollView showing five rows at once: the blank row it copies and the cell with the script named.
+		/// </summary>
+		static string[] ScrollList(string path, string cell, params string[] cellObjects)
+		{
+			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5", path + "/m_scrollGrid::UIGrid", path + "/m_dragableBlankContent::UICustomDragPanelContents",
+				path + "/m_customCell::" + cell }.Concat(cellObjects.Select(line => path + "/m_customCell/" + line)).ToArray();
+		}
 
 		static readonly string[][] ShopPrefabs =
 		{
+			PopupPrefab("PanelShop", "UIPanelShop", "", Back("m_BtnClose"), "m_BtnReflashPurchase::BoxCollider", Opens("GoLatto", "100Latto"))
+				.Concat(Enumerable.Range(0, 7).SelectMany(tab => new[] { "PanelShop/m_BtnTabs" + tab + "::UITogglebox,BoxCollider", "PanelShop/Scroll" + tab + "::UIDraggablePanel",
+					"PanelShop/Scroll" + tab + "/m_contentGrid" + tab + "::UIGrid" }))
+				.Concat(Enumerable.Range(0, 6).SelectMany(card => ShopCard("PanelShop/m_typecontents" + card, "m_BtnBuy", "", ",hidden"))).ToArray(),
+			ShopConfirm("PanelShopConfirm"),
+			ShopConfirm("PanelShopConfirmFriend"),
+			PopupPrefab("PanelShopNormalResult", "UIPanelShopNormalResult", "", Back("m_BtnOK"), "m_strComment::UILabel"),
+			PopupPrefab("PanelLatto", "UIPanelLatto", "", Back("m_BtnOK"), "m_strGold::UILabel"),
+			PopupPrefab("PanelHeart", "UIPanelHeart", "", Back("m_BtnClose"), Opens("m_BtnBuyHeart", "20Shop")),
+			PopupPrefab("PanelBuyCash", "UIPanelBuyCash", "", Back("m_btnClose"), "m_BtnGoVideoAds::BoxCollider", "m_BtnGoStore0::BoxCollider", "m_BtnGoStore1::BoxCollider"),
+			PopupPrefab("PanelBuyGold", "UIPanelBuyGold", "", Back("m_btnClose"), "m_BtnGoVideoAds::BoxCollider", "m_BtnGoStore0::BoxCollider", "m_BtnGoStore1::BoxCollider"),
+			Process("PanelShopCharacterProcess", "UIPanelShopCharacterProcess", "21ShopCharacterResult"),
+			Process("PanelTutorialCharacterProcess", "UIPanelTutorialCharacterProcess", "21ShopCharacterResult"),
+			Process("PanelShopEquipmentProcess", "UIPanelShopEquipmentProcess", ""),
+			Process("PanelGachaProcess", "UIPanelGachaProcess", "21ShopCharacterResult"),
+			Process("PanelGachaEquipmentProcess", "UIPanelGachaEquipmentProcess", "21ShopEquipmentResult"),
+			PopupPrefab("PanelCharacterMixResult", "UIPanelCharacterMixResult", "", Back("m_BtnMixOK"), Back("m_BtnBuyOK"), Opens("m_BtnBuyAgain", "22ShopCharacterProcess")),
+			PopupPrefab("PanelShopEquipmentResult", "UIPanelShopEquipmentResult", "", Back("m_BtnOK")),
+			PopupPrefab("PanelShopGemResult", "UIPanelShopGemResult", "", Back("m_BtnOK")),
+			PopupPrefab("PanelShopPresentResult", "UIPanelShopPresentResult", "", Back("m_BtnOK")),
+			PopupPrefab("PanelGacha9", "UIPanelGacha9", "", Back("m_BtnClose"), "m_strCost::UILabel", "m_strCurrentCash::UILabel")
+				.Concat(Enumerable.Range(0, 9).SelectMany(slot => new[] { Opens("PanelGacha9/m_BtnGachaItem" + slot, ""), "PanelGacha9/m_sprGachaItem" + slot + "::UISprite",
+					"PanelGacha9/m_arrCharList" + slot + "::UIPanelTeamCharacterListContent", "PanelGacha9/m_arrEquipList" + slot + "::UIEquipSlot", "PanelGacha9/m_arrGemList" + slot + "::UIGemSlot" })).ToArray(),
+			PopupPrefab("PanelGachaSelect", "UIPanelGachaSelect", "", Back("m_BtnClose"), Opens("m_BtnGoGacha", "6UserGacha9"), "m_BtnTab0::UITogglebox,BoxCollider",
+				"m_BtnTab1::UITogglebox,BoxCollider", "m_BtnTab2::UITogglebox,BoxCollider", "m_objGachaType0::", "m_objGachaType1::", "m_objGachaType2::", "m_objGachaType3::",
+				"m_objGachaType4::", "m_objGachaType5::")
+				.Concat(ScrollList("PanelGachaSelect/m_scrollView", "UIPanelGachaSelectContent", "m_BtnSelect::BoxCollider", "m_BtnUnSelect::BoxCollider")).ToArray(),
+			PopupPrefab("PanelPointShop", "UIPanelPointShop", "", Back("m_BtnClose"), "m_strArenaPoint::UILabel", "m_strDeathMatchPoint::UILabel")
+				.Concat(ScrollList("PanelPointShop/m_scrollView", "UIPointShopContents", Opens("m_BtnBuy", "100PointShopConfirm"), "m_strCost::UILabel", "m_strHead::UILabel")).ToArray(),
+			PopupPrefab("PanelPointShopConfirm", "UIPanelPointShopConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuyFinal", "21ShopNormalResult"), "m_shopContents::UIPointShopContents",
+				"m_shopContents/m_BtnBuy::BoxCollider:hidden"),
+			PopupPrefab("PanelShopEventConfirm", "UIPanelShopEventConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuy", "21ShopNormalResult"), "m_shopContent::UIShopEventContents:m_tfPos2=0,m_tfPos3=0,m_tfPos4=0",
+				"m_shopContent/m_BtnBuy::BoxCollider:hidden", "m_shopContent/m_ObjBonusItem::", "m_shopContent/m_ObjBonusItem/Desc::UILabel", "m_shopContent/m_ObjBonusItem/Icon::UITexture"),
+			PopupPrefab("PanelAD", "UIPanelAD", "", Back("m_BtnClose"), "m_BtnShowAd::BoxCollider", "m_BtnClaim::BoxCollider", "m_strNotice::UILabel", "m_ObjShowAd::", "m_ObjReward::"),
+			new[] { "TestResources/Prefab/Popup/PanelHotDeal", "PanelHotDeal::UIPanelHotDeal", "PanelHotDeal/m_BtnHide::BoxCollider", "PanelHotDeal/m_BtnPurchase::BoxCollider",
+				"PanelHotDeal/m_strPrice::UILabel" },
 		};
 
 		static readonly object[][] ShopAnimationEvents =
