@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -7,14 +9,60 @@ namespace Host
 	{
 		static readonly string[][] LobbyScenes =
 		{
+			new[] { "Main", "GameMain/m_panelTop::UIPanelMainTop", Opener("GameMain/m_panelTop/m_BtnUserLv", "6UserProfile"), Opener("UIPanelMain/m_BtnVIP", "100VIPToday") },
 		};
 
 		static readonly string[][] LobbyPrefabs =
 		{
+			new[] { "TestResources/Prefab/Popup/PanelUserProfile", "PanelUserProfile::UIPanelUserProfile,UIPanel,UIPanelAnimPlayer,Animation", Back("PanelUserProfile/m_BtnClose"),
+				Opener("PanelUserProfile/m_BtnOption", "10Option"), Opener("PanelUserProfile/m_BtnNextGrade", "100UserGradeInfo"), Opener("PanelUserProfile/m_BtnShowDailyCheck", "100DailyCheck"),
+				Opener("PanelUserProfile/m_BtnSwitchServer", "100ServerSelect"), Opener("PanelUserProfile/m_BtnNicknameEdit", "100NicknameEdit"), "PanelUserProfile/m_BtnFacebook::BoxCollider",
+				"PanelUserProfile/m_BtnCopyUID::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelOption", "PanelOption::UIPanelOption,UIPanel,UIPanelAnimPlayer,Animation", Back("PanelOption/m_BtnClose") }.Concat(
+				new[] { "ShowMyPhoto", "BGMPlay", "StayOnDisplay", "SoundEffect", "FullStamina", "PushNotifyFreeGift", "PushNotifyForArenaPvP", "FrameRate" }.SelectMany(setting =>
+				new[] { "PanelOption/" + setting + "::" }.Concat(Enumerable.Range(0, setting == "FrameRate" ? 3 : 2).Select(index =>
+				"PanelOption/" + setting + "/m_Btn" + setting + index + "::UICheckbox,BoxCollider:startsChecked=False,radioButtonRoot=" + setting)))).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelUserGradeInfo", "PanelUserGradeInfo::UIPanelUserGradeInfo,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelUserGradeInfo/m_BtnClose") }.Concat(
+				Enumerable.Range(0, 20).Select(index => "PanelUserGradeInfo/m_position" + index + "::")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelDailyCheck", "PanelDailyCheck::UIPanelDailyCheck,UIPanel,UIPanelAnimPlayer,Animation", "PanelDailyCheck/m_btnClose::BoxCollider",
+				"PanelDailyCheck/m_calanderContent::UIDailyAttendanceContent:hidden", "PanelDailyCheck/m_calanderContent/m_strDayIndication::UILabel", "PanelDailyCheck/m_calanderContent/m_strRewardValue::UILabel",
+				"PanelDailyCheck/m_calanderContent/m_objStamp::Animation,UISprite" }.Concat(Enumerable.Range(0, 28).Select(index => "PanelDailyCheck/m_calanderPosition" + index + "::")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelServer", "PanelServer::UIPanelServerSelect,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelServer/m_BtnClose"), "PanelServer/m_BtnSwitchServer::BoxCollider",
+				"PanelServer/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_contentsHeight=100", "PanelServer/m_scrollView/m_scrollGrid::UIGrid",
+				"PanelServer/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents:hidden", "PanelServer/m_scrollView/m_customCell::UIServerInfoContent:hidden",
+				"PanelServer/m_scrollView/m_customCell/m_objCkeckBox::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelVipToday", "PanelVipToday::UIPanelVIPToday,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelVipToday/m_BtnClose"), "PanelVipToday/m_BtnGetReward::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelNick", "PanelNick::UIPanelNick,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelNick/m_BtnClose"), "PanelNick/m_BtnOK::BoxCollider",
+				"PanelNick/m_BtnNickEditbox::BoxCollider", "PanelNick/m_strNickName::SysFontText" },
+			new[] { "TestResources/Prefab/Popup/PanelQuit", "PanelQuit::UIPanelQuit,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelQuit/m_BtnCancel"), "PanelQuit/m_BtnOK::BoxCollider" },
 		};
 
 		static readonly object[][] LobbyAnimationEvents =
 		{
 		};
+
+		/// <summary>
+		/// A button whose UIPanelAnimActivity opens the named screen (it wakes before the screen's script, whose click handler is kept).
+		/// </summary>
+		static string Opener(string path, string sceneName)
+		{
+			return path + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=" + sceneName;
+		}
+
+		/// <summary>
+		/// A screen's back button: its UIPanelAnimActivity goes back to the screen below (m_isPreviousRestore).
+		/// </summary>
+		static string Back(string path)
+		{
+			return path + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True";
+		}
+
+		/// <summary>
+		/// A popup's close button: its UIPanelAnimActivity takes the popup away (m_isDisappearSelf).
+		/// </summary>
+		static string Close(string path)
+		{
+			return path + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isDisappearSelf=True";
+		}
 	}
 }

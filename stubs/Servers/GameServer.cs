@@ -15,6 +15,10 @@ namespace Servers
 	{
 		private static readonly Dictionary<string, PlayerRecord> s_players = new Dictionary<string, PlayerRecord>();
 		private static PlayerRecord s_current;
+		/// <summary>
+		/// The last player ID handed out: each registration (an account, or its player on another shard) gets the next.
+		/// </summary>
+		private static long s_lastPID = 1000;
 		private static int s_gameToken;
 		/// <summary>
 		/// Purchase tokens handed out, each true once its receipt has been granted.
@@ -322,7 +326,7 @@ namespace Servers
 					break;
 				case "Registration":
 					CRegistrationRequest registration = (CRegistrationRequest)request;
-					s_current = new PlayerRecord(s_players.Count + 1001, registration.strUID, registration.strName, registration.ePlatformType);
+					s_current = new PlayerRecord(++s_lastPID, registration.strUID, registration.strName, registration.ePlatformType);
 					s_players[s_current.strUID] = s_current;
 					break;
 				case "RewardCPI":

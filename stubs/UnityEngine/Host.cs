@@ -300,7 +300,7 @@ namespace UnityEngine
 					FieldInfo field = type.GetField(value.Key);
 					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
 					Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
-					object converted = valueType == null ? null : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+					object converted = valueType == null ? null : typeof(Object).IsAssignableFrom(valueType) ? Ancestor(gameObject.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 					if (field != null)
 						field.SetValue(component, converted);
 					else if (property != null)
@@ -312,6 +312,18 @@ namespace UnityEngine
 				BuildObject(child, gameObject.transform, asset, scripts);
 			gameObject.SetActiveQuietly(description.Active);
 			return gameObject;
+		}
+
+		/// <summary>
+		/// An object the scene sets a reference field to: the nearest object above (or the object itself) of that name, as the
+		/// field's type.
+		/// </summary>
+		static object Ancestor(Transform transform, string name, Type type)
+		{
+			for (; transform != null && transform.name != name; transform = transform.parent)
+			{
+			}
+			return transform == null ? null : type == typeof(GameObject) ? (object)transform.gameObject : type == typeof(Transform) ? transform : transform.GetComponent(type);
 		}
 
 		static void WireFields(MonoBehaviour script, int depth, List<MonoBehaviour> sceneScripts)

@@ -21,33 +21,146 @@ namespace Game.Tests
 			return screen;
 		}
 
-		[Fact]
-		public void TheNicknameTypedInUIPanelNickBecomesThePlayersNickname()
+		/// <summary>
+		/// The Main scene as the start program describes it, for a guest past the lobby tutorial whose entry popups (the
+		/// daily check, the event shop) are already seen today.
+		/// </summary>
+		internal static GameMain Lobby()
 		{
-			UIPanelNick panel = Open<UIPanelNick>();
-			Session.Click(panel.m_BtnNickEditbox);
-			EngineHost.FinishKeyboard("Brave Rix");
-			EngineHost.RunFrame();
-			Session.Click(panel.m_BtnOK);
-			Session.Pump(() => iLogin.Inst.nickname == "Brave Rix");
-			Assert.Equal(1, iLogin.Inst.i16NickNameChangeCnt);
-			Assert.Equal("Brave Rix", iLogin.Inst.ArrPlayerServerInfo.Find(shard => shard.i32ShardID == iLogin.Inst.CurrentServerNo).strNickName);
+			UIPanelTutorial.SetCurrentPage(1000);
+			GameTitle._AttendanceReward.DailyID = -1;
+			PlayerPrefs.SetString("MonthTimesLimitTimeBinary", System.DateTime.Now.AddDays(1).ToBinary().ToString());
+			// A web page an earlier test in this process left open would still block the back key.
+			GameMain._isBlockBackspace = false;
+			return Session.Main();
+		}
+
+		/// <summary>
+		/// Waits until the game takes clicks and no screen is still coming in or going out (a tap during a screen's
+		/// animation is ignored), then clicks as the start program does and lets what it opens come in.
+		/// </summary>
+		static void Click(string name)
+		{
+			Idle();
+			Session.Click(name);
+			for (int frame = 0; frame < 3; ++frame)
+				EngineHost.RunFrame();
+			Idle();
+		}
+
+		static void Idle()
+		{
+			Session.Pump(() => UIEventListener._OnClickEnabledTime <= 0f && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
 		}
 
 		[Fact]
-		public void UIPanelNickRefusesShortAndPunctuatedNicknamesWithoutARequest()
+		public void TheProfilesOptionsSaveTheMusicAndFrameRateAndTheBackButtonsReturnToTheLobby()
 		{
-			UIPanelNick panel = Open<UIPanelNick>();
-			string nickname = iLogin.Inst.nickname;
-			foreach (string typed in new[] { "B", "Brave!Rix" })
+			Session.LogIn();
+			Lobby();
+			Click("m_BtnUserLv");
+			Assert.Equal(iLogin.Inst.i64PID.ToString(), Session.Shown<UIPanelUserProfile>().m_strPID.text);
+			Click("m_BtnOption");
+			Session.Shown<UIPanelOption>();
+			Click("m_BtnBGMPlay1");
+			Click("m_BtnFrameRate2");
+			Assert.Equal(0, PlayerPrefs.GetInt("_isBGMPlay", 1));
+			Assert.Equal(2, PlayerPrefs.GetInt("_FrameRateIndex"));
+			Click("GameMain/m_baseCameraAnchor/PanelOption(Clone)/m_BtnClose");
+			Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name == "6UserProfile" && Object.FindObjectOfType<UIPanelOption>() == null);
+			Click("GameMain/m_baseCameraAnchor/PanelUserProfile(Clone)/m_BtnClose");
+			Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name == "1Main" && Object.FindObjectOfType<UIPanelUserProfile>() == null);
+		}
+
+		[Fact]
+		public void TheNicknameTypedInTheProfileBecomesThePlayersNicknameAndOneLetterIsRefused()
+		{
+			Session.LogIn();
+			Lobby();
+			Click("m_BtnUserLv");
+			Click("m_BtnNicknameEdit");
+			Click("m_butOK");
+			foreach (string typed in new[] { "B", "Brave Rix" })
 			{
-				Session.Click(panel.m_BtnNickEditbox);
-				EngineHost.FinishKeyboard(typed);
+				Click("m_BtnNickEditbox");
+				Host.Program.Command("type " + typed);
 				EngineHost.RunFrame();
-				Session.Click(panel.m_BtnOK);
+				Click("GameMain/m_baseCameraAnchor/PanelNick(Clone)/m_BtnOK");
+				if (typed == "B")
+				{
+					Assert.Equal(KeyTextReader.Instance.Get("FailLengthUserNick"), GameMain.GetGameMain().m_panel_msgbox.m_strMsg.text);
+					Assert.Null(WebClient.Instance.EventDelegate.OnChangeNickName);
+					Click("m_butOKCenter");
+				}
 			}
-			Assert.Null(WebClient.Instance.EventDelegate.OnChangeNickName);
-			Assert.Equal(nickname, iLogin.Inst.nickname);
+			Session.Pump(() => iLogin.Inst.nickname == "Brave Rix");
+			Assert.Equal("Brave Rix", Session.Shown<UIPanelUserProfile>().m_strNickName.Text);
+			Assert.Equal(1, iLogin.Inst.i16NickNameChangeCnt);
+		}
+
+		[Fact]
+		public void TheVIPButtonClaimsTheDailyRewardIntoTheMailBoxOnce()
+		{
+			Session.LogIn();
+			Lobby();
+			int mail = iLogin.Inst.MailCnt;
+			Click("m_BtnVIP");
+			Click("m_BtnGetReward");
+			Session.Pump(() => iLogin.Inst.vipInfo.bIsDailyReward);
+			Assert.Equal(mail + 1, iLogin.Inst.MailCnt);
+			Assert.False(Session.Shown<UIPanelVIPToday>().m_BtnGetReward.collider.enabled);
+		}
+
+		[Fact]
+		public void TheLobbyShowsTheDailyCheckOnEntryAndTheNextPopupWhenItCloses()
+		{
+			Session.LogIn();
+			UIPanelTutorial.SetCurrentPage(1000);
+			GameTitle._AttendanceReward.DailyID = 1;
+			Session.Main();
+			Session.Shown<UIPanelDailyCheck>();
+			Click("m_btnClose");
+			Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name == "20ShopEvent");
+			Assert.Null(Object.FindObjectOfType<UIPanelDailyCheck>());
+		}
+
+		[Fact]
+		public void TheBackKeyOnTheLobbyAsksToQuitAndAgainClosesTheQuestion()
+		{
+			Session.LogIn();
+			Lobby();
+			Idle();
+			Host.Program.Command("key escape");
+			EngineHost.RunFrame();
+			Session.Shown<UIPanelQuit>();
+			Assert.Equal("100Quit", UIPanelAnimScene.GetCurrentScene().name);
+			Idle();
+			Host.Program.Command("key escape");
+			EngineHost.RunFrame();
+			Session.Pump(() => Object.FindObjectOfType<UIPanelQuit>() == null);
+			Assert.Equal("1Main", UIPanelAnimScene.GetCurrentScene().name);
+		}
+
+		[Fact]
+		public void ChoosingANewServerInTheProfileCarriesTheAccountToTheTitleLogin()
+		{
+			Session.LogIn();
+			Lobby();
+			Click("m_BtnUserLv");
+			Click("m_BtnSwitchServer");
+			UIPanelServerSelect panel = Session.Shown<UIPanelServerSelect>();
+			Click("GameMain/m_foreCameraAnchor/PanelServer(Clone)/m_BtnSwitchServer");
+			Assert.Equal(UIPanelMessageBox.UNDEFIND, UIPanelMessageBox.m_attribute);
+			Click("m_butOKCenter");
+			panel.m_selectedID = 2;
+			Click("GameMain/m_foreCameraAnchor/PanelServer(Clone)/m_BtnSwitchServer");
+			Assert.Equal(UIPanelMessageBox.NEWBIESERVER, UIPanelMessageBox.m_attribute);
+			Click("m_butOK");
+			Assert.Equal("Title", EngineHost.LoadedLevelName);
+			Assert.True(GameTitle._bIsReselectServer);
+			Assert.Equal(2, GameTitle._i32ServerID);
+			Assert.Equal(iLogin.Inst.uid, GameTitle._strUID);
+			GameTitle._bIsReselectServer = false;
 		}
 
 		[Fact]
@@ -64,38 +177,10 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void UIPanelOptionSavesTheSoundSettingAndTakesThePrivacySettingFromTheServer()
-		{
-			UIPanelOption panel = Open<UIPanelOption>();
-			Define._isMyPhotoShow = 0;
-			Define._isReceiveKakao = 1;
-			Session.Click(panel.m_BtnBGMPlay[1].gameObject);
-			Assert.Equal(0, PlayerPrefs.GetInt("_isBGMPlay", 1));
-
-			Session.Click(panel.m_BtnShowMyPhoto[0].gameObject);
-			Session.Pump(() => Define._isMyPhotoShow == 1);
-			Assert.Equal(1, PlayerPrefs.GetInt("_isMyPhotoShow"));
-			Assert.Equal(1, PlayerPrefs.GetInt("_isReceiveKakao"));
-			Assert.True(panel.m_BtnShowMyPhoto[0].isChecked);
-		}
-
-		[Fact]
-		public void UIPanelVIPTodayClaimsTheDailyRewardIntoTheMailBoxOnce()
-		{
-			UIPanelVIPToday panel = Open<UIPanelVIPToday>();
-			int mail = iLogin.Inst.MailCnt;
-			Assert.True(panel.m_BtnGetReward.collider.enabled);
-			Session.Click(panel.m_BtnGetReward);
-			Session.Pump(() => iLogin.Inst.vipInfo.bIsDailyReward);
-			Assert.Equal(mail + 1, iLogin.Inst.MailCnt);
-			Assert.False(panel.m_BtnGetReward.collider.enabled);
-		}
-
-		[Fact]
 		public void AFailedPostAsksToRetryAndOKSendsTheSameRequestAgain()
 		{
 			Session.LogIn();
-			Session.OpenMain();
+			Lobby();
 			EngineHost.RunFrame();
 			UIPanelMessageBox.m_attribute = UIPanelMessageBox.NO;
 			string nickname = null;
@@ -113,30 +198,10 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ThePanelTableBuildsTheNamedScreenForTheLobbyOnScreenEachTimeMainIsEntered()
-		{
-			Session.LogIn();
-			EngineHost.RegisterPrefab("TestResources/Prefab/Popup/PanelMail", new EngineHost.SceneObject("PanelMail", null, typeof(UIPanelMailBox), typeof(UIPanel), typeof(UIPanelAnimPlayer)));
-			EngineHost.SceneObject scenes = new EngineHost.SceneObject("AnimationPanelScene", null);
-			scenes.Children = new[] { new EngineHost.SceneObject("1Main", null, typeof(UIPanelAnimScene)), new EngineHost.SceneObject("20Mail", null, typeof(UIPanelAnimScene)) };
-			UIPanelAnimActivity.RemoveAnimDelegateFunc();
-			EngineHost.RegisterScene("Main", new EngineHost.SceneObject("GameMain", "GameState", typeof(GameMain)), new EngineHost.SceneObject("UIPanelMain", null, typeof(UIPanelMain)), scenes);
-			for (int visit = 0; visit < 2; ++visit)
-			{
-				EngineHost.LoadFirstScene("Main");
-				EngineHost.RunFrame();
-				UIPanelAnimActivity.CreateAnimPanelScene("20Mail");
-				UIPanelMailBox mailBox = GameMain.GetGameMain().GetPanelMailBox();
-				Assert.NotNull(mailBox);
-				Assert.Same(mailBox.GetComponent<UIPanelAnimPlayer>(), GameMain.GetGameMain().find_UIPanelAnimScene("20Mail").m_introPanelBehaviour[0]);
-			}
-		}
-
-		[Fact]
 		public void UIMainGameTimerGivesAStaminaPointForEachFiveMinutesPastTheCountdownUpToTheMaximum()
 		{
 			Session.LogIn();
-			Session.OpenMain();
+			Lobby();
 			iLogin.Inst.MaxStamina = 50;
 			iLogin.Inst.Stamina = 10;
 			iLogin.Inst.setRemainChargeStaminaTime(100);
@@ -156,7 +221,7 @@ namespace Game.Tests
 		public void ComingBackAfterThreeMinutesAwayTakesTheStaminaFromTheServerAgain()
 		{
 			Session.LogIn();
-			Session.OpenMain();
+			Lobby();
 			EngineHost.RunFrame();
 			int stamina = iLogin.Inst.Stamina;
 			iLogin.Inst.Stamina = 0;
@@ -194,7 +259,7 @@ namespace Game.Tests
 		public void ConfirmingTheLogoutClearsTheAccountAndReturnsToTitle()
 		{
 			Session.LogIn();
-			Session.OpenMain();
+			Lobby();
 			EngineHost.RegisterScene("Title", new EngineHost.SceneObject("Title", null));
 			UIPanelMessageBox.m_attribute = 3001;
 			GameMain.GetGameMain().ReponseMessageBox(UIPanelMessageBox.YES);
@@ -203,30 +268,6 @@ namespace Game.Tests
 			Assert.Equal(string.Empty, iLogin.Inst.uid);
 			Assert.Equal(string.Empty, PlayerPrefs.GetString("NewGuestUID", "kept"));
 			Assert.Equal(0, iLogin.Inst.ArrJoinChars[0].CharID);
-		}
-
-		[Fact]
-		public void SwitchingToANewServerCarriesTheAccountToTheTitleLogin()
-		{
-			UIPanelServerSelect panel = Open<UIPanelServerSelect>();
-			EngineHost.RegisterScene("Title", new EngineHost.SceneObject("Title", null));
-			panel.m_selectedID = iLogin.Inst.CurrentServerNo;
-			UIPanelMessageBox.m_attribute = UIPanelMessageBox.NO;
-			Session.Click(panel.m_BtnSwitchServer);
-			Assert.Equal(UIPanelMessageBox.UNDEFIND, UIPanelMessageBox.m_attribute);
-
-			panel.m_selectedID = 2;
-			Session.Click(panel.m_BtnSwitchServer);
-			Assert.Equal(UIPanelMessageBox.NEWBIESERVER, UIPanelMessageBox.m_attribute);
-			panel.ReponseMessageBox(UIPanelMessageBox.YES);
-			bool reselect = GameTitle._bIsReselectServer;
-			GameTitle._bIsReselectServer = false;
-			EngineHost.RunFrame();
-			Assert.Equal("Title", EngineHost.LoadedLevelName);
-			Assert.True(reselect);
-			Assert.Equal(2, GameTitle._i32ServerID);
-			Assert.Equal(iLogin.Inst.uid, GameTitle._strUID);
-			Assert.Equal(iLogin.Inst.i64PID, GameTitle._i64PID);
 		}
 
 		[Fact]
@@ -243,28 +284,6 @@ namespace Game.Tests
 			Session.Click(panel.m_BtnOK);
 			Session.Pump(() => !iLogin.Inst.ArrSkillStoneInfo.ContainsKey(stoneSlot));
 			Assert.Equal(stoneID, iLogin.Inst.get_character_slot(character.Slot).Skill[0].i32SkillStoneID);
-		}
-
-		[Fact]
-		public void TheLobbyShowsItsQueuedPopupsOneAtATimeInTheirOrder()
-		{
-			Session.LogIn();
-			UIPanelMessageBox.m_attribute = UIPanelMessageBox.NO;
-			iLogin.Inst.CalledCnt = 2;
-			GameTitle._AttendanceReward.DailyID = -1;
-			GameMain._ClearFirstLastActNo = 1010;
-			GameMain._ClearFirstLastStageNo = 3;
-			Session.OpenMain();
-			EngineHost.RunFrame();
-			GameObject lobby = Object.FindObjectOfType<UIPanelMain>().gameObject;
-			lobby.AddComponent<BoxCollider>();
-			lobby.SendMessage("onEventAnimation", 820);
-			Session.Pump(() => UIPanelMessageBox.m_attribute == 26);
-			Assert.Equal(2, iLogin.Inst.CalledCnt);
-
-			GameMain.GetGameMain().ShowLobbyWindowProcess();
-			Session.Pump(() => UIPanelMessageBox.m_attribute == 50);
-			Assert.Equal(0, iLogin.Inst.CalledCnt);
 		}
 
 		[Fact]

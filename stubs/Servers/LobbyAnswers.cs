@@ -1,0 +1,101 @@
+// Stands in for the game server's account and lobby commands: unregistration, the shards an account can play on, the lobby tutorial's progress and nickname changes.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GarmeLia.Common;
+using SytaLin;
+
+namespace Servers
+{
+	public static partial class GameServer
+	{
+		/// <summary>
+		/// The shards the server runs; an account has a player of its own on each shard it registered on.
+		/// </summary>
+		private static readonly int[] s_shardIDs = { 1, 2 };
+		/// <summary>
+		/// Every player by account and shard; s_players holds each account's player on the shard it last logged into.
+		/// </summary>
+		private static readonly Dictionary<string, PlayerRecord> s_shardPlayers = new Dictionary<string, PlayerRecord>();
+
+		private static string ShardKey(string uid, int shardID)
+		{
+			return uid + "/" + shardID;
+		}
+
+		static partial void ChangeLobby(string command, object request)
+		{
+			switch (command)
+			{
+				case "CheckUserType":
+					CCheckUserTypeRequest check = (CCheckUserTypeRequest)request;
+					if (check.i32ShardID > 0)
+					{
+						s_shardPlayers.TryGetValue(ShardKey(check.strUID ?? string.Empty, check.i32ShardID), out s_current);
+						if (s_current != null)
+						{
+							s_players[s_current.strUID] = s_current;
+						}
+					}
+					break;
+				case "Registration":
+					int shardID = ((CRegistrationRequest)request).i32ShardID;
+					if (shardID > 0)
+					{
+						s_current.Login.i32ShardID = shardID;
+					}
+					s_shardPlayers[ShardKey(s_current.strUID, s_current.Login.i32ShardID)] = s_current;
+					break;
+				case "UnRegistration":
+					string uid = s_current.strUID;
+					s_players.Remove(uid);
+					foreach (int shard in s_shardIDs)
+					{
+						s_shardPlayers.Remove(ShardKey(uid, shard));
+					}
+					s_current = null;
+					break;
+				case "ProgressTutorial":
+					s_current.i32TutorialID = Math.Max(s_current.i32TutorialID, ((CProgressTutorialRequest)request).i32TutorialID);
+					break;
+				case "ChangeNickName":
+					s_current.Login.cPlayerInfo.i16NickNameChangeCnt++;
+					break;
+			}
+		}
+
+		static partial void AnswerLobby(string command, object request, BaseNotify notify)
+		{
+			CLoginNotify login = notify as CLoginNotify;
+			if (login != null)
+			{
+				login.listPlayerInfo = s_shardIDs.Select(Shard).ToList();
+			}
+		}
+
+		/// <summary>
+		/// A shard as the server list shows it to the current account: its own player's nickname and level there, none
+		/// where it has no player yet; the newest shard is the recommended one.
+		/// </summary>
+		private static CPlayerBaseInfo Shard(int shardID)
+		{
+			PlayerRecord player;
+			s_shardPlayers.TryGetValue(ShardKey(s_current.strUID, shardID), out player);
+			CPlayerBaseInfo shard = new CPlayerBaseInfo();
+			shard.i32ShardID = shardID;
+			shard.strShardName = shardID.ToString();
+			shard.bIsRecommendShard = shardID == s_shardIDs.Max();
+			shard.strNickName = player != null ? player.Login.cPlayerInfo.strNickName : null;
+			shard.u8Lvl = player != null ? player.Login.cPlayerInfo.u8Lvl : (byte)0;
+			return shard;
+		}
+	}
+
+	public partial class PlayerRecord
+	{
+		/// <summary>
+		/// The furthest tutorial step ProgressTutorial reported.
+		/// </summary>
+		public int i32TutorialID;
+	}
+}
