@@ -9,11 +9,12 @@ namespace Host
 	{
 		static readonly string[][] LobbyScenes =
 		{
-			new[] { "Main", "GameMain/m_panelTop::UIPanelMainTop", Opener("GameMain/m_panelTop/m_BtnUserLv", "6UserProfile"), Opener("UIPanelMain/m_BtnVIP", "100VIPToday") },
+			new[] { "Main", "GameMain/m_panelTop::UIPanelMainTop", "GameMain/m_panelTop/NickName::", "GameMain/m_panelTop/NickName/m_strNickName::SysFontText", Opener("GameMain/m_panelTop/m_BtnUserLv", "6UserProfile"), Opener("UIPanelMain/m_BtnVIP", "100VIPToday") },
 		};
 
 		static readonly string[][] LobbyPrefabs =
 		{
+			new[] { "Title/WebViewObject", "WebViewObject::WebViewObject,BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelUserProfile", "PanelUserProfile::UIPanelUserProfile,UIPanel,UIPanelAnimPlayer,Animation", Back("PanelUserProfile/m_BtnClose"),
 				Opener("PanelUserProfile/m_BtnOption", "10Option"), Opener("PanelUserProfile/m_BtnNextGrade", "100UserGradeInfo"), Opener("PanelUserProfile/m_BtnShowDailyCheck", "100DailyCheck"),
 				Opener("PanelUserProfile/m_BtnSwitchServer", "100ServerSelect"), Opener("PanelUserProfile/m_BtnNicknameEdit", "100NicknameEdit"), "PanelUserProfile/m_BtnFacebook::BoxCollider",

@@ -12,7 +12,7 @@ namespace Host
 	/// Does Unity's part for the game: starts the server stand-ins, points the game's server host names at them,
 	/// names each scene's root scripts, opens the first scene and runs the frame loop.
 	/// Typed lines stand in for touches: "click NAME" clicks the named object, "hold X Y" and "release" hold a finger on the screen,
-	/// "type TEXT" finishes the on-screen keyboard, "pause" and "resume" send the app to the background and back, "key escape" releases the back key, "screen" prints
+	/// "type TEXT" finishes the on-screen keyboard, "pause" and "resume" send the app to the background and back, "key escape" presses the back key, "screen" prints
 	/// what the screen shows, "quit" ends. Each area's scene objects, prefabs and clip events are in a file of their own beside this one.
 	/// </summary>
 	public static partial class Program
@@ -69,7 +69,7 @@ namespace Host
 		public static readonly string[][] Scenes =
 		{
 			new[] { "Logo", "GameLogo::GameLogo" },
-			new[] { "Title", "GameTitle:GameState:GameTitle", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
+			new[] { "Title", "GameTitle:GameState:GameTitle:m_WebViewPrefab=Title/WebViewObject", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
 			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial,m_panels=100", "GameMain/m_panel_msgbox::UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
@@ -243,7 +243,7 @@ namespace Host
 		/// <summary>
 		/// One typed line: "click NAME" clicks the named active object as a touch would; "hold X Y" holds a finger on the screen
 		/// point until "release"; "type TEXT" finishes the open on-screen keyboard with TEXT; "pause" and "resume" send the app to
-		/// the background and back; "key escape" releases the back key; "screen" prints the loaded scene's active objects by path, each label with its text; "quit" ends the run.
+		/// the background and back; "key escape" presses the back key; "screen" prints the loaded scene's active objects by path, each label with its text; "quit" ends the run.
 		/// </summary>
 		public static void Command(string line)
 		{
@@ -270,6 +270,7 @@ namespace Host
 			}
 			else if (line == "key escape")
 			{
+				EngineHost.KeysDown.Add(KeyCode.Escape);
 				EngineHost.KeysUp.Add(KeyCode.Escape);
 			}
 			else if (line == "screen")

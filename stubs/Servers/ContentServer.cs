@@ -1,4 +1,4 @@
-// Stands in for the content server (CSApi.start_server_url + VersionCheck.aspx): the version check that names the game server and the patch files.
+// Stands in for the content server (CSApi.start_server_url + VersionCheck.aspx): the version check that names the game server, the patch files and the start-up notice page, and that page.
 using System.Collections.Generic;
 using BraveRix;
 using MiniJSON;
@@ -13,6 +13,10 @@ namespace Servers
 		/// </summary>
 		public static int ErrorCode;
 		public static string ClosedServerText;
+		/// <summary>
+		/// The start-up notice page the version check names (not a forced one; "don't show today" hides it for a day).
+		/// </summary>
+		public const string NoticeURL = CSApi.start_server_url + "/Notice.html";
 
 		/// <summary>
 		/// Reads the MSG field (VersionEncryptor over MiniJSON) and answers, under the same cipher, with the keys
@@ -21,6 +25,10 @@ namespace Servers
 		/// </summary>
 		public static HttpResponse Handle(HttpRequest request)
 		{
+			if (request.Url.AbsolutePath == new System.Uri(NoticeURL).AbsolutePath)
+			{
+				return new HttpResponse(200, "text/html", System.Text.Encoding.UTF8.GetBytes("<html><body><p>Notice</p></body></html>"));
+			}
 			Dictionary<string, object> check = (Dictionary<string, object>)Json.Deserialize(VersionEncryptor.Decrypt(request.Form()[BraveRixPacketKey.MSG]));
 			Dictionary<string, object> reply = new Dictionary<string, object>();
 			reply[BraveRixPacketKey.Result] = ErrorCode == 0;
@@ -36,6 +44,11 @@ namespace Servers
 				files.Add(PatchHost.TablesURL);
 			}
 			reply[BraveRixPacketKey.ArrResourceFileURL] = files;
+			Dictionary<string, object> notice = new Dictionary<string, object>();
+			notice[BraveRixPacketKey.NoticeURL] = NoticeURL;
+			notice["isrequirednotice"] = false;
+			notice["DailyType"] = 1;
+			reply[BraveRixPacketKey.ArrNoticeURL] = new List<object> { notice };
 			return HttpResponse.Text(VersionEncryptor.Encrypt(Json.Serialize(reply)));
 		}
 	}

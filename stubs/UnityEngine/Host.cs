@@ -56,6 +56,8 @@ namespace UnityEngine
 		static readonly List<string> layers = new List<string>();
 		static readonly Dictionary<string, List<KeyValuePair<string, object>>> animationEvents = new Dictionary<string, List<KeyValuePair<string, object>>>();
 		static string pendingScene;
+		static DateTime? pausedAt;
+		static float pausedAtRealtime;
 		static bool quitMessageSent;
 		static string persistentDataPath;
 		static string dataRoot;
@@ -160,6 +162,7 @@ namespace UnityEngine
 			LoadedLevel = -1;
 			LoadedLevelName = "";
 			Time.Reset();
+			pausedAt = null;
 		}
 
 		public static void LoadFirstScene(string sceneName) { LoadScene(sceneName); }
@@ -209,8 +212,22 @@ namespace UnityEngine
 			return !IsQuitting;
 		}
 
+		/// <summary>
+		/// The app goes to the background and back. Real time passes while it is away, so on its return the real-time clock
+		/// (Time.realtimeSinceStartup) has moved on by at least the wall-clock time spent in the background.
+		/// </summary>
 		public static void SetPaused(bool paused)
 		{
+			if (paused)
+			{
+				pausedAt = DateTime.UtcNow;
+				pausedAtRealtime = Time.realtimeSinceStartup;
+			}
+			else if (pausedAt != null)
+			{
+				Time.PassRealtime(pausedAtRealtime + (float)(DateTime.UtcNow - pausedAt.Value).TotalSeconds);
+				pausedAt = null;
+			}
 			SendToAll(paused ? "OnApplicationFocus" : "OnApplicationPause", false);
 			SendToAll(paused ? "OnApplicationPause" : "OnApplicationFocus", true);
 		}
@@ -300,7 +317,7 @@ namespace UnityEngine
 					FieldInfo field = type.GetField(value.Key);
 					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
 					Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
-					object converted = valueType == null ? null : typeof(Object).IsAssignableFrom(valueType) ? Ancestor(gameObject.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+					object converted = valueType == null ? null : typeof(Object).IsAssignableFrom(valueType) ? Reference(gameObject.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 					if (field != null)
 						field.SetValue(component, converted);
 					else if (property != null)
@@ -315,14 +332,17 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// An object the scene sets a reference field to: the nearest object above (or the object itself) of that name, as the
-		/// field's type.
+		/// An object the scene sets a reference field to: a registered prefab (an asset) of that path, else the nearest object
+		/// above (or the object itself) of that name; as the field's type.
 		/// </summary>
-		static object Ancestor(Transform transform, string name, Type type)
+		static object Reference(Transform transform, string name, Type type)
 		{
-			for (; transform != null && transform.name != name; transform = transform.parent)
-			{
-			}
+			if (prefabs.ContainsKey(name))
+				transform = BuildPrefab(name).transform;
+			else
+				for (; transform != null && transform.name != name; transform = transform.parent)
+				{
+				}
 			return transform == null ? null : type == typeof(GameObject) ? (object)transform.gameObject : type == typeof(Transform) ? transform : transform.GetComponent(type);
 		}
 
@@ -735,6 +755,14 @@ namespace UnityEngine
 			realtimeSinceStartup += step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
+		}
+
+		/// <summary>
+		/// Moves the real-time clock on to the given time (never back).
+		/// </summary>
+		internal static void PassRealtime(float realtime)
+		{
+			realtimeSinceStartup = Math.Max(realtimeSinceStartup, realtime);
 		}
 
 		internal static void Reset()

@@ -40,12 +40,15 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A first run with empty PlayerPrefs: the patch after OK on the Wi-Fi box, then touch to start.
+		/// A first run with empty PlayerPrefs: the notice page closed with the back key, the patch after OK on the Wi-Fi
+		/// box, then touch to start.
 		/// </summary>
 		static void FirstRun()
 		{
 			EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "StartTests-" + Path.GetRandomFileName());
 			Start();
+			RunUntil(() => UnityEngine.Object.FindObjectOfType<WebViewObject>() != null);
+			Host.Program.Command("key escape");
 			RunUntil(() => GameObject.Find("m_butOKCenter") != null);
 			Host.Program.Command("click m_butOKCenter");
 			RunUntil(() => GameObject.Find("m_BtnTouchToStart") != null);

@@ -10,12 +10,14 @@ namespace Game.Tests
 	public class TitleTests
 	{
 		/// <summary>
-		/// Opens the first scene through the start program with empty PlayerPrefs but those the test sets.
+		/// Opens the first scene through the start program with empty PlayerPrefs but those the test sets; the start-up
+		/// notice is already marked "not today" unless the test sets its key.
 		/// </summary>
 		static void StartProgram(params string[] prefs)
 		{
 			EngineHost.Reset();
 			EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "TitleTests-" + Path.GetRandomFileName());
+			PlayerPrefs.SetString(Servers.ContentServer.NoticeURL, DateTime.Now.AddDays(1).ToBinary().ToString());
 			for (int i = 0; i + 1 < prefs.Length; i += 2)
 				PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
 			Host.Program.Start();
@@ -94,35 +96,25 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A notice page marked "not today" in PlayerPrefs[url] closes at once; closing a shown daily page marks it.
+		/// The version check names a notice page: it shows before the patch's Wi-Fi box, the back key closes it and marks it
+		/// in PlayerPrefs[url], and a page so marked is skipped.
 		/// </summary>
 		[Fact]
-		public void ANoticePageMarkedForTodayIsSkippedAndClosingADailyPageMarksIt()
+		public void TheNoticePageShowsBeforeThePatchAndIsSkippedOnceMarked()
 		{
-			StartProgram();
-			Session.Prefab("TitleTests/WebView", typeof(WebViewObject));
-			string shown = "http://notice.example/shown";
-			string marked = "http://notice.example/marked";
-			PlayerPrefs.SetString(marked, DateTime.Now.AddDays(1).ToBinary().ToString());
-			List<string> closed = new List<string>();
-			Func<string, WebViewObject> open = url =>
-			{
-				WebViewObject page = (WebViewObject)UnityEngine.Object.Instantiate(Resources.Load<WebViewObject>("TitleTests/WebView"));
-				page.texExit = new Texture2D(64, 64);
-				page.StartActivity(url, false, 1);
-				page.SetCallbackExit(() => closed.Add(url));
-				return page;
-			};
-			open(shown);
-			open(marked);
-			EngineHost.RunFrame();
-			Assert.Equal(new[] { marked }, closed);
-			EngineHost.KeysDown.Add(KeyCode.Escape);
-			EngineHost.RunFrame();
-			Assert.Equal(new[] { marked, shown }, closed);
-			open(shown);
-			EngineHost.RunFrame();
-			Assert.Equal(new[] { marked, shown, shown }, closed);
+			string url = Servers.ContentServer.NoticeURL;
+			StartProgram(url, DateTime.Now.AddDays(-1).ToBinary().ToString());
+			Session.Pump(() => UnityEngine.Object.FindObjectOfType<WebViewObject>() != null);
+			Assert.Null(Find("m_butOKCenter"));
+			Host.Program.Command("key escape");
+			Session.Pump(() => Find("m_butOKCenter") != null);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<WebViewObject>());
+			string marked = PlayerPrefs.GetString(url);
+			Assert.True(DateTime.FromBinary(long.Parse(marked)) > DateTime.Now);
+
+			StartProgram(url, marked);
+			Session.Pump(() => Find("m_butOKCenter") != null);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<WebViewObject>());
 		}
 
 		/// <summary>
