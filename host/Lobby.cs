@@ -15,32 +15,41 @@ namespace Host
 		static readonly string[][] LobbyPrefabs =
 		{
 			new[] { "Title/WebViewObject", "WebViewObject::WebViewObject,BoxCollider" },
-			new[] { "TestResources/Prefab/Popup/PanelUserProfile", "PanelUserProfile::UIPanelUserProfile,UIPanel,UIPanelAnimPlayer,Animation", Back("PanelUserProfile/m_BtnClose"),
+			new[] { "TestResources/Prefab/Popup/PanelUserProfile", ScreenPrefab("PanelUserProfile", "UIPanelUserProfile"), Back("PanelUserProfile/m_BtnClose"),
 				Opener("PanelUserProfile/m_BtnOption", "10Option"), Opener("PanelUserProfile/m_BtnNextGrade", "100UserGradeInfo"), Opener("PanelUserProfile/m_BtnShowDailyCheck", "100DailyCheck"),
 				Opener("PanelUserProfile/m_BtnSwitchServer", "100ServerSelect"), Opener("PanelUserProfile/m_BtnNicknameEdit", "100NicknameEdit"), "PanelUserProfile/m_BtnFacebook::BoxCollider",
 				"PanelUserProfile/m_BtnCopyUID::BoxCollider" },
-			new[] { "TestResources/Prefab/Popup/PanelOption", "PanelOption::UIPanelOption,UIPanel,UIPanelAnimPlayer,Animation", Back("PanelOption/m_BtnClose") }.Concat(
+			new[] { "TestResources/Prefab/Popup/PanelOption", ScreenPrefab("PanelOption", "UIPanelOption"), Back("PanelOption/m_BtnClose") }.Concat(
 				new[] { "ShowMyPhoto", "BGMPlay", "StayOnDisplay", "SoundEffect", "FullStamina", "PushNotifyFreeGift", "PushNotifyForArenaPvP", "FrameRate" }.SelectMany(setting =>
 				new[] { "PanelOption/" + setting + "::" }.Concat(Enumerable.Range(0, setting == "FrameRate" ? 3 : 2).Select(index =>
 				"PanelOption/" + setting + "/m_Btn" + setting + index + "::UICheckbox,BoxCollider:startsChecked=False,radioButtonRoot=" + setting)))).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelUserGradeInfo", "PanelUserGradeInfo::UIPanelUserGradeInfo,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelUserGradeInfo/m_BtnClose") }.Concat(
+			new[] { "TestResources/Prefab/Popup/PanelUserGradeInfo", ScreenPrefab("PanelUserGradeInfo", "UIPanelUserGradeInfo"), Close("PanelUserGradeInfo/m_BtnClose") }.Concat(
 				Enumerable.Range(0, 20).Select(index => "PanelUserGradeInfo/m_position" + index + "::")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelDailyCheck", "PanelDailyCheck::UIPanelDailyCheck,UIPanel,UIPanelAnimPlayer,Animation", "PanelDailyCheck/m_btnClose::BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelDailyCheck", ScreenPrefab("PanelDailyCheck", "UIPanelDailyCheck"), "PanelDailyCheck/m_btnClose::BoxCollider",
 				"PanelDailyCheck/m_calanderContent::UIDailyAttendanceContent:hidden", "PanelDailyCheck/m_calanderContent/m_strDayIndication::UILabel", "PanelDailyCheck/m_calanderContent/m_strRewardValue::UILabel",
 				"PanelDailyCheck/m_calanderContent/m_objStamp::Animation,UISprite" }.Concat(Enumerable.Range(0, 28).Select(index => "PanelDailyCheck/m_calanderPosition" + index + "::")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelServer", "PanelServer::UIPanelServerSelect,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelServer/m_BtnClose"), "PanelServer/m_BtnSwitchServer::BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelServer", ScreenPrefab("PanelServer", "UIPanelServerSelect"), Close("PanelServer/m_BtnClose"), "PanelServer/m_BtnSwitchServer::BoxCollider",
 				"PanelServer/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_contentsHeight=100", "PanelServer/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelServer/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents:hidden", "PanelServer/m_scrollView/m_customCell::UIServerInfoContent:hidden",
 				"PanelServer/m_scrollView/m_customCell/m_objCkeckBox::BoxCollider" },
-			new[] { "TestResources/Prefab/Popup/PanelVipToday", "PanelVipToday::UIPanelVIPToday,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelVipToday/m_BtnClose"), "PanelVipToday/m_BtnGetReward::BoxCollider" },
-			new[] { "TestResources/Prefab/Popup/PanelNick", "PanelNick::UIPanelNick,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelNick/m_BtnClose"), "PanelNick/m_BtnOK::BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelVipToday", ScreenPrefab("PanelVipToday", "UIPanelVIPToday"), Close("PanelVipToday/m_BtnClose"), "PanelVipToday/m_BtnGetReward::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelNick", ScreenPrefab("PanelNick", "UIPanelNick"), Close("PanelNick/m_BtnClose"), "PanelNick/m_BtnOK::BoxCollider",
 				"PanelNick/m_BtnNickEditbox::BoxCollider", "PanelNick/m_strNickName::SysFontText" },
-			new[] { "TestResources/Prefab/Popup/PanelQuit", "PanelQuit::UIPanelQuit,UIPanel,UIPanelAnimPlayer,Animation", Close("PanelQuit/m_BtnCancel"), "PanelQuit/m_BtnOK::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelQuit", ScreenPrefab("PanelQuit", "UIPanelQuit"), Close("PanelQuit/m_BtnCancel"), "PanelQuit/m_BtnOK::BoxCollider" },
 		};
 
 		static readonly object[][] LobbyAnimationEvents =
 		{
 		};
+
+		/// <summary>
+		/// A screen prefab's root: its script with the panel and its animation player. The prefab holds no message box or loading
+		/// panel of its own (the scripts take GameMain's).
+		/// </summary>
+		static string ScreenPrefab(string name, string script)
+		{
+			return name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:-m_panel_msgbox,-m_panel_loading";
+		}
 
 		/// <summary>
 		/// A button whose UIPanelAnimActivity opens the named screen (it wakes before the screen's script, whose click handler is kept).

@@ -142,6 +142,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheLobbyTutorialOpensOnItsStoredPageAndAPartyOfThreeSkipsTheTeamPages()
+		{
+			Session.LogIn();
+			UIPanelTutorial.SetCurrentPage(15);
+			Host.Program.Register();
+			EngineHost.LoadFirstScene("Main");
+			Session.Pump(() => UIPanelTutorial.GetCurrentPage() == 30);
+			Assert.NotNull(GameMain.GetGameMain().m_panelTutorial);
+			Assert.True(UIEventListener._OnClickEnabledTime > 0f);
+		}
+
+		[Fact]
 		public void ChoosingANewServerInTheProfileCarriesTheAccountToTheTitleLogin()
 		{
 			Session.LogIn();
