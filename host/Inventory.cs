@@ -27,17 +27,12 @@ namespace Host
 		const string InventoryPopups = ":-m_pInventoryItemMainLeft,-m_pInventoryItemMainRight,-m_pInventoryItemStrengthen,-m_pInventoryItemDevide,-m_pInventoryItemCombine,-m_pInventoryAddGem,-m_pInventoryCombineGem,-m_pInventoryGemInfo";
 
 		/// <summary>
-		/// A panel's message box and loading panel are GameMain's, set in its Awake.
-		/// </summary>
-		const string OwnMessageBox = "-m_panel_msgbox,-m_panel_loading";
-
-		/// <summary>
 		/// A screen prefab UIPanelMain opens as a numbered screen: its script with the panel and intro player SetMainPanelMember takes.
 		/// </summary>
 		static string[] Screen(string path, string script, params string[] objects)
 		{
 			string name = path.Substring(path.LastIndexOf('/') + 1);
-			return new[] { path, name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + OwnMessageBox }.Concat(objects.Select(item => name + "/" + item)).ToArray();
+			return new[] { path, name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels }.Concat(objects.Select(item => name + "/" + item)).ToArray();
 		}
 
 		/// <summary>
@@ -46,31 +41,15 @@ namespace Host
 		static string[] Popup(string path, string script, params string[] objects)
 		{
 			string name = path.Substring(path.LastIndexOf('/') + 1);
-			return new[] { path, name + "::" + script + ":" + OwnMessageBox }.Concat(objects.Select(item => name + "/" + item)).ToArray();
-		}
-
-		/// <summary>
-		/// A button that opens the numbered screen as its click handler asks (its panel's handler, which wakes after it, is kept).
-		/// </summary>
-		static string Opens(string button, string screen)
-		{
-			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=" + screen;
-		}
-
-		/// <summary>
-		/// A button that closes the popup on top, or with back, goes back to the screen below.
-		/// </summary>
-		static string Closes(string button, bool back = false)
-		{
-			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene," + (back ? "m_isPreviousRestore" : "m_isDisappearSelf") + "=True";
+			return new[] { path, name + "::" + script + ":" + GameMainPanels }.Concat(objects.Select(item => name + "/" + item)).ToArray();
 		}
 
 		static readonly string[][] InventoryPrefabs =
 		{
-			new[] { "TestResources/Prefab/Popup/PanelInventory", "PanelInventory::UIPanelInventoryMain,UIPanel,UIPanelAnimPlayer,Animation,UIPanelAnimActivity" + InventoryPopups + "," + OwnMessageBox + ",-m_animPanelScene,m_animPanelSceneWithName=100InventoryPopupResult",
-				"PanelInventory/m_pInventoryItemList::UIPanelInventoryItemList:" + OwnMessageBox, "PanelInventory/m_pInventoryItemList/BuySlot::", "PanelInventory/m_pInventoryItemList/BuySlot/m_BtnBuySlot::BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelInventory", "PanelInventory::UIPanelInventoryMain,UIPanel,UIPanelAnimPlayer,Animation,UIPanelAnimActivity" + InventoryPopups + "," + GameMainPanels + ",-m_animPanelScene,m_animPanelSceneWithName=100InventoryPopupResult",
+				"PanelInventory/m_pInventoryItemList::UIPanelInventoryItemList:" + GameMainPanels, "PanelInventory/m_pInventoryItemList/BuySlot::", "PanelInventory/m_pInventoryItemList/BuySlot/m_BtnBuySlot::BoxCollider",
 				Opens("PanelInventory/m_pInventoryItemList/m_BtnMaterialSell", "100InventoryPopupMaterialSell"), Opens("PanelInventory/m_pInventoryItemList/m_BtnSellEquipItem", "100InventoryPopupItemSell"),
-				"PanelInventory/m_pInventoryItemList/m_BtnSelectSellEquipItem::BoxCollider", "PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + OwnMessageBox, Closes("PanelInventory/m_pInventoryChar/m_BtnClose", true) }
+				"PanelInventory/m_pInventoryItemList/m_BtnSelectSellEquipItem::BoxCollider", "PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + GameMainPanels, Back("PanelInventory/m_pInventoryChar/m_BtnClose") }
 				.Concat(ScrollList("PanelInventory/m_pInventoryItemList/m_scrollViewEquip", "UIPanelInventoryEquipContents"))
 				.Concat(ScrollList("PanelInventory/m_pInventoryChar/m_scrollViewTeam", "UIPanelTeamCharacterListContent"))
 				.Concat(Enumerable.Range(0, 4).Select(i => "PanelInventory/m_pInventoryItemList/m_BtnTabs" + i + "::UITogglebox,BoxCollider"))
@@ -90,7 +69,7 @@ namespace Host
 			Screen("TestResources/Prefab/Popup/PanelInventoryPopupDevide", "UIPanelInventoryPopupDevide", Closes("m_BtnClose"), Closes("m_BtnDevide")),
 			Screen("TestResources/Prefab/Popup/PanelInventoryPopupMaterialSell", "UIPanelInventoryPopupMaterialSell", Closes("m_BtnClose"), Closes("m_BtnSell")),
 			Screen("TestResources/Prefab/Popup/PanelInventoryPopupResult", "UIPanelInventoryPopupResult", Closes("m_BtnClose"), Closes("m_BtnOK"), Closes("m_BtnCenterOK")),
-			Screen("TestResources/Prefab/Popup/PanelInventoryCombineProcess", "UIPanelInventoryCombineProcess", "m_BtnAutoClose::", Closes("m_BtnAutoPrevious", true)),
+			Screen("TestResources/Prefab/Popup/PanelInventoryCombineProcess", "UIPanelInventoryCombineProcess", "m_BtnAutoClose::", Back("m_BtnAutoPrevious")),
 			Screen("TestResources/Prefab/Popup/PanelCharacterEquipMsgBox", "UIPanelCharacterEquipMsgBox", Closes("m_BtnOK"), Closes("m_BtnCancel")),
 		};
 

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -7,14 +9,46 @@ namespace Host
 	{
 		static readonly string[][] LobbyScenes =
 		{
+			new[] { "Main", "GameMain/m_panelTop::UIPanelMainTop", "GameMain/m_panelTop/NickName::", "GameMain/m_panelTop/NickName/m_strNickName::SysFontText", Opens("GameMain/m_panelTop/m_BtnUserLv", "6UserProfile"), Opens("UIPanelMain/m_BtnVIP", "100VIPToday") },
 		};
 
 		static readonly string[][] LobbyPrefabs =
 		{
+			new[] { "Title/WebViewObject", "WebViewObject::WebViewObject,BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelUserProfile", ScreenPrefab("PanelUserProfile", "UIPanelUserProfile"), Back("PanelUserProfile/m_BtnClose"),
+				Opens("PanelUserProfile/m_BtnOption", "10Option"), Opens("PanelUserProfile/m_BtnNextGrade", "100UserGradeInfo"), Opens("PanelUserProfile/m_BtnShowDailyCheck", "100DailyCheck"),
+				Opens("PanelUserProfile/m_BtnSwitchServer", "100ServerSelect"), Opens("PanelUserProfile/m_BtnNicknameEdit", "100NicknameEdit"), "PanelUserProfile/m_BtnFacebook::BoxCollider",
+				"PanelUserProfile/m_BtnCopyUID::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelOption", ScreenPrefab("PanelOption", "UIPanelOption"), Back("PanelOption/m_BtnClose") }.Concat(
+				new[] { "ShowMyPhoto", "BGMPlay", "StayOnDisplay", "SoundEffect", "FullStamina", "PushNotifyFreeGift", "PushNotifyForArenaPvP", "FrameRate" }.SelectMany(setting =>
+				new[] { "PanelOption/" + setting + "::" }.Concat(Enumerable.Range(0, setting == "FrameRate" ? 3 : 2).Select(index =>
+				"PanelOption/" + setting + "/m_Btn" + setting + index + "::UICheckbox,BoxCollider:startsChecked=False,radioButtonRoot=" + setting)))).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelUserGradeInfo", ScreenPrefab("PanelUserGradeInfo", "UIPanelUserGradeInfo"), Closes("PanelUserGradeInfo/m_BtnClose") }.Concat(
+				Enumerable.Range(0, 20).Select(index => "PanelUserGradeInfo/m_position" + index + "::")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelDailyCheck", ScreenPrefab("PanelDailyCheck", "UIPanelDailyCheck"), "PanelDailyCheck/m_btnClose::BoxCollider",
+				"PanelDailyCheck/m_calanderContent::UIDailyAttendanceContent:hidden", "PanelDailyCheck/m_calanderContent/m_strDayIndication::UILabel", "PanelDailyCheck/m_calanderContent/m_strRewardValue::UILabel",
+				"PanelDailyCheck/m_calanderContent/m_objStamp::Animation,UISprite" }.Concat(Enumerable.Range(0, 28).Select(index => "PanelDailyCheck/m_calanderPosition" + index + "::")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelServer", ScreenPrefab("PanelServer", "UIPanelServerSelect"), Closes("PanelServer/m_BtnClose"), "PanelServer/m_BtnSwitchServer::BoxCollider",
+				"PanelServer/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_contentsHeight=100", "PanelServer/m_scrollView/m_scrollGrid::UIGrid",
+				"PanelServer/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents:hidden", "PanelServer/m_scrollView/m_customCell::UIServerInfoContent:hidden",
+				"PanelServer/m_scrollView/m_customCell/m_objCkeckBox::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelVipToday", ScreenPrefab("PanelVipToday", "UIPanelVIPToday"), Closes("PanelVipToday/m_BtnClose"), "PanelVipToday/m_BtnGetReward::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelNick", ScreenPrefab("PanelNick", "UIPanelNick"), Closes("PanelNick/m_BtnClose"), "PanelNick/m_BtnOK::BoxCollider",
+				"PanelNick/m_BtnNickEditbox::BoxCollider", "PanelNick/m_strNickName::SysFontText" },
+			new[] { "TestResources/Prefab/Popup/PanelQuit", ScreenPrefab("PanelQuit", "UIPanelQuit"), Closes("PanelQuit/m_BtnCancel"), "PanelQuit/m_BtnOK::BoxCollider" },
 		};
 
 		static readonly object[][] LobbyAnimationEvents =
 		{
 		};
+
+		/// <summary>
+		/// A screen prefab's root: its script with the panel and its animation player. The prefab holds no message box or loading
+		/// panel of its own (the scripts take GameMain's).
+		/// </summary>
+		static string ScreenPrefab(string name, string script)
+		{
+			return name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels;
+		}
 	}
 }

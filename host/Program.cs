@@ -12,7 +12,7 @@ namespace Host
 	/// Does Unity's part for the game: starts the server stand-ins, points the game's server host names at them,
 	/// names each scene's root scripts, opens the first scene and runs the frame loop.
 	/// Typed lines stand in for touches: "click NAME" clicks the named object, "hold X Y" and "release" hold a finger on the screen,
-	/// "type TEXT" finishes the on-screen keyboard, "pause" and "resume" send the app to the background and back, "screen" prints
+	/// "type TEXT" finishes the on-screen keyboard, "pause" and "resume" send the app to the background and back, "key escape" presses the back key, "screen" prints
 	/// what the screen shows, "quit" ends. Each area's scene objects, prefabs and clip events are in a file of their own beside this one.
 	/// </summary>
 	public static partial class Program
@@ -56,6 +56,36 @@ namespace Host
 			new[] { "m_BtnUserGacha9", "6GachaSelect" }, new[] { "m_Btn3vs3", "2VS" }, new[] { "m_BtnArena", "3Rank" }, new[] { "m_BtnDeathMatch", "2MainTower" },
 		};
 
+		/// <summary>
+		/// A screen's script takes GameMain's message box and loading panel in Awake: its prefab holds none of its own.
+		/// </summary>
+		const string GameMainPanels = "-m_panel_msgbox,-m_panel_loading";
+
+		/// <summary>
+		/// A button whose UIPanelAnimActivity opens the named screen when its click handler sends onAnimActivityTriggerEvent (it wakes
+		/// before the screen's script, whose click handler is kept); with no name it only carries the trigger.
+		/// </summary>
+		static string Opens(string button, string sceneName)
+		{
+			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene" + (sceneName.Length > 0 ? ",m_animPanelSceneWithName=" + sceneName : "");
+		}
+
+		/// <summary>
+		/// A screen's back button: its UIPanelAnimActivity goes back to the screen below (m_isPreviousRestore).
+		/// </summary>
+		static string Back(string button)
+		{
+			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True";
+		}
+
+		/// <summary>
+		/// A popup's close button: its UIPanelAnimActivity takes the popup on top away (m_isDisappearSelf).
+		/// </summary>
+		static string Closes(string button)
+		{
+			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isDisappearSelf=True";
+		}
+
 		static int Layer(string sceneName)
 		{
 			return int.Parse(new string(sceneName.TakeWhile(char.IsDigit).ToArray()));
@@ -70,7 +100,7 @@ namespace Host
 		public static readonly string[][] Scenes =
 		{
 			new[] { "Logo", "GameLogo::GameLogo" },
-			new[] { "Title", "GameTitle:GameState:GameTitle", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
+			new[] { "Title", "GameTitle:GameState:GameTitle:m_WebViewPrefab=Title/WebViewObject", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
 			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial,m_panels=" + (AnimationScenes.Length + 2), "GameMain/m_panel_msgbox::UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
@@ -91,7 +121,8 @@ namespace Host
 		/// </summary>
 		public static readonly string[][] Prefabs =
 		{
-			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial,BoxCollider" },
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial,BoxCollider", "PanelTutorial/m_animActivity::UIPanelAnimActivity:-m_animPanelScene" }.Concat(
+				Enumerable.Range(0, 45).Select(step => "PanelTutorial/m_step" + step + ":::hidden")).ToArray(),
 			new[] { "TestResources/Prefab/InGamePopup/Effect", "Effect::CharacterEffectManager" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStage", "PanelIngameStage::InGamePanelStage,Animation,InGameAnimationEvent" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultFailed", "PanelResultFailed::Animation,UIPanelGameResultFailed" },
@@ -247,7 +278,7 @@ namespace Host
 		/// <summary>
 		/// One typed line: "click NAME" clicks the named active object as a touch would; "hold X Y" holds a finger on the screen
 		/// point until "release"; "type TEXT" finishes the open on-screen keyboard with TEXT; "pause" and "resume" send the app to
-		/// the background and back; "screen" prints the loaded scene's active objects by path, each label with its text; "quit" ends the run.
+		/// the background and back; "key escape" presses the back key; "screen" prints the loaded scene's active objects by path, each label with its text; "quit" ends the run.
 		/// </summary>
 		public static void Command(string line)
 		{
@@ -271,6 +302,11 @@ namespace Host
 			else if (line == "pause" || line == "resume")
 			{
 				EngineHost.SetPaused(line == "pause");
+			}
+			else if (line == "key escape")
+			{
+				EngineHost.KeysDown.Add(KeyCode.Escape);
+				EngineHost.KeysUp.Add(KeyCode.Escape);
 			}
 			else if (line == "screen")
 			{

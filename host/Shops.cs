@@ -18,33 +18,12 @@ namespace Host
 		};
 
 		/// <summary>
-		/// A popup panel's options: it takes GameMain's message box and loading panel in Awake.
-		/// </summary>
-		const string Popup = "-m_panel_msgbox,-m_panel_loading";
-
-		/// <summary>
 		/// A screen's prefab: its root with the script, panel, intro player and animation, and its objects under it.
 		/// </summary>
 		static string[] PopupPrefab(string name, string script, string options, params string[] objects)
 		{
-			return new[] { "TestResources/Prefab/Popup/" + name, name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + options + Popup }
+			return new[] { "TestResources/Prefab/Popup/" + name, name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + options + GameMainPanels }
 				.Concat(objects.Select(line => name + "/" + line)).ToArray();
-		}
-
-		/// <summary>
-		/// A button that opens the named screen when its script sends onAnimActivityTriggerEvent.
-		/// </summary>
-		static string Opens(string button, string sceneName)
-		{
-			return button + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene" + (sceneName.Length > 0 ? ",m_animPanelSceneWithName=" + sceneName : "");
-		}
-
-		/// <summary>
-		/// A button that goes back to the screen below.
-		/// </summary>
-		static string Back(string button)
-		{
-			return button + "::UIPanelAnimActivity,BoxCollider:first,m_isPreviousRestore=True";
 		}
 
 		/// <summary>

@@ -59,6 +59,8 @@ namespace UnityEngine
 		static readonly List<string> layers = new List<string>();
 		static readonly Dictionary<string, List<KeyValuePair<string, object>>> animationEvents = new Dictionary<string, List<KeyValuePair<string, object>>>();
 		static string pendingScene;
+		static DateTime? pausedAt;
+		static float pausedAtRealtime;
 		static bool quitMessageSent;
 		static string persistentDataPath;
 		static string dataRoot;
@@ -163,6 +165,7 @@ namespace UnityEngine
 			LoadedLevel = -1;
 			LoadedLevelName = "";
 			Time.Reset();
+			pausedAt = null;
 		}
 
 		public static void LoadFirstScene(string sceneName) { LoadScene(sceneName); }
@@ -212,8 +215,22 @@ namespace UnityEngine
 			return !IsQuitting;
 		}
 
+		/// <summary>
+		/// The app goes to the background and back. Real time passes while it is away, so on its return the real-time clock
+		/// (Time.realtimeSinceStartup) has moved on by at least the wall-clock time spent in the background.
+		/// </summary>
 		public static void SetPaused(bool paused)
 		{
+			if (paused)
+			{
+				pausedAt = DateTime.UtcNow;
+				pausedAtRealtime = Time.realtimeSinceStartup;
+			}
+			else if (pausedAt != null)
+			{
+				Time.PassRealtime(pausedAtRealtime + (float)(DateTime.UtcNow - pausedAt.Value).TotalSeconds);
+				pausedAt = null;
+			}
 			SendToAll(paused ? "OnApplicationFocus" : "OnApplicationPause", false);
 			SendToAll(paused ? "OnApplicationPause" : "OnApplicationFocus", true);
 		}
@@ -303,7 +320,7 @@ namespace UnityEngine
 					FieldInfo field = type.GetField(value.Key);
 					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
 					Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
-					object converted = valueType == null ? null : typeof(Object).IsAssignableFrom(valueType) ? Above(gameObject.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+					object converted = valueType == null ? null : typeof(Object).IsAssignableFrom(valueType) ? Reference(gameObject.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 					if (field != null)
 						field.SetValue(component, converted);
 					else if (property != null)
@@ -318,13 +335,18 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The object of that name among the transform and those above it (a field value naming a described object), as the type asks.
+		/// An object the scene sets a reference field to: a registered prefab (an asset) of that path, else the nearest object
+		/// above (or the object itself) of that name; as the field's type.
 		/// </summary>
-		static object Above(Transform transform, string name, Type type)
+		static object Reference(Transform transform, string name, Type type)
 		{
-			while (transform.name != name)
-				transform = transform.parent;
-			return type == typeof(GameObject) ? (object)transform.gameObject : transform.GetComponent(type);
+			if (prefabs.ContainsKey(name))
+				transform = BuildPrefab(name).transform;
+			else
+				for (; transform != null && transform.name != name; transform = transform.parent)
+				{
+				}
+			return transform == null ? null : type == typeof(GameObject) ? (object)transform.gameObject : type == typeof(Transform) ? transform : transform.GetComponent(type);
 		}
 
 		static void WireFields(MonoBehaviour script, int depth, List<MonoBehaviour> sceneScripts)
@@ -736,6 +758,14 @@ namespace UnityEngine
 			realtimeSinceStartup += step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
+		}
+
+		/// <summary>
+		/// Moves the real-time clock on to the given time (never back).
+		/// </summary>
+		internal static void PassRealtime(float realtime)
+		{
+			realtimeSinceStartup = Math.Max(realtimeSinceStartup, realtime);
 		}
 
 		internal static void Reset()

@@ -53,6 +53,7 @@ namespace Game.Tests
 			typeof(InAppManager).GetField("PurchaseCompleteEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			UIPanelAnimActivity.RemoveAnimDelegateFunc();
 			UIPanelAnimScene.ClearScene();
+			GameMain._ClearLastActNo = GameMain._ClearLastStageNo = GameMain._ClearFirstLastActNo = GameMain._ClearFirstLastStageNo = 0;
 			StaticData.Instance.read_CashShop();
 			UIMainGameTimer.Instance.BeginButtonClickTouchTimer();
 			UnityAdsManager.Instance.Init();
@@ -133,6 +134,21 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A screen that hands back to the lobby lets GameMain's waiting popups show (ShowLobbyWindowProcess): the daily check and
+		/// then the event shop, for a new guest. Closes each that shows, as a player would.
+		/// </summary>
+		public static void CloseLobbyPopups()
+		{
+			foreach (string close in new[] { "PanelDailyCheck(Clone)/m_btnClose", "PanelShopEvent(Clone)/m_BtnClose" })
+			{
+				for (int frame = 0; frame < 10; ++frame)
+					EngineHost.RunFrame();
+				if (GameObject.Find("GameMain/m_baseCameraAnchor/" + close) != null)
+					Click("GameMain/m_baseCameraAnchor/" + close);
+			}
+		}
+
+		/// <summary>
 		/// The screen a click opened: runs frames until its script is live, and returns it.
 		/// </summary>
 		public static T Shown<T>() where T : Component
@@ -189,7 +205,7 @@ namespace Game.Tests
 				EngineHost.RunFrame();
 				Thread.Sleep(10);
 			}
-			Assert.True(done());
+			Assert.True(done(), string.Join("\n", Host.Program.Screen().Split('\n').Where(line => line.EndsWith("(Clone)")).Take(40)) + " " + string.Join(",", UIPanelAnimScene._PanelsLayer.Select(p => p.name)) + " click " + UIEventListener._OnClickEnabledTime);
 		}
 	}
 }
