@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -5,16 +7,56 @@ namespace Host
 	/// </summary>
 	public static partial class Program
 	{
+		/// <summary>
+		/// The buttons of a friend row (UIFriendContents) in each of the friend screen's lists: friends, requests waiting, recommended
+		/// players and the search result; the rows' other buttons are there but hidden.
+		/// </summary>
+		static readonly string[][] FriendButtons =
+		{
+			new string[0], new[] { "m_BtnSendStamina", "m_BtnVisit", "m_BtnDelete" }, new[] { "m_BtnFriendAccept", "m_BtnDeleteAcceptFriend" }, new[] { "m_BtnFriendRequest" }, new[] { "m_BtnFriendRequest" },
+		};
+
+		static readonly string[] FriendRowButtons = { "m_BtnSendStamina", "m_BtnSendStaminaSleepFriend", "m_BtnVisit", "m_BtnFriendAccept", "m_BtnFriendRequest", "m_BtnDelete", "m_BtnDeleteAcceptFriend", "m_BtnFriendInvite", "m_BtnSelect" };
+
+		/// <summary>
+		/// The fields every screen (UIPopupPanel) takes from GameMain when it wakes, so its prefab leaves them empty.
+		/// </summary>
+		const string PopupFields = "-m_panel_msgbox,-m_panel_loading";
+
 		static readonly string[][] SocialScenes =
 		{
+			new[] { "Main", "GameMain/m_panelTop::UIPanelMainTop", "GameMain/m_panelTop/m_BtnMail::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=20Mail",
+				"GameMain/m_panelTop/m_BtnTalk::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=50Chat" },
 		};
 
 		static readonly string[][] SocialPrefabs =
 		{
+			new[] { "TestResources/Prefab/Popup/PanelMail", "PanelMail::UIPanelMailBox,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMail/m_BtnGetAll::BoxCollider" }
+				.Concat(ScrollList("PanelMail/m_scrollView", "UIMailContents", "m_BtnGet")).Concat(Enumerable.Range(0, 7).SelectMany(i => new[] { "PanelMail/m_BtnTab" + i + "::UITogglebox,BoxCollider",
+				"PanelMail/m_LabelMailCount" + i + "::UILabel", "PanelMail/m_MailCountNoti" + i + "::" })).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelMission", "PanelMission::UIPanelMission,UIPanel,UIPanelAnimPlayer,Animation:-m_maingame," + PopupFields, "PanelMission/m_contents::UIMissionContents:hidden" }
+				.Concat(Enumerable.Range(0, 4).SelectMany(i => new[] { "PanelMission/m_BtnTabs" + i + "::BoxCollider", "PanelMission/m_objCompleteNoti" + i + "::",
+				"PanelMission/m_objCompleteNoti" + i + "/m_labelCompleteNoti" + i + "::UILabel" })).Concat(ScrollList("PanelMission/m_scrollView", "UIMissionContents", "m_BtnGet"))
+				.Concat(new[] { "PanelMission/m_contents/m_objRewardPartickle::ParticleSystem:hidden", "PanelMission/m_scrollView/m_customCell/m_objRewardPartickle::ParticleSystem:hidden" }).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelFriend", "PanelFriend::UIPanelFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriend/m_objInputBox::BoxCollider", "PanelFriend/m_BtnSocialPoint::BoxCollider",
+				"PanelFriend/m_strInputText::UISysFontLabel", "PanelFriend/m_strSocialPoint::UILabel" }.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelFriend/m_BtnTabs" + i + "::UICheckbox,BoxCollider",
+				"PanelFriend/m_tabObjects" + i + "::" })).Concat(Enumerable.Range(0, 5).SelectMany(i => ScrollList("PanelFriend/m_scrollView" + i, "UIFriendContents", FriendButtons[i]))).ToArray(),
 		};
 
 		static readonly object[][] SocialAnimationEvents =
 		{
 		};
+
+		/// <summary>
+		/// A screen's scroll list as its prefab holds it: the scroll view with its grid, the blank row and the row cell (its script and
+		/// buttons) that UICustomScrollView copies for each row.
+		/// </summary>
+		static string[] ScrollList(string scrollView, string cell, params string[] buttons)
+		{
+			string[] hidden = cell == "UIFriendContents" ? FriendRowButtons.Except(buttons).ToArray() : new string[0];
+			return new[] { scrollView + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5,m_contentsHeight=100", scrollView + "/m_scrollGrid::UIGrid",
+				scrollView + "/m_dragableBlankContent::UICustomDragPanelContents:hidden", scrollView + "/m_customCell::" + cell + ":hidden" }
+				.Concat(buttons.Select(button => scrollView + "/m_customCell/" + button + "::BoxCollider")).Concat(hidden.Select(button => scrollView + "/m_customCell/" + button + "::BoxCollider:hidden")).ToArray();
+		}
 	}
 }

@@ -132,7 +132,14 @@ namespace Servers
 					break;
 				case "RewardMission":
 					XElement mission = PlayerRecord.Row("Muhan_BT_Mission", "MissionID", ((CRewardMissionRequest)request).i32MissionID);
-					s_current.Login.listMissionInfo.Find(info => info.i32MissionID == (int)mission.Element("MissionID")).eProgressType = EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward;
+					CMissionInfo claimed = s_current.Login.listMissionInfo.Find(info => info.i32MissionID == (int)mission.Element("MissionID"));
+					if (claimed.eProgressType != EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete)
+					{
+						notify.Result = false;
+						notify.ErrorCode = (int)eErrorCode.eErrorCode_Failed_CanNotRecvMissionRewards;
+						break;
+					}
+					claimed.eProgressType = EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward;
 					((CRewardMissionNotify)notify).cResultInfo.listPaymentInfo.Add(s_current.Pay((EPAYMENT_TYPE)(int)mission.Element("RewardPaymentType"), (int)mission.Element("RewardCnt")));
 					break;
 				case "BoastToFriend":

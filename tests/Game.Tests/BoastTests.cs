@@ -10,7 +10,7 @@ namespace Game.Tests
 		public void ABoastIsCountedByTheServerOnlyOnceThePostHasGoneOut()
 		{
 			Session.LogIn();
-			Session.OpenMain();
+			Session.Main();
 			GameMain main = GameMain.GetGameMain();
 			main.onPostTwBoast(null, EBOAST_TYPE.MissionComplete, "Mission complete", "Boast.png");
 			Session.Pump(() => WebClient.Instance.Command.Empty());

@@ -16,7 +16,7 @@ namespace Game.Tests
 		public void TheLobbyJoinsAChatChannelAndASentLineComesBackOnIt()
 		{
 			Session.LogIn();
-			Session.OpenMain();
+			Session.Main();
 			Session.Pump(() => Received().Any(message => (string)message["protocolname"] == "public_channel_join_ack"));
 			UIMainChatSystem.Instance.SendChatMessage("hello lobby");
 			Session.Pump(() => Received().Any(message => (string)message["protocolname"] == "public_channel_message"));

@@ -1,4 +1,5 @@
 using MuhanDefine;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -6,29 +7,25 @@ namespace Game.Tests
 	public class FriendTests
 	{
 		[Fact]
-		public void AFriendRequestWaitsForTheOtherPlayerWhoseAcceptMakesThemFriends()
+		public void AnOtherAccountsRequestIsAcceptedAndATypedNameIsFoundAndAsked()
 		{
+			// LoadFriendsInfoCallback adds to the waiting list without emptying it, once a process as the game runs; the
+			// earlier tests' logins are gone.
+			iLogin.Inst.ArrGameAcceptWaitFriends.Clear();
 			Session.LogIn();
-			string firstUid = iLogin.Inst.uid;
-			iFriend first = new iFriend();
-			first.i64PID = iLogin.Inst.i64PID;
-			first.NickName = iLogin.Inst.nickname;
-			Session.LogIn();
-			long secondPid = iLogin.Inst.i64PID;
-			UIFriendContents row = (UIFriendContents)Session.OpenMain(typeof(UIFriendContents))[0];
-			row.initialize(first);
-			Session.Click(row.m_BtnFriendRequest);
-			Session.Click(GameMain.GetGameMain().m_panel_msgbox.m_butOK);
-			Session.Pump(() => WebClient.Instance.EventDelegate.OnRequestGameFriend != null && GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
+			Session.Main();
+			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count > 0);
+			Session.Click("m_BtnFriend");
+			Session.Click("m_BtnTabs2");
+			Session.Click("m_BtnFriendAccept");
+			Session.Pump(() => iLogin.Inst.ArrGameFriends.Exists(friend => friend.NickName == "Char1001"));
 
-			Session.LogIn(firstUid);
-			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count == 1);
-			Assert.Equal(secondPid, iLogin.Inst.ArrGameAcceptWaitFriends[0].i64PID);
-			row = (UIFriendContents)Session.OpenMain(typeof(UIFriendContents))[0];
-			row.initialize(iLogin.Inst.ArrGameAcceptWaitFriends[0]);
-			Session.Click(row.m_BtnFriendAccept);
-			Session.Pump(() => iLogin.Inst.ArrGameFriends.Count == 1);
-			Assert.Equal(secondPid, iLogin.Inst.ArrGameFriends[0].i64PID);
+			Session.Click("m_objInputBox");
+			EngineHost.FinishKeyboard("Char1003");
+			Session.Pump(() => GameObject.Find("m_scrollView4") != null);
+			Session.Click("m_BtnFriendRequest");
+			Session.Click("m_butOK");
+			Session.Pump(() => Servers.GameServer.OtherPlayers().Exists(player => player.listAcceptWaitingFriendInfo.Exists(waiting => waiting.i64PID == iLogin.Inst.i64PID)));
 		}
 	}
 }

@@ -1,23 +1,55 @@
 using MuhanDefine;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
 	public class MissionTests
 	{
+		static iMission Mission(int missionID)
+		{
+			return iLogin.Inst.ArrMissionInfo.Find(info => info.MissionID == missionID);
+		}
+
 		[Fact]
-		public void GettingAMissionRewardPaysItAndMarksTheMissionRewarded()
+		public void ASocialPointSentToAFriendCompletesItsMissionWhoseRewardIsPaid()
+		{
+			// LoadFriendsInfoCallback adds to the waiting list without emptying it, once a process as the game runs; the
+			// earlier tests' logins are gone.
+			iLogin.Inst.ArrGameAcceptWaitFriends.Clear();
+			Session.LogIn();
+			Session.Main();
+			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count > 0);
+			Session.Click("m_BtnFriend");
+			Session.Click("m_BtnTabs2");
+			Session.Click("m_BtnFriendAccept");
+			Session.Pump(() => iLogin.Inst.ArrGameFriends.Exists(friend => friend.NickName == "Char1001"));
+			Session.Click("m_BtnTabs1");
+			Session.Click("m_BtnSendStamina");
+			Session.Pump(() => Mission(3).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete);
+			int gold = iLogin.Inst.GameMoney;
+			Session.Click("m_BtnClose");
+			Session.Click("m_BtnMission");
+			UIMissionContents notDone = null;
+			Session.Pump(() => (notDone = System.Array.Find(Object.FindObjectsOfType<UIMissionContents>(), cell => cell.gameObject.activeInHierarchy && cell.m_mission.MissionID == 1)) != null);
+			Assert.False(notDone.m_BtnGet.activeSelf);
+			Session.Click("m_BtnGet");
+			Session.Pump(() => Mission(3).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward);
+			Assert.Equal(gold + 300, iLogin.Inst.GameMoney);
+		}
+
+		[Fact]
+		public void TheServerRefusesTheRewardOfAMissionNotDone()
 		{
 			Session.LogIn();
-			UIMissionContents row = (UIMissionContents)Session.OpenMain(typeof(UIMissionContents))[0];
-			int gold = iLogin.Inst.GameMoney;
-			iMission mission = StaticData.Instance.GetMissionInfo[0];
-			row.m_mission = iLogin.Inst.ArrMissionInfo.Find(info => info.MissionID == mission.MissionID);
-			// The mission panel the wiring gave the row hides it as its list template; the list shows it.
-			row.gameObject.SetActive(true);
-			Session.Click(row.m_BtnGet);
-			Session.Pump(() => iLogin.Inst.ArrMissionInfo.Find(info => info.MissionID == mission.MissionID).ProgressType == (int)Define.eProgressType.ePrograss_Rewarded);
-			Assert.Equal(gold + mission.RewardCnt, iLogin.Inst.GameMoney);
+			SytaLin.CRewardMissionNotify answer = null;
+			WebClient.Instance.EventDelegate.OnRewardMission = notify => answer = notify;
+			SytaLin.CRewardMissionRequest request = new SytaLin.CRewardMissionRequest();
+			request.i32MissionID = 1;
+			WebClient.Instance.Command.RewardMission(request);
+			Session.Pump(() => answer != null);
+			Assert.False(answer.Result);
+			Assert.Equal((int)SytaLin.eErrorCode.eErrorCode_Failed_CanNotRecvMissionRewards, answer.ErrorCode);
 		}
 	}
 }
