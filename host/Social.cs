@@ -13,7 +13,7 @@ namespace Host
 		/// </summary>
 		static readonly string[][] FriendButtons =
 		{
-			new string[0], new[] { "m_BtnSendStamina", "m_BtnVisit", "m_BtnDelete" }, new[] { "m_BtnFriendAccept", "m_BtnDeleteAcceptFriend" }, new[] { "m_BtnFriendRequest" }, new[] { "m_BtnFriendRequest" },
+			new string[0], new[] { "m_BtnSendStamina", "m_BtnVisit::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=17MainFriend", "m_BtnDelete" }, new[] { "m_BtnFriendAccept", "m_BtnDeleteAcceptFriend" }, new[] { "m_BtnFriendRequest" }, new[] { "m_BtnFriendRequest" },
 		};
 
 		static readonly string[] FriendRowButtons = { "m_BtnSendStamina", "m_BtnSendStaminaSleepFriend", "m_BtnVisit", "m_BtnFriendAccept", "m_BtnFriendRequest", "m_BtnDelete", "m_BtnDeleteAcceptFriend", "m_BtnFriendInvite", "m_BtnSelect" };
@@ -38,6 +38,13 @@ namespace Host
 				.Concat(Enumerable.Range(0, 4).SelectMany(i => new[] { "PanelMission/m_BtnTabs" + i + "::BoxCollider", "PanelMission/m_objCompleteNoti" + i + "::",
 				"PanelMission/m_objCompleteNoti" + i + "/m_labelCompleteNoti" + i + "::UILabel" })).Concat(ScrollList("PanelMission/m_scrollView", "UIMissionContents", "m_BtnGet"))
 				.Concat(new[] { "PanelMission/m_contents/m_objRewardPartickle::ParticleSystem:hidden", "PanelMission/m_scrollView/m_customCell/m_objRewardPartickle::ParticleSystem:hidden" }).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelChat", "PanelChat::UIPanelChat,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelChat/m_BtnInputText::BoxCollider", "PanelChat/m_contentsGrid::UIGrid" }
+				.Concat(new[] { "m_contents_message", "m_contents_objectGet", "m_contents_Me", "m_contents_Notice" }.SelectMany(line => new[] { "PanelChat/m_contentsGrid/" + line + "::UIChatContents",
+				"PanelChat/m_contentsGrid/" + line + "/m_strUser::UILabel", "PanelChat/m_contentsGrid/" + line + "/m_strMessage::UILabel", "PanelChat/m_contentsGrid/" + line + "/m_BtnUser::BoxCollider" })).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelMainFriend", "PanelMainFriend::UIPanelMainFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMainFriend/m_strName::SysFontText",
+				"PanelMainFriend/m_BtnShowCharacters::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=19FriendCharacterInfo" },
+			new[] { "TestResources/Prefab/Popup/PanelFriendCharacterInfo", "PanelFriendCharacterInfo::UIPanelFriendCharacterInfo,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriendCharacterInfo/m_strMemberCount::UILabel" }
+				.Concat(Enumerable.Range(0, 6).SelectMany(i => new[] { "PanelFriendCharacterInfo/m_equipSlot" + i + "::UIEquipSlot", "PanelFriendCharacterInfo/m_equipSlotEmpty" + i + "::" })).Concat(ScrollList("PanelFriendCharacterInfo/m_scrollView", "UIPanelTeamCharacterListContent")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelFriend", "PanelFriend::UIPanelFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriend/m_objInputBox::BoxCollider", "PanelFriend/m_BtnSocialPoint::BoxCollider",
 				"PanelFriend/m_strInputText::UISysFontLabel", "PanelFriend/m_strSocialPoint::UILabel" }.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelFriend/m_BtnTabs" + i + "::UICheckbox,BoxCollider",
 				"PanelFriend/m_tabObjects" + i + "::" })).Concat(Enumerable.Range(0, 5).SelectMany(i => ScrollList("PanelFriend/m_scrollView" + i, "UIFriendContents", FriendButtons[i]))).ToArray(),
@@ -53,10 +60,10 @@ namespace Host
 		/// </summary>
 		static string[] ScrollList(string scrollView, string cell, params string[] buttons)
 		{
-			string[] hidden = cell == "UIFriendContents" ? FriendRowButtons.Except(buttons).ToArray() : new string[0];
+			string[] hidden = cell == "UIFriendContents" ? FriendRowButtons.Except(buttons.Select(button => button.Split(':')[0])).ToArray() : new string[0];
 			return new[] { scrollView + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5,m_contentsHeight=100", scrollView + "/m_scrollGrid::UIGrid",
 				scrollView + "/m_dragableBlankContent::UICustomDragPanelContents:hidden", scrollView + "/m_customCell::" + cell + ":hidden" }
-				.Concat(buttons.Select(button => scrollView + "/m_customCell/" + button + "::BoxCollider")).Concat(hidden.Select(button => scrollView + "/m_customCell/" + button + "::BoxCollider:hidden")).ToArray();
+				.Concat(buttons.Select(button => scrollView + "/m_customCell/" + (button.Contains(':') ? button : button + "::BoxCollider"))).Concat(hidden.Select(button => scrollView + "/m_customCell/" + button + "::BoxCollider:hidden")).ToArray();
 		}
 	}
 }

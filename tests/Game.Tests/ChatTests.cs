@@ -1,29 +1,21 @@
-using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
 	public class ChatTests
 	{
-		static IEnumerable<Dictionary<string, object>> Received()
-		{
-			UIMainChatSystem chat = UIMainChatSystem.Instance;
-			return Enumerable.Range(0, chat.GetBackgroundReceivedMsgCount()).Select(chat.GetReceivedMsgDicByIndex);
-		}
-
 		[Fact]
-		public void TheLobbyJoinsAChatChannelAndASentLineComesBackOnIt()
+		public void ALineTypedOnTheChatScreenComesBackOverTheChannelWithItsSlangMasked()
 		{
 			Session.LogIn();
 			Session.Main();
-			Session.Pump(() => Received().Any(message => (string)message["protocolname"] == "public_channel_join_ack"));
-			UIMainChatSystem.Instance.SendChatMessage("hello lobby");
-			Session.Pump(() => Received().Any(message => (string)message["protocolname"] == "public_channel_message"));
-			Dictionary<string, object> line = Received().Last();
-			Assert.Equal("hello lobby", line["message"]);
-			Assert.Equal(MuhanDefine.iLogin.Inst.nickname, line["nickname"]);
-			Assert.Equal((long)UIMainChatSystem.Instance.GetCurrentChannel(), line["channel"]);
+			Session.Click("m_BtnTalk");
+			Session.Click("m_BtnInputText");
+			EngineHost.FinishKeyboard("hello badword");
+			Session.Pump(() => Object.FindObjectsOfType<UIChatContents>().Any(line => line.m_strMessage.text == "hello *******"));
+			Assert.Contains(Object.FindObjectsOfType<UIChatContents>(), line => line.m_strUser.text == MuhanDefine.iLogin.Inst.nickname);
 		}
 	}
 }

@@ -9,9 +9,10 @@ namespace Game.Tests
 		[Fact]
 		public void AnOtherAccountsRequestIsAcceptedAndATypedNameIsFoundAndAsked()
 		{
-			// LoadFriendsInfoCallback adds to the waiting list without emptying it, once a process as the game runs; the
+			// The title's friend callbacks add to these lists without emptying them, once a process as the game runs; the
 			// earlier tests' logins are gone.
 			iLogin.Inst.ArrGameAcceptWaitFriends.Clear();
+			iLogin.Inst.ArrGameRecommendFriends.Clear();
 			Session.LogIn();
 			Session.Main();
 			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count > 0);
