@@ -34,7 +34,7 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelMail", "PanelMail::UIPanelMailBox,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMail/m_BtnGetAll::BoxCollider" }
 				.Concat(ScrollList("PanelMail/m_scrollView", "UIMailContents", "m_BtnGet")).Concat(Enumerable.Range(0, 7).SelectMany(i => new[] { "PanelMail/m_BtnTab" + i + "::UITogglebox,BoxCollider",
 				"PanelMail/m_LabelMailCount" + i + "::UILabel", "PanelMail/m_MailCountNoti" + i + "::" })).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelMission", "PanelMission::UIPanelMission,UIPanel,UIPanelAnimPlayer,Animation:-m_maingame," + PopupFields, "PanelMission/m_contents::UIMissionContents:hidden" }
+			new[] { "TestResources/Prefab/Popup/PanelMission", "PanelMission::UIPanelMission,UIPanel,UIPanelAnimPlayer,Animation:-m_maingame,-m_panel_missionReward," + PopupFields, "PanelMission/m_contents::UIMissionContents:hidden" }
 				.Concat(Enumerable.Range(0, 4).SelectMany(i => new[] { "PanelMission/m_BtnTabs" + i + "::BoxCollider", "PanelMission/m_objCompleteNoti" + i + "::",
 				"PanelMission/m_objCompleteNoti" + i + "/m_labelCompleteNoti" + i + "::UILabel" })).Concat(ScrollList("PanelMission/m_scrollView", "UIMissionContents", "m_BtnGet"))
 				.Concat(new[] { "PanelMission/m_contents/m_objRewardPartickle::ParticleSystem:hidden", "PanelMission/m_scrollView/m_customCell/m_objRewardPartickle::ParticleSystem:hidden" }).ToArray(),
