@@ -25,7 +25,7 @@ namespace Host
 
 		static readonly string[][] SocialScenes =
 		{
-			new[] { "Main", "GameMain/m_panelTop::UIPanelMainTop", "GameMain/m_panelTop/m_BtnMail::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=20Mail",
+			new[] { "Main", "GameMain/m_panelTop::UIPanelMainTop", "GameMain/m_panelTop/NickName::", "GameMain/m_panelTop/NickName/m_strNickName::SysFontText", "GameMain/m_panelTop/m_BtnMail::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=20Mail",
 				"GameMain/m_panelTop/m_BtnTalk::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=50Chat" },
 		};
 
