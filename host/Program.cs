@@ -11,7 +11,7 @@ namespace Host
 	/// <summary>
 	/// Does Unity's part for the game: starts the server stand-ins, points the game's server host names at them,
 	/// names each scene's root scripts, opens the first scene and runs the frame loop.
-	/// Typed lines stand in for touches: "click NAME" clicks the named object, "hold X Y" and "release" hold a finger on the screen,
+	/// Typed lines stand in for touches: "click NAME" clicks the named object, "touch NAME" taps it, "hold X Y" and "release" hold a finger on the screen,
 	/// "type TEXT" finishes the on-screen keyboard, "pause" and "resume" send the app to the background and back, "screen" prints
 	/// what the screen shows, "quit" ends. Each area's scene objects, prefabs and clip events are in a file of their own beside this one.
 	/// </summary>
@@ -241,7 +241,8 @@ namespace Host
 		}
 
 		/// <summary>
-		/// One typed line: "click NAME" clicks the named active object as a touch would; "hold X Y" holds a finger on the screen
+		/// One typed line: "click NAME" clicks the named active object as a touch would; "touch NAME" taps it for the scripts that
+		/// read the finger itself (Input) rather than clicks; "hold X Y" holds a finger on the screen
 		/// point until "release"; "type TEXT" finishes the open on-screen keyboard with TEXT; "pause" and "resume" send the app to
 		/// the background and back; "screen" prints the loaded scene's active objects by path, each label with its text; "quit" ends the run.
 		/// </summary>
@@ -274,7 +275,15 @@ namespace Host
 			}
 			else if (line == "release")
 			{
-				EngineHost.Touches.Clear();
+				EngineHost.Lift();
+			}
+			else if (line.StartsWith("touch "))
+			{
+				GameObject target = GameObject.Find(line.Substring(6).Trim());
+				if (target == null)
+					Debug.LogWarning("touch: no active object named " + line.Substring(6).Trim());
+				else
+					EngineHost.Tap(target);
 			}
 			else if (line.StartsWith("click "))
 			{

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -7,14 +9,25 @@ namespace Host
 	{
 		static readonly string[][] StageScenes =
 		{
+			new[] { "Ingame", "InGameUI/m_Camera2D::Camera", "InGameUI/m_Camera2D/m_objMainUIRootAnchor::MonoBehaviourObject" },
 		};
 
 		static readonly string[][] StagePrefabs =
 		{
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngame", "PanelTutorialIngame::UIPanelTutorialIngame", "PanelTutorialIngame/m_step7Next::BoxCollider,Animation:hidden",
+				"PanelTutorialIngame/m_SkillCollider:TutorialEvent:BoxCollider:hidden", "PanelTutorialIngame/m_CharChangeCollider:TutorialEvent:BoxCollider:hidden",
+				"PanelTutorialIngame/m_FriendCallCollider:TutorialEvent:BoxCollider:hidden" }.Concat(Enumerable.Range(0, 9).Select(step => "PanelTutorialIngame/m_step" + step + "::Animation:hidden"))
+				.Concat(new[] { 5, 7, 8 }.SelectMany(step => new[] { "PanelTutorialIngame/m_step" + step + "/Arrow::Animation", "PanelTutorialIngame/m_step" + step + "/Area::Animation" }))
+				.Concat(new[] { "PanelTutorialIngame/m_step0/m_step1TalkLabel::UILabel" }).ToArray(),
+			new[] { "Ingame/MsgSkillMessage0", "MsgSkillMessage::Animation", "MsgSkillMessage/SkillMessage::", "MsgSkillMessage/SkillMessage/Text::UILabel" },
+			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage::Animation", "MsgSkillMessage/SkillMessage::", "MsgSkillMessage/SkillMessage/Text::UILabel" },
 		};
 
-		static readonly object[][] StageAnimationEvents =
+		static readonly object[][] StageAnimationEvents = Enumerable.Range(1, 5).SelectMany(skill => new[]
 		{
-		};
+			new object[] { "Skill" + skill, "AttackSkillA", null },
+			new object[] { "Skill" + skill, "SkillAttackHit", 0 },
+			new object[] { "Skill" + skill, "SkillEnd", null },
+		}).ToArray();
 	}
 }

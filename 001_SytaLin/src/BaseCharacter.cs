@@ -1464,6 +1464,8 @@ public class BaseCharacter : MonoBehaviourObject
             InGameSystemEvent.DamageEvent(this, iRandAttackPower);
 
         }
+        // The tutorial reads the HP the hit left before the hold below lifts it back to 2.
+        InGameTutorialSystem.Instance.CheckHp(m_eUser, m_iCurrentHP, m_iTotalHeathPoint );
         // In the default story tutorial, HP is held at 2 so no KO happens. For the NPC this
         // applies whenever the game is not already in a KO state. For the player it applies only
         // when the tutorial marks the player invincible.
@@ -1485,7 +1487,6 @@ public class BaseCharacter : MonoBehaviourObject
             }
         }
 
-        InGameTutorialSystem.Instance.CheckHp(m_eUser, m_iCurrentHP, m_iTotalHeathPoint );
         // Reaching 0 or below is the only path to KO here. HP is clamped to 0 before InGameSystem
         // is told, so the UI never shows a negative value.
         if (m_iCurrentHP <= 0)

@@ -502,6 +502,8 @@ public class UIPanelTutorialIngame: MonoBehaviour
             case 14:
                     m_step[(int)(IngameTutorialState.eStep6Skill)].SetActive(false);
                     m_bIsNpcFeverMode = false;
+                    // The default guide ends here, and with it the hold on the NPC's last 2 HP.
+                    m_InGameTutorialSystem.SetefaultTutorialGuide = false;
                     break;
 
             case 35:

@@ -65,6 +65,11 @@ namespace UnityEngine
 		public static int LoadedLevel { get; private set; } = -1;
 		public static string LoadedLevelName { get; private set; } = "";
 		public static List<Touch> Touches { get; } = new List<Touch>();
+		/// <summary>
+		/// The object a tap is on, for the frame the tap lasts.
+		/// </summary>
+		public static GameObject TappedObject { get; private set; }
+		static bool touchEnds;
 		public static HashSet<KeyCode> KeysDown { get; } = new HashSet<KeyCode>();
 		public static HashSet<KeyCode> KeysUp { get; } = new HashSet<KeyCode>();
 		public static RuntimePlatform Platform { get; set; } = RuntimePlatform.LinuxPlayer;
@@ -72,6 +77,27 @@ namespace UnityEngine
 		public static string BundleIdentifier { get; set; } = "com.example.game";
 		public static List<string> OpenedUrls { get; } = new List<string>();
 		public static TouchScreenKeyboard Keyboard { get; internal set; }
+
+		/// <summary>
+		/// A finger taps the object: the touch begins on it and lifts at the end of the next frame.
+		/// </summary>
+		public static void Tap(GameObject gameObject)
+		{
+			Touches.Clear();
+			Touches.Add(new Touch { phase = TouchPhase.Began });
+			TappedObject = gameObject;
+			touchEnds = true;
+		}
+
+		/// <summary>
+		/// The finger lifts: its touch ends in the next frame and is gone after it.
+		/// </summary>
+		public static void Lift()
+		{
+			for (int i = 0; i < Touches.Count; i++)
+				Touches[i] = new Touch { position = Touches[i].position, phase = TouchPhase.Ended };
+			touchEnds = true;
+		}
 
 		public static void FinishKeyboard(string text)
 		{
@@ -148,6 +174,8 @@ namespace UnityEngine
 			prefabs.Clear();
 			animationEvents.Clear();
 			Touches.Clear();
+			TappedObject = null;
+			touchEnds = false;
 			KeysDown.Clear();
 			KeysUp.Clear();
 			OpenedUrls.Clear();
@@ -192,6 +220,12 @@ namespace UnityEngine
 			}
 			KeysDown.Clear();
 			KeysUp.Clear();
+			if (touchEnds)
+			{
+				Touches.Clear();
+				TappedObject = null;
+				touchEnds = false;
+			}
 			if (pendingScene != null)
 			{
 				string sceneName = pendingScene;

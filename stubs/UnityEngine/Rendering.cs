@@ -152,10 +152,13 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 
+		/// <summary>
+		/// There is no geometry: the ray hits the collider while a finger taps its object (EngineHost.Tap).
+		/// </summary>
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
-			return false;
+			return enabled && EngineHost.Touches.Count > 0 && EngineHost.TappedObject == gameObject;
 		}
 	}
 

@@ -69,18 +69,23 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Without a touch the tutorial battle plays through its stage guide, intro, appearances and Ready-Go; the NPC
-		/// then knocks out the idle player, the finish plays and the failed result opens; its main button goes to Main.
+		/// Once the fight begins the story rule starts the in-battle tutorial: its guide page waits on its next button (a
+		/// touch, not a click) with the battle held, and a touch on the button goes on to the defence lesson.
 		/// </summary>
 		[Fact]
-		public void TheTutorialBattlePlaysWithoutATouchToTheFailedResultAndBackToTheLobby()
+		public void TheTutorialBattleShowsItsGuidePagesAndATouchOnNextGoesOn()
 		{
 			FirstRun();
-			RunUntil(() => GameObject.Find("m_butGoMain") != null);
-			Assert.Equal(0, InGameSystem.Instance.PlayerCharacter.CurrentHP);
-			Host.Program.Command("click m_butGoMain");
-			RunUntil(() => EngineHost.LoadedLevelName == "Main");
-			Assert.Equal(new[] { "Logo", "Title", "Loading", "Ingame", "Loading", "Main" }, Scenes);
+			RunUntil(() => GameObject.Find("m_step7Next") != null);
+			UIPanelTutorialIngame guide = UnityEngine.Object.FindObjectOfType<UIPanelTutorialIngame>();
+			Assert.Equal("Page05", guide.m_step1TalkLabel.text);
+			Assert.True(guide.IsNextButton);
+			Assert.True(InGameTutorialSystem.Instance.IsDefaultTutorialGuide);
+			Host.Program.Command("touch m_step7Next");
+			EngineHost.RunFrame();
+			Assert.Equal(5, guide.GetCurrentPage());
+			Assert.False(guide.IsNextButton);
+			Assert.Equal(1f, Time.timeScale);
 		}
 
 		/// <summary>

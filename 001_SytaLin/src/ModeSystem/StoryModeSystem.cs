@@ -59,6 +59,15 @@ namespace ModeSystem
 			InGameSystem.Instance.m_InGameUI.SetHPBarDefault();
 		}
 		
+		/// <summary>
+		/// The fight begins: the in-battle tutorial's guide starts here.
+		/// </summary>
+		public override void MSG_READY()
+		{
+			base.MSG_READY();
+			InGameTutorialSystem.Instance.PlayTutorial();
+		}
+		
 		public override void Half_Result()
 		{
 			InGameSystem.Instance.m_InGameUI.ResultHalf();
