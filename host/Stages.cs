@@ -19,6 +19,13 @@ namespace Host
 				"PanelTutorialIngame/m_FriendCallCollider:TutorialEvent:BoxCollider:hidden" }.Concat(Enumerable.Range(0, 9).Select(step => "PanelTutorialIngame/m_step" + step + "::Animation:hidden"))
 				.Concat(new[] { 5, 7, 8 }.SelectMany(step => new[] { "PanelTutorialIngame/m_step" + step + "/Arrow::Animation", "PanelTutorialIngame/m_step" + step + "/Area::Animation" }))
 				.Concat(new[] { "PanelTutorialIngame/m_step0/m_step1TalkLabel::UILabel" }).ToArray(),
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultStage", "PanelResultStage::Animation,UIPanelGameResultStage", "PanelResultStage/m_btnGoMain::BoxCollider", "PanelResultStage/m_btnNextStage::BoxCollider",
+				"PanelResultStage/m_btnRetry::BoxCollider", "PanelResultStage/m_particleWin::ParticleSystem", "PanelResultStage/StoryStage::", "PanelResultStage/StoryStage/m_labelStoryStageNum::UILabel",
+				"PanelResultStage/SpecialStage::", "PanelResultStage/SpecialStage/m_labelSpecialStageNum::UILabel" }
+				.Concat(Enumerable.Range(0, 3).Select(slot => "PanelResultStage/m_arrSliderCharExp" + slot + "::UISlider"))
+				.Concat(new[] { "m_arrParticleEquipment", "m_arrParticleGameMoney", "m_arrParticleCharacter" }.SelectMany(particles => Enumerable.Range(0, 10).Select(slot => "PanelResultStage/" + particles + slot + "::ParticleSystem"))).ToArray(),
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngameResult", "PanelTutorialIngameResult::UIPanel,UIPanelTutorialIngameResult,BoxCollider", "PanelTutorialIngameResult/m_step0::",
+				"PanelTutorialIngameResult/m_step0/m_step1TalkLabel::UILabel", "PanelTutorialIngameResult/m_step1::", "PanelTutorialIngameResult/m_step1/m_step2Next::BoxCollider", "PanelTutorialIngameResult/m_step2::" },
 			new[] { "Ingame/MsgSkillMessage0", "MsgSkillMessage::Animation", "MsgSkillMessage/SkillMessage::", "MsgSkillMessage/SkillMessage/Text::UILabel" },
 			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage::Animation", "MsgSkillMessage/SkillMessage::", "MsgSkillMessage/SkillMessage/Text::UILabel" },
 		};
@@ -28,6 +35,6 @@ namespace Host
 			new object[] { "Skill" + skill, "AttackSkillA", null },
 			new object[] { "Skill" + skill, "SkillAttackHit", 0 },
 			new object[] { "Skill" + skill, "SkillEnd", null },
-		}).ToArray();
+		}).Concat(Enumerable.Range(1, 11).Select(slot => new object[] { "PanelResultStage", "onEventAnimation", slot * 100 })).ToArray();
 	}
 }

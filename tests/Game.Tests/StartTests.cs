@@ -69,23 +69,43 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Once the fight begins the story rule starts the in-battle tutorial: its guide page waits on its next button (a
-		/// touch, not a click) with the battle held, and a touch on the button goes on to the defence lesson.
+		/// The tutorial won by touches: the guide's next buttons, a guard, an attack on the guarding NPC (its HP here
+		/// made short so the fight is not left to chance), the skill the guide points at, then the result's tutorial,
+		/// which reports its progress, and the main button. A second start with the same PlayerPrefs goes to Main.
 		/// </summary>
 		[Fact]
-		public void TheTutorialBattleShowsItsGuidePagesAndATouchOnNextGoesOn()
+		public void TheTutorialWonByTouchesReportsItsProgressAndTheNextStartGoesToTheLobby()
 		{
 			FirstRun();
 			RunUntil(() => GameObject.Find("m_step7Next") != null);
 			UIPanelTutorialIngame guide = UnityEngine.Object.FindObjectOfType<UIPanelTutorialIngame>();
-			Assert.Equal("Page05", guide.m_step1TalkLabel.text);
-			Assert.True(guide.IsNextButton);
-			Assert.True(InGameTutorialSystem.Instance.IsDefaultTutorialGuide);
 			Host.Program.Command("touch m_step7Next");
 			EngineHost.RunFrame();
-			Assert.Equal(5, guide.GetCurrentPage());
-			Assert.False(guide.IsNextButton);
-			Assert.Equal(1f, Time.timeScale);
+			Host.Program.Command("hold 200 360");
+			RunUntil(() => guide.GetCurrentPage() == 6);
+			Host.Program.Command("release");
+			EngineHost.RunFrame();
+			Host.Program.Command("touch m_step7Next");
+			EngineHost.RunFrame();
+			InGameSystem.Instance.NPCCharacter.CurrentHP = 60;
+			Host.Program.Command("hold 1000 360");
+			RunUntil(() => guide.GetCurrentPage() == 10);
+			Host.Program.Command("release");
+			EngineHost.RunFrame();
+			Host.Program.Command("touch m_step7Next");
+			EngineHost.RunFrame();
+			Host.Program.Command("touch m_SkillCollider");
+			RunUntil(() => GameObject.Find("m_step2Next") != null);
+			Assert.Equal(InGameUser.Player, InGameSystem.Instance.InGameRule.Winner);
+			Host.Program.Command("touch m_step2Next");
+			RunUntil(() => GameObject.Find("m_btnGoMain") != null);
+			Host.Program.Command("touch m_btnGoMain");
+			RunUntil(() => EngineHost.LoadedLevelName == "Main");
+			Assert.InRange(UIPanelTutorial.GetCurrentPage(), 41, 1000);
+
+			Start();
+			RunUntil(() => EngineHost.LoadedLevelName == "Main");
+			Assert.Equal(new[] { "Logo", "Title", "Loading", "Main" }, Scenes);
 		}
 
 		/// <summary>
