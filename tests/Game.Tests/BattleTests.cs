@@ -76,6 +76,23 @@ namespace Game.Tests
 			return fighter;
 		}
 
+		/// <summary>
+		/// The lobby's story button opens the act screen (2MainAct) as the host describes it, on the story list with a
+		/// row for each act of the chosen difficulty.
+		/// </summary>
+		[Fact]
+		public void TheStoryButtonOpensTheActScreenWithTheActs()
+		{
+			Session.LogIn();
+			Session.Main();
+			Session.Click("m_BtnStartStory");
+			UIPanelMainAct acts = Session.Shown<UIPanelMainAct>();
+			Session.Pump(() => acts.m_scrollView[0].GetScrollCustomCellList() != null);
+			Assert.True(acts.m_BtnBasicStory.isChecked);
+			Assert.True(acts.m_scrollView[0].gameObject.activeSelf);
+			Assert.Equal(StaticData.Instance.GetActs[0].Count, acts.m_scrollView[0].totolCellCount);
+		}
+
 		[Fact]
 		public void StoryStageStartFromTheTeamScreenFillsStartGameInfo()
 		{
