@@ -15,7 +15,7 @@ namespace Host
 		static readonly string[][] StagePrefabs =
 		{
 			new[] { "TestResources/Prefab/Popup/PanelMainAct", "PanelMainAct::UIPanelMainAct,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "PanelMainAct/m_BtnSpecialStory::UITogglebox,BoxCollider",
-				"PanelMainAct/m_BtnBasicStory::UITogglebox,BoxCollider", "PanelMainAct/m_BtnClose::BoxCollider" }.Concat(Enumerable.Range(0, 2).SelectMany(list => new[] { "PanelMainAct/m_scrollView" + list + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4",
+				"PanelMainAct/m_BtnBasicStory::UITogglebox,BoxCollider", "PanelMainAct/m_BtnClose::BoxCollider" }.Concat(Enumerable.Range(0, 2).SelectMany(list => new[] { "PanelMainAct/m_scrollView" + list + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4",
 				"PanelMainAct/m_scrollView" + list + "/m_scrollGrid::UIGrid", "PanelMainAct/m_scrollView" + list + "/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
 				"PanelMainAct/m_scrollView" + list + "/m_customCell::UIPanelMainActContents:hidden" })).ToArray(),
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngame", "PanelTutorialIngame::UIPanelTutorialIngame", "PanelTutorialIngame/m_step7Next::BoxCollider,Animation:hidden",
