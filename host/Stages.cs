@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -7,14 +9,36 @@ namespace Host
 	{
 		static readonly string[][] StageScenes =
 		{
+			new[] { "Ingame", "InGameUI/m_Camera2D::Camera", "InGameUI/m_Camera2D/m_objMainUIRootAnchor::MonoBehaviourObject" },
 		};
 
 		static readonly string[][] StagePrefabs =
 		{
+			new[] { "TestResources/Prefab/Popup/PanelMainAct", "PanelMainAct::UIPanelMainAct,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "PanelMainAct/m_BtnSpecialStory::UITogglebox,BoxCollider",
+				"PanelMainAct/m_BtnBasicStory::UITogglebox,BoxCollider", "PanelMainAct/m_BtnClose::BoxCollider" }.Concat(Enumerable.Range(0, 2).SelectMany(list => new[] { "PanelMainAct/m_scrollView" + list + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4",
+				"PanelMainAct/m_scrollView" + list + "/m_scrollGrid::UIGrid", "PanelMainAct/m_scrollView" + list + "/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
+				"PanelMainAct/m_scrollView" + list + "/m_customCell::UIPanelMainActContents:hidden" })).ToArray(),
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngame", "PanelTutorialIngame::UIPanelTutorialIngame", "PanelTutorialIngame/m_step7Next::BoxCollider,Animation:hidden",
+				"PanelTutorialIngame/m_SkillCollider:TutorialEvent:BoxCollider:hidden", "PanelTutorialIngame/m_CharChangeCollider:TutorialEvent:BoxCollider:hidden",
+				"PanelTutorialIngame/m_FriendCallCollider:TutorialEvent:BoxCollider:hidden" }.Concat(Enumerable.Range(0, 9).Select(step => "PanelTutorialIngame/m_step" + step + "::Animation:hidden"))
+				.Concat(new[] { 5, 7, 8 }.SelectMany(step => new[] { "PanelTutorialIngame/m_step" + step + "/Arrow::Animation", "PanelTutorialIngame/m_step" + step + "/Area::Animation" }))
+				.Concat(new[] { "PanelTutorialIngame/m_step0/m_step1TalkLabel::UILabel" }).ToArray(),
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultStage", "PanelResultStage::Animation,UIPanelGameResultStage", "PanelResultStage/m_btnGoMain::BoxCollider", "PanelResultStage/m_btnNextStage::BoxCollider",
+				"PanelResultStage/m_btnRetry::BoxCollider", "PanelResultStage/m_particleWin::ParticleSystem", "PanelResultStage/StoryStage::", "PanelResultStage/StoryStage/m_labelStoryStageNum::UILabel",
+				"PanelResultStage/SpecialStage::", "PanelResultStage/SpecialStage/m_labelSpecialStageNum::UILabel" }
+				.Concat(Enumerable.Range(0, 3).Select(slot => "PanelResultStage/m_arrSliderCharExp" + slot + "::UISlider"))
+				.Concat(new[] { "m_arrParticleEquipment", "m_arrParticleGameMoney", "m_arrParticleCharacter" }.SelectMany(particles => Enumerable.Range(0, 10).Select(slot => "PanelResultStage/" + particles + slot + "::ParticleSystem"))).ToArray(),
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngameResult", "PanelTutorialIngameResult::UIPanel,UIPanelTutorialIngameResult,BoxCollider", "PanelTutorialIngameResult/m_step0::",
+				"PanelTutorialIngameResult/m_step0/m_step1TalkLabel::UILabel", "PanelTutorialIngameResult/m_step1::", "PanelTutorialIngameResult/m_step1/m_step2Next::BoxCollider", "PanelTutorialIngameResult/m_step2::" },
+			new[] { "Ingame/MsgSkillMessage0", "MsgSkillMessage::Animation", "MsgSkillMessage/SkillMessage::", "MsgSkillMessage/SkillMessage/Text::UILabel" },
+			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage::Animation", "MsgSkillMessage/SkillMessage::", "MsgSkillMessage/SkillMessage/Text::UILabel" },
 		};
 
-		static readonly object[][] StageAnimationEvents =
+		static readonly object[][] StageAnimationEvents = Enumerable.Range(1, 5).SelectMany(skill => new[]
 		{
-		};
+			new object[] { "Skill" + skill, "AttackSkillA", null },
+			new object[] { "Skill" + skill, "SkillAttackHit", 0 },
+			new object[] { "Skill" + skill, "SkillEnd", null },
+		}).Concat(Enumerable.Range(1, 11).Select(slot => new object[] { "PanelResultStage", "onEventAnimation", slot * 100 })).ToArray();
 	}
 }

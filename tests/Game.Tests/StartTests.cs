@@ -72,18 +72,43 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Without a touch the tutorial battle plays through its stage guide, intro, appearances and Ready-Go; the NPC
-		/// then knocks out the idle player, the finish plays and the failed result opens; its main button goes to Main.
+		/// The tutorial won by touches: the guide's next buttons, a guard, an attack on the guarding NPC (its HP here
+		/// made short so the fight is not left to chance), the skill the guide points at, then the result's tutorial,
+		/// which reports its progress, and the main button. A second start with the same PlayerPrefs goes to Main.
 		/// </summary>
 		[Fact]
-		public void TheTutorialBattlePlaysWithoutATouchToTheFailedResultAndBackToTheLobby()
+		public void TheTutorialWonByTouchesReportsItsProgressAndTheNextStartGoesToTheLobby()
 		{
 			FirstRun();
-			RunUntil(() => GameObject.Find("m_butGoMain") != null);
-			Assert.Equal(0, InGameSystem.Instance.PlayerCharacter.CurrentHP);
-			Host.Program.Command("click m_butGoMain");
+			RunUntil(() => GameObject.Find("m_step7Next") != null);
+			UIPanelTutorialIngame guide = UnityEngine.Object.FindObjectOfType<UIPanelTutorialIngame>();
+			Host.Program.Command("touch m_step7Next");
+			EngineHost.RunFrame();
+			Host.Program.Command("hold 200 360");
+			RunUntil(() => guide.GetCurrentPage() == 6);
+			Host.Program.Command("release");
+			EngineHost.RunFrame();
+			Host.Program.Command("touch m_step7Next");
+			EngineHost.RunFrame();
+			InGameSystem.Instance.NPCCharacter.CurrentHP = 60;
+			Host.Program.Command("hold 1000 360");
+			RunUntil(() => guide.GetCurrentPage() == 10);
+			Host.Program.Command("release");
+			EngineHost.RunFrame();
+			Host.Program.Command("touch m_step7Next");
+			EngineHost.RunFrame();
+			Host.Program.Command("touch m_SkillCollider");
+			RunUntil(() => GameObject.Find("m_step2Next") != null);
+			Assert.Equal(InGameUser.Player, InGameSystem.Instance.InGameRule.Winner);
+			Host.Program.Command("touch m_step2Next");
+			RunUntil(() => GameObject.Find("m_btnGoMain") != null);
+			Host.Program.Command("touch m_btnGoMain");
 			RunUntil(() => EngineHost.LoadedLevelName == "Main");
-			Assert.Equal(new[] { "Logo", "Title", "Loading", "Ingame", "Loading", "Main" }, Scenes);
+			Assert.InRange(UIPanelTutorial.GetCurrentPage(), 41, 1000);
+
+			Start();
+			RunUntil(() => EngineHost.LoadedLevelName == "Main");
+			Assert.Equal(new[] { "Logo", "Title", "Loading", "Main" }, Scenes);
 		}
 
 		/// <summary>
