@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -11,10 +13,31 @@ namespace Host
 
 		static readonly string[][] VersusPrefabs =
 		{
+			new[] { "TestResources/Prefab/Popup/PanelTower", "PanelTower::UIPanelTower,UIPanel,UIPanelAnimPlayer,Animation", "PanelTower/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6",
+				"PanelTower/m_scrollView/m_scrollGrid::UIGrid", "PanelTower/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider", "PanelTower/m_scrollView/m_customCell::UIPanelTowerContents",
+				"PanelTower/m_scrollView/m_customCell/m_me::", "PanelTower/m_scrollView/m_customCell/m_me/m_texMe::UITexture" }.Concat(Enumerable.Range(0, 11).SelectMany(i => new[] { "PanelTower/m_appearObj" + i + "::",
+				"PanelTower/m_appearObj" + i + "/m_appearMobs" + i + "::UITexture", "PanelTower/m_appearObj" + i + "/m_stance" + i + "::UISprite", "PanelTower/m_appearObj" + i + "/m_stanceFrame" + i + "::UISprite" })).ToArray(),
+			new[] { "Ingame/MsgSkillMessage0", "MsgSkillMessage0::Animation", "MsgSkillMessage0/SkillMessage::UILabel" },
+			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage1::Animation", "MsgSkillMessage1/SkillMessage::UILabel" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultBuilding", "PanelResultBuilding::UIPanelResultBuilding,Animation" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStageBuilding", "PanelIngameStageBuilding::InGamePanelStage,Animation,InGameAnimationEvent" },
 		};
 
 		static readonly object[][] VersusAnimationEvents =
 		{
+			new object[] { "PanelIngameStageBuilding", "MSG_STAGE_INTRO", "" },
+			new object[] { "PanelResultBuilding", "onEventAnimation", 100 },
+			new object[] { "PanelResultBuilding", "onEventAnimation", 300 },
+			new object[] { "Skill1", "AttackSkillA", null },
+			new object[] { "Skill1", "SkillAttackHit", 0 },
+			new object[] { "Skill2", "AttackSkillA", null },
+			new object[] { "Skill2", "SkillAttackHit", 0 },
+			new object[] { "Skill3", "AttackSkillA", null },
+			new object[] { "Skill3", "SkillAttackHit", 0 },
+			new object[] { "Skill4", "AttackSkillA", null },
+			new object[] { "Skill4", "SkillAttackHit", 0 },
+			new object[] { "Skill5", "AttackSkillA", null },
+			new object[] { "Skill5", "SkillAttackHit", 0 },
 		};
 	}
 }

@@ -113,18 +113,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void DeathMatchStartFromTheTowerScreenLoadsTheBuildingBattle()
-		{
-			LogInBeforeBattle();
-			UIPanelTower tower = (UIPanelTower)Session.OpenMain(typeof(UIPanelTower))[0];
-			Click(tower.m_BtnStart);
-			Session.Pump(() => StartGameInfo.GameToken > 0);
-			Assert.Equal(EGAME_TYPE.eGameType_PenetrateBuilding, StartGameInfo.GameType);
-			Assert.Equal(StaticData.Instance.GetDeathMatch[0].FloorID, UIPanelResultBuilding._DeathMatch.FloorID);
-			Assert.Equal("Ingame", GameLoading._LoadingScene);
-		}
-
-		[Fact]
 		public void RevengeStartFromTheStressTextScreenSetsTheTargetAndTheLeader()
 		{
 			LogInBeforeBattle();
@@ -317,21 +305,6 @@ namespace Game.Tests
 			int[] ownerIdle = Enumerable.Range(0, 300).Select(draw => ai.Play_Pattern()).Distinct().ToArray();
 			Assert.Contains(ownerIdle, pattern => pattern >= 2 && pattern <= 11);
 			Assert.All(ownerIdle, pattern => Assert.InRange(pattern, 0, 12));
-		}
-
-		[Fact]
-		public void ClearedTowerFloorBringsItsGoldAndPointsAndTheNextFloor()
-		{
-			Session.LogIn();
-			int gold = iLogin.Inst.GameMoney;
-			StartGameInfo.SelectedMuhanBuildingFloor = 0;
-			UIPanelResultBuilding._DeathMatch = StaticData.Instance.GetDeathMatch[0];
-			UIPanelResultBuilding result = OpenIngame<UIPanelResultBuilding>();
-			result.start_gameresult(50, true);
-			Session.Pump(() => iLogin.Inst.GameMoney != gold);
-			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
-			Assert.Equal(10, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
-			Assert.Equal(2, iLogin.Inst.deathMatchInfo.i32CurFloorID);
 		}
 
 		[Fact]

@@ -1,0 +1,68 @@
+using MuhanDefine;
+using SytaLin;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class VersusTests
+	{
+		/// <summary>
+		/// A guest who has cleared the stages that open the lobby's 3v3, tower and arena buttons (1010-8, 1020-2, 1020-9),
+		/// each sent as the story result sends it, then logged in again so that Login brings the clears.
+		/// </summary>
+		static void LogInPastTheModeLocks()
+		{
+			Session.LogIn();
+			bool answered = false;
+			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => answered = true;
+			foreach (int[] stage in new[] { new[] { 1010, 8 }, new[] { 1020, 2 }, new[] { 1020, 9 } })
+			{
+				answered = false;
+				WebClient.Instance.Command.EndGameForStoryMode(new CEndGameForStoryModeRequest { i32ActID = stage[0], i32StageID = stage[1], eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_Clear });
+				Session.Pump(() => answered);
+			}
+			Session.LogIn(iLogin.Inst.uid);
+		}
+
+		/// <summary>
+		/// The battle scene as the start program describes it, for the game type a start left.
+		/// </summary>
+		static InGameSystem Battle(EGAME_TYPE gameType)
+		{
+			StartGameInfo.GameType = gameType;
+			Host.Program.Register();
+			EngineHost.LoadFirstScene("Ingame");
+			EngineHost.RunFrame();
+			return InGameSystem.Instance;
+		}
+
+		[Fact]
+		public void TowerFromTheLobbyStartsTheSelectedFloorsBuildingBattle()
+		{
+			LogInPastTheModeLocks();
+			Session.Main();
+			Session.Click("m_BtnDeathMatch");
+			UIPanelTower tower = Session.Shown<UIPanelTower>();
+			Session.Pump(() => tower.m_strSelectFloor.text == "1");
+			Session.Click("m_BtnStart");
+			Session.Pump(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
+			Assert.IsType<ModeSystem.BuildingModeSystem>(InGameSystem.Instance.InGameRule);
+			Assert.Equal(StaticData.Instance.GetDeathMatch[0].FloorID, UIPanelResultBuilding._DeathMatch.FloorID);
+		}
+
+		[Fact]
+		public void ClearedTowerFloorBringsItsGoldAndPointsAndTheNextFloor()
+		{
+			Session.LogIn();
+			int gold = iLogin.Inst.GameMoney;
+			StartGameInfo.SelectedMuhanBuildingFloor = 0;
+			UIPanelResultBuilding._DeathMatch = StaticData.Instance.GetDeathMatch[0];
+			Battle(EGAME_TYPE.eGameType_PenetrateBuilding).m_InGameUI.ResultBuilding(InGameUser.Player);
+			Session.Pump(() => iLogin.Inst.GameMoney != gold);
+			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
+			Assert.Equal(10, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
+			Assert.Equal(StaticData.Instance.GetDeathMatch[1].FloorID, iLogin.Inst.deathMatchInfo.i32CurFloorID);
+		}
+	}
+}
