@@ -9,6 +9,9 @@ namespace Host
 	{
 		static readonly string[][] VersusScenes =
 		{
+			new[] { "Ingame", "CharacterManager/arrNPCSlot1::CharacterSlot:m_Index=1", "CharacterManager/arrNPCSlot2::CharacterSlot:m_Index=2",
+				"CharacterManager/arrNPCSlot3::CharacterSlot:m_Index=3", "CharacterManager/arrNPCSlot4::CharacterSlot:m_Index=4",
+				"CharacterManager/arrPlayerSlot3::CharacterSlot:m_IsPlayer=True,m_Index=3", "CharacterManager/arrPlayerSlot4::CharacterSlot:m_IsPlayer=True,m_Index=4" },
 		};
 
 		static readonly string[][] VersusPrefabs =
@@ -17,6 +20,16 @@ namespace Host
 				"PanelTower/m_scrollView/m_scrollGrid::UIGrid", "PanelTower/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider", "PanelTower/m_scrollView/m_customCell::UIPanelTowerContents",
 				"PanelTower/m_scrollView/m_customCell/m_me::", "PanelTower/m_scrollView/m_customCell/m_me/m_texMe::UITexture" }.Concat(Enumerable.Range(0, 11).SelectMany(i => new[] { "PanelTower/m_appearObj" + i + "::",
 				"PanelTower/m_appearObj" + i + "/m_appearMobs" + i + "::UITexture", "PanelTower/m_appearObj" + i + "/m_stance" + i + "::UISprite", "PanelTower/m_appearObj" + i + "/m_stanceFrame" + i + "::UISprite" })).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelVS", "PanelVS::UIPanelVS,UIPanel,UIPanelAnimPlayer,Animation", "PanelVS/m_BtnVSStart::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=5VSMatch",
+				"PanelVS/m_BtnTeam::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=4VSTeam", "PanelVS/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True",
+				"PanelVS/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6", "PanelVS/m_scrollView/m_scrollGrid::UIGrid",
+				"PanelVS/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents", "PanelVS/m_scrollView/m_customCell::UIPanelVSRecordContents" },
+			new[] { "TestResources/Prefab/Popup/PanelVSSearch", "PanelVSSearch::UIPanelVSSearch,Animation" },
+			new[] { "TestResources/Prefab/Popup/PanelVSMatch", "PanelVSMatch::UIPanelVSMatch,UIPanel,UIPanelAnimPlayer,Animation",
+				"PanelVSMatch/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelIngameVStInfo", "PanelIngameVStInfo::UIPanelIngameVSInfo,Animation,InGameAnimationEvent" },
+			new[] { "Ingame/MsgReadyGoVS", "MsgReadyGoVS::Animation,InGameAnimationEvent,InGamePvPBattleRoundSoundEvent,InGameAnimationControl" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultVS", "PanelResultVS::UIPanelGameResultVS,Animation" },
 			new[] { "Ingame/MsgSkillMessage0", "MsgSkillMessage0::Animation", "MsgSkillMessage0/SkillMessage::UILabel" },
 			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage1::Animation", "MsgSkillMessage1/SkillMessage::UILabel" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultBuilding", "PanelResultBuilding::UIPanelResultBuilding,Animation" },
@@ -28,6 +41,11 @@ namespace Host
 			new object[] { "PanelIngameStageBuilding", "MSG_STAGE_INTRO", "" },
 			new object[] { "PanelResultBuilding", "onEventAnimation", 100 },
 			new object[] { "PanelResultBuilding", "onEventAnimation", 300 },
+			new object[] { "PanelVSSearch", "onEventAnimation", 900 },
+			new object[] { "PanelVSSearch", "onEventAnimation", 1000 },
+			new object[] { "PanelIngameVStInfo", "MSG_VS_INFO", "" },
+			new object[] { "IngameMsgReadyGoVS", "MSG_READY", null },
+			new object[] { "IngameMsgReadyGoVS", "MSG_GO", null },
 			new object[] { "Skill1", "AttackSkillA", null },
 			new object[] { "Skill1", "SkillAttackHit", 0 },
 			new object[] { "Skill2", "AttackSkillA", null },
