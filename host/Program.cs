@@ -77,8 +77,8 @@ namespace Host
 				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
 				"UIPanelMain/" + button[0] + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=" + button[1])).ToArray(),
 			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",
-				"CharacterManager/arrPlayerSlot0::CharacterSlot:m_IsPlayer=True,m_Index=0", "CharacterManager/arrPlayerSlot1::CharacterSlot:m_IsPlayer=True,m_Index=1",
-				"CharacterManager/arrPlayerSlot2::CharacterSlot:m_IsPlayer=True,m_Index=2", "CharacterManager/arrNPCSlot0::CharacterSlot:m_Index=0",
+				"CharacterManager/arrPlayerSlot0::CharacterSlot,Animation:m_IsPlayer=True,m_Index=0", "CharacterManager/arrPlayerSlot1::CharacterSlot,Animation:m_IsPlayer=True,m_Index=1",
+				"CharacterManager/arrPlayerSlot2::CharacterSlot,Animation:m_IsPlayer=True,m_Index=2", "CharacterManager/arrNPCSlot0::CharacterSlot,Animation:m_Index=0",
 				"InGameUI/m_PanelInGame::InGamePanel,Animation", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete0::Animation,UISprite", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete1::Animation,UISprite",
 				"InGameUI/m_PanelInGame/m_AniSkillReadyComplete2::Animation,UISprite", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete3::Animation,UISprite" },
 			new[] { "CutScene", "GameCutScene::GameCutScene" },

@@ -9,9 +9,9 @@ namespace Host
 	{
 		static readonly string[][] VersusScenes =
 		{
-			new[] { "Ingame", "CharacterManager/arrNPCSlot1::CharacterSlot:m_Index=1", "CharacterManager/arrNPCSlot2::CharacterSlot:m_Index=2",
-				"CharacterManager/arrNPCSlot3::CharacterSlot:m_Index=3", "CharacterManager/arrNPCSlot4::CharacterSlot:m_Index=4",
-				"CharacterManager/arrPlayerSlot3::CharacterSlot:m_IsPlayer=True,m_Index=3", "CharacterManager/arrPlayerSlot4::CharacterSlot:m_IsPlayer=True,m_Index=4" },
+			new[] { "Ingame", "CharacterManager/arrNPCSlot1::CharacterSlot,Animation:m_Index=1", "CharacterManager/arrNPCSlot2::CharacterSlot,Animation:m_Index=2",
+				"CharacterManager/arrNPCSlot3::CharacterSlot,Animation:m_Index=3", "CharacterManager/arrNPCSlot4::CharacterSlot,Animation:m_Index=4",
+				"CharacterManager/arrPlayerSlot3::CharacterSlot,Animation:m_IsPlayer=True,m_Index=3", "CharacterManager/arrPlayerSlot4::CharacterSlot,Animation:m_IsPlayer=True,m_Index=4" },
 		};
 
 		static readonly string[][] VersusPrefabs =

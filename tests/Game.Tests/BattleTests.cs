@@ -144,20 +144,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PvPStartOnTheMatchScreenWaitsForBothSidesAndLoadsTheBattle()
-		{
-			LogInBeforeBattle();
-			UIPanelVSMatch match = (UIPanelVSMatch)Session.OpenMain(typeof(UIPanelVSMatch))[0];
-			match.EnterPanel();
-			EngineHost.RunFrame();
-			Click(match.m_BtnStartBattle);
-			Session.Pump(() => GameLoading._LoadingScene == "Ingame");
-			Assert.Equal(EGAME_TYPE.eGameType_PvPBattle, StartGameInfo.GameType);
-			Assert.True(StartGameInfo.GameToken > 0);
-			Assert.False(StartGameInfo.isRechallengeBattle);
-		}
-
-		[Fact]
 		public void TheBattleSceneTakesItsRulesFromTheStartedGameType()
 		{
 			Session.LogIn();
@@ -305,19 +291,6 @@ namespace Game.Tests
 			int[] ownerIdle = Enumerable.Range(0, 300).Select(draw => ai.Play_Pattern()).Distinct().ToArray();
 			Assert.Contains(ownerIdle, pattern => pattern >= 2 && pattern <= 11);
 			Assert.All(ownerIdle, pattern => Assert.InRange(pattern, 0, 12));
-		}
-
-		[Fact]
-		public void PvPResultScreenReportsTheWinAndShowsTheRoundScoreOnceTheServerAnswers()
-		{
-			Session.LogIn();
-			StartGameInfo.GameType = EGAME_TYPE.eGameType_PvPBattle;
-			UIPanelGameResultVS result = OpenIngame<UIPanelGameResultVS>();
-			result.start_gameresult(60, true, 2, 1);
-			Session.Pump(() => result.m_strResultState[1].activeSelf);
-			Assert.False(result.m_strResultState[0].activeSelf);
-			Assert.Equal("2", result.m_strPlayerWinCnt.text);
-			Assert.Equal("1", result.m_strNPCWinCnt.text);
 		}
 
 		[Fact]

@@ -2,6 +2,7 @@ using MuhanDefine;
 using SytaLin;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -63,6 +64,39 @@ namespace Game.Tests
 			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
 			Assert.Equal(10, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
 			Assert.Equal(StaticData.Instance.GetDeathMatch[1].FloorID, iLogin.Inst.deathMatchInfo.i32CurFloorID);
+		}
+
+		[Fact]
+		public void ClassicVersusFromTheLobbyMatchesAnotherAccountAndStartsTheBestOfThree()
+		{
+			LogInPastTheModeLocks();
+			int gold = iLogin.Inst.GameMoney;
+			Session.Main();
+			Session.Click("m_Btn3vs3");
+			UIPanelVS lobby = Session.Shown<UIPanelVS>();
+			Session.Pump(() => lobby.m_strMyName.Text == iLogin.Inst.nickname);
+			Session.Click("m_BtnVSStart");
+			UIPanelVSMatch match = Session.Shown<UIPanelVSMatch>();
+			Session.Pump(() => match.m_strEnemyName.Text.Length > 0);
+			Assert.NotEqual(iLogin.Inst.nickname, match.m_strEnemyName.Text);
+			Assert.Equal(gold + CGameConfig.ci32MatchingPvPBattleCost, iLogin.Inst.GameMoney);
+			Session.Click("m_BtnStartBattle");
+			Session.Pump(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
+			Assert.IsType<ModeSystem.PvPModeSystem>(InGameSystem.Instance.InGameRule);
+			Assert.Equal(match.m_strEnemyName.Text, iPvPBattleTeamInfo.NickName);
+		}
+
+		[Fact]
+		public void VersusResultScreenReportsTheWinAndShowsTheRoundScoreOnceTheServerAnswers()
+		{
+			Session.LogIn();
+			Battle(EGAME_TYPE.eGameType_PvPBattle);
+			UIPanelGameResultVS result = ((GameObject)Object.Instantiate(Resources.Load("TestResources/Prefab/InGamePopup/PanelResultVS"))).GetComponent<UIPanelGameResultVS>();
+			result.start_gameresult(60, true, 2, 1);
+			Session.Pump(() => result.m_strResultState[1].activeSelf);
+			Assert.False(result.m_strResultState[0].activeSelf);
+			Assert.Equal("2", result.m_strPlayerWinCnt.text);
+			Assert.Equal("1", result.m_strNPCWinCnt.text);
 		}
 	}
 }
