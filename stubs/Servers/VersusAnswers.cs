@@ -84,6 +84,15 @@ namespace Servers
 				case "EndGameForPvPBattle":
 					EndPvPBattle(((CEndGameForPvPBattleRequest)request).bIsWin);
 					break;
+				case "RewardPvPBattleDefence":
+					// A held defence pays its reward gold once.
+					CPvPBattleDefenceRecordInfo defence = s_current.Login.listPvPBattleDefenceRecordInfo.Find(record => record.i64RecordIdx == ((CRewardPvPBattleDefenceRequest)request).i64RecordIdx);
+					if (!defence.bIsReward)
+					{
+						defence.bIsReward = true;
+						s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, defence.i32RewardGold);
+					}
+					break;
 				case "EndGameForDeathMatch":
 					// The last floor has no next floor: clearing it takes its reward and the tower stays on it.
 					if (((CEndGameForDeathMatchRequest)request).eStageClearType == ESTAGE_CLEAR_TYPE.eStageClearType_Clear && (int)PlayerRecord.DeathMatchFloor(tower.i32CurFloorID).Element("NextFloorID") == 0)
@@ -116,6 +125,9 @@ namespace Servers
 					pvpStart.u8RemainPvPBattleCnt = s_current.u8PvPBattleCnt;
 					pvpStart.i16RemainChargePvPBattleTime = CGameConfig.ci16ChargePvPBattleCntnterval;
 					pvpStart.listTeamInfo = s_current.PvPTeam();
+					break;
+				case "RewardPvPBattleDefence":
+					((CRewardPvPBattleDefenceNotify)notify).i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
 					break;
 				case "EndGameForPvPBattle":
 					((CEndGameForPvPBattleNotify)notify).bIsWin = ((CEndGameForPvPBattleRequest)request).bIsWin;
