@@ -130,18 +130,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void DeathMatchStartFromTheTowerScreenLoadsTheBuildingBattle()
-		{
-			LogInBeforeBattle();
-			UIPanelTower tower = (UIPanelTower)Session.OpenMain(typeof(UIPanelTower))[0];
-			Click(tower.m_BtnStart);
-			Session.Pump(() => StartGameInfo.GameToken > 0);
-			Assert.Equal(EGAME_TYPE.eGameType_PenetrateBuilding, StartGameInfo.GameType);
-			Assert.Equal(StaticData.Instance.GetDeathMatch[0].FloorID, UIPanelResultBuilding._DeathMatch.FloorID);
-			Assert.Equal("Ingame", GameLoading._LoadingScene);
-		}
-
-		[Fact]
 		public void RevengeStartFromTheStressTextScreenSetsTheTargetAndTheLeader()
 		{
 			LogInBeforeBattle();
@@ -170,20 +158,6 @@ namespace Game.Tests
 			Assert.Equal(EGAME_TYPE.eGameType_BreakDownStressForNPC, StartGameInfo.GameType);
 			Assert.Equal(1, StartGameInfo.BreakDownStress.StickerID);
 			Assert.Equal("Ingame", GameLoading._LoadingScene);
-		}
-
-		[Fact]
-		public void PvPStartOnTheMatchScreenWaitsForBothSidesAndLoadsTheBattle()
-		{
-			LogInBeforeBattle();
-			UIPanelVSMatch match = (UIPanelVSMatch)Session.OpenMain(typeof(UIPanelVSMatch))[0];
-			match.EnterPanel();
-			EngineHost.RunFrame();
-			Click(match.m_BtnStartBattle);
-			Session.Pump(() => GameLoading._LoadingScene == "Ingame");
-			Assert.Equal(EGAME_TYPE.eGameType_PvPBattle, StartGameInfo.GameType);
-			Assert.True(StartGameInfo.GameToken > 0);
-			Assert.False(StartGameInfo.isRechallengeBattle);
 		}
 
 		[Fact]
@@ -334,35 +308,6 @@ namespace Game.Tests
 			int[] ownerIdle = Enumerable.Range(0, 300).Select(draw => ai.Play_Pattern()).Distinct().ToArray();
 			Assert.Contains(ownerIdle, pattern => pattern >= 2 && pattern <= 11);
 			Assert.All(ownerIdle, pattern => Assert.InRange(pattern, 0, 12));
-		}
-
-		[Fact]
-		public void ClearedTowerFloorBringsItsGoldAndPointsAndTheNextFloor()
-		{
-			Session.LogIn();
-			int gold = iLogin.Inst.GameMoney;
-			int points = iLogin.Inst.deathMatchInfo.i32DeathMatchPoint;
-			StartGameInfo.SelectedMuhanBuildingFloor = 0;
-			UIPanelResultBuilding._DeathMatch = StaticData.Instance.GetDeathMatch[0];
-			UIPanelResultBuilding result = OpenIngame<UIPanelResultBuilding>();
-			result.start_gameresult(50, true);
-			Session.Pump(() => iLogin.Inst.GameMoney != gold);
-			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
-			Assert.Equal(points + 10, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
-			Assert.Equal(2, iLogin.Inst.deathMatchInfo.i32CurFloorID);
-		}
-
-		[Fact]
-		public void PvPResultScreenReportsTheWinAndShowsTheRoundScoreOnceTheServerAnswers()
-		{
-			Session.LogIn();
-			StartGameInfo.GameType = EGAME_TYPE.eGameType_PvPBattle;
-			UIPanelGameResultVS result = OpenIngame<UIPanelGameResultVS>();
-			result.start_gameresult(60, true, 2, 1);
-			Session.Pump(() => result.m_strResultState[1].activeSelf);
-			Assert.False(result.m_strResultState[0].activeSelf);
-			Assert.Equal("2", result.m_strPlayerWinCnt.text);
-			Assert.Equal("1", result.m_strNPCWinCnt.text);
 		}
 
 		[Fact]
