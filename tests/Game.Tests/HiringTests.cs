@@ -20,7 +20,6 @@ namespace Game.Tests
 			ShopSteps.Buy(1);
 			Session.Shown<UIPanelCharacterMixResult>();
 			Session.Pump(() => iLogin.Inst.Diamond == 300 - StaticData.Instance.GetHiringShop[0].Cost);
-			Session.CloseLobbyPopups();
 			iLogin.Inst.Diamond = StaticData.Instance.GetHiringShop[0].Cost / 2;
 			Session.Click("m_BtnBuyAgain");
 			Session.Shown<UIPanelBuyCash>();

@@ -112,7 +112,6 @@ namespace Game.Tests
 			Inventory.Press(Inventory.Panel + "m_pInventoryItemList/BuySlot/m_BtnBuySlot");
 			Inventory.Press(Inventory.MessageOK);
 			Session.Pump(() => Define.Instance.MaxEquipmentCount == 34);
-			Session.CloseLobbyPopups();
 			Inventory.Press(Inventory.Panel + "m_pInventoryItemList/m_BtnTabs2");
 			Inventory.Press(Inventory.Panel + "m_pInventoryItemList/BuySlot/m_BtnBuySlot");
 			Inventory.Press(Inventory.MessageOK);

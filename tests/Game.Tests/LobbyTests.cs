@@ -22,20 +22,6 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The Main scene as the start program describes it, for a guest past the lobby tutorial whose entry popups (the
-		/// daily check, the event shop) are already seen today.
-		/// </summary>
-		internal static GameMain Lobby()
-		{
-			UIPanelTutorial.SetCurrentPage(1000);
-			GameTitle._AttendanceReward.DailyID = -1;
-			PlayerPrefs.SetString("MonthTimesLimitTimeBinary", System.DateTime.Now.AddDays(1).ToBinary().ToString());
-			// A web page an earlier test in this process left open would still block the back key.
-			GameMain._isBlockBackspace = false;
-			return Session.Main();
-		}
-
-		/// <summary>
 		/// Waits until the game takes clicks and no screen is still coming in or going out (a tap during a screen's
 		/// animation is ignored), then clicks as the start program does and lets what it opens come in.
 		/// </summary>
@@ -57,7 +43,7 @@ namespace Game.Tests
 		public void TheProfilesOptionsSaveTheMusicAndFrameRateAndTheBackButtonsReturnToTheLobby()
 		{
 			Session.LogIn();
-			Lobby();
+			Session.Main();
 			Click("m_BtnUserLv");
 			Assert.Equal(iLogin.Inst.i64PID.ToString(), Session.Shown<UIPanelUserProfile>().m_strPID.text);
 			Click("m_BtnOption");
@@ -76,7 +62,7 @@ namespace Game.Tests
 		public void TheNicknameTypedInTheProfileBecomesThePlayersNicknameAndOneLetterIsRefused()
 		{
 			Session.LogIn();
-			Lobby();
+			Session.Main();
 			Click("m_BtnUserLv");
 			Click("m_BtnNicknameEdit");
 			Click("m_butOK");
@@ -102,7 +88,7 @@ namespace Game.Tests
 		public void TheVIPButtonClaimsTheDailyRewardIntoTheMailBoxOnce()
 		{
 			Session.LogIn();
-			Lobby();
+			Session.Main();
 			int mail = iLogin.Inst.MailCnt;
 			Click("m_BtnVIP");
 			Click("m_BtnGetReward");
@@ -117,7 +103,7 @@ namespace Game.Tests
 			Session.LogIn();
 			UIPanelTutorial.SetCurrentPage(1000);
 			GameTitle._AttendanceReward.DailyID = 1;
-			Session.Main();
+			Session.Main(false);
 			Session.Shown<UIPanelDailyCheck>();
 			Click("m_btnClose");
 			Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name == "20ShopEvent");
@@ -128,7 +114,7 @@ namespace Game.Tests
 		public void TheBackKeyOnTheLobbyAsksToQuitAndAgainClosesTheQuestion()
 		{
 			Session.LogIn();
-			Lobby();
+			Session.Main();
 			Idle();
 			Host.Program.Command("key escape");
 			EngineHost.RunFrame();
@@ -157,7 +143,7 @@ namespace Game.Tests
 		public void ChoosingANewServerInTheProfileCarriesTheAccountToTheTitleLogin()
 		{
 			Session.LogIn();
-			Lobby();
+			Session.Main();
 			Click("m_BtnUserLv");
 			Click("m_BtnSwitchServer");
 			UIPanelServerSelect panel = Session.Shown<UIPanelServerSelect>();
@@ -192,7 +178,7 @@ namespace Game.Tests
 		public void AFailedPostAsksToRetryAndOKSendsTheSameRequestAgain()
 		{
 			Session.LogIn();
-			Lobby();
+			Session.Main();
 			EngineHost.RunFrame();
 			UIPanelMessageBox.m_attribute = UIPanelMessageBox.NO;
 			string nickname = null;
@@ -213,7 +199,7 @@ namespace Game.Tests
 		public void UIMainGameTimerGivesAStaminaPointForEachFiveMinutesPastTheCountdownUpToTheMaximum()
 		{
 			Session.LogIn();
-			Lobby();
+			Session.Main();
 			iLogin.Inst.MaxStamina = 50;
 			iLogin.Inst.Stamina = 10;
 			iLogin.Inst.setRemainChargeStaminaTime(100);
@@ -233,7 +219,7 @@ namespace Game.Tests
 		public void ComingBackAfterThreeMinutesAwayTakesTheStaminaFromTheServerAgain()
 		{
 			Session.LogIn();
-			Lobby();
+			Session.Main();
 			EngineHost.RunFrame();
 			int stamina = iLogin.Inst.Stamina;
 			iLogin.Inst.Stamina = 0;
@@ -271,7 +257,7 @@ namespace Game.Tests
 		public void ConfirmingTheLogoutClearsTheAccountAndReturnsToTitle()
 		{
 			Session.LogIn();
-			Lobby();
+			Session.Main();
 			EngineHost.RegisterScene("Title", new EngineHost.SceneObject("Title", null));
 			UIPanelMessageBox.m_attribute = 3001;
 			GameMain.GetGameMain().ReponseMessageBox(UIPanelMessageBox.YES);

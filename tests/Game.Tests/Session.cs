@@ -111,10 +111,19 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Loads "Main" as the start program describes it (host/), for the guest LogIn made, and runs frames until the
-		/// lobby takes clicks.
+		/// lobby takes clicks. By default the guest is past the lobby tutorial and has seen today's entry popups (the daily
+		/// check, the event shop); a test of those sets its own state and passes false.
 		/// </summary>
-		public static GameMain Main()
+		public static GameMain Main(bool seenToday = true)
 		{
+			if (seenToday)
+			{
+				UIPanelTutorial.SetCurrentPage(1000);
+				GameTitle._AttendanceReward.DailyID = -1;
+				PlayerPrefs.SetString("MonthTimesLimitTimeBinary", DateTime.Now.AddDays(1).ToBinary().ToString());
+			}
+			// A web page an earlier test in this process left open would still block the back key.
+			GameMain._isBlockBackspace = false;
 			Host.Program.Register();
 			EngineHost.LoadFirstScene("Main");
 			EngineHost.RunFrame();
@@ -131,21 +140,6 @@ namespace Game.Tests
 			Pump(() => GameObject.Find(name) != null && UIEventListener._OnClickEnabledTime <= 0f);
 			Host.Program.Command("click " + name);
 			EngineHost.RunFrame();
-		}
-
-		/// <summary>
-		/// A screen that hands back to the lobby lets GameMain's waiting popups show (ShowLobbyWindowProcess): the daily check and
-		/// then the event shop, for a new guest. Closes each that shows, as a player would.
-		/// </summary>
-		public static void CloseLobbyPopups()
-		{
-			foreach (string close in new[] { "PanelDailyCheck(Clone)/m_btnClose", "PanelShopEvent(Clone)/m_BtnClose" })
-			{
-				for (int frame = 0; frame < 10; ++frame)
-					EngineHost.RunFrame();
-				if (GameObject.Find("GameMain/m_baseCameraAnchor/" + close) != null)
-					Click("GameMain/m_baseCameraAnchor/" + close);
-			}
 		}
 
 		/// <summary>
@@ -205,7 +199,7 @@ namespace Game.Tests
 				EngineHost.RunFrame();
 				Thread.Sleep(10);
 			}
-			Assert.True(done(), string.Join("\n", Host.Program.Screen().Split('\n').Where(line => line.EndsWith("(Clone)")).Take(40)) + " " + string.Join(",", UIPanelAnimScene._PanelsLayer.Select(p => p.name)) + " click " + UIEventListener._OnClickEnabledTime);
+			Assert.True(done());
 		}
 	}
 }
