@@ -295,7 +295,7 @@ namespace UnityEngine
 				Component component = gameObject.AddComponent(type);
 				if (component is Animation)
 					((Animation)component).clip = new AnimationClip { name = description.Name };
-				foreach (KeyValuePair<string, string> value in description.Values)
+				foreach (KeyValuePair<string, string> value in description.Values.Where(value => value.Value != "self"))
 				{
 					FieldInfo field = type.GetField(value.Key);
 					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
@@ -308,6 +308,9 @@ namespace UnityEngine
 				}
 				scripts.AddRange(new[] { component }.OfType<MonoBehaviour>());
 			}
+			foreach (Component component in gameObject.components.ToList())
+				foreach (FieldInfo field in description.Values.Where(value => value.Value == "self").Select(value => component.GetType().GetField(value.Key)).Where(field => field != null))
+					field.SetValue(component, gameObject.GetComponent(field.FieldType));
 			foreach (SceneObject child in description.Children)
 				BuildObject(child, gameObject.transform, asset, scripts);
 			gameObject.SetActiveQuietly(description.Active);

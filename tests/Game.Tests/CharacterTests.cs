@@ -1,4 +1,4 @@
-using System.Reflection;
+using System.Linq;
 using MuhanDefine;
 using UnityEngine;
 using Xunit;
@@ -7,58 +7,86 @@ namespace Game.Tests
 {
 	public class CharacterTests
 	{
-		[Fact]
-		public void APartyMemberIsNotSoldButOnceOutOfThePartyItSellsForItsGradePrice()
+		/// <summary>
+		/// Clicks the named object, then lets the screens it opens play in (about a second).
+		/// </summary>
+		static void Open(string name)
 		{
-			UIPanelCharacterInfo panel = LobbyTests.Open<UIPanelCharacterInfo>();
-			iCharacterInfo member = iLogin.Inst.ArrChars[2];
-			UIPanelCharacterInfo._cinfo = member;
-			Session.Click(panel.m_BtnSell);
-			Assert.True(GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
-			Assert.Null(WebClient.Instance.EventDelegate.OnSellCharToShop);
-			Session.Click(GameMain.GetGameMain().m_panel_msgbox.m_butOKCenter);
+			Session.Click(name);
+			for (int frame = 0; frame < 100; frame++)
+				EngineHost.RunFrame();
+		}
 
-			Session.Click(panel.m_BtnTeamOut);
-			Session.Pump(() => iLogin.Inst.get_character_slot(member.Slot).PartyIdx == 0);
-			UIPanelCharacterInfo._cinfo = iLogin.Inst.get_character_slot(member.Slot);
-			int gold = iLogin.Inst.GameMoney;
-			Session.Click(panel.m_BtnSell);
-			Session.Click(GameMain.GetGameMain().m_panel_msgbox.m_butOK);
-			Session.Pump(() => iLogin.Inst.ArrChars.Count == 2);
-			Assert.Equal(gold + SytaLin.CGameConfig.GetSellCharPrice((byte)member.Grade), iLogin.Inst.GameMoney);
-			Assert.DoesNotContain(iLogin.Inst.ArrChars, character => character.Slot == member.Slot);
+		/// <summary>
+		/// The team list's cell that shows the character in the slot: its name, for a click.
+		/// </summary>
+		static string Cell(int slot)
+		{
+			Session.Pump(() => Object.FindObjectsOfType<UIPanelTeamCharacterListContent>().Any(cell => cell.get_info().Slot == slot && cell.transform.parent != null));
+			return Object.FindObjectsOfType<UIPanelTeamCharacterListContent>().First(cell => cell.get_info().Slot == slot && cell.transform.parent != null).transform.parent.name;
 		}
 
 		[Fact]
-		public void AnEnchantTakesEffectOnlyOnceBothTheReplyAndTheEndOfTheCompletionAnimationHaveCome()
+		public void APartyMemberTappedInTheLobbyIsNotSoldButOnceOutOfThePartyItSellsForItsGradePrice()
 		{
-			UIPanelCharacterEnchant panel = LobbyTests.Open<UIPanelCharacterEnchant>();
-			// The screen's prefab holds six tabs, eight stat labels a column and the collider that blocks it while a request is out.
-			panel.m_BtnTabs = Session.Objects(6);
-			panel.m_strCurrPoint = Session.Cells<UILabel>(8);
-			panel.m_strNextPoint = Session.Cells<UILabel>(8);
-			panel.gameObject.AddComponent<BoxCollider>();
-			typeof(UIPanelCharacterEnchant).GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, null);
-			// The completion animation plays on the screen itself and marks its end with event 30.
-			panel.m_animComplete = panel.gameObject.AddComponent<Animation>();
-			panel.m_animComplete.clip = new AnimationClip { name = "EnchantComplete" };
-			iCharacterInfo main = iLogin.Inst.ArrChars[0];
-			iCharacterInfo material = iLogin.Inst.ArrChars[1];
-			UIPanelTeamCharacterListContent cell = Session.Cells<UIPanelTeamCharacterListContent>(1)[0];
-			cell.set_charinfo(material);
-			panel.SetSlot1(main);
-			panel.set_selected_character(cell);
-			int gold = iLogin.Inst.GameMoney;
-			panel.m_effectComplete.SetActive(false);
-			Session.Click(panel.m_BtnEnchantOK);
-			Session.Pump(() => panel.m_effectComplete.activeSelf && !panel.m_animComplete.isPlaying);
-			Assert.Equal(3, iLogin.Inst.ArrChars.Count);
+			Session.LogIn();
+			Session.Main();
+			iCharacterInfo member = iLogin.Inst.ArrJoinChars[2];
+			Session.Click("m_collider_maindrag2");
+			Session.Click("m_BtnSell");
+			Assert.Equal("NotCharSell", GameMain.GetGameMain().m_panel_msgbox.m_strSysMsg.Text);
+			Session.Click("m_butOKCenter");
+			Session.Click("m_BtnTeamOut");
+			Session.Pump(() => iLogin.Inst.get_character_slot(member.Slot).PartyIdx == 0);
 
-			EngineHost.RegisterAnimationEvent("EnchantComplete", "onEventAnimation", 30);
-			panel.m_animComplete.Play();
-			Session.Pump(() => iLogin.Inst.ArrChars.Count == 2);
-			Assert.Equal(1, iLogin.Inst.get_character_slot(main.Slot).ReinforceLvl);
-			Assert.Equal(gold + SytaLin.CGameConfig.GetReinforceCost((byte)main.Grade, 1), iLogin.Inst.GameMoney);
+			Open("m_BtnTeam");
+			Session.Click(Cell(member.Slot));
+			int gold = iLogin.Inst.GameMoney;
+			Session.Click("m_BtnSell");
+			Session.Click("m_butOK");
+			Session.Pump(() => !iLogin.Inst.ArrChars.Exists(character => character.Slot == member.Slot));
+			Assert.Equal(gold + SytaLin.CGameConfig.GetSellCharPrice((byte)member.Grade), iLogin.Inst.GameMoney);
+		}
+
+		[Fact]
+		public void TheLevelUpScreenFeedsTheChosenMaterialToTheLeaderAndShowsTheResult()
+		{
+			Session.LogIn();
+			Session.Main();
+			iCharacterInfo leader = iLogin.Inst.ArrJoinChars[0];
+			iCharacterInfo material = iLogin.Inst.ArrChars.First(character => character.PartyIdx == 0 && character.Grade == 1);
+			int gold = iLogin.Inst.GameMoney;
+			Open("m_BtnTeam");
+			Open("m_BtnLevelUp");
+			UIPanelCharacterLevelUp screen = Session.Shown<UIPanelCharacterLevelUp>();
+			Session.Pump(() => screen.GetState() == 1);
+			Session.Click(Cell(material.Slot));
+			Session.Click("m_BtnLevelUpOK");
+			Session.Pump(() => iLogin.Inst.get_character_slot(leader.Slot).Lev > 1);
+			UIPanelCharacterLevelUpResult result = Session.Shown<UIPanelCharacterLevelUpResult>();
+			Session.Pump(() => result.m_ninfo.get_info().Lev == iLogin.Inst.get_character_slot(leader.Slot).Lev);
+			Assert.False(iLogin.Inst.ArrChars.Exists(character => character.Slot == material.Slot));
+			Assert.Equal(gold + SytaLin.CGameConfig.GetGrowCharCost((byte)leader.Grade, (byte)material.Grade), iLogin.Inst.GameMoney);
+		}
+
+		[Fact]
+		public void TheEnchantScreenRaisesTheLeaderOnceTheReplyAndItsCompletionAnimationHaveCome()
+		{
+			Session.LogIn();
+			Session.Main();
+			iCharacterInfo leader = iLogin.Inst.ArrJoinChars[0];
+			iCharacterInfo material = iLogin.Inst.ArrChars.First(character => character.PartyIdx == 0 && character.Grade == 1);
+			int gold = iLogin.Inst.GameMoney;
+			Open("m_BtnTeam");
+			Open("m_BtnEnchant");
+			UIPanelCharacterEnchant screen = Session.Shown<UIPanelCharacterEnchant>();
+			Session.Pump(() => screen.GetState() == 1);
+			Session.Click(Cell(material.Slot));
+			Session.Click("m_BtnEnchantOK");
+			Session.Pump(() => iLogin.Inst.get_character_slot(leader.Slot).ReinforceLvl == 1);
+			UIPanelCharacterEnchantResult result = Session.Shown<UIPanelCharacterEnchantResult>();
+			Session.Pump(() => result.m_ninfo.get_info().ReinforceLvl == 1);
+			Assert.Equal(gold + SytaLin.CGameConfig.GetReinforceCost((byte)leader.Grade, 1), iLogin.Inst.GameMoney);
 		}
 	}
 }

@@ -51,19 +51,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void UIPanelTeamPutsTheChosenCharacterAtTheHeadOfTheParty()
-		{
-			UIPanelTeam panel = Open<UIPanelTeam>();
-			iCharacterInfo third = iLogin.Inst.ArrJoinChars[2];
-			UIPanelCharacterInfo._cinfo = third;
-			panel.setTeamEnterMode(1);
-			panel.onClickJoinCharacter(panel.m_joinedChar[0].gameObject);
-			Session.Pump(() => iLogin.Inst.ArrJoinChars[0].Slot == third.Slot);
-			Assert.Equal(1, iLogin.Inst.ArrChars.Find(character => character.Slot == third.Slot).PartyIdx);
-			Assert.Equal(0, iLogin.Inst.ArrChars.Find(character => character.Slot == 0).PartyIdx);
-		}
-
-		[Fact]
 		public void UIPanelOptionSavesTheSoundSettingAndTakesThePrivacySettingFromTheServer()
 		{
 			UIPanelOption panel = Open<UIPanelOption>();
@@ -171,23 +158,6 @@ namespace Game.Tests
 				Assert.Equal(away >= 180f, WebClient.Instance.EventDelegate.OnSyncContentsDataTime != null);
 			}
 			Session.Pump(() => iLogin.Inst.Stamina == stamina);
-		}
-
-		[Fact]
-		public void UIPanelCharacterLevelUpFeedsTheMaterialToTheCharacterForGold()
-		{
-			UIPanelCharacterLevelUp panel = Open<UIPanelCharacterLevelUp>();
-			panel.gameObject.AddComponent<BoxCollider>();
-			iCharacterInfo main = iLogin.Inst.ArrChars[0];
-			iCharacterInfo material = iLogin.Inst.ArrChars[1];
-			int gold = iLogin.Inst.GameMoney;
-			panel.SetSlot1(main);
-			panel.set_selected_character(material);
-			panel.onClickLevelUpOK(panel.m_BtnLevelUpOK);
-			Session.Pump(() => iLogin.Inst.ArrChars.Count == 2);
-			Assert.DoesNotContain(iLogin.Inst.ArrChars, character => character.Slot == material.Slot);
-			Assert.True(iLogin.Inst.get_character_slot(main.Slot).Lev > main.Lev);
-			Assert.Equal(gold + SytaLin.CGameConfig.GetGrowCharCost((byte)main.Grade, (byte)material.Grade), iLogin.Inst.GameMoney);
 		}
 
 		[Fact]

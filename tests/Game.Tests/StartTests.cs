@@ -64,7 +64,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Logo", "Title", "Loading", "Ingame" }, Scenes);
 			Assert.StartsWith("Guest", iLogin.Inst.uid);
 			Assert.True(iLogin.Inst.i64PID > 0);
-			Assert.Equal(3, iLogin.Inst.ArrChars.Count);
+			Assert.Equal(3, iLogin.Inst.ArrChars.FindAll(character => character.PartyIdx > 0).Count);
 			Assert.Equal(iLogin.Inst.uid, PlayerPrefs.GetString("NewGuestUID"));
 		}
 

@@ -1,0 +1,183 @@
+// Stands in for the game server's character commands: inventory growth, evolving, awakening, skill stones and legend crafting, worked on the player record from the tables.
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using GarmeLia.Common;
+using SytaLin;
+
+namespace Servers
+{
+	public static partial class GameServer
+	{
+		static partial void ChangeCharacter(string command, object request)
+		{
+			switch (command)
+			{
+				case "ExpandCharInventory":
+					s_current.Login.cPlayerInfo.i32Diamond += CGameConfig.ci16ExpandCharInvCost;
+					s_current.Login.cPlayerInfo.u8MaxCharInvCnt += CGameConfig.cu8ExpandCharInvCnt;
+					break;
+				case "ExpandSkillStoneItemInventory":
+					s_current.Login.cPlayerInfo.i32Diamond += CGameConfig.ci16ExpandSkillStoneInvCost;
+					s_current.Login.cPlayerInfo.u8MaxSkillStoneInvCnt += CGameConfig.cu8ExpandSkillStoneInvCnt;
+					break;
+				case "SellStoneItemToShop":
+					foreach (short slot in ((CSellStoneItemToShopRequest)request).listStoneSlot)
+					{
+						XElement stone = PlayerRecord.Row("Muhan_BT_StoneItem", "SkillStoneID", s_current.Login.DicSkillStoneItemInvInfo[slot]);
+						s_current.Login.cPlayerInfo.i32Gold += CGameConfig.GetSellStoneItemPrice((short)(int)stone.Element("SkillLvl"));
+						s_current.Login.DicSkillStoneItemInvInfo.Remove(slot);
+					}
+					break;
+			}
+		}
+
+		static partial void AnswerCharacter(string command, object request, BaseNotify notify)
+		{
+			switch (command)
+			{
+				case "ExpandCharInventory":
+					((CExpandCharInventoryNotify)notify).u8MaxCharInvCnt = s_current.Login.cPlayerInfo.u8MaxCharInvCnt;
+					((CExpandCharInventoryNotify)notify).i32RemainDiamond = s_current.Login.cPlayerInfo.i32Diamond;
+					break;
+				case "ExpandSkillStoneItemInventory":
+					((CExpandSkillStoneItemInventoryNotify)notify).u8MaxSkillStoneInvCnt = s_current.Login.cPlayerInfo.u8MaxSkillStoneInvCnt;
+					((CExpandSkillStoneItemInventoryNotify)notify).i32RemainDiamond = s_current.Login.cPlayerInfo.i32Diamond;
+					break;
+				case "SellStoneItemToShop":
+					((CSellStoneItemToShopNotify)notify).i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
+					break;
+				case "EvolveChar":
+					Evolve((CEvolveCharRequest)request, (CEvolveCharNotify)notify);
+					break;
+				case "AwakenChar":
+					Awaken((CAwakenCharRequest)request, (CAwakenCharNotify)notify);
+					break;
+				case "MakeLegendChar":
+					MakeLegendChar((CMakeLegendCharRequest)request, (CMakeLegendCharNotify)notify);
+					break;
+				case "MakeEquipItem":
+					MakeEquipItem((CMakeEquipItemRequest)request, (CMakeEquipItemNotify)notify);
+					break;
+			}
+		}
+
+		/// <summary>
+		/// The main character rises one grade back to level 1 and +0, the sub characters (of its grade) leave the roster, and the new
+		/// grade's price is paid in gold.
+		/// </summary>
+		private static void Evolve(CEvolveCharRequest request, CEvolveCharNotify notify)
+		{
+			CCharInfo main = s_current.Login.listCharInvInfo.Find(character => character.i16Slot == request.i16MainSlot);
+			s_current.Login.listCharInvInfo.RemoveAll(character => request.listSubSlot.Contains(character.i16Slot));
+			main.u8CurGrade++;
+			main.u8CharLvl = 1;
+			main.i32CharExp = 0;
+			main.u8ReinforceLvl = 0;
+			notify.i16MainSlot = main.i16Slot;
+			notify.u8CurGrade = main.u8CurGrade;
+			notify.u8CharLvl = main.u8CharLvl;
+			notify.u8ReinforcerLvl = main.u8ReinforceLvl;
+			notify.listSubSlot = request.listSubSlot;
+			notify.i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, CGameConfig.GetEvolveCharCost(main.u8CurGrade)).i32Value;
+		}
+
+		/// <summary>
+		/// The character awakens for the cost its Muhan_BT_AwakenCharRecipe row names.
+		/// </summary>
+		private static void Awaken(CAwakenCharRequest request, CAwakenCharNotify notify)
+		{
+			CCharInfo character = s_current.Login.listCharInvInfo.Find(owned => owned.i16Slot == request.i16CharSlot);
+			XElement recipe = PlayerRecord.Row("Muhan_BT_AwakenCharRecipe", "CharID", character.i32CharID);
+			character.bIsAwakening = true;
+			notify.i16CharSlot = character.i16Slot;
+			notify.bIsAwakening = true;
+			notify.i32RemainGold = s_current.Spend(EMONEY_TYPE.eMoneyType_Gold, (int)recipe.Element("Cost"));
+		}
+
+		/// <summary>
+		/// The recipe's characters leave the roster and its result character joins it, for the recipe's price.
+		/// </summary>
+		private static void MakeLegendChar(CMakeLegendCharRequest request, CMakeLegendCharNotify notify)
+		{
+			XElement recipe = PlayerRecord.Row("Muhan_BT_MakeCharRecipe", "RecipeID", request.i32RecipeID);
+			List<short> subSlots = request.listMakeCharRecipeSubInfo.Count > 0 ? request.listMakeCharRecipeSubInfo.ConvertAll(sub => (short)sub.u8CharSlot) : request.listSubCharSlot;
+			s_current.Login.listCharInvInfo.RemoveAll(character => subSlots.Contains(character.i16Slot));
+			notify.listDelCharSlot = subSlots;
+			notify.cMakeCharInfo = s_current.Give((int)recipe.Element("ResultCharID"));
+			notify.eMoneyType = (EMONEY_TYPE)(int)recipe.Element("MoneyType");
+			notify.int32MoneyAmount = s_current.Spend(notify.eMoneyType, (int)recipe.Element("Cost"));
+		}
+
+		/// <summary>
+		/// The recipe's items leave the inventory with its equipment materials, and its result item takes a free slot, for the recipe's price.
+		/// </summary>
+		private static void MakeEquipItem(CMakeEquipItemRequest request, CMakeEquipItemNotify notify)
+		{
+			XElement recipe = PlayerRecord.Row("Muhan_BT_MakeItemRecipe", "RecipeID", request.i32RecipeID);
+			foreach (short slot in request.listSubEquipSlot)
+			{
+				s_current.Login.DicEquipItemInvInfo.Remove(slot);
+			}
+			CRecvEquipItemInfo made = s_current.GiveEquipItem((int)recipe.Element("ResultEquipItemID"));
+			notify.i16MakeEquipSlot = made.i16Slot;
+			notify.i32MakeEquipID = made.i32EquipID;
+			notify.i64MakeItemDBID = made.i64ItemDBID;
+			notify.listDelEquipSlot = request.listSubEquipSlot;
+			notify.i32EquipMaterialCnt = s_current.Login.cPlayerInfo.i32EquipMaterialCnt -= (int)recipe.Element("EquipMaterialCnt");
+			notify.eMoneyType = (EMONEY_TYPE)(int)recipe.Element("MoneyType");
+			notify.i32MoneyAmount = s_current.Spend(notify.eMoneyType, (int)recipe.Element("Cost"));
+		}
+	}
+
+	public partial class PlayerRecord
+	{
+		/// <summary>
+		/// Beside the party: growth materials out of the party (two plain characters, a grade 2 character at its top level and +5 with
+		/// a grade 2 material to evolve it, the legend recipe's characters), more skill stones, equipment materials and the gold for each job once.
+		/// </summary>
+		partial void StockCharacter()
+		{
+			List<XElement> characters = Table("Muhan_BT_Char").ToList();
+			Stock(characters[0], 1, 1, 0);
+			Stock(characters[1], 1, 1, 0);
+			Stock(characters[0], 2, CGameConfig.GetMaxCharLvl(2), 5);
+			Stock(characters[1], 2, 1, 0);
+			foreach (XElement stone in Table("Muhan_BT_StoneItem"))
+			{
+				Login.DicSkillStoneItemInvInfo[(short)Login.DicSkillStoneItemInvInfo.Count] = (int)stone.Element("SkillStoneID");
+			}
+			Login.cPlayerInfo.i32EquipMaterialCnt += (int)Table("Muhan_BT_MakeItemRecipe").First().Element("EquipMaterialCnt");
+			Login.cPlayerInfo.i32Gold -= CGameConfig.GetEvolveCharCost(3);
+		}
+
+		void Stock(XElement row, byte grade, byte level, byte reinforceLevel)
+		{
+			CCharInfo info = new CCharInfo();
+			info.i16Slot = (short)(Login.listCharInvInfo.Max(owned => owned.i16Slot) + 1);
+			info.i32CharID = (int)row.Element("ID");
+			info.u8CurGrade = grade;
+			info.u8CharLvl = level;
+			info.u8ReinforceLvl = reinforceLevel;
+			info.DicSkillInfo[0] = new CSkillInfo(int.Parse(SkillID((string)row.Element("Skill1"))), 0);
+			Login.listCharInvInfo.Add(info);
+		}
+
+		/// <summary>
+		/// A made character joins the roster in the next free slot.
+		/// </summary>
+		public CRecvCharInfo Give(int charID)
+		{
+			XElement row = Row("Muhan_BT_Char", "ID", charID);
+			Stock(row, (byte)(int)row.Element("BaseGrade"), 1, 0);
+			CCharInfo info = Login.listCharInvInfo.Last();
+			CRecvCharInfo made = new CRecvCharInfo();
+			made.i16Slot = info.i16Slot;
+			made.i32CharID = info.i32CharID;
+			made.u8CurGrade = info.u8CurGrade;
+			made.u8CharLvl = info.u8CharLvl;
+			made.bIsNewChar = true;
+			return made;
+		}
+	}
+}
