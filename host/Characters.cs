@@ -80,6 +80,28 @@ namespace Host
 				.Concat(Several("PanelCharacterEnchant", "m_strCurrPoint", 8, "UILabel")).Concat(Several("PanelCharacterEnchant", "m_strNextPoint", 8, "UILabel")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelCharacterEnchantResult", Panel("PanelCharacterEnchantResult", "UIPanelCharacterEnchantResult"), Closer("PanelCharacterEnchantResult/m_BtnOK") },
 			new[] { "TestResources/Prefab/Popup/PanelPowerupConfirm", Panel("PanelPowerupConfirm", "UIPanelPowerupConfirm"), Closer("PanelPowerupConfirm/m_BtnOK"), Closer("PanelPowerupConfirm/m_BtnCancle") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterSkill", Panel("PanelCharacterSkill", "UIPanelCharacterSkill"), Closer("PanelCharacterSkill/m_BtnClose"), Opener("PanelCharacterSkill/m_BtnUpgrade", ""),
+				Opener("PanelCharacterSkill/m_BtnSellSkillStone", "100SkillBookList"), Opener("PanelCharacterSkill/m_BtnHelp", "100HelpSkill") }.Concat(Tabs("PanelCharacterSkill"))
+				.Concat(Several("PanelCharacterSkill", "m_arrSkillBookList", 6, "UIPanelSkillStoneContent,BoxCollider")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelSkillUpgradeConfirm", Panel("PanelSkillUpgradeConfirm", "UIPanelCharSkillUpgradeConfirm"), Closer("PanelSkillUpgradeConfirm/m_BtnOK"), Closer("PanelSkillUpgradeConfirm/m_BtnCancle") },
+			new[] { "TestResources/Prefab/Popup/PanelSkillbookList", Panel("PanelSkillbookList", "UIPanelSkillBookList"), "PanelSkillbookList/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12",
+				"PanelSkillbookList/m_scrollView/m_scrollGrid::UIGrid", "PanelSkillbookList/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
+				"PanelSkillbookList/m_scrollView/m_customCell::UIPanelSkillStoneContent:hidden", Opener("PanelSkillbookList/m_btnSellConfirm", ""), Closer("PanelSkillbookList/m_btnSellCancel") },
+			new[] { "TestResources/Prefab/Popup/PanelSkillbookPopupSell", Panel("PanelSkillbookPopupSell", "UIPanelInventorySkillBookSell"), Closer("PanelSkillbookPopupSell/m_BtnClose") },
+			new[] { "tutorialData.ab/PanelHelp*", Panel("PanelHelp", "UIPanelTutorialHelp"), Closer("PanelHelp/m_BtnExit") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterMix", Panel("PanelCharacterMix", "UIPanelCharacterMix") + Completion("m_animComplete"), Closer("PanelCharacterMix/m_BtnClose"),
+				Opener("PanelCharacterMix/m_BtnMixOK", "12CharacterMixResult"), Opener("PanelCharacterMix/m_BtnHelp", "100HelpPromotion") }.Concat(Tabs("PanelCharacterMix")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResult", Panel("PanelCharacterMixResult", "UIPanelCharacterMixResult"), Closer("PanelCharacterMixResult/m_BtnMixOK"),
+				Closer("PanelCharacterMixResult/m_BtnBuyOK"), Closer("PanelCharacterMixResult/m_BtnBuyAgain") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResultFailed", Panel("PanelCharacterMixResultFailed", "UIPanelCharacterMixResultFailed"), Closer("PanelCharacterMixResultFailed/m_BtnOK") },
+			new[] { "TestResources/Prefab/Popup/PanelLegendCharacter", Panel("PanelLegendCharacter", "UIPanelLegendCharacter"), Closer("PanelLegendCharacter/m_BtnClose"), Opener("PanelLegendCharacter/m_BtnMake", ""),
+				"PanelLegendCharacter/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12", "PanelLegendCharacter/m_scrollView/m_scrollGrid::UIGrid",
+				"PanelLegendCharacter/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden", "PanelLegendCharacter/m_scrollView/m_customCell::UILegendCharacterContent:hidden" }
+				.Concat(Several("PanelLegendCharacter", "m_arrResourceCharacters", 3, "UILegendCharacterIngredient")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelLegendCharacterConfirm", Panel("PanelLegendCharacterConfirm", "UIPanelLegendCharacterConfirm"), Opener("PanelLegendCharacterConfirm/m_btnOK", ""),
+				Closer("PanelLegendCharacterConfirm/m_btnClose") },
+			new[] { "TestResources/Prefab/Popup/PanelDic", Panel("PanelDic", "UIPanelCharacterBook"), Closer("PanelDic/m_BtnClose") }.Concat(Several("PanelDic", "m_TabBtn", 6, "UITogglebox,BoxCollider")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelDicReward", Panel("PanelDicReward", "UIPanelDicReward"), Closer("PanelDicReward/m_BtnOK") },
 		};
 
 		/// <summary>
@@ -95,6 +117,7 @@ namespace Host
 		{
 			new object[] { "PanelCharacterLevelUp", "onEventAnimation", 30 },
 			new object[] { "PanelCharacterEnchant", "onEventAnimation", 30 },
+			new object[] { "PanelCharacterMix", "onEventAnimation", 30 },
 		};
 	}
 }

@@ -134,7 +134,7 @@ namespace Servers
 	{
 		/// <summary>
 		/// Beside the party: growth materials out of the party (two plain characters, a grade 2 character at its top level and +5 with
-		/// a grade 2 material to evolve it, the legend recipe's characters), more skill stones, equipment materials and the gold for each job once.
+		/// a grade 2 material to evolve it, and the last legend recipe's third character), more skill stones, equipment materials and the gold for each job once.
 		/// </summary>
 		partial void StockCharacter()
 		{
@@ -143,6 +143,7 @@ namespace Servers
 			Stock(characters[1], 1, 1, 0);
 			Stock(characters[0], 2, CGameConfig.GetMaxCharLvl(2), 5);
 			Stock(characters[1], 2, 1, 0);
+			Stock(characters[3], 1, 1, 0);
 			foreach (XElement stone in Table("Muhan_BT_StoneItem"))
 			{
 				Login.DicSkillStoneItemInvInfo[(short)Login.DicSkillStoneItemInvInfo.Count] = (int)stone.Element("SkillStoneID");

@@ -36,7 +36,7 @@ public class StaticDataTests
 
 		Assert.Equal(20, data.GetSkillInfo.Count);
 		Assert.Equal(3, data.GetEquipments.Count);
-		Assert.Equal(2, data.GetSkillStoneItem.Count);
+		Assert.Equal(3, data.GetSkillStoneItem.Count);
 		Assert.Equal(5, data.GetUserLevelInfo.Count);
 		Assert.Equal(3, data.GetVIPRewardInfo.Count);
 		Assert.Equal(2, data.GetMissionInfo.Count);
