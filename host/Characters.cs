@@ -88,7 +88,7 @@ namespace Host
 				"PanelSkillbookList/m_scrollView/m_scrollGrid::UIGrid", "PanelSkillbookList/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
 				"PanelSkillbookList/m_scrollView/m_customCell::UIPanelSkillStoneContent:hidden", Opener("PanelSkillbookList/m_btnSellConfirm", ""), Closer("PanelSkillbookList/m_btnSellCancel") },
 			new[] { "TestResources/Prefab/Popup/PanelSkillbookPopupSell", Panel("PanelSkillbookPopupSell", "UIPanelInventorySkillBookSell"), Closer("PanelSkillbookPopupSell/m_BtnClose") },
-			new[] { "tutorialData.ab/PanelHelp*", Panel("PanelHelp", "UIPanelTutorialHelp"), Closer("PanelHelp/m_BtnExit") },
+			new[] { "tutorialData.ab/PanelHelp*", Panel("PanelHelp", "UIPanelTutorialHelp"), Closer("PanelHelp/m_BtnExit"), "PanelHelp/m_dragPanel::UIDraggablePanel,UIPanel:clipRange=0 0 1280 720" },
 			new[] { "TestResources/Prefab/Popup/PanelCharacterMix", Panel("PanelCharacterMix", "UIPanelCharacterMix") + Completion("m_animComplete"), Closer("PanelCharacterMix/m_BtnClose"),
 				Opener("PanelCharacterMix/m_BtnMixOK", "12CharacterMixResult"), Opener("PanelCharacterMix/m_BtnHelp", "100HelpPromotion") }.Concat(Tabs("PanelCharacterMix")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResult", Panel("PanelCharacterMixResult", "UIPanelCharacterMixResult"), Closer("PanelCharacterMixResult/m_BtnMixOK"),
@@ -100,8 +100,16 @@ namespace Host
 				.Concat(Several("PanelLegendCharacter", "m_arrResourceCharacters", 3, "UILegendCharacterIngredient")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelLegendCharacterConfirm", Panel("PanelLegendCharacterConfirm", "UIPanelLegendCharacterConfirm"), Opener("PanelLegendCharacterConfirm/m_btnOK", ""),
 				Closer("PanelLegendCharacterConfirm/m_btnClose") },
-			new[] { "TestResources/Prefab/Popup/PanelDic", Panel("PanelDic", "UIPanelCharacterBook"), Closer("PanelDic/m_BtnClose") }.Concat(Several("PanelDic", "m_TabBtn", 6, "UITogglebox,BoxCollider")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelDic", Panel("PanelDic", "UIPanelCharacterBook"), Closer("PanelDic/m_BtnClose"),
+				"PanelDic/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=24,m_showCustomCell=24", "PanelDic/m_scrollView/m_scrollGrid::UIGrid",
+				"PanelDic/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden", "PanelDic/m_scrollView/m_customCell::UIPanelTeamCharacterListContent:hidden" }.Concat(Several("PanelDic", "m_TabBtn", 6, "UITogglebox,BoxCollider")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelDicReward", Panel("PanelDicReward", "UIPanelDicReward"), Closer("PanelDicReward/m_BtnOK") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterOverEnchant", Panel("PanelCharacterOverEnchant", "UIPanelCharacterOverEnchant"), Closer("PanelCharacterOverEnchant/m_BtnClose"),
+				Opener("PanelCharacterOverEnchant/m_BtnGoOverEnchant", "22AwakeProcess"), Opener("PanelCharacterOverEnchant/m_BtnMaterialMix", "12Awake"),
+				Opener("PanelCharacterOverEnchant/m_BtnHelp", "100HelpAwaken") }.Concat(Tabs("PanelCharacterOverEnchant")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelAwakeProcess", Panel("PanelAwakeProcess", "UIPanelAwakeProcess"), Opener("PanelAwakeProcess/m_BtnAutoClose", "12CharacterMixResult"),
+				Closer("PanelAwakeProcess/m_BtnAutoPrevious") },
+			new[] { "TestResources/Prefab/Popup/PanelAwake", Panel("PanelAwake", "UIPanelAwake"), Closer("PanelAwake/m_BtnClose") },
 		};
 
 		/// <summary>

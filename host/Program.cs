@@ -99,7 +99,7 @@ namespace Host
 			new[] { "Ingame/MsgFinish", "MsgFinish::InGameAnimationControl", "MsgFinish/m_Animation::Animation,InGameAnimationEvent", "MsgFinish/Finish::", "MsgFinish/Finish/SpriteWin::", "MsgFinish/Finish/SpriteLose::" },
 			new[] { "Ingame/MsgRound", "MsgRound::Animation,InGameAnimationEvent" },
 			new[] { "Ingame/Msg*", "Msg::InGameAnimationControl", "Msg/m_Animation::Animation,InGameAnimationEvent" },
-			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character:defaultState=Appearance", "Character/Model::Renderer" },
+			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character:defaultState=Appearance", "Character/Model::Renderer", "Character/Bip001::", "Character/Bip001/Bip001 Spine::" },
 			new[] { "TestResources/Prefab/Popup/PanelMainTeam", "PanelMainTeam::UIPanelMainTeam,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "PanelMainTeam/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel",
 				"PanelMainTeam/m_scrollView/m_scrollGrid::UIGrid", "PanelMainTeam/m_stageContents::UIPanelMainStageContents:-m_actDifficultColor" }.Concat(Enumerable.Range(0, 8).SelectMany(i => new[] { "PanelMainTeam/m_stageContents/m_objectNPC" + i + "::",
 				"PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPC" + i + "::UITexture", "PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPCStance" + i + "::UISprite",

@@ -83,12 +83,22 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The character awakens for the cost its Muhan_BT_AwakenCharRecipe row names.
+		/// The character awakens for the gold and the four awakening materials (element, grade, count) its Muhan_BT_AwakenCharRecipe row names.
 		/// </summary>
 		private static void Awaken(CAwakenCharRequest request, CAwakenCharNotify notify)
 		{
 			CCharInfo character = s_current.Login.listCharInvInfo.Find(owned => owned.i16Slot == request.i16CharSlot);
 			XElement recipe = PlayerRecord.Row("Muhan_BT_AwakenCharRecipe", "CharID", character.i32CharID);
+			for (int index = 1; index <= 4; index++)
+			{
+				CAwakenMaterialInfo material = s_current.AwakenMaterial((EELEMENTAL_TYPE)(int)recipe.Element("ElementalType" + index), (byte)(int)recipe.Element("Grade" + index));
+				material.i16PrevCnt = material.i16Cnt;
+				material.i16Cnt -= (short)(int)recipe.Element("Cnt" + index);
+				if (!notify.listRemainMaterialInfo.Contains(material))
+				{
+					notify.listRemainMaterialInfo.Add(material);
+				}
+			}
 			character.bIsAwakening = true;
 			notify.i16CharSlot = character.i16Slot;
 			notify.bIsAwakening = true;
@@ -134,7 +144,7 @@ namespace Servers
 	{
 		/// <summary>
 		/// Beside the party: growth materials out of the party (two plain characters, a grade 2 character at its top level and +5 with
-		/// a grade 2 material to evolve it, and the last legend recipe's third character), more skill stones, equipment materials and the gold for each job once.
+		/// a grade 2 material to evolve it, and the last legend recipe's third character), more skill stones, the first awakening recipe's materials, equipment materials and the gold for each job once.
 		/// </summary>
 		partial void StockCharacter()
 		{
@@ -147,6 +157,11 @@ namespace Servers
 			foreach (XElement stone in Table("Muhan_BT_StoneItem"))
 			{
 				Login.DicSkillStoneItemInvInfo[(short)Login.DicSkillStoneItemInvInfo.Count] = (int)stone.Element("SkillStoneID");
+			}
+			XElement awakening = Table("Muhan_BT_AwakenCharRecipe").First();
+			for (int index = 1; index <= 4; index++)
+			{
+				AwakenMaterial((EELEMENTAL_TYPE)(int)awakening.Element("ElementalType" + index), (byte)(int)awakening.Element("Grade" + index)).i16Cnt += (short)(int)awakening.Element("Cnt" + index);
 			}
 			Login.cPlayerInfo.i32EquipMaterialCnt += (int)Table("Muhan_BT_MakeItemRecipe").First().Element("EquipMaterialCnt");
 			Login.cPlayerInfo.i32Gold -= CGameConfig.GetEvolveCharCost(3);
@@ -162,6 +177,22 @@ namespace Servers
 			info.u8ReinforceLvl = reinforceLevel;
 			info.DicSkillInfo[0] = new CSkillInfo(int.Parse(SkillID((string)row.Element("Skill1"))), 0);
 			Login.listCharInvInfo.Add(info);
+		}
+
+		/// <summary>
+		/// The awakening material of that element and grade the account holds (a new, empty one if none yet).
+		/// </summary>
+		public CAwakenMaterialInfo AwakenMaterial(EELEMENTAL_TYPE elementalType, byte grade)
+		{
+			CAwakenMaterialInfo material = Login.listAwakenMaterialInfo.Find(owned => owned.eElementalType == elementalType && owned.u8Grade == grade);
+			if (material == null)
+			{
+				material = new CAwakenMaterialInfo();
+				material.eElementalType = elementalType;
+				material.u8Grade = grade;
+				Login.listAwakenMaterialInfo.Add(material);
+			}
+			return material;
 		}
 
 		/// <summary>

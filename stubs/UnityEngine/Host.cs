@@ -300,7 +300,7 @@ namespace UnityEngine
 					FieldInfo field = type.GetField(value.Key);
 					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
 					Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
-					object converted = valueType == null ? null : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+					object converted = valueType == null ? null : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : valueType == typeof(Vector4) ? Vector(value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 					if (field != null)
 						field.SetValue(component, converted);
 					else if (property != null)
@@ -315,6 +315,15 @@ namespace UnityEngine
 				BuildObject(child, gameObject.transform, asset, scripts);
 			gameObject.SetActiveQuietly(description.Active);
 			return gameObject;
+		}
+
+		/// <summary>
+		/// A described Vector4 value: its four numbers separated by spaces.
+		/// </summary>
+		static Vector4 Vector(string value)
+		{
+			float[] numbers = value.Split(' ').Select(number => float.Parse(number, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			return new Vector4(numbers[0], numbers[1], numbers[2], numbers[3]);
 		}
 
 		static void WireFields(MonoBehaviour script, int depth, List<MonoBehaviour> sceneScripts)
