@@ -106,15 +106,15 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The recipe's characters leave the roster and its result character joins it, for the recipe's price.
+		/// The recipe's result character joins the roster in a slot none of its characters held, they leave it, for the recipe's price.
 		/// </summary>
 		private static void MakeLegendChar(CMakeLegendCharRequest request, CMakeLegendCharNotify notify)
 		{
 			XElement recipe = PlayerRecord.Row("Muhan_BT_MakeCharRecipe", "RecipeID", request.i32RecipeID);
 			List<short> subSlots = request.listMakeCharRecipeSubInfo.Count > 0 ? request.listMakeCharRecipeSubInfo.ConvertAll(sub => (short)sub.u8CharSlot) : request.listSubCharSlot;
+			notify.cMakeCharInfo = s_current.Give((int)recipe.Element("ResultCharID"));
 			s_current.Login.listCharInvInfo.RemoveAll(character => subSlots.Contains(character.i16Slot));
 			notify.listDelCharSlot = subSlots;
-			notify.cMakeCharInfo = s_current.Give((int)recipe.Element("ResultCharID"));
 			notify.eMoneyType = (EMONEY_TYPE)(int)recipe.Element("MoneyType");
 			notify.int32MoneyAmount = s_current.Spend(notify.eMoneyType, (int)recipe.Element("Cost"));
 		}
@@ -143,14 +143,16 @@ namespace Servers
 	public partial class PlayerRecord
 	{
 		/// <summary>
-		/// Beside the party: growth materials out of the party (two plain characters, a grade 2 character at its top level and +5 with
+		/// Beside the party: growth materials out of the party (five plain characters to sell, feed, enchant and craft with, a grade 2 character at its top level and +5 with
 		/// a grade 2 material to evolve it, and the last legend recipe's third character), more skill stones, the first awakening recipe's materials, equipment materials and the gold for each job once.
 		/// </summary>
 		partial void StockCharacter()
 		{
 			List<XElement> characters = Table("Muhan_BT_Char").ToList();
-			Stock(characters[0], 1, 1, 0);
-			Stock(characters[1], 1, 1, 0);
+			foreach (int index in new[] { 0, 1, 0, 1, 0 })
+			{
+				Stock(characters[index], 1, 1, 0);
+			}
 			Stock(characters[0], 2, CGameConfig.GetMaxCharLvl(2), 5);
 			Stock(characters[1], 2, 1, 0);
 			Stock(characters[3], 1, 1, 0);

@@ -22,8 +22,8 @@ namespace Game.Tests
 		/// </summary>
 		static string Cell(int slot)
 		{
-			Session.Pump(() => Object.FindObjectsOfType<UIPanelTeamCharacterListContent>().Any(cell => cell.get_info().Slot == slot && cell.transform.parent != null));
-			return Object.FindObjectsOfType<UIPanelTeamCharacterListContent>().First(cell => cell.get_info().Slot == slot && cell.transform.parent != null).transform.parent.name;
+			Session.Pump(() => Object.FindObjectsOfType<UICustomDragPanelContents>().Any(content => content.m_cell is UIPanelTeamCharacterListContent && ((UIPanelTeamCharacterListContent)content.m_cell).get_info().Slot == slot));
+			return Object.FindObjectsOfType<UICustomDragPanelContents>().First(content => content.m_cell is UIPanelTeamCharacterListContent && ((UIPanelTeamCharacterListContent)content.m_cell).get_info().Slot == slot).name;
 		}
 
 		[Fact]
@@ -87,6 +87,88 @@ namespace Game.Tests
 			UIPanelCharacterEnchantResult result = Session.Shown<UIPanelCharacterEnchantResult>();
 			Session.Pump(() => result.m_ninfo.get_info().ReinforceLvl == 1);
 			Assert.Equal(gold + SytaLin.CGameConfig.GetReinforceCost((byte)leader.Grade, 1), iLogin.Inst.GameMoney);
+		}
+	
+		[Fact]
+		public void TheMixScreenEvolvesAFullyGrownCharacterWithAMaterialOfItsGrade()
+		{
+			Session.LogIn();
+			Session.Main();
+			iCharacterInfo main = iLogin.Inst.ArrChars.First(character => character.ReinforceLvl == 5);
+			iCharacterInfo material = iLogin.Inst.ArrChars.First(character => character.PartyIdx == 0 && character.Grade == main.Grade && character.Slot != main.Slot);
+			int gold = iLogin.Inst.GameMoney;
+			Open("m_BtnTeam");
+			Open("m_BtnTabs4");
+			Open(Cell(main.Slot));
+			Open("m_BtnSelect");
+			Session.Click(Cell(material.Slot));
+			Session.Click("m_BtnMixOK");
+			Session.Click("m_butOK");
+			Session.Pump(() => iLogin.Inst.get_character_slot(main.Slot).Grade == main.Grade + 1);
+			Session.Shown<UIPanelCharacterMixResult>();
+			Assert.False(iLogin.Inst.ArrChars.Exists(character => character.Slot == material.Slot));
+			Assert.Equal(gold + SytaLin.CGameConfig.GetEvolveCharCost((byte)(main.Grade + 1)), iLogin.Inst.GameMoney);
+		}
+
+		[Fact]
+		public void TheOverEnchantScreenAwakensTheChosenCharacterForItsRecipesMaterials()
+		{
+			Session.LogIn();
+			Session.Main();
+			iCharacterInfo character = iLogin.Inst.ArrChars.First(owned => StaticData.Instance.GetAwakenCharRecipe.ContainsKey(owned.CharID));
+			Open("m_BtnTeam");
+			Open("m_BtnTabs5");
+			Open(Cell(character.Slot));
+			Open("m_BtnSelect");
+			Session.Click("m_BtnGoOverEnchant");
+			Session.Pump(() => iLogin.Inst.get_character_slot(character.Slot).bIsAwakening);
+			Session.Shown<UIPanelCharacterMixResult>();
+			Assert.All(iLogin.Inst.ArrAwakenMaterials, material => Assert.Equal(0, material.Count));
+			Open("GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_BtnMixOK");
+		}
+
+		[Fact]
+		public void TheSkillScreenSetsTheNextLevelsStoneIntoTheLeadersSkillAndTheBookListSellsAndGrows()
+		{
+			Session.LogIn();
+			Session.Main();
+			iCharacterInfo leader = iLogin.Inst.ArrJoinChars[0];
+			int stones = iLogin.Inst.ArrSkillStoneInfo.Count;
+			Open("m_BtnTeam");
+			Open("m_BtnSkill");
+			Open("m_BtnUpgrade");
+			Session.Click("m_BtnOK");
+			Session.Pump(() => iLogin.Inst.get_character_slot(leader.Slot).Skill[0].i32SkillStoneID > 0);
+			Assert.Equal(stones - 1, iLogin.Inst.ArrSkillStoneInfo.Count);
+
+			int slots = iLogin.Inst.MaxSkillStoneInventortCnt;
+			Open("m_BtnSellSkillStone");
+			Session.Click("m_btnSlotExpansion");
+			Session.Click("m_butOK");
+			Session.Pump(() => iLogin.Inst.MaxSkillStoneInventortCnt == slots + SytaLin.CGameConfig.cu8ExpandSkillStoneInvCnt);
+			Session.Click("m_butOKCenter");
+			Session.Click("GameMain/m_foreCameraAnchor/PanelSkillbookList(Clone)/m_scrollView/m_scrollGrid/m_dragableBlankContent0000");
+			Open("m_btnSellConfirm");
+			Session.Click("m_BtnSell");
+			Session.Pump(() => iLogin.Inst.ArrSkillStoneInfo.Count == stones - 2);
+		}
+
+		[Fact]
+		public void LegendCraftingSpendsTheLastRecipesFreeIngredientsAndShowsTheMadeCharacter()
+		{
+			Session.LogIn();
+			Session.Main();
+			int count = iLogin.Inst.ArrChars.Count;
+			int gold = iLogin.Inst.GameMoney;
+			Open("m_BtnTeam");
+			Open("m_BtnLegendCharacter");
+			Open("m_BtnMake");
+			Session.Click("m_btnOK");
+			MuhanDefine.iLegendCharacterRecipe recipe = StaticData.Instance.GetLegendCharRecipe.Last();
+			Session.Pump(() => UIPanelCharacterMixResult._cinfo.CharID == recipe.ResultCharacterID && iLogin.Inst.GameMoney == gold - System.Math.Abs(recipe.CostValue));
+			Assert.True(iLogin.Inst.ArrChars.Count < count);
+			Session.Shown<UIPanelCharacterMixResult>();
+			Open("GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_BtnMixOK");
 		}
 	}
 }

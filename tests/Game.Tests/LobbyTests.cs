@@ -200,22 +200,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void UIPanelCharSkillUpgradeConfirmSetsTheStoneIntoTheCharactersSkill()
-		{
-			UIPanelCharSkillUpgradeConfirm panel = Open<UIPanelCharSkillUpgradeConfirm>();
-			iCharacterInfo character = iLogin.Inst.ArrChars[0];
-			short stoneSlot = iLogin.Inst.ArrSkillStoneInfo.Keys.First();
-			int stoneID = iLogin.Inst.ArrSkillStoneInfo[stoneSlot];
-			UIPanelCharSkillUpgradeConfirm._charSlot = character.Slot;
-			UIPanelCharSkillUpgradeConfirm._skillID = character.Skill[0].i32SkillID;
-			UIPanelCharSkillUpgradeConfirm._stoneID = stoneID;
-			UIPanelCharSkillUpgradeConfirm._stoneSlot = stoneSlot;
-			Session.Click(panel.m_BtnOK);
-			Session.Pump(() => !iLogin.Inst.ArrSkillStoneInfo.ContainsKey(stoneSlot));
-			Assert.Equal(stoneID, iLogin.Inst.get_character_slot(character.Slot).Skill[0].i32SkillStoneID);
-		}
-
-		[Fact]
 		public void TheLobbyShowsItsQueuedPopupsOneAtATimeInTheirOrder()
 		{
 			Session.LogIn();
