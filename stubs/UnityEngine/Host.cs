@@ -349,12 +349,12 @@ namespace UnityEngine
 				Component component = gameObject.AddComponent(type);
 				if (component is Animation)
 					((Animation)component).clip = new AnimationClip { name = description.Name };
-				foreach (KeyValuePair<string, string> value in description.Values)
+				foreach (KeyValuePair<string, string> value in description.Values.Where(value => value.Value != "self"))
 				{
 					FieldInfo field = type.GetField(value.Key);
 					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
 					Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
-					object converted = valueType == null ? null : typeof(Object).IsAssignableFrom(valueType) ? Reference(gameObject.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+					object converted = valueType == null ? null : typeof(Object).IsAssignableFrom(valueType) ? Reference(gameObject.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : valueType == typeof(Vector4) ? Vector(value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 					if (field != null)
 						field.SetValue(component, converted);
 					else if (property != null)
@@ -362,6 +362,9 @@ namespace UnityEngine
 				}
 				scripts.AddRange(new[] { component }.OfType<MonoBehaviour>());
 			}
+			foreach (Component component in gameObject.components.ToList())
+				foreach (FieldInfo field in description.Values.Where(value => value.Value == "self").Select(value => component.GetType().GetField(value.Key)).Where(field => field != null))
+					field.SetValue(component, gameObject.GetComponent(field.FieldType));
 			foreach (SceneObject child in description.Children)
 				BuildObject(child, gameObject.transform, asset, scripts);
 			gameObject.SetActiveQuietly(description.Active);
@@ -381,6 +384,15 @@ namespace UnityEngine
 				{
 				}
 			return transform == null ? null : type == typeof(GameObject) ? (object)transform.gameObject : type == typeof(Transform) ? transform : transform.GetComponent(type);
+		}
+
+		/// <summary>
+		/// A described Vector4 value: its four numbers separated by spaces.
+		/// </summary>
+		static Vector4 Vector(string value)
+		{
+			float[] numbers = value.Split(' ').Select(number => float.Parse(number, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			return new Vector4(numbers[0], numbers[1], numbers[2], numbers[3]);
 		}
 
 		static void WireFields(MonoBehaviour script, int depth, List<MonoBehaviour> sceneScripts)

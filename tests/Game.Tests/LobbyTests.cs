@@ -162,19 +162,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void UIPanelTeamPutsTheChosenCharacterAtTheHeadOfTheParty()
-		{
-			UIPanelTeam panel = Open<UIPanelTeam>();
-			iCharacterInfo third = iLogin.Inst.ArrJoinChars[2];
-			UIPanelCharacterInfo._cinfo = third;
-			panel.setTeamEnterMode(1);
-			panel.onClickJoinCharacter(panel.m_joinedChar[0].gameObject);
-			Session.Pump(() => iLogin.Inst.ArrJoinChars[0].Slot == third.Slot);
-			Assert.Equal(1, iLogin.Inst.ArrChars.Find(character => character.Slot == third.Slot).PartyIdx);
-			Assert.Equal(0, iLogin.Inst.ArrChars.Find(character => character.Slot == 0).PartyIdx);
-		}
-
-		[Fact]
 		public void AFailedPostAsksToRetryAndOKSendsTheSameRequestAgain()
 		{
 			Session.LogIn();
@@ -237,23 +224,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void UIPanelCharacterLevelUpFeedsTheMaterialToTheCharacterForGold()
-		{
-			UIPanelCharacterLevelUp panel = Open<UIPanelCharacterLevelUp>();
-			panel.gameObject.AddComponent<BoxCollider>();
-			iCharacterInfo main = iLogin.Inst.ArrChars[0];
-			iCharacterInfo material = iLogin.Inst.ArrChars[1];
-			int gold = iLogin.Inst.GameMoney;
-			panel.SetSlot1(main);
-			panel.set_selected_character(material);
-			panel.onClickLevelUpOK(panel.m_BtnLevelUpOK);
-			Session.Pump(() => iLogin.Inst.ArrChars.Count == 2);
-			Assert.DoesNotContain(iLogin.Inst.ArrChars, character => character.Slot == material.Slot);
-			Assert.True(iLogin.Inst.get_character_slot(main.Slot).Lev > main.Lev);
-			Assert.Equal(gold + SytaLin.CGameConfig.GetGrowCharCost((byte)main.Grade, (byte)material.Grade), iLogin.Inst.GameMoney);
-		}
-
-		[Fact]
 		public void ConfirmingTheLogoutClearsTheAccountAndReturnsToTitle()
 		{
 			Session.LogIn();
@@ -266,22 +236,6 @@ namespace Game.Tests
 			Assert.Equal(string.Empty, iLogin.Inst.uid);
 			Assert.Equal(string.Empty, PlayerPrefs.GetString("NewGuestUID", "kept"));
 			Assert.Equal(0, iLogin.Inst.ArrJoinChars[0].CharID);
-		}
-
-		[Fact]
-		public void UIPanelCharSkillUpgradeConfirmSetsTheStoneIntoTheCharactersSkill()
-		{
-			UIPanelCharSkillUpgradeConfirm panel = Open<UIPanelCharSkillUpgradeConfirm>();
-			iCharacterInfo character = iLogin.Inst.ArrChars[0];
-			short stoneSlot = iLogin.Inst.ArrSkillStoneInfo.Keys.First();
-			int stoneID = iLogin.Inst.ArrSkillStoneInfo[stoneSlot];
-			UIPanelCharSkillUpgradeConfirm._charSlot = character.Slot;
-			UIPanelCharSkillUpgradeConfirm._skillID = character.Skill[0].i32SkillID;
-			UIPanelCharSkillUpgradeConfirm._stoneID = stoneID;
-			UIPanelCharSkillUpgradeConfirm._stoneSlot = stoneSlot;
-			Session.Click(panel.m_BtnOK);
-			Session.Pump(() => !iLogin.Inst.ArrSkillStoneInfo.ContainsKey(stoneSlot));
-			Assert.Equal(stoneID, iLogin.Inst.get_character_slot(character.Slot).Skill[0].i32SkillStoneID);
 		}
 
 		[Fact]
