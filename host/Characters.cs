@@ -24,30 +24,13 @@ namespace Host
 		}
 
 		/// <summary>
-		/// A button that opens the named screen when its script passes the click on (onAnimActivityTriggerEvent); the script's own
-		/// click handler is the one kept. An empty name: the script names the screen itself before it passes the click on.
-		/// </summary>
-		static string CharacterOpener(string path, string scene)
-		{
-			return path + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene" + (scene.Length > 0 ? ",m_animPanelSceneWithName=" + scene : "");
-		}
-
-		/// <summary>
-		/// A button that goes back to the screen below when its script passes the click on.
-		/// </summary>
-		static string CharacterCloser(string path)
-		{
-			return path + "::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True";
-		}
-
-		/// <summary>
 		/// The character screens' six tabs (TeamManageTab order), each opening its screen.
 		/// </summary>
 		static readonly string[] CharacterTeamTabs = { "11Team", "11CharacterLevelUp", "11CharacterSkill", "11CharacterEnchant", "11CharacterMix", "11CharacterOverEnchant" };
 
 		static string[] CharacterTabs(string parent)
 		{
-			return CharacterTeamTabs.Select((scene, index) => CharacterOpener(parent + "/m_BtnTabs" + index, scene)).ToArray();
+			return CharacterTeamTabs.Select((scene, index) => Opens(parent + "/m_BtnTabs" + index, scene)).ToArray();
 		}
 
 		/// <summary>
@@ -60,56 +43,62 @@ namespace Host
 
 		static readonly string[][] CharacterPrefabs =
 		{
-			new[] { "TestResources/Prefab/Popup/PanelTeam", CharacterPanel("PanelTeam", "UIPanelTeam"), CharacterCloser("PanelTeam/m_BtnClose"), CharacterOpener("PanelTeam/m_BtnMix", "11CharacterMix") }.Concat(CharacterTabs("PanelTeam")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelTeam", CharacterPanel("PanelTeam", "UIPanelTeam"), Back("PanelTeam/m_BtnClose"), Opens("PanelTeam/m_BtnMix", "11CharacterMix") }.Concat(CharacterTabs("PanelTeam")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelTeamList", CharacterPanel("PanelTeamList", "UIPanelTeamList"), "PanelTeamList/m_scrollViewTeam::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12",
 				"PanelTeamList/m_scrollViewTeam/m_scrollGrid::UIGrid", "PanelTeamList/m_scrollViewTeam/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
 				"PanelTeamList/m_scrollViewTeam/m_customCell::UIPanelTeamCharacterListContent,UIPanelAnimActivity:hidden,-m_animPanelScene,m_animPanelSceneWithName=15CharacterInfo",
 				"PanelTeamList/m_contentCharacter::UIPanelTeamCharacterListContent,UIPanelAnimActivity:hidden,-m_animPanelScene,m_animPanelSceneWithName=15CharacterInfo",
 				"PanelTeamList/m_panelLegendCharacter::UIPanelLegendCharacter:hidden,-m_panel_msgbox,-m_panel_loading",
-				CharacterOpener("PanelTeamList/m_BtnDic", "16Dic"), CharacterOpener("PanelTeamList/m_BtnLegendCharacter", "100LegendCharacter") },
-			new[] { "TestResources/Prefab/Popup/PanelCharacterInfo", CharacterPanel("PanelCharacterInfo", "UIPanelCharacterInfo"), CharacterCloser("PanelCharacterInfo/m_BtnClose"),
-				CharacterOpener("PanelCharacterInfo/m_BtnChangePos", "11Team"), CharacterCloser("PanelCharacterInfo/m_BtnTeamOut"), CharacterOpener("PanelCharacterInfo/m_BtnTeamEnter", "11Team"), CharacterOpener("PanelCharacterInfo/m_BtnSelect", ""),
-				CharacterOpener("PanelCharacterInfo/m_BtnLevelUP", "11CharacterLevelUp"), CharacterOpener("PanelCharacterInfo/m_BtnEnchant", "11CharacterEnchant"),
-				CharacterOpener("PanelCharacterInfo/m_BtnMixing", "11CharacterMix"), CharacterOpener("PanelCharacterInfo/m_BtnSkillUp", "11CharacterSkill") }
+				Opens("PanelTeamList/m_BtnDic", "16Dic"), Opens("PanelTeamList/m_BtnLegendCharacter", "100LegendCharacter") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterInfo", CharacterPanel("PanelCharacterInfo", "UIPanelCharacterInfo"), Back("PanelCharacterInfo/m_BtnClose"),
+				Opens("PanelCharacterInfo/m_BtnChangePos", "11Team"), Back("PanelCharacterInfo/m_BtnTeamOut"), Opens("PanelCharacterInfo/m_BtnTeamEnter", "11Team"), Opens("PanelCharacterInfo/m_BtnSelect", ""),
+				Opens("PanelCharacterInfo/m_BtnLevelUP", "11CharacterLevelUp"), Opens("PanelCharacterInfo/m_BtnEnchant", "11CharacterEnchant"),
+				Opens("PanelCharacterInfo/m_BtnMixing", "11CharacterMix"), Opens("PanelCharacterInfo/m_BtnSkillUp", "11CharacterSkill") }
 				.Concat(CharacterObjects("PanelCharacterInfo", "m_slot_equip", 6, "UIEquipSlot")).Concat(CharacterObjects("PanelCharacterInfo", "m_slot_equipEmpty", 6, "")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelCharacterLevelUp", CharacterPanel("PanelCharacterLevelUp", "UIPanelCharacterLevelUp") + CharacterCompletion("m_processAnim"), CharacterCloser("PanelCharacterLevelUp/m_BtnClose"),
-				CharacterOpener("PanelCharacterLevelUp/m_BtnLevelUpOK", "12CharacterLeveulUpResult") }.Concat(CharacterTabs("PanelCharacterLevelUp")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelCharacterLevelUpResult", CharacterPanel("PanelCharacterLevelUpResult", "UIPanelCharacterLevelUpResult"), CharacterCloser("PanelCharacterLevelUpResult/m_BtnOK") },
-			new[] { "TestResources/Prefab/Popup/PanelCharacterEnchant", CharacterPanel("PanelCharacterEnchant", "UIPanelCharacterEnchant") + CharacterCompletion("m_animComplete"), CharacterCloser("PanelCharacterEnchant/m_BtnClose"),
-				CharacterOpener("PanelCharacterEnchant/m_BtnEnchantOK", "12CharacterEnchantResult") }.Concat(CharacterTabs("PanelCharacterEnchant"))
+			new[] { "TestResources/Prefab/Popup/PanelCharacterLevelUp", CharacterPanel("PanelCharacterLevelUp", "UIPanelCharacterLevelUp") + CharacterCompletion("m_processAnim"), Back("PanelCharacterLevelUp/m_BtnClose"),
+				Opens("PanelCharacterLevelUp/m_BtnLevelUpOK", "12CharacterLeveulUpResult") }.Concat(CharacterTabs("PanelCharacterLevelUp")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelCharacterLevelUpResult", CharacterPanel("PanelCharacterLevelUpResult", "UIPanelCharacterLevelUpResult"), Back("PanelCharacterLevelUpResult/m_BtnOK") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterEnchant", CharacterPanel("PanelCharacterEnchant", "UIPanelCharacterEnchant") + CharacterCompletion("m_animComplete"), Back("PanelCharacterEnchant/m_BtnClose"),
+				Opens("PanelCharacterEnchant/m_BtnEnchantOK", "12CharacterEnchantResult") }.Concat(CharacterTabs("PanelCharacterEnchant"))
 				.Concat(CharacterObjects("PanelCharacterEnchant", "m_strCurrPoint", 8, "UILabel")).Concat(CharacterObjects("PanelCharacterEnchant", "m_strNextPoint", 8, "UILabel")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelCharacterEnchantResult", CharacterPanel("PanelCharacterEnchantResult", "UIPanelCharacterEnchantResult"), CharacterCloser("PanelCharacterEnchantResult/m_BtnOK") },
-			new[] { "TestResources/Prefab/Popup/PanelPowerupConfirm", CharacterPanel("PanelPowerupConfirm", "UIPanelPowerupConfirm"), CharacterCloser("PanelPowerupConfirm/m_BtnOK"), CharacterCloser("PanelPowerupConfirm/m_BtnCancle") },
-			new[] { "TestResources/Prefab/Popup/PanelCharacterSkill", CharacterPanel("PanelCharacterSkill", "UIPanelCharacterSkill"), CharacterCloser("PanelCharacterSkill/m_BtnClose"), CharacterOpener("PanelCharacterSkill/m_BtnUpgrade", ""),
-				CharacterOpener("PanelCharacterSkill/m_BtnSellSkillStone", "100SkillBookList"), CharacterOpener("PanelCharacterSkill/m_BtnHelp", "100HelpSkill") }.Concat(CharacterTabs("PanelCharacterSkill"))
+			new[] { "TestResources/Prefab/Popup/PanelCharacterEnchantResult", CharacterPanel("PanelCharacterEnchantResult", "UIPanelCharacterEnchantResult"), Back("PanelCharacterEnchantResult/m_BtnOK") },
+			new[] { "TestResources/Prefab/Popup/PanelPowerupConfirm", CharacterPanel("PanelPowerupConfirm", "UIPanelPowerupConfirm"), Back("PanelPowerupConfirm/m_BtnOK"), Back("PanelPowerupConfirm/m_BtnCancle") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterSkill", CharacterPanel("PanelCharacterSkill", "UIPanelCharacterSkill"), Back("PanelCharacterSkill/m_BtnClose"), Opens("PanelCharacterSkill/m_BtnUpgrade", ""),
+				Opens("PanelCharacterSkill/m_BtnSellSkillStone", "100SkillBookList"), Opens("PanelCharacterSkill/m_BtnHelp", "100HelpSkill") }.Concat(CharacterTabs("PanelCharacterSkill"))
 				.Concat(CharacterObjects("PanelCharacterSkill", "m_arrSkillBookList", 6, "UIPanelSkillStoneContent,BoxCollider")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelSkillUpgradeConfirm", CharacterPanel("PanelSkillUpgradeConfirm", "UIPanelCharSkillUpgradeConfirm"), CharacterCloser("PanelSkillUpgradeConfirm/m_BtnOK"), CharacterCloser("PanelSkillUpgradeConfirm/m_BtnCancle") },
+			new[] { "TestResources/Prefab/Popup/PanelSkillUpgradeConfirm", CharacterPanel("PanelSkillUpgradeConfirm", "UIPanelCharSkillUpgradeConfirm"), Back("PanelSkillUpgradeConfirm/m_BtnOK"), Back("PanelSkillUpgradeConfirm/m_BtnCancle") },
 			new[] { "TestResources/Prefab/Popup/PanelSkillbookList", CharacterPanel("PanelSkillbookList", "UIPanelSkillBookList"), "PanelSkillbookList/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12",
 				"PanelSkillbookList/m_scrollView/m_scrollGrid::UIGrid", "PanelSkillbookList/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
-				"PanelSkillbookList/m_scrollView/m_customCell::UIPanelSkillStoneContent:hidden", CharacterOpener("PanelSkillbookList/m_btnSellConfirm", ""), CharacterCloser("PanelSkillbookList/m_btnSellCancel") },
-			new[] { "TestResources/Prefab/Popup/PanelSkillbookPopupSell", CharacterPanel("PanelSkillbookPopupSell", "UIPanelInventorySkillBookSell"), CharacterCloser("PanelSkillbookPopupSell/m_BtnClose") },
-			new[] { "tutorialData.ab/PanelHelp*", CharacterPanel("PanelHelp", "UIPanelTutorialHelp"), CharacterCloser("PanelHelp/m_BtnExit"), "PanelHelp/m_dragPanel::UIDraggablePanel,UIPanel:clipRange=0 0 1280 720" },
-			new[] { "TestResources/Prefab/Popup/PanelCharacterMix", CharacterPanel("PanelCharacterMix", "UIPanelCharacterMix") + CharacterCompletion("m_animComplete"), CharacterCloser("PanelCharacterMix/m_BtnClose"),
-				CharacterOpener("PanelCharacterMix/m_BtnMixOK", "12CharacterMixResult"), CharacterOpener("PanelCharacterMix/m_BtnHelp", "100HelpPromotion") }.Concat(CharacterTabs("PanelCharacterMix")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResult", CharacterPanel("PanelCharacterMixResult", "UIPanelCharacterMixResult"), CharacterCloser("PanelCharacterMixResult/m_BtnMixOK"),
-				CharacterCloser("PanelCharacterMixResult/m_BtnBuyOK"), CharacterCloser("PanelCharacterMixResult/m_BtnBuyAgain") },
-			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResultFailed", CharacterPanel("PanelCharacterMixResultFailed", "UIPanelCharacterMixResultFailed"), CharacterCloser("PanelCharacterMixResultFailed/m_BtnOK") },
-			new[] { "TestResources/Prefab/Popup/PanelLegendCharacter", CharacterPanel("PanelLegendCharacter", "UIPanelLegendCharacter"), CharacterCloser("PanelLegendCharacter/m_BtnClose"), CharacterOpener("PanelLegendCharacter/m_BtnMake", ""),
+				"PanelSkillbookList/m_scrollView/m_customCell::UIPanelSkillStoneContent:hidden", Opens("PanelSkillbookList/m_btnSellConfirm", ""), Back("PanelSkillbookList/m_btnSellCancel") },
+			new[] { "TestResources/Prefab/Popup/PanelSkillbookPopupSell", CharacterPanel("PanelSkillbookPopupSell", "UIPanelInventorySkillBookSell"), Back("PanelSkillbookPopupSell/m_BtnClose") },
+			new[] { "tutorialData.ab/PanelHelp*", CharacterPanel("PanelHelp", "UIPanelTutorialHelp"), Back("PanelHelp/m_BtnExit"), "PanelHelp/m_dragPanel::UIDraggablePanel,UIPanel:clipRange=0 0 1280 720" },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterMix", CharacterPanel("PanelCharacterMix", "UIPanelCharacterMix") + CharacterCompletion("m_animComplete"), Back("PanelCharacterMix/m_BtnClose"),
+				Opens("PanelCharacterMix/m_BtnMixOK", "12CharacterMixResult"), Opens("PanelCharacterMix/m_BtnHelp", "100HelpPromotion") }.Concat(CharacterTabs("PanelCharacterMix")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResult", CharacterPanel("PanelCharacterMixResult", "UIPanelCharacterMixResult"), Back("PanelCharacterMixResult/m_BtnMixOK"),
+				Back("PanelCharacterMixResult/m_BtnBuyOK"), Back("PanelCharacterMixResult/m_BtnBuyAgain") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResultFailed", CharacterPanel("PanelCharacterMixResultFailed", "UIPanelCharacterMixResultFailed"), Back("PanelCharacterMixResultFailed/m_BtnOK") },
+			new[] { "TestResources/Prefab/Popup/PanelLegendCharacter", CharacterPanel("PanelLegendCharacter", "UIPanelLegendCharacter"), Back("PanelLegendCharacter/m_BtnClose"), Opens("PanelLegendCharacter/m_BtnMake", ""),
 				"PanelLegendCharacter/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12", "PanelLegendCharacter/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelLegendCharacter/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden", "PanelLegendCharacter/m_scrollView/m_customCell::UILegendCharacterContent:hidden" }
 				.Concat(CharacterObjects("PanelLegendCharacter", "m_arrResourceCharacters", 3, "UILegendCharacterIngredient")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelLegendCharacterConfirm", CharacterPanel("PanelLegendCharacterConfirm", "UIPanelLegendCharacterConfirm"), CharacterOpener("PanelLegendCharacterConfirm/m_btnOK", ""),
-				CharacterCloser("PanelLegendCharacterConfirm/m_btnClose") },
-			new[] { "TestResources/Prefab/Popup/PanelDic", CharacterPanel("PanelDic", "UIPanelCharacterBook"), CharacterCloser("PanelDic/m_BtnClose"),
+			new[] { "TestResources/Prefab/Popup/PanelLegendEquip", CharacterPanel("PanelLegendEquip", "UIPanelLegendEquip"), Back("PanelLegendEquip/m_BtnClose"),
+				Opens("PanelLegendEquip/m_BtnMakeItem", "100LegendEquipConfirm"), "PanelLegendEquip/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12",
+				"PanelLegendEquip/m_scrollView/m_scrollGrid::UIGrid", "PanelLegendEquip/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
+				"PanelLegendEquip/m_scrollView/m_customCell::UIPanelLegendEquipListContent:hidden" },
+			new[] { "TestResources/Prefab/Popup/PanelLegendEquipConfirm", CharacterPanel("PanelLegendEquipConfirm", "UIPanelLegendEquipConfirm"),
+				Opens("PanelLegendEquipConfirm/m_BtnOK", "21ShopEquipmentResult"), Closes("PanelLegendEquipConfirm/m_BtnCancle") },
+			new[] { "TestResources/Prefab/Popup/PanelLegendCharacterConfirm", CharacterPanel("PanelLegendCharacterConfirm", "UIPanelLegendCharacterConfirm"), Opens("PanelLegendCharacterConfirm/m_btnOK", ""),
+				Back("PanelLegendCharacterConfirm/m_btnClose") },
+			new[] { "TestResources/Prefab/Popup/PanelDic", CharacterPanel("PanelDic", "UIPanelCharacterBook"), Back("PanelDic/m_BtnClose"),
 				"PanelDic/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=24,m_showCustomCell=24", "PanelDic/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelDic/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden", "PanelDic/m_scrollView/m_customCell::UIPanelTeamCharacterListContent:hidden" }.Concat(CharacterObjects("PanelDic", "m_TabBtn", 6, "UITogglebox,BoxCollider")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelDicReward", CharacterPanel("PanelDicReward", "UIPanelDicReward"), CharacterCloser("PanelDicReward/m_BtnOK") },
-			new[] { "TestResources/Prefab/Popup/PanelCharacterOverEnchant", CharacterPanel("PanelCharacterOverEnchant", "UIPanelCharacterOverEnchant"), CharacterCloser("PanelCharacterOverEnchant/m_BtnClose"),
-				CharacterOpener("PanelCharacterOverEnchant/m_BtnGoOverEnchant", "22AwakeProcess"), CharacterOpener("PanelCharacterOverEnchant/m_BtnMaterialMix", "12Awake"),
-				CharacterOpener("PanelCharacterOverEnchant/m_BtnHelp", "100HelpAwaken") }.Concat(CharacterTabs("PanelCharacterOverEnchant")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelAwakeProcess", CharacterPanel("PanelAwakeProcess", "UIPanelAwakeProcess"), CharacterOpener("PanelAwakeProcess/m_BtnAutoClose", "12CharacterMixResult"),
-				CharacterCloser("PanelAwakeProcess/m_BtnAutoPrevious") },
-			new[] { "TestResources/Prefab/Popup/PanelAwake", CharacterPanel("PanelAwake", "UIPanelAwake"), CharacterCloser("PanelAwake/m_BtnClose") },
+			new[] { "TestResources/Prefab/Popup/PanelDicReward", CharacterPanel("PanelDicReward", "UIPanelDicReward"), Back("PanelDicReward/m_BtnOK") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterOverEnchant", CharacterPanel("PanelCharacterOverEnchant", "UIPanelCharacterOverEnchant"), Back("PanelCharacterOverEnchant/m_BtnClose"),
+				Opens("PanelCharacterOverEnchant/m_BtnGoOverEnchant", "22AwakeProcess"), Opens("PanelCharacterOverEnchant/m_BtnMaterialMix", "12Awake"),
+				Opens("PanelCharacterOverEnchant/m_BtnHelp", "100HelpAwaken") }.Concat(CharacterTabs("PanelCharacterOverEnchant")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelAwakeProcess", CharacterPanel("PanelAwakeProcess", "UIPanelAwakeProcess"), Opens("PanelAwakeProcess/m_BtnAutoClose", "12CharacterMixResult"),
+				Back("PanelAwakeProcess/m_BtnAutoPrevious") },
+			new[] { "TestResources/Prefab/Popup/PanelAwake", CharacterPanel("PanelAwake", "UIPanelAwake"), Back("PanelAwake/m_BtnClose") },
 		};
 
 		/// <summary>

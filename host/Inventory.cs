@@ -49,7 +49,8 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelInventory", "PanelInventory::UIPanelInventoryMain,UIPanel,UIPanelAnimPlayer,Animation,UIPanelAnimActivity" + InventoryPopups + "," + GameMainPanels + ",-m_animPanelScene,m_animPanelSceneWithName=100InventoryPopupResult",
 				"PanelInventory/m_pInventoryItemList::UIPanelInventoryItemList:" + GameMainPanels, "PanelInventory/m_pInventoryItemList/BuySlot::", "PanelInventory/m_pInventoryItemList/BuySlot/m_BtnBuySlot::BoxCollider",
 				Opens("PanelInventory/m_pInventoryItemList/m_BtnMaterialSell", "100InventoryPopupMaterialSell"), Opens("PanelInventory/m_pInventoryItemList/m_BtnSellEquipItem", "100InventoryPopupItemSell"),
-				"PanelInventory/m_pInventoryItemList/m_BtnSelectSellEquipItem::BoxCollider", "PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + GameMainPanels, Back("PanelInventory/m_pInventoryChar/m_BtnClose") }
+				"PanelInventory/m_pInventoryItemList/m_BtnSelectSellEquipItem::BoxCollider", "PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + GameMainPanels, Back("PanelInventory/m_pInventoryChar/m_BtnClose"),
+				Opens("PanelInventory/m_pInventoryChar/m_BtnLegend", "12LegendEquip") }
 				.Concat(ScrollList("PanelInventory/m_pInventoryItemList/m_scrollViewEquip", "UIPanelInventoryEquipContents"))
 				.Concat(ScrollList("PanelInventory/m_pInventoryChar/m_scrollViewTeam", "UIPanelTeamCharacterListContent"))
 				.Concat(Enumerable.Range(0, 4).Select(i => "PanelInventory/m_pInventoryItemList/m_BtnTabs" + i + "::UITogglebox,BoxCollider"))

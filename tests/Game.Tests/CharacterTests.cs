@@ -170,5 +170,22 @@ namespace Game.Tests
 			Session.Shown<UIPanelCharacterMixResult>();
 			Open("GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_BtnMixOK");
 		}
+
+		[Fact]
+		public void LegendEquipmentCraftingFromTheInventoryTakesTheRecipesThreeItemsAndShowsTheMadeOne()
+		{
+			Session.LogIn();
+			Session.Main();
+			int materials = iLogin.Inst.EquipMaterialCnt;
+			Open("m_BtnEquip");
+			Open("GameMain/m_baseCameraAnchor/PanelInventory(Clone)/m_pInventoryChar/m_BtnLegend");
+			Open("m_BtnMakeItem");
+			Session.Click("GameMain/m_foreCameraAnchor/PanelLegendEquipConfirm(Clone)/m_BtnOK");
+			MuhanDefine.iMakeItemRecipe recipe = StaticData.Instance.GetMakeItemRecipe[0];
+			Session.Pump(() => UIPanelShopEquipmentResult._cinfo.ID == recipe.ResultEquipItemID);
+			Assert.Equal(materials - recipe.EquipMaterialCnt, iLogin.Inst.EquipMaterialCnt);
+			Assert.DoesNotContain(iLogin.Inst.ArrEquip, equip => equip.ID == recipe.EquipItemID2);
+			Session.Shown<UIPanelShopEquipmentResult>();
+		}
 	}
 }
