@@ -8,13 +8,14 @@ namespace Host
 	public static partial class Program
 	{
 		/// <summary>
-		/// The lobby's monthly-offer counter, which opens the event shop, and the shop object the diamond shortcut's store
-		/// buttons open the shop through.
+		/// The lobby's monthly-offer counter, which opens the event shop, the shop object the diamond shortcut's store
+		/// buttons open the shop through, and the top bar's diamond, gold and stamina shortcuts, which open the shop on their tab.
 		/// </summary>
 		static readonly string[][] ShopScenes =
 		{
 			new[] { "Main", "UIPanelMain/m_monthTimesLimit::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=20ShopEvent",
-				"GameMain/m_goShopObject::UIPanelAnimActivity:-m_animPanelScene,m_animPanelSceneWithName=20Shop" },
+				"GameMain/m_goShopObject::UIPanelAnimActivity:-m_animPanelScene,m_animPanelSceneWithName=20Shop", Opens("GameMain/m_panelTop/m_BtnCash", "20Shop"),
+				Opens("GameMain/m_panelTop/m_BtnGameMoney", "20Shop"), Opens("GameMain/m_panelTop/m_BtnFist", "20Shop") },
 		};
 
 		/// <summary>

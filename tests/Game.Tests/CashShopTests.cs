@@ -6,9 +6,13 @@ namespace Game.Tests
 	public class CashShopTests
 	{
 		[Fact]
-		public void AnUnpaidPurchaseEndsInTheStoresMessageAndNothingIsGranted()
+		public void AnUnpaidPurchaseFromTheTopBarsDiamondShortcutEndsInTheStoresMessageAndNothingIsGranted()
 		{
-			ShopSteps.Buy(3);
+			Session.LogIn();
+			Session.Main();
+			Session.Click("m_BtnCash");
+			Session.Click("m_BtnBuy");
+			ShopSteps.Confirm(3);
 			Assert.Equal("The purchase was not paid", ShopSteps.Message());
 			Assert.False(iLogin.Inst.IsPurchased);
 			Assert.Equal(300, iLogin.Inst.Diamond);

@@ -150,7 +150,12 @@ namespace Game.Tests
 			Click("GameMain/m_foreCameraAnchor/PanelServer(Clone)/m_BtnSwitchServer");
 			Assert.Equal(UIPanelMessageBox.UNDEFIND, UIPanelMessageBox.m_attribute);
 			Click("m_butOKCenter");
-			panel.m_selectedID = 2;
+			// The list shows the newest shard first: shard 2, where the account has no player yet, then shard 1 with its nickname.
+			UIServerInfoContent[] rows = panel.m_scrollView.m_scrollGrid.GetComponentsInChildren<UIServerInfoContent>();
+			Assert.Equal(new[] { "2", "1" }, rows.Select(row => row.m_strServerNo.text));
+			Assert.Equal(iLogin.Inst.nickname, rows[1].m_strCharName.Text);
+			Click("GameMain/m_foreCameraAnchor/PanelServer(Clone)/m_scrollView/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)/m_objCkeckBox");
+			Assert.Equal(2, panel.m_selectedID);
 			Click("GameMain/m_foreCameraAnchor/PanelServer(Clone)/m_BtnSwitchServer");
 			Assert.Equal(UIPanelMessageBox.NEWBIESERVER, UIPanelMessageBox.m_attribute);
 			Click("m_butOK");
