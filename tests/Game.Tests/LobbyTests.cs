@@ -139,6 +139,23 @@ namespace Game.Tests
 			Assert.True(UIEventListener._OnClickEnabledTime > 0f);
 		}
 
+		/// <summary>
+		/// The won tutorial battle leaves page 41: the lobby tutorial points at the equipment button, and a touch on it opens
+		/// the inventory on the next page.
+		/// </summary>
+		[Fact]
+		public void AfterTheWonBattleTheLobbyTutorialsTouchOnTheEquipmentButtonOpensTheInventory()
+		{
+			Session.LogIn();
+			UIPanelTutorial.SetCurrentPage(41);
+			Host.Program.Register();
+			EngineHost.LoadFirstScene("Main");
+			Session.Pump(() => GameMain.GetGameMain().m_panelTutorial != null && GameMain.GetGameMain().m_panelTutorial.m_step[15].activeSelf);
+			Host.Program.Command("touch m_BtnEquip");
+			Session.Shown<UIPanelInventoryMain>();
+			Session.Pump(() => UIPanelTutorial.GetCurrentPage() == 42 && GameMain.GetGameMain().m_panelTutorial.m_step[16].activeSelf);
+		}
+
 		[Fact]
 		public void ChoosingANewServerInTheProfileCarriesTheAccountToTheTitleLogin()
 		{
@@ -163,7 +180,14 @@ namespace Game.Tests
 			Assert.True(GameTitle._bIsReselectServer);
 			Assert.Equal(2, GameTitle._i32ServerID);
 			Assert.Equal(iLogin.Inst.uid, GameTitle._strUID);
-			GameTitle._bIsReselectServer = false;
+			// Title shows its notice page and the Wi-Fi box again, then logs the account in on shard 2, where it is a new player.
+			long player = iLogin.Inst.i64PID;
+			Session.Pump(() => GameObject.Find("WebViewObject(Clone)") != null);
+			Host.Program.Command("key escape");
+			Session.Click("m_butOKCenter");
+			Session.Pump(() => EngineHost.LoadedLevelName == "Loading");
+			Assert.Equal(2, iLogin.Inst.CurrentServerNo);
+			Assert.NotEqual(player, iLogin.Inst.i64PID);
 		}
 
 		[Fact]
