@@ -139,6 +139,23 @@ namespace Game.Tests
 			Assert.True(UIEventListener._OnClickEnabledTime > 0f);
 		}
 
+		/// <summary>
+		/// The won tutorial battle leaves page 41: the lobby tutorial points at the equipment button, and a touch on it opens
+		/// the inventory on the next page.
+		/// </summary>
+		[Fact]
+		public void AfterTheWonBattleTheLobbyTutorialsTouchOnTheEquipmentButtonOpensTheInventory()
+		{
+			Session.LogIn();
+			UIPanelTutorial.SetCurrentPage(41);
+			Host.Program.Register();
+			EngineHost.LoadFirstScene("Main");
+			Session.Pump(() => GameMain.GetGameMain().m_panelTutorial != null && GameMain.GetGameMain().m_panelTutorial.m_step[15].activeSelf);
+			Host.Program.Command("touch m_BtnEquip");
+			Session.Shown<UIPanelInventoryMain>();
+			Session.Pump(() => UIPanelTutorial.GetCurrentPage() == 42 && GameMain.GetGameMain().m_panelTutorial.m_step[16].activeSelf);
+		}
+
 		[Fact]
 		public void ChoosingANewServerInTheProfileCarriesTheAccountToTheTitleLogin()
 		{
@@ -150,7 +167,12 @@ namespace Game.Tests
 			Click("GameMain/m_foreCameraAnchor/PanelServer(Clone)/m_BtnSwitchServer");
 			Assert.Equal(UIPanelMessageBox.UNDEFIND, UIPanelMessageBox.m_attribute);
 			Click("m_butOKCenter");
-			panel.m_selectedID = 2;
+			// The list shows the newest shard first: shard 2, where the account has no player yet, then shard 1 with its nickname.
+			UIServerInfoContent[] rows = panel.m_scrollView.m_scrollGrid.GetComponentsInChildren<UIServerInfoContent>();
+			Assert.Equal(new[] { "2", "1" }, rows.Select(row => row.m_strServerNo.text));
+			Assert.Equal(iLogin.Inst.nickname, rows[1].m_strCharName.Text);
+			Click("GameMain/m_foreCameraAnchor/PanelServer(Clone)/m_scrollView/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)/m_objCkeckBox");
+			Assert.Equal(2, panel.m_selectedID);
 			Click("GameMain/m_foreCameraAnchor/PanelServer(Clone)/m_BtnSwitchServer");
 			Assert.Equal(UIPanelMessageBox.NEWBIESERVER, UIPanelMessageBox.m_attribute);
 			Click("m_butOK");
@@ -158,7 +180,14 @@ namespace Game.Tests
 			Assert.True(GameTitle._bIsReselectServer);
 			Assert.Equal(2, GameTitle._i32ServerID);
 			Assert.Equal(iLogin.Inst.uid, GameTitle._strUID);
-			GameTitle._bIsReselectServer = false;
+			// Title shows its notice page and the Wi-Fi box again, then logs the account in on shard 2, where it is a new player.
+			long player = iLogin.Inst.i64PID;
+			Session.Pump(() => GameObject.Find("WebViewObject(Clone)") != null);
+			Host.Program.Command("key escape");
+			Session.Click("m_butOKCenter");
+			Session.Pump(() => EngineHost.LoadedLevelName == "Loading");
+			Assert.Equal(2, iLogin.Inst.CurrentServerNo);
+			Assert.NotEqual(player, iLogin.Inst.i64PID);
 		}
 
 		[Fact]
