@@ -12,13 +12,13 @@ namespace Host
 		};
 
 		/// <summary>
-		/// A scroll list under PATH as UICustomScrollView fills it: its grid, the blank content each row is cloned from
-		/// (touched to pick the row) and the cell script laid over the rows in sight.
+		/// A scroll list under PATH as UICustomScrollView fills it: its grid, the blank content each row is cloned from and
+		/// named after (ROWNAME0000 …, touched to pick the row) and the cell script laid over the rows in sight.
 		/// </summary>
-		static string[] ScrollList(string path, string cell)
+		static string[] ScrollList(string path, string cell, string rowName = "m_dragableBlankContent")
 		{
-			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12", path + "/m_scrollGrid::UIGrid",
-				path + "/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider", path + "/m_customCell::" + cell };
+			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12,m_dragableBlankContent=" + rowName, path + "/m_scrollGrid::UIGrid",
+				path + "/" + rowName + "::UICustomDragPanelContents,BoxCollider", path + "/m_customCell::" + cell };
 		}
 
 		/// <summary>
@@ -51,7 +51,7 @@ namespace Host
 				Opens("PanelInventory/m_pInventoryItemList/m_BtnMaterialSell", "100InventoryPopupMaterialSell"), Opens("PanelInventory/m_pInventoryItemList/m_BtnSellEquipItem", "100InventoryPopupItemSell"),
 				"PanelInventory/m_pInventoryItemList/m_BtnSelectSellEquipItem::BoxCollider", "PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + GameMainPanels, Back("PanelInventory/m_pInventoryChar/m_BtnClose"),
 				Opens("PanelInventory/m_pInventoryChar/m_BtnLegend", "12LegendEquip") }
-				.Concat(ScrollList("PanelInventory/m_pInventoryItemList/m_scrollViewEquip", "UIPanelInventoryEquipContents"))
+				.Concat(ScrollList("PanelInventory/m_pInventoryItemList/m_scrollViewEquip", "UIPanelInventoryEquipContents", "CustomInvenContents"))
 				.Concat(ScrollList("PanelInventory/m_pInventoryChar/m_scrollViewTeam", "UIPanelTeamCharacterListContent"))
 				.Concat(Enumerable.Range(0, 4).Select(i => "PanelInventory/m_pInventoryItemList/m_BtnTabs" + i + "::UITogglebox,BoxCollider"))
 				.Concat(Enumerable.Range(0, 6).SelectMany(i => new[] { "PanelInventory/m_pInventoryChar/m_equip" + i + "::UIEquipSlot,BoxCollider", "PanelInventory/m_pInventoryChar/m_equipEmpty" + i + "::" })).ToArray(),

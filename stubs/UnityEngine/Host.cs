@@ -349,17 +349,7 @@ namespace UnityEngine
 				Component component = gameObject.AddComponent(type);
 				if (component is Animation)
 					((Animation)component).clip = new AnimationClip { name = description.Name };
-				foreach (KeyValuePair<string, string> value in description.Values.Where(value => value.Value != "self"))
-				{
-					FieldInfo field = type.GetField(value.Key);
-					PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
-					Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
-					object converted = valueType == null ? null : typeof(Object).IsAssignableFrom(valueType) ? Reference(gameObject.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : valueType == typeof(Vector4) ? Vector(value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
-					if (field != null)
-						field.SetValue(component, converted);
-					else if (property != null)
-						property.SetValue(component, converted);
-				}
+				SetValues(component, description, false);
 				scripts.AddRange(new[] { component }.OfType<MonoBehaviour>());
 			}
 			foreach (Component component in gameObject.components.ToList())
@@ -367,22 +357,51 @@ namespace UnityEngine
 					field.SetValue(component, gameObject.GetComponent(field.FieldType));
 			foreach (SceneObject child in description.Children)
 				BuildObject(child, gameObject.transform, asset, scripts);
+			foreach (Component component in gameObject.components.Where(component => description.Scripts.Contains(component.GetType())).ToList())
+				SetValues(component, description, true);
 			gameObject.SetActiveQuietly(description.Active);
 			return gameObject;
 		}
 
 		/// <summary>
+		/// The values the scene sets on the component's fields: the plain ones, or (once the object's children are built) the
+		/// references to objects.
+		/// </summary>
+		static void SetValues(Component component, SceneObject description, bool references)
+		{
+			Type type = component.GetType();
+			foreach (KeyValuePair<string, string> value in description.Values.Where(value => value.Value != "self"))
+			{
+				FieldInfo field = type.GetField(value.Key);
+				PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
+				Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
+				if (valueType == null || typeof(Object).IsAssignableFrom(valueType) != references)
+					continue;
+				object converted = references ? Reference(component.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : valueType == typeof(Vector4) ? Vector(value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+				if (field != null)
+					field.SetValue(component, converted);
+				else
+					property.SetValue(component, converted);
+			}
+		}
+
+		/// <summary>
 		/// An object the scene sets a reference field to: a registered prefab (an asset) of that path, else the nearest object
-		/// above (or the object itself) of that name; as the field's type.
+		/// above (or the object itself) of that name, else the object's child of that name (a list's blank row bears the name its
+		/// rows are called by); as the field's type.
 		/// </summary>
 		static object Reference(Transform transform, string name, Type type)
 		{
 			if (prefabs.ContainsKey(name))
 				transform = BuildPrefab(name).transform;
 			else
+			{
+				Transform start = transform;
 				for (; transform != null && transform.name != name; transform = transform.parent)
 				{
 				}
+				transform = transform ?? start.SelfAndDescendants().FirstOrDefault(descendant => descendant.name == name);
+			}
 			return transform == null ? null : type == typeof(GameObject) ? (object)transform.gameObject : type == typeof(Transform) ? transform : transform.GetComponent(type);
 		}
 

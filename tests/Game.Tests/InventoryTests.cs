@@ -28,7 +28,7 @@ namespace Game.Tests
 
 		public static string Cell(int index)
 		{
-			return Panel + "m_pInventoryItemList/m_scrollViewEquip/m_scrollGrid/m_dragableBlankContent" + index.ToString("D4");
+			return Panel + "m_pInventoryItemList/m_scrollViewEquip/m_scrollGrid/CustomInvenContents" + index.ToString("D4");
 		}
 
 		/// <summary>
