@@ -76,6 +76,7 @@ namespace Game.Tests
 			Session.Click("m_Btn3vs3");
 			UIPanelVS lobby = Session.Shown<UIPanelVS>();
 			Session.Pump(() => lobby.m_strMyName.Text == iLogin.Inst.nickname);
+			int matches = iLogin.Inst.PvPBattleCnt;
 			Session.Click("m_BtnVSStart");
 			UIPanelVSMatch match = Session.Shown<UIPanelVSMatch>();
 			Session.Pump(() => match.m_strEnemyName.Text.Length > 0);
@@ -85,6 +86,7 @@ namespace Game.Tests
 			Session.Pump(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
 			Assert.IsType<ModeSystem.PvPModeSystem>(InGameSystem.Instance.InGameRule);
 			Assert.Equal(match.m_strEnemyName.Text, iPvPBattleTeamInfo.NickName);
+			Assert.Equal(matches - 1, iLogin.Inst.PvPBattleCnt);
 		}
 
 		[Fact]
