@@ -44,7 +44,7 @@ namespace Servers
 			List<PlayerRecord> others = new List<PlayerRecord>();
 			foreach (XElement character in PlayerRecord.Table("Muhan_BT_Char"))
 			{
-				PlayerRecord other = new PlayerRecord(s_players.Count + 1001, "Other" + (string)character.Element("ID"), (string)character.Element("CharName"), EPLATFORM_TYPE.ePlatformType_Guest);
+				PlayerRecord other = new PlayerRecord(++s_lastPID, "Other" + (string)character.Element("ID"), (string)character.Element("CharName"), EPLATFORM_TYPE.ePlatformType_Guest);
 				other.bIsOther = true;
 				other.Login.cPlayerInfo.strNickName = (string)character.Element("CharName");
 				other.Login.listCharInvInfo.Find(owned => owned.u8PartyIdx == 1).i32CharID = (int)character.Element("ID");

@@ -10,15 +10,15 @@ namespace Servers
 	public static partial class GameServer
 	{
 		/// <summary>
-		/// Another account the stand-in holds to be matched against: the first that isn't the player, or a new one made
-		/// from the tables as a registration makes it.
+		/// Another account the stand-in holds to be matched against: the player's account made last, else the last of the
+		/// others, or a new one made from the tables as a registration makes it.
 		/// </summary>
 		static PlayerRecord Opponent()
 		{
-			PlayerRecord opponent = s_players.Values.FirstOrDefault(player => player != s_current);
+			PlayerRecord opponent = s_players.Values.LastOrDefault(player => player != s_current && !player.bIsOther) ?? s_players.Values.LastOrDefault(player => player != s_current);
 			if (opponent == null)
 			{
-				opponent = new PlayerRecord(s_players.Count + 1001, null, null, EPLATFORM_TYPE.ePlatformType_Guest);
+				opponent = new PlayerRecord(++s_lastPID, null, null, EPLATFORM_TYPE.ePlatformType_Guest);
 				s_players[opponent.strUID] = opponent;
 			}
 			return opponent;

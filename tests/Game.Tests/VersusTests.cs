@@ -1,3 +1,4 @@
+using System.Linq;
 using MuhanDefine;
 using SytaLin;
 using UnityEngine;
@@ -87,6 +88,33 @@ namespace Game.Tests
 			Assert.IsType<ModeSystem.PvPModeSystem>(InGameSystem.Instance.InGameRule);
 			Assert.Equal(match.m_strEnemyName.Text, iPvPBattleTeamInfo.NickName);
 			Assert.Equal(matches - 1, iLogin.Inst.PvPBattleCnt);
+		}
+
+		[Fact]
+		public void DefenceRecordPaysTheHeldDefenceThenOpensTheRevengeMatchAgainstTheAttacker()
+		{
+			LogInPastTheModeLocks();
+			string defender = iLogin.Inst.uid;
+			Session.LogIn();
+			string attacker = iLogin.Inst.nickname;
+			bool ended = false;
+			WebCommunityClient.Instance.EventDelegate.OnMatchingPvPBattle = notify => WebCommunityClient.Instance.Command.StartGameForPvPBattle(new NoneRequest());
+			WebCommunityClient.Instance.EventDelegate.OnStartGameForPvPBattle = notify => WebCommunityClient.Instance.Command.EndGameForPvPBattle(new CEndGameForPvPBattleRequest { bIsWin = false });
+			WebCommunityClient.Instance.EventDelegate.OnEndGameForPvPBattle = notify => ended = true;
+			WebCommunityClient.Instance.Command.MatchingPvPBattle(new CMatchingPvPBattleRequest());
+			Session.Pump(() => ended);
+			Session.LogIn(defender);
+			int gold = iLogin.Inst.GameMoney;
+			Session.Main();
+			Session.Click("m_Btn3vs3");
+			Session.Shown<UIPanelVS>();
+			Session.Pump(() => Object.FindObjectsOfType<UIPanelVSRecordContents>().Any(record => record.m_strPlayerName.Text == attacker));
+			Session.Click("m_BtnGetGold");
+			Session.Pump(() => iLogin.Inst.GameMoney > gold);
+			Session.Click("m_BtnRevenge");
+			UIPanelVSMatch match = Session.Shown<UIPanelVSMatch>();
+			Session.Pump(() => match.m_strEnemyName.Text == attacker);
+			Assert.True(StartGameInfo.RevengeRecordIdx > 0);
 		}
 
 		[Fact]
