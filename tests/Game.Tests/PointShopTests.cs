@@ -10,11 +10,11 @@ namespace Game.Tests
 		[Fact]
 		public void TheDeathMatchShopSpendsThePointsMailsTheCouponAndThenRefusesTheNextBuy()
 		{
-			Session.LogIn();
-			GameMain main = Session.Main();
-			// The tower's shop button opens the point shop so.
-			UIPanelPointShop._Type = UIPanelPointShop.TYPE.DeathMatch;
-			main.find_UIPanelAnimScene("20PointShop").onBeginEvent();
+			VersusTests.LogInPastTheModeLocks();
+			Session.Main();
+			Session.Click("m_BtnDeathMatch");
+			Session.Shown<UIPanelTower>();
+			Session.Click("GameMain/m_baseCameraAnchor/PanelTower(Clone)/m_BtnShop");
 			int mails = iLogin.Inst.MailCnt;
 			Session.Click(Cell);
 			// The buy button opens the result once the confirm popup has entered and its intro has played.

@@ -13,7 +13,7 @@ namespace Game.Tests
 		/// A guest who has cleared the stages that open the lobby's 3v3, tower and arena buttons (1010-8, 1020-2, 1020-9),
 		/// each sent as the story result sends it, then logged in again so that Login brings the clears.
 		/// </summary>
-		static void LogInPastTheModeLocks()
+		internal static void LogInPastTheModeLocks()
 		{
 			Session.LogIn();
 			bool answered = false;
