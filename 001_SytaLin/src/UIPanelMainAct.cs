@@ -93,7 +93,7 @@ public class UIPanelMainAct : UIPopupPanel {
 	
 	void CreateNormalActPanel()
 	{
-		m_scrollView[0].initialize(StaticData.Instance.GetActs[m_difficult].Count, true);
+		m_scrollView[0].initialize(StaticData.Instance.GetActs[m_difficult].Count + 1, true);
 		// The scroll bar is reset after a short delay, so the scroll view has laid out its cells
 		// before the bar position is changed.
 		Invoke ("ResetScrollBar", 0.1f);

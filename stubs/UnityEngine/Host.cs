@@ -401,11 +401,13 @@ namespace UnityEngine
 					}
 					if (elementType == typeof(Object) || elementType.IsAbstract && elementType != typeof(Collider))
 						continue;
-					if (current != null && !(current is Array && ((Array)current).Length == 0))
-						continue;
 					int described = 0;
 					while (Described(script, field.Name + described) != null)
 						described++;
+					// An array the script starts with room in but no objects takes the objects the scene describes for it.
+					bool emptyRoom = current is Array && ((Array)current).Cast<object>().All(element => element == null) && (((Array)current).Length == 0 || described > 0);
+					if (current != null && !emptyRoom)
+						continue;
 					MonoBehaviour[] existing = sceneScripts.Where(s => s.GetType() == elementType && elementType.Assembly == script.GetType().Assembly).ToArray();
 					if (fieldType.IsArray && described == 0 && existing.Length > 0)
 					{

@@ -78,7 +78,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The lobby's story button opens the act screen (2MainAct) as the host describes it, on the story list with a
-		/// row for each act of the chosen difficulty.
+		/// row for each act of the chosen difficulty after the special act's row.
 		/// </summary>
 		[Fact]
 		public void TheStoryButtonOpensTheActScreenWithTheActs()
@@ -90,25 +90,49 @@ namespace Game.Tests
 			Session.Pump(() => acts.m_scrollView[0].GetScrollCustomCellList() != null);
 			Assert.True(acts.m_BtnBasicStory.isChecked);
 			Assert.True(acts.m_scrollView[0].gameObject.activeSelf);
-			Assert.Equal(StaticData.Instance.GetActs[0].Count, acts.m_scrollView[0].totolCellCount);
+			Assert.Equal(StaticData.Instance.GetActs[0].Count + 1, acts.m_scrollView[0].totolCellCount);
 		}
 
+		/// <summary>
+		/// From the lobby an act's row opens its stages, a stage's entry the team screen, and its start spends the stage's
+		/// stamina and loads the stage's battle.
+		/// </summary>
 		[Fact]
-		public void StoryStageStartFromTheTeamScreenFillsStartGameInfo()
+		public void TheStoryGoesFromTheActThroughTheStageAndTeamScreensIntoTheStagesBattle()
 		{
 			LogInBeforeBattle();
+			Session.Main();
 			int stamina = iLogin.Inst.Stamina;
-			GameMain.m_selectAct = 1010;
-			GameMain.m_selectstage = 1;
-			GameMain._DeductStaminaNum = 5;
-			UIPanelMainStage._EnterMode = EGAME_TYPE.eGameType_StoryMode;
-			UIPanelMainTeam team = (UIPanelMainTeam)Session.OpenMain(typeof(UIPanelMainTeam))[0];
-			Click(team.m_BtnStart);
-			Session.Pump(() => team.isBeginGame());
+			Session.Click("m_BtnStartStory");
+			Session.Click("m_dragableBlankContent0001");
+			Session.Shown<UIPanelMainStage>();
+			Assert.Equal(1010, GameMain.m_selectAct);
+			Session.Click("m_butEntry");
+			Session.Shown<UIPanelMainTeam>();
+			Session.Click("m_BtnStart");
+			Session.Pump(() => GameLoading._LoadingScene == "Ingame");
 			Assert.Equal(EGAME_TYPE.eGameType_StoryMode, StartGameInfo.GameType);
-			Assert.True(StartGameInfo.GameToken > 0);
+			Assert.Equal(1, GameMain.m_selectstage);
 			Assert.Equal(stamina - 5, iLogin.Inst.Stamina);
-			Assert.Equal("Ingame", GameLoading._LoadingScene);
+		}
+
+		/// <summary>
+		/// With less stamina than the stage takes, the team screen's start opens the stamina screen (100Heart) and starts nothing.
+		/// </summary>
+		[Fact]
+		public void TooLittleStaminaOpensTheStaminaScreenInsteadOfTheBattle()
+		{
+			LogInBeforeBattle();
+			Session.Main();
+			iLogin.Inst.Stamina = 4;
+			Session.Click("m_BtnStartStory");
+			Session.Click("m_dragableBlankContent0001");
+			Session.Click("m_butEntry");
+			Session.Shown<UIPanelMainTeam>();
+			Session.Click("m_BtnStart");
+			Session.Shown<UIPanelHeart>();
+			Assert.Equal(0, StartGameInfo.GameToken);
+			Assert.Equal(4, iLogin.Inst.Stamina);
 		}
 
 		[Fact]
