@@ -117,6 +117,77 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// Runs frames until done holds, for the battle's longer waits (loading, intro, the fight), at most ~40 s.
+		/// </summary>
+		static void RunUntil(System.Func<bool> done)
+		{
+			for (int frame = 0; frame < 4000 && !done(); ++frame)
+			{
+				EngineHost.RunFrame();
+				System.Threading.Thread.Sleep(10);
+			}
+			Assert.True(done());
+		}
+
+		/// <summary>
+		/// The lobby's way into the first stage of act 1010, up to the fight.
+		/// </summary>
+		static void PlayFirstStage()
+		{
+			Session.Click("m_BtnStartStory");
+			Session.Click("m_dragableBlankContent0001");
+			Session.Click("m_butEntry");
+			Session.Click("m_BtnStart");
+			int frame = 0;
+			RunUntil(() => ++frame > 1200);
+			Assert.Equal("Ingame", EngineHost.LoadedLevelName);
+			Host.Program.Command("click m_BtnSkill0");
+			RunUntil(() => InGameSystem.Instance.GameState == InGameState.Play);
+		}
+
+		/// <summary>
+		/// A won stage (its NPC brought low, then held attacks) shows the stage result with the gold the stage pays; the
+		/// skill button plays the leader's skill on the way. Next stage goes back to the stage screen with the next stage open.
+		/// </summary>
+		[Fact]
+		public void AWonStageShowsItsRewardAndNextStageOpensTheStageScreenOnTheNextStage()
+		{
+			LogInBeforeBattle();
+			Session.Main();
+			int gold = iLogin.Inst.GameMoney;
+			PlayFirstStage();
+			RunUntil(() => GameObject.Find("SkillMessage") != null);
+			InGameSystem.Instance.NPCCharacter.CurrentHP = 60;
+			Host.Program.Command("hold 1000 360");
+			RunUntil(() => GameObject.Find("m_labelAcquiredGold") != null && iLogin.Inst.GameMoney != gold);
+			Host.Program.Command("release");
+			Assert.Equal("100", GameObject.Find("m_labelAcquiredGold").GetComponent<UILabel>().text);
+			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
+			Assert.Equal(1, iLogin.Inst.isClearStage(1010, 1));
+			Session.Click("m_btnNextStage");
+			RunUntil(() => EngineHost.LoadedLevelName == "Main" && Object.FindObjectsOfType<UIPanelMainStageContents>().Any(stage => stage.m_idnr == 2 && stage.m_butEntry.activeInHierarchy));
+		}
+
+		/// <summary>
+		/// Retry on the stage result spends the stage's stamina again and starts the same stage.
+		/// </summary>
+		[Fact]
+		public void RetryOnTheStageResultSpendsTheStaminaAgainAndStartsTheSameStage()
+		{
+			LogInBeforeBattle();
+			Session.Main();
+			PlayFirstStage();
+			InGameSystem.Instance.NPCCharacter.CurrentHP = 60;
+			Host.Program.Command("hold 1000 360");
+			RunUntil(() => GameObject.Find("m_btnRetry") != null && iLogin.Inst.isClearStage(1010, 1) > 0);
+			Host.Program.Command("release");
+			int stamina = iLogin.Inst.Stamina;
+			Session.Click("m_btnRetry");
+			RunUntil(() => iLogin.Inst.Stamina == stamina - 5 && EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
+			Assert.Equal(1, GameMain.m_selectstage);
+		}
+
+		/// <summary>
 		/// With less stamina than the stage takes, the team screen's start opens the stamina screen (100Heart) and starts nothing.
 		/// </summary>
 		[Fact]
