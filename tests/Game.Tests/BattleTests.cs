@@ -78,7 +78,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The lobby's story button opens the act screen (2MainAct) as the host describes it, on the story list with a
-		/// row for each act of the chosen difficulty.
+		/// row for each act of the chosen difficulty after the special act's row.
 		/// </summary>
 		[Fact]
 		public void TheStoryButtonOpensTheActScreenWithTheActs()
@@ -90,25 +90,120 @@ namespace Game.Tests
 			Session.Pump(() => acts.m_scrollView[0].GetScrollCustomCellList() != null);
 			Assert.True(acts.m_BtnBasicStory.isChecked);
 			Assert.True(acts.m_scrollView[0].gameObject.activeSelf);
-			Assert.Equal(StaticData.Instance.GetActs[0].Count, acts.m_scrollView[0].totolCellCount);
+			Assert.Equal(StaticData.Instance.GetActs[0].Count + 1, acts.m_scrollView[0].totolCellCount);
 		}
 
+		/// <summary>
+		/// From the lobby an act's row opens its stages, a stage's entry the team screen, and its start spends the stage's
+		/// stamina and loads the stage's battle.
+		/// </summary>
 		[Fact]
-		public void StoryStageStartFromTheTeamScreenFillsStartGameInfo()
+		public void TheStoryGoesFromTheActThroughTheStageAndTeamScreensIntoTheStagesBattle()
 		{
 			LogInBeforeBattle();
+			Session.Main();
 			int stamina = iLogin.Inst.Stamina;
-			GameMain.m_selectAct = 1010;
-			GameMain.m_selectstage = 1;
-			GameMain._DeductStaminaNum = 5;
-			UIPanelMainStage._EnterMode = EGAME_TYPE.eGameType_StoryMode;
-			UIPanelMainTeam team = (UIPanelMainTeam)Session.OpenMain(typeof(UIPanelMainTeam))[0];
-			Click(team.m_BtnStart);
-			Session.Pump(() => team.isBeginGame());
+			Session.Click("m_BtnStartStory");
+			Session.Click("m_dragableBlankContent0001");
+			Session.Shown<UIPanelMainStage>();
+			Assert.Equal(1010, GameMain.m_selectAct);
+			Session.Click("m_butEntry");
+			Session.Shown<UIPanelMainTeam>();
+			Session.Click("m_BtnStart");
+			Session.Pump(() => GameLoading._LoadingScene == "Ingame");
 			Assert.Equal(EGAME_TYPE.eGameType_StoryMode, StartGameInfo.GameType);
-			Assert.True(StartGameInfo.GameToken > 0);
+			Assert.Equal(1, GameMain.m_selectstage);
 			Assert.Equal(stamina - 5, iLogin.Inst.Stamina);
-			Assert.Equal("Ingame", GameLoading._LoadingScene);
+		}
+
+		/// <summary>
+		/// Runs frames until done holds, for the battle's longer waits (loading, intro, the fight), at most ~40 s.
+		/// </summary>
+		static void RunUntil(System.Func<bool> done)
+		{
+			for (int frame = 0; frame < 4000 && !done(); ++frame)
+			{
+				EngineHost.RunFrame();
+				System.Threading.Thread.Sleep(10);
+			}
+			Assert.True(done());
+		}
+
+		/// <summary>
+		/// The lobby's way into the first stage of act 1010, up to the fight.
+		/// </summary>
+		static void PlayFirstStage()
+		{
+			Session.Click("m_BtnStartStory");
+			Session.Click("m_dragableBlankContent0001");
+			Session.Click("m_butEntry");
+			Session.Click("m_BtnStart");
+			int frame = 0;
+			RunUntil(() => ++frame > 1200);
+			Assert.Equal("Ingame", EngineHost.LoadedLevelName);
+			Host.Program.Command("click m_BtnSkill0");
+			RunUntil(() => InGameSystem.Instance.GameState == InGameState.Play);
+		}
+
+		/// <summary>
+		/// A won stage (its NPC brought low, then held attacks) shows the stage result with the gold the stage pays; the
+		/// skill button plays the leader's skill on the way. Next stage goes back to the stage screen with the next stage open.
+		/// </summary>
+		[Fact]
+		public void AWonStageShowsItsRewardAndNextStageOpensTheStageScreenOnTheNextStage()
+		{
+			LogInBeforeBattle();
+			Session.Main();
+			int gold = iLogin.Inst.GameMoney;
+			PlayFirstStage();
+			RunUntil(() => GameObject.Find("SkillMessage") != null);
+			InGameSystem.Instance.NPCCharacter.CurrentHP = 60;
+			Host.Program.Command("hold 1000 360");
+			RunUntil(() => GameObject.Find("m_labelAcquiredGold") != null && iLogin.Inst.GameMoney != gold);
+			Host.Program.Command("release");
+			Assert.Equal("100", GameObject.Find("m_labelAcquiredGold").GetComponent<UILabel>().text);
+			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
+			Assert.Equal(1, iLogin.Inst.isClearStage(1010, 1));
+			Session.Click("m_btnNextStage");
+			RunUntil(() => EngineHost.LoadedLevelName == "Main" && Object.FindObjectsOfType<UIPanelMainStageContents>().Any(stage => stage.m_idnr == 2 && stage.m_butEntry.activeInHierarchy));
+		}
+
+		/// <summary>
+		/// Retry on the stage result spends the stage's stamina again and starts the same stage.
+		/// </summary>
+		[Fact]
+		public void RetryOnTheStageResultSpendsTheStaminaAgainAndStartsTheSameStage()
+		{
+			LogInBeforeBattle();
+			Session.Main();
+			PlayFirstStage();
+			InGameSystem.Instance.NPCCharacter.CurrentHP = 60;
+			Host.Program.Command("hold 1000 360");
+			RunUntil(() => GameObject.Find("m_btnRetry") != null && iLogin.Inst.isClearStage(1010, 1) > 0);
+			Host.Program.Command("release");
+			int stamina = iLogin.Inst.Stamina;
+			Session.Click("m_btnRetry");
+			RunUntil(() => iLogin.Inst.Stamina == stamina - 5 && EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
+			Assert.Equal(1, GameMain.m_selectstage);
+		}
+
+		/// <summary>
+		/// With less stamina than the stage takes, the team screen's start opens the stamina screen (100Heart) and starts nothing.
+		/// </summary>
+		[Fact]
+		public void TooLittleStaminaOpensTheStaminaScreenInsteadOfTheBattle()
+		{
+			LogInBeforeBattle();
+			Session.Main();
+			iLogin.Inst.Stamina = 4;
+			Session.Click("m_BtnStartStory");
+			Session.Click("m_dragableBlankContent0001");
+			Session.Click("m_butEntry");
+			Session.Shown<UIPanelMainTeam>();
+			Session.Click("m_BtnStart");
+			Session.Shown<UIPanelHeart>();
+			Assert.Equal(0, StartGameInfo.GameToken);
+			Assert.Equal(4, iLogin.Inst.Stamina);
 		}
 
 		[Fact]
