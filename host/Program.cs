@@ -95,7 +95,8 @@ namespace Host
 		/// Each scene's objects as the scenes would hold them, "PATH:TAG:SCRIPTS[:OPTIONS]". PARENT/NAME is a child object: a script
 		/// field above it named NAME (or NAME0, NAME1... for an array) holds it. The options are "hidden" (the object starts inactive), "first"
 		/// (its scripts wake before its parent's),
-		/// "-FIELD" (a field the scene leaves empty) and "FIELD=VALUE" (a value the scene sets; for an array, its length: the scene's described scripts of its type come first).
+		/// "-FIELD" (a field the scene leaves empty) and "FIELD=VALUE" (a value the scene sets; for an array, its length, the slots empty; for an object field, the object so named above or
+		/// below, or a prefab).
 		/// </summary>
 		public static readonly string[][] Scenes =
 		{
