@@ -132,8 +132,8 @@ namespace Host
 			new[] { "Ingame/MsgRound", "MsgRound::Animation,InGameAnimationEvent" },
 			new[] { "Ingame/Msg*", "Msg::InGameAnimationControl", "Msg/m_Animation::Animation,InGameAnimationEvent" },
 			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character:defaultState=Appearance", "Character/Model::Renderer" },
-			new[] { "TestResources/Prefab/Popup/PanelMainTeam", "PanelMainTeam::UIPanelMainTeam,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "PanelMainTeam/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel",
-				"PanelMainTeam/m_scrollView/m_scrollGrid::UIGrid", "PanelMainTeam/m_stageContents::UIPanelMainStageContents:-m_actDifficultColor" }.Concat(Enumerable.Range(0, 8).SelectMany(i => new[] { "PanelMainTeam/m_stageContents/m_objectNPC" + i + "::",
+			new[] { "TestResources/Prefab/Popup/PanelMainTeam", "PanelMainTeam::UIPanelMainTeam,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider" }.Concat(ScrollListWithRowButtons("PanelMainTeam/m_scrollView", "UIPanelSupportContents")).Concat(new[] {
+				"PanelMainTeam/m_stageContents::UIPanelMainStageContents:-m_actDifficultColor" }).Concat(Enumerable.Range(0, 8).SelectMany(i => new[] { "PanelMainTeam/m_stageContents/m_objectNPC" + i + "::",
 				"PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPC" + i + "::UITexture", "PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPCStance" + i + "::UISprite",
 				"PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPCStanceFrame" + i + "::UISprite" })).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelShopEvent", "PanelShopEvent::UIPanelShopEvent,UIPanel,UIPanelAnimPlayer,Animation:-m_panel_msgbox,-m_panel_loading", "PanelShopEvent/Scroll::UIDraggablePanel", "PanelShopEvent/Scroll/m_Grid::UIGrid",

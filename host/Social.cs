@@ -31,23 +31,26 @@ namespace Host
 
 		static readonly string[][] SocialPrefabs =
 		{
-			new[] { "TestResources/Prefab/Popup/PanelMail", "PanelMail::UIPanelMailBox,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMail/m_BtnGetAll::BoxCollider" }
+			new[] { "TestResources/Prefab/Popup/PanelMail", "PanelMail::UIPanelMailBox,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMail/m_BtnGetAll::BoxCollider", Back("PanelMail/m_BtnClose") }
 				.Concat(ScrollListWithRowButtons("PanelMail/m_scrollView", "UIMailContents", "m_BtnGet")).Concat(Enumerable.Range(0, 7).SelectMany(i => new[] { "PanelMail/m_BtnTab" + i + "::UITogglebox,BoxCollider",
 				"PanelMail/m_LabelMailCount" + i + "::UILabel", "PanelMail/m_MailCountNoti" + i + "::" })).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelMission", "PanelMission::UIPanelMission,UIPanel,UIPanelAnimPlayer,Animation:-m_maingame,-m_panel_missionReward," + PopupFields, "PanelMission/m_contents::UIMissionContents:hidden" }
+			new[] { "TestResources/Prefab/Popup/PanelMission", "PanelMission::UIPanelMission,UIPanel,UIPanelAnimPlayer,Animation:-m_maingame,-m_panel_missionReward," + PopupFields, "PanelMission/m_contents::UIMissionContents:hidden", Back("PanelMission/m_BtnClose") }
 				.Concat(Enumerable.Range(0, 4).SelectMany(i => new[] { "PanelMission/m_BtnTabs" + i + "::BoxCollider", "PanelMission/m_objCompleteNoti" + i + "::",
 				"PanelMission/m_objCompleteNoti" + i + "/m_labelCompleteNoti" + i + "::UILabel" })).Concat(ScrollListWithRowButtons("PanelMission/m_scrollView", "UIMissionContents", "m_BtnGet"))
 				.Concat(new[] { "PanelMission/m_contents/m_objRewardPartickle::ParticleSystem:hidden", "PanelMission/m_scrollView/m_customCell/m_objRewardPartickle::ParticleSystem:hidden" }).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelChat", "PanelChat::UIPanelChat,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelChat/m_BtnInputText::BoxCollider", "PanelChat/m_contentsGrid::UIGrid" }
+			new[] { "TestResources/Prefab/Popup/PanelChat", "PanelChat::UIPanelChat,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelChat/m_BtnInputText::BoxCollider", "PanelChat/m_contentsGrid::UIGrid", Back("PanelChat/m_BtnClose") }
 				.Concat(new[] { "m_contents_message", "m_contents_objectGet", "m_contents_Me", "m_contents_Notice" }.SelectMany(line => new[] { "PanelChat/m_contentsGrid/" + line + "::UIChatContents",
 				"PanelChat/m_contentsGrid/" + line + "/m_strUser::UILabel", "PanelChat/m_contentsGrid/" + line + "/m_strMessage::UILabel", "PanelChat/m_contentsGrid/" + line + "/m_BtnUser::BoxCollider" })).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelMainFriend", "PanelMainFriend::UIPanelMainFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMainFriend/m_strName::SysFontText",
+			new[] { "TestResources/Prefab/Popup/PanelMainFriend", "PanelMainFriend::UIPanelMainFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMainFriend/m_strName::SysFontText", Back("PanelMainFriend/m_BtnClose"),
 				"PanelMainFriend/m_BtnShowCharacters::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=19FriendCharacterInfo" },
-			new[] { "TestResources/Prefab/Popup/PanelFriendCharacterInfo", "PanelFriendCharacterInfo::UIPanelFriendCharacterInfo,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriendCharacterInfo/m_strMemberCount::UILabel" }
+			new[] { "TestResources/Prefab/Popup/PanelFriendCharacterInfo", "PanelFriendCharacterInfo::UIPanelFriendCharacterInfo,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriendCharacterInfo/m_strMemberCount::UILabel", Back("PanelFriendCharacterInfo/m_BtnClose") }
 				.Concat(Enumerable.Range(0, 6).SelectMany(i => new[] { "PanelFriendCharacterInfo/m_equipSlot" + i + "::UIEquipSlot", "PanelFriendCharacterInfo/m_equipSlotEmpty" + i + "::" })).Concat(ScrollListWithRowButtons("PanelFriendCharacterInfo/m_scrollView", "UIPanelTeamCharacterListContent")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelFriend", "PanelFriend::UIPanelFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriend/m_objInputBox::BoxCollider", "PanelFriend/m_BtnSocialPoint::BoxCollider",
-				"PanelFriend/m_strInputText::UISysFontLabel", "PanelFriend/m_strSocialPoint::UILabel" }.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelFriend/m_BtnTabs" + i + "::UICheckbox,BoxCollider",
+				"PanelFriend/m_strInputText::UISysFontLabel", "PanelFriend/m_strSocialPoint::UILabel", Back("PanelFriend/m_BtnClose") }.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelFriend/m_BtnTabs" + i + "::UICheckbox,BoxCollider",
 				"PanelFriend/m_tabObjects" + i + "::" })).Concat(Enumerable.Range(0, 5).SelectMany(i => ScrollListWithRowButtons("PanelFriend/m_scrollView" + i, "UIFriendContents", FriendButtons[i]))).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelQuest", "PanelQuest::UIPanelQuest,UIPanel,UIPanelAnimPlayer,Animation:-m_animActivity,m_strQuestTip=0," + GameMainPanels, Back("PanelQuest/m_BtnClose"),
+				Back("PanelQuest/m_BtnBGClose"), "PanelQuest/m_BtnClaim::BoxCollider", "PanelQuest/m_strTitle::UILabel" }
+				.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelQuest/m_objQuestTip" + i + "::", "PanelQuest/m_objQuestTip" + i + "/m_strQuestTip" + i + "::UILabel" })).ToArray(),
 		};
 
 		static readonly object[][] SocialAnimationEvents =

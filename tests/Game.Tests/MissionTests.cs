@@ -12,7 +12,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ASocialPointSentToAFriendCompletesItsMissionWhoseRewardIsPaid()
+		public void ASocialPointSentToAFriendCompletesItsMissionAndTheQuestWhoseRewardsArePaid()
 		{
 			// The title's friend callbacks add to these lists without emptying them, once a process as the game runs; the
 			// earlier tests' logins are gone.
@@ -37,6 +37,28 @@ namespace Game.Tests
 			Session.Click("m_BtnGet");
 			Session.Pump(() => Mission(3).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward);
 			Assert.Equal(gold + 300, iLogin.Inst.GameMoney);
+
+			// The same act completed the lobby's quest, claimed on the quest screen.
+			Settle();
+			Session.Click("m_BtnClose");
+			Settle();
+			Session.Click("m_BtnQuest");
+			Settle();
+			Assert.Equal("Quest_4(1/1)", Session.Shown<UIPanelQuest>().m_strTitle.text);
+			Session.Click("m_BtnClaim");
+			Session.Pump(() => Mission(4).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward);
+			Assert.Equal(gold + 500, iLogin.Inst.GameMoney);
+		}
+
+		/// <summary>
+		/// Runs frames until the screen a click set going is in and no entry or exit is pending: the screens' buttons take no
+		/// touch before.
+		/// </summary>
+		static void Settle()
+		{
+			for (int frame = 0; frame < 5; frame++)
+				EngineHost.RunFrame();
+			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
 		}
 
 		[Fact]

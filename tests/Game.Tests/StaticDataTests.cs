@@ -39,7 +39,7 @@ public class StaticDataTests
 		Assert.Equal(2, data.GetSkillStoneItem.Count);
 		Assert.Equal(5, data.GetUserLevelInfo.Count);
 		Assert.Equal(3, data.GetVIPRewardInfo.Count);
-		Assert.Equal(3, data.GetMissionInfo.Count);
+		Assert.Equal(4, data.GetMissionInfo.Count);
 		Assert.Equal(2, data.GetDeathMatch.Count);
 		Assert.Equal(5, data.GetCoupons.Count);
 		Assert.Equal(5, data.GetCouponGacha.Count);
