@@ -121,7 +121,8 @@ namespace Host
 		/// </summary>
 		public static readonly string[][] Prefabs =
 		{
-			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial,BoxCollider", "PanelTutorial/m_animActivity::UIPanelAnimActivity:-m_animPanelScene" }.Concat(
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial,BoxCollider", "PanelTutorial/m_animActivity::UIPanelAnimActivity:-m_animPanelScene",
+				"PanelTutorial/m_step8Next::BoxCollider", "PanelTutorial/m_step5Next::BoxCollider" }.Concat(
 				Enumerable.Range(0, 45).Select(step => "PanelTutorial/m_step" + step + ":::hidden")).ToArray(),
 			new[] { "TestResources/Prefab/InGamePopup/Effect", "Effect::CharacterEffectManager" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStage", "PanelIngameStage::InGamePanelStage,Animation,InGameAnimationEvent" },

@@ -140,20 +140,34 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The won tutorial battle leaves page 41: the lobby tutorial points at the equipment button, and a touch on it opens
-		/// the inventory on the next page.
+		/// The won tutorial battle leaves page 41: the lobby tutorial moves on by a touch on each page's target, equips the
+		/// bag's first item and waits for it in the third slot, where the next pages strengthen it.
 		/// </summary>
 		[Fact]
-		public void AfterTheWonBattleTheLobbyTutorialsTouchOnTheEquipmentButtonOpensTheInventory()
+		public void AfterTheWonBattleTheLobbyTutorialsTouchesOpenTheInventoryAndEquipItsFirstItem()
 		{
 			Session.LogIn();
 			UIPanelTutorial.SetCurrentPage(41);
 			Host.Program.Register();
 			EngineHost.LoadFirstScene("Main");
-			Session.Pump(() => GameMain.GetGameMain().m_panelTutorial != null && GameMain.GetGameMain().m_panelTutorial.m_step[15].activeSelf);
-			Host.Program.Command("touch m_BtnEquip");
-			Session.Shown<UIPanelInventoryMain>();
-			Session.Pump(() => UIPanelTutorial.GetCurrentPage() == 42 && GameMain.GetGameMain().m_panelTutorial.m_step[16].activeSelf);
+			const string inventory = "GameMain/m_baseCameraAnchor/PanelInventory(Clone)/";
+			foreach (string target in new[] { "m_BtnEquip", "CustomInvenContents0000", inventory + "PanelInventoryItemRight(Clone)/m_BtnEquip" })
+			{
+				int page = UIPanelTutorial.GetCurrentPage();
+				Session.Pump(() => UIPanelTutorial.GetCurrentPage() > page || Touch(target));
+			}
+			Assert.Equal(44, UIPanelTutorial.GetCurrentPage());
+			Session.Pump(() => iLogin.Inst.ArrJoinChars[0].arrAttachEquipInfo[0].ID > 0);
+		}
+
+		/// <summary>
+		/// A typed touch on the object when it is there; never done, so that the pump goes on.
+		/// </summary>
+		static bool Touch(string name)
+		{
+			if (GameObject.Find(name) != null)
+				Host.Program.Command("touch " + name);
+			return false;
 		}
 
 		[Fact]
