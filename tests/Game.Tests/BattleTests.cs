@@ -104,7 +104,7 @@ namespace Game.Tests
 			Session.Main();
 			int stamina = iLogin.Inst.Stamina;
 			Session.Click("m_BtnStartStory");
-			Session.Click("m_dragableBlankContent0001");
+			Session.Click("CustomContents0001");
 			Session.Shown<UIPanelMainStage>();
 			Assert.Equal(1010, GameMain.m_selectAct);
 			Session.Click("m_butEntry");
@@ -135,7 +135,7 @@ namespace Game.Tests
 		static void PlayFirstStage()
 		{
 			Session.Click("m_BtnStartStory");
-			Session.Click("m_dragableBlankContent0001");
+			Session.Click("CustomContents0001");
 			Session.Click("m_butEntry");
 			Session.Click("m_BtnStart");
 			int frame = 0;
@@ -197,7 +197,7 @@ namespace Game.Tests
 			Session.Main();
 			iLogin.Inst.Stamina = 4;
 			Session.Click("m_BtnStartStory");
-			Session.Click("m_dragableBlankContent0001");
+			Session.Click("CustomContents0001");
 			Session.Click("m_butEntry");
 			Session.Shown<UIPanelMainTeam>();
 			Session.Click("m_BtnStart");
