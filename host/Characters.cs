@@ -20,7 +20,7 @@ namespace Host
 		/// </summary>
 		static string CharacterPanel(string name, string script)
 		{
-			return name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:-m_panel_msgbox,-m_panel_loading";
+			return name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:" + GameMainPanels;
 		}
 
 		/// <summary>

@@ -204,14 +204,7 @@ namespace Servers
 		{
 			XElement row = Row("Muhan_BT_Char", "ID", charID);
 			Stock(row, (byte)(int)row.Element("BaseGrade"), 1, 0);
-			CCharInfo info = Login.listCharInvInfo.Last();
-			CRecvCharInfo made = new CRecvCharInfo();
-			made.i16Slot = info.i16Slot;
-			made.i32CharID = info.i32CharID;
-			made.u8CurGrade = info.u8CurGrade;
-			made.u8CharLvl = info.u8CharLvl;
-			made.bIsNewChar = true;
-			return made;
+			return Received(Login.listCharInvInfo.Last());
 		}
 	}
 }

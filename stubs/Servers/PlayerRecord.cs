@@ -175,13 +175,21 @@ namespace Servers
 			info.u8CurGrade = (byte)(int)row.Element("BaseGrade");
 			info.u8CharLvl = 1;
 			Login.listCharInvInfo.Add(info);
-			CRecvCharInfo hired = new CRecvCharInfo();
-			hired.i16Slot = info.i16Slot;
-			hired.i32CharID = info.i32CharID;
-			hired.u8CurGrade = info.u8CurGrade;
-			hired.u8CharLvl = info.u8CharLvl;
-			hired.bIsNewChar = true;
-			return hired;
+			return Received(info);
+		}
+
+		/// <summary>
+		/// A character new in the roster, as the notifies that hand one over carry it.
+		/// </summary>
+		public static CRecvCharInfo Received(CCharInfo info)
+		{
+			CRecvCharInfo received = new CRecvCharInfo();
+			received.i16Slot = info.i16Slot;
+			received.i32CharID = info.i32CharID;
+			received.u8CurGrade = info.u8CurGrade;
+			received.u8CharLvl = info.u8CharLvl;
+			received.bIsNewChar = true;
+			return received;
 		}
 
 		/// <summary>

@@ -6,20 +6,24 @@ namespace Game.Tests
 {
 	public class FriendTests
 	{
-		[Fact]
-		public void AnOtherAccountsRequestIsAcceptedAndATypedNameIsFoundAndAsked()
+		/// <summary>
+		/// On the friend screen's waiting tab, accepts the request the first other account sends each new player.
+		/// </summary>
+		internal static void AcceptTheWaitingRequest()
 		{
-			// The title's friend callbacks add to these lists without emptying them, once a process as the game runs; the
-			// earlier tests' logins are gone.
-			iLogin.Inst.ArrGameAcceptWaitFriends.Clear();
-			iLogin.Inst.ArrGameRecommendFriends.Clear();
-			Session.LogIn();
-			Session.Main();
 			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count > 0);
 			Session.Click("m_BtnFriend");
 			Session.Click("m_BtnTabs2");
 			Session.Click("m_BtnFriendAccept");
 			Session.Pump(() => iLogin.Inst.ArrGameFriends.Exists(friend => friend.NickName == "Char1001"));
+		}
+
+		[Fact]
+		public void AnOtherAccountsRequestIsAcceptedAndATypedNameIsFoundAndAsked()
+		{
+			Session.LogIn();
+			Session.Main();
+			AcceptTheWaitingRequest();
 
 			Session.Click("m_objInputBox");
 			EngineHost.FinishKeyboard("Char1003");

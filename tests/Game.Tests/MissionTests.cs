@@ -14,17 +14,9 @@ namespace Game.Tests
 		[Fact]
 		public void ASocialPointSentToAFriendCompletesItsMissionAndTheQuestWhoseRewardsArePaid()
 		{
-			// The title's friend callbacks add to these lists without emptying them, once a process as the game runs; the
-			// earlier tests' logins are gone.
-			iLogin.Inst.ArrGameAcceptWaitFriends.Clear();
-			iLogin.Inst.ArrGameRecommendFriends.Clear();
 			Session.LogIn();
 			Session.Main();
-			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count > 0);
-			Session.Click("m_BtnFriend");
-			Session.Click("m_BtnTabs2");
-			Session.Click("m_BtnFriendAccept");
-			Session.Pump(() => iLogin.Inst.ArrGameFriends.Exists(friend => friend.NickName == "Char1001"));
+			FriendTests.AcceptTheWaitingRequest();
 			Session.Click("m_BtnTabs1");
 			Session.Click("m_BtnSendStamina");
 			Session.Pump(() => Mission(3).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete);

@@ -48,6 +48,9 @@ namespace Game.Tests
 			WebClient.Instance.SetUrl(Define.GameServerURL + "/HandlingMsg.aspx");
 			iLogin.Inst.uid = uid ?? "Guest-" + Guid.NewGuid().ToString("N");
 			iLogin.Inst.ArrChars.Clear();
+			// The title's friend callbacks add to these lists without emptying them, once a process as the game runs.
+			iLogin.Inst.ArrGameAcceptWaitFriends.Clear();
+			iLogin.Inst.ArrGameRecommendFriends.Clear();
 			foreach (FieldInfo pluginEvent in typeof(GoogleIABManager).GetFields().Concat(typeof(TwitterManager).GetFields()))
 				pluginEvent.SetValue(null, null);
 			typeof(InAppManager).GetField("PurchaseCompleteEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
