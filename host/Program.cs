@@ -230,12 +230,12 @@ namespace Host
 		public static void Register()
 		{
 			Assembly game = Assembly.Load("Game");
-			IEnumerable<string[]> scenes = new[] { Scenes, LobbyScenes, StageScenes, CharacterScenes, InventoryScenes, ShopScenes, SocialScenes, VersusScenes }.SelectMany(area => area);
+			IEnumerable<string[]> scenes = new[] { Scenes, LobbyScenes, StageScenes, CharacterScenes, InventoryScenes, ShopScenes, SocialScenes, VersusScenes, BattleScenes, ChallengeScenes }.SelectMany(area => area);
 			foreach (IGrouping<string, string[]> scene in scenes.GroupBy(scene => scene[0]))
 				EngineHost.RegisterScene(scene.Key, Roots(game, scene.SelectMany(part => part.Skip(1))));
-			foreach (string[] prefab in new[] { Prefabs, LobbyPrefabs, StagePrefabs, CharacterPrefabs, InventoryPrefabs, ShopPrefabs, SocialPrefabs, VersusPrefabs }.SelectMany(area => area))
+			foreach (string[] prefab in new[] { Prefabs, LobbyPrefabs, StagePrefabs, CharacterPrefabs, InventoryPrefabs, ShopPrefabs, SocialPrefabs, VersusPrefabs, BattlePrefabs, ChallengePrefabs }.SelectMany(area => area))
 				EngineHost.RegisterPrefab(prefab[0], Roots(game, prefab.Skip(1))[0]);
-			foreach (object[] animationEvent in new[] { AnimationEvents, LobbyAnimationEvents, StageAnimationEvents, CharacterAnimationEvents, InventoryAnimationEvents, ShopAnimationEvents, SocialAnimationEvents, VersusAnimationEvents }.SelectMany(area => area))
+			foreach (object[] animationEvent in new[] { AnimationEvents, LobbyAnimationEvents, StageAnimationEvents, CharacterAnimationEvents, InventoryAnimationEvents, ShopAnimationEvents, SocialAnimationEvents, VersusAnimationEvents, BattleAnimationEvents, ChallengeAnimationEvents }.SelectMany(area => area))
 				EngineHost.RegisterAnimationEvent((string)animationEvent[0], (string)animationEvent[1], animationEvent[2]);
 		}
 

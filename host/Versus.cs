@@ -3,7 +3,7 @@ using System.Linq;
 namespace Host
 {
 	/// <summary>
-	/// The scene objects, prefabs and clip events of PvP, ranking arena, tower, stress break, revenge and infinity battles, described as in Program.
+	/// The scene objects, prefabs and clip events of PvP, ranking arena, and tower battles, described as in Program.
 	/// </summary>
 	public static partial class Program
 	{

@@ -278,6 +278,7 @@ namespace Servers
 			AnswerShop(command, request, notify);
 			AnswerSocial(command, request, notify);
 			AnswerVersus(command, request, notify);
+			AnswerChallenge(command, request, notify);
 		}
 
 		/// <summary>
@@ -296,6 +297,8 @@ namespace Servers
 		static partial void AnswerSocial(string command, object request, BaseNotify notify);
 
 		static partial void AnswerVersus(string command, object request, BaseNotify notify);
+
+		static partial void AnswerChallenge(string command, object request, BaseNotify notify);
 
 		/// <summary>
 		/// Verifies the store receipt as the billing server would: its developer payload must be a token this
@@ -429,6 +432,7 @@ namespace Servers
 			ChangeShop(command, request);
 			ChangeSocial(command, request);
 			ChangeVersus(command, request);
+			ChangeChallenge(command, request);
 		}
 
 		/// <summary>
@@ -447,6 +451,8 @@ namespace Servers
 		static partial void ChangeSocial(string command, object request);
 
 		static partial void ChangeVersus(string command, object request);
+
+		static partial void ChangeChallenge(string command, object request);
 
 		private static void Fill(object notify, params object[] sources)
 		{

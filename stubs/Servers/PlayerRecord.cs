@@ -109,6 +109,7 @@ namespace Servers
 			StockShop();
 			StockSocial();
 			StockVersus();
+			StockChallenge();
 		}
 
 		/// <summary>
@@ -127,6 +128,8 @@ namespace Servers
 		partial void StockSocial();
 
 		partial void StockVersus();
+
+		partial void StockChallenge();
 
 		public CStageInfo Stage(int actID, int stageID)
 		{
