@@ -89,7 +89,8 @@ namespace Host
 			PopupPrefab("PanelShopEquipmentResult", "UIPanelShopEquipmentResult", "", Back("m_BtnOK")),
 			PopupPrefab("PanelShopGemResult", "UIPanelShopGemResult", "", Back("m_BtnOK")),
 			PopupPrefab("PanelShopPresentResult", "UIPanelShopPresentResult", "", Back("m_BtnOK")),
-			PopupPrefab("PanelGacha9", "UIPanelGacha9", "", Back("m_BtnClose"), "m_strCost::UILabel", "m_strCurrentCash::UILabel")
+			PopupPrefab("PanelGacha9", "UIPanelGacha9", "", Back("m_BtnClose"), "m_strCost::UILabel", "m_strCurrentCash::UILabel", "m_objHeadType0::", "m_objHeadType1::",
+				"m_objHeadType2::", "m_objHeadType3::", "m_objHeadType4::UIGemSlot")
 				.Concat(Enumerable.Range(0, 9).SelectMany(slot => new[] { Opens("PanelGacha9/m_BtnGachaItem" + slot, ""), "PanelGacha9/m_sprGachaItem" + slot + "::UISprite",
 					"PanelGacha9/m_arrCharList" + slot + "::UIPanelTeamCharacterListContent", "PanelGacha9/m_arrEquipList" + slot + "::UIEquipSlot", "PanelGacha9/m_arrGemList" + slot + "::UIGemSlot" })).ToArray(),
 			PopupPrefab("PanelGachaSelect", "UIPanelGachaSelect", "", Back("m_BtnClose"), Opens("m_BtnGoGacha", "6UserGacha9"), "m_BtnTab0::UITogglebox,BoxCollider",
@@ -105,6 +106,8 @@ namespace Host
 			PopupPrefab("PanelAD", "UIPanelAD", "", Back("m_BtnClose"), "m_BtnShowAd::BoxCollider", "m_BtnClaim::BoxCollider", "m_strNotice::UILabel", "m_ObjShowAd::", "m_ObjReward::"),
 			new[] { "TestResources/Prefab/Popup/PanelHotDeal", "PanelHotDeal::UIPanelHotDeal", "PanelHotDeal/m_BtnHide::BoxCollider", "PanelHotDeal/m_BtnPurchase::BoxCollider",
 				"PanelHotDeal/m_strPrice::UILabel" },
+			new[] { "commonData.ab/PanelCrossPromotion.prefab", "PanelCrossPromotion::UIPanelCrossPromotion,UIPanel", "PanelCrossPromotion/m_BtnHide::BoxCollider",
+				"PanelCrossPromotion/m_BtnGoLink::BoxCollider", "PanelCrossPromotion/m_tex::UITexture" },
 		};
 
 		static readonly object[][] ShopAnimationEvents =

@@ -1,4 +1,4 @@
-// Stands in for the content server (CSApi.start_server_url + VersionCheck.aspx): the version check that names the game server, the patch files and the start-up notice page, and that page.
+// Stands in for the content server (CSApi.start_server_url + VersionCheck.aspx): the version check that names the game server, the patch files and the start-up notice page, and that page; the cross-promotion banner and page.
 using System.Collections.Generic;
 using BraveRix;
 using MiniJSON;
@@ -17,6 +17,11 @@ namespace Servers
 		/// The start-up notice page the version check names (not a forced one; "don't show today" hides it for a day).
 		/// </summary>
 		public const string NoticeURL = CSApi.start_server_url + "/Notice.html";
+		/// <summary>
+		/// The cross-promotion banner (a 1×1 PNG) and the page its link opens, which the login names (CProviderCheck).
+		/// </summary>
+		public const string BannerURL = CSApi.start_server_url + "/Banner.png";
+		public const string PromotionURL = CSApi.start_server_url + "/Promotion.html";
 
 		/// <summary>
 		/// Reads the MSG field (VersionEncryptor over MiniJSON) and answers, under the same cipher, with the keys
@@ -28,6 +33,14 @@ namespace Servers
 			if (request.Url.AbsolutePath == new System.Uri(NoticeURL).AbsolutePath)
 			{
 				return new HttpResponse(200, "text/html", System.Text.Encoding.UTF8.GetBytes("<html><body><p>Notice</p></body></html>"));
+			}
+			if (request.Url.AbsolutePath == new System.Uri(BannerURL).AbsolutePath)
+			{
+				return new HttpResponse(200, "image/png", System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
+			}
+			if (request.Url.AbsolutePath == new System.Uri(PromotionURL).AbsolutePath)
+			{
+				return new HttpResponse(200, "text/html", System.Text.Encoding.UTF8.GetBytes("<html><body><p>Promotion</p></body></html>"));
 			}
 			Dictionary<string, object> check = (Dictionary<string, object>)Json.Deserialize(VersionEncryptor.Decrypt(request.Form()[BraveRixPacketKey.MSG]));
 			Dictionary<string, object> reply = new Dictionary<string, object>();

@@ -1,4 +1,4 @@
-// Stands in for the game server's shops: point shops, rewarded videos and review rewards, paid from the shop tables and the remote-config values into the player record.
+// Stands in for the game server's shops: point shops, rewarded videos, review rewards and the fixed gacha's draws (mailed), paid from the shop tables and the remote-config values into the player record.
 using System;
 using System.Globalization;
 using System.IO;
@@ -59,6 +59,13 @@ namespace Servers
 					break;
 				case "RewardReview":
 					((CRewardReviewNotify)notify).i16MailCnt = s_current.Login.i16MailCnt;
+					break;
+				case "SelectFixedGachaCouponForUser":
+					CSelectFixedGachaCouponForUserNotify draw = (CSelectFixedGachaCouponForUserNotify)notify;
+					XElement coupon = PlayerRecord.Row("Muhan_BT_Coupon", "CouponID", (int)PlayerRecord.Row("Muhan_BT_FixedGachaCoupon", "ID", draw.i32FixedGachaCouponID)
+						.Element("FixedCouponID" + s_current.FixedGachaCard(draw.i32FixedGachaCouponID).Count));
+					s_current.Mail((EPAYMENT_TYPE)(int)coupon.Element("PaymentType"), draw.i32ResultID, (int)coupon.Element("Value"));
+					draw.i16MailCnt = s_current.Login.i16MailCnt;
 					break;
 				case "PurchaseProductFromRankingArenaShop":
 					CPurchaseProductFromRankingArenaShopNotify arena = (CPurchaseProductFromRankingArenaShopNotify)notify;
@@ -126,7 +133,7 @@ namespace Servers
 
 		/// <summary>
 		/// Enough diamonds, arena and death-match points for each shop job to run once; the fixed gacha coupons and the monthly
-		/// offers are open until their tables' close dates, each to be bought once this month.
+		/// offers are open until their tables' close dates, each to be bought once this month; the cross promotion's banner and link.
 		/// </summary>
 		partial void StockShop()
 		{
@@ -136,6 +143,9 @@ namespace Servers
 			Login.cPlayerInfo.i32Diamond += 200;
 			i32RankingArenaPoint = (int)Table("Muhan_BT_RankingArenaShop").First().Element("Cost");
 			Login.cDeathMatchInfo.i32DeathMatchPoint += (int)Table("Muhan_BT_DeathMatchShop").First().Element("Cost");
+			Login.cProviderCheck = new CProviderCheck();
+			Login.cProviderCheck.strBannerImgURL = ContentServer.BannerURL;
+			Login.cProviderCheck.strBannerMarketLinkURL = ContentServer.PromotionURL;
 		}
 	
 		static int SecondsUntil(string date)

@@ -19,6 +19,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnUnpaidGiftOfTheDiamondProductGoesThroughTheFriendConfirmToTheStoresMessageAndNothingIsGranted()
+		{
+			Session.LogIn();
+			Session.Main();
+			Session.Click("m_BtnShop");
+			Session.Click("m_BtnTabs3");
+			Session.Click("GameMain/m_baseCameraAnchor/PanelShop(Clone)/Scroll3/m_contentGrid3/Contents01/m_BtnBuy");
+			Session.Click("GameMain/m_baseCameraAnchor/PanelShopConfirmFriend(Clone)/m_shopContents2/m_BtnBuyConfirm");
+			Assert.Equal("The purchase was not paid", ShopSteps.Message());
+			Assert.False(iLogin.Inst.IsPurchased);
+			Assert.Equal(300, iLogin.Inst.Diamond);
+		}
+
+		[Fact]
 		public void TheUnpaidStartPackGrantsNothing()
 		{
 			Session.LogIn();

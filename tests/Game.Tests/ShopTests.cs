@@ -74,6 +74,54 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheDaysCrossPromotionShowsItsBannerOnLobbyEntryAndItsLinkIsReportedBeforeItOpens()
+		{
+			Session.LogIn();
+			Session.Main(seenPromotion: false);
+			UIPanelCrossPromotion promotion = Session.Shown<UIPanelCrossPromotion>();
+			Session.Pump(() => promotion.m_tex.mainTexture != null && promotion.m_tex.mainTexture.width == 1);
+			Session.Click("m_BtnGoLink");
+			Session.Pump(() => !promotion.gameObject.activeSelf);
+			Assert.True(PlayerPrefs.HasKey("CrossPromotionTimeBinary"));
+		}
+
+		[Fact]
+		public void TheFirstClearOfTheReviewStageAsksForAReviewWhoseRewardIsMailed()
+		{
+			Session.LogIn();
+			int mail = iLogin.Inst.MailCnt;
+			GameMain._ClearFirstLastActNo = 1010;
+			GameMain._ClearFirstLastStageNo = 1;
+			Session.Main();
+			Assert.Equal("GoToMarketReview", ShopSteps.Message());
+			Session.Click("m_butOK");
+			Session.Pump(() => iLogin.Inst.bIsGoogleReview);
+			Assert.Equal(mail + 1, iLogin.Inst.MailCnt);
+		}
+
+		[Fact]
+		public void TheGemBoxOnTheGachaBoardsGemTabShowsTheGemDrawnAndMailsIt()
+		{
+			Session.LogIn();
+			int mail = iLogin.Inst.MailCnt;
+			Session.Main();
+			UIPanelGacha9._SelectedCoupon = new iFixedGachaCoupon();
+			Session.Click("m_BtnUserGacha9");
+			Session.Pump(() => UIPanelGacha9._SelectedCoupon.ID > 0);
+			Session.Click("m_BtnTab2");
+			Session.Pump(() => UIPanelGacha9._SelectedCoupon.FixedGachaType == 2);
+			Session.Click("m_BtnGoGacha");
+			UIPanelGacha9 board = Session.Shown<UIPanelGacha9>();
+			Session.Pump(() => board.m_strCost.text == StaticData.Instance.GetFixedGachaCoupon.Find(coupon => coupon.FixedGachaType == 2).Cost[0].ToString());
+			Session.Click("m_BtnGachaItem2");
+			Assert.Equal("AskGacha9", ShopSteps.Message());
+			Session.Click("m_butOK");
+			UIPanelShopGemResult result = Session.Shown<UIPanelShopGemResult>();
+			Session.Pump(() => result.m_cinfo.m_strName.text == "Rune_101");
+			Assert.Equal(mail + 1, iLogin.Inst.MailCnt);
+		}
+
+		[Fact]
 		public void RestoringPurchasesFindsNothingOwned()
 		{
 			Session.LogIn();
