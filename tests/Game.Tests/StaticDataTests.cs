@@ -43,7 +43,7 @@ public class StaticDataTests
 		Assert.Equal(2, data.GetDeathMatch.Count);
 		Assert.Equal(5, data.GetCoupons.Count);
 		Assert.Equal(5, data.GetCouponGacha.Count);
-		Assert.Single(data.GetFixedGachaCoupon);
+		Assert.Equal(2, data.GetFixedGachaCoupon.Count);
 		Assert.Single(data.GetMonthlyShop);
 		Assert.Single(data.GetBuffs);
 		Assert.Single(data.GetBreakDownStress);
@@ -74,7 +74,7 @@ public class StaticDataTests
 		Assert.Equal(2, data.GetGoldShop.Count);
 		Assert.Single(data.GetStaminaShop);
 		Assert.Single(data.GetMakeItemRecipe);
-		Assert.Single(data.GetCashShop);
+		Assert.Equal(2, data.GetCashShop.Count);
 		Assert.Single(data.GetSpecialShop);
 		Assert.Equal(717, data.GetHotDeal[0].ID);
 	}
