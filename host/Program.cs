@@ -108,7 +108,7 @@ namespace Host
 				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + (Layer(name) >= 100 || name.Contains("Result") || name.Contains("Process")) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
 				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
 				Opens("UIPanelMain/" + button[0], button[1]))).ToArray(),
-			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",
+			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI:-m_BtnChangeCharacter", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",
 				"CharacterManager/arrPlayerSlot0::CharacterSlot,Animation:m_IsPlayer=True,m_Index=0", "CharacterManager/arrPlayerSlot1::CharacterSlot,Animation:m_IsPlayer=True,m_Index=1",
 				"CharacterManager/arrPlayerSlot2::CharacterSlot,Animation:m_IsPlayer=True,m_Index=2", "CharacterManager/arrNPCSlot0::CharacterSlot,Animation:m_Index=0",
 				"InGameUI/m_PanelInGame::InGamePanel,Animation", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete0::Animation,UISprite", "InGameUI/m_PanelInGame/m_AniSkillReadyComplete1::Animation,UISprite",

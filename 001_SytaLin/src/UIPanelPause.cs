@@ -80,6 +80,7 @@ public class UIPanelPause : UIPopupPanel
 		
 		if(bResult)
 		{
+			Time.timeScale = 1;
 			GameMain._MainEnterState = 0;
 			UIMainGameTimer.Instance.calc_finishbattle_time();
 			GameMain.BeginLoadingScene("Main");
@@ -99,6 +100,7 @@ public class UIPanelPause : UIPopupPanel
 		
 		if(bResult)
 		{
+			Time.timeScale = 1;
 			GameMain._MainEnterState = 0;
 			UIMainGameTimer.Instance.calc_finishbattle_time();			
 			GameMain.BeginLoadingScene("Main");
