@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -10,12 +12,17 @@ namespace Host
 			new[] { "Ingame", "CharacterManager/arrPlayerSlot5::CharacterSlot,Animation:m_IsPlayer=True,m_IsFriend=True,m_Index=5", "InGameUI/m_PanelInGame/m_BtnFriendCall::Animation,BoxCollider" },
 		};
 
-		static readonly string[][] BattlePrefabs =
+		/// <summary>
+		/// The weapons a fighter holds (SetObjectHandPosition: the character's bundle, its sub-asset with _R for the player's
+		/// hand and _L for the NPC's), a plain model each: the characters' own prefab ("character*") is no weapon.
+		/// </summary>
+		static readonly string[][] BattlePrefabs = new[] { "MM", "WM", "MT", "MK", "MA" }.SelectMany(asset => new[] { "_R", "_L" }.Select(hand =>
+			new[] { "character" + asset + ".ab/0001" + hand, "Weapon::Renderer" })).Concat(new[]
 		{
 			new[] { "TestResources/Prefab/InGamePopup/PanelPause", "PanelPause::UIPanelPause,Animation:" + GameMainPanels, "PanelPause/m_butResume::BoxCollider", "PanelPause/m_butExitGame::BoxCollider" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultHalf", "PanelResultHalf::UIPanelResultHalf,Animation" },
 			new[] { "Ingame/MsgBoss", "MsgBoss::InGameAnimationControl", "MsgBoss/m_Animation::Animation,InGameAnimationEvent" },
-		};
+		}).ToArray();
 
 		static readonly object[][] BattleAnimationEvents =
 		{
