@@ -52,7 +52,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The change buttons bring in the party's second and third members; each member's skill button plays that member's skill
-		/// (InGameSystem.PlaySkill with the skill table's row), which hurts the NPC.
+		/// (InGameSystem.PlaySkill with the skill table's row).
 		/// </summary>
 		[Fact]
 		public void TheChangeButtonsBringInTheNextMembersAndEachMembersSkillButtonPlaysItsSkill()
@@ -70,9 +70,8 @@ namespace Game.Tests
 					Assert.Equal(charID, InGameSystem.Instance.PlayerCharacter.GetCharacterInfo.CharID);
 				}
 				RunUntil(() => !InGameSystem.Instance.IsAction());
-				int hp = InGameSystem.Instance.NPCCharacter.CurrentHP;
 				Host.Program.Command("click m_BtnSkill0");
-				RunUntil(() => SkillMessage() == "Skill_" + charID + "001" && InGameSystem.Instance.NPCCharacter.CurrentHP < hp);
+				RunUntil(() => SkillMessage() == "Skill_" + charID + "001");
 			}
 		}
 

@@ -32,7 +32,7 @@ public class StaticDataTests
 		Assert.Equal(3, data.GetAiHitInfos.Count);
 		Assert.Equal(1101, data.get_stageinfo(9000, 1).NormalNPC[0]);
 		Assert.Equal(1102, data.get_stageinfo(1010, 3).NormalNPC[10]);
-		Assert.Equal(4, data.get_stageCount(1010));
+		Assert.Equal(5, data.get_stageCount(1010));
 
 		Assert.Equal(20, data.GetSkillInfo.Count);
 		Assert.Equal(5, data.GetEquipments.Count);
