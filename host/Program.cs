@@ -123,8 +123,10 @@ namespace Host
 		public static readonly string[][] Prefabs =
 		{
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial,BoxCollider", "PanelTutorial/m_animActivity::UIPanelAnimActivity:-m_animPanelScene",
-				"PanelTutorial/m_step8Next::BoxCollider", "PanelTutorial/m_step5Next::BoxCollider" }.Concat(
-				Enumerable.Range(0, 45).Select(step => "PanelTutorial/m_step" + step + ":::hidden")).ToArray(),
+				"PanelTutorial/m_backBlack:::hidden" }.Concat(Enumerable.Range(0, 45).Select(step => "PanelTutorial/m_step" + step + ":::hidden")).Concat(new[] {
+				"PanelTutorial/m_step0/m_step1TalkLabel::UILabel", "PanelTutorial/m_step0/m_step1TalkTex1::UISprite", "PanelTutorial/m_step0/m_step1TalkTex2::UISprite",
+				"PanelTutorial/m_step4/m_step5TalkLabel::UILabel", "PanelTutorial/m_step4/m_step5Next::BoxCollider", "PanelTutorial/m_step7/m_step8Next::BoxCollider",
+				"PanelTutorial/m_step14/m_step15Friend:::hidden", "PanelTutorial/m_step14/m_step15Start:::hidden" }).ToArray(),
 			new[] { "TestResources/Prefab/InGamePopup/Effect", "Effect::CharacterEffectManager" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStage", "PanelIngameStage::InGamePanelStage,Animation,InGameAnimationEvent" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultFailed", "PanelResultFailed::Animation,UIPanelGameResultFailed" },
@@ -134,8 +136,11 @@ namespace Host
 			new[] { "Ingame/MsgRound", "MsgRound::Animation,InGameAnimationEvent" },
 			new[] { "Ingame/Msg*", "Msg::InGameAnimationControl", "Msg/m_Animation::Animation,InGameAnimationEvent" },
 			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character:defaultState=Appearance", "Character/Model::Renderer", "Character/Bip001::", "Character/Bip001/Bip001 Spine::" },
-			new[] { "TestResources/Prefab/Popup/PanelMainTeam", "PanelMainTeam::UIPanelMainTeam,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider" }.Concat(ScrollListWithRowButtons("PanelMainTeam/m_scrollView", "UIPanelSupportContents")).Concat(new[] {
-				"PanelMainTeam/m_stageContents::UIPanelMainStageContents:-m_actDifficultColor" }).Concat(Enumerable.Range(0, 8).SelectMany(i => new[] { "PanelMainTeam/m_stageContents/m_objectNPC" + i + "::",
+			new[] { "TestResources/Prefab/Popup/PanelMainTeam", "PanelMainTeam::UIPanelMainTeam,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "PanelMainTeam/m_BtnStart::BoxCollider",
+				"PanelMainTeam/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5,m_contentsHeight=100,m_dragableBlankContent=CustomDragableContents,m_customCell=Contents00",
+				"PanelMainTeam/m_scrollView/m_scrollGrid::UIGrid", "PanelMainTeam/m_scrollView/CustomDragableContents::UICustomDragPanelContents:hidden",
+				"PanelMainTeam/m_scrollView/Contents00::UIPanelSupportContents:hidden", "PanelMainTeam/m_scrollView/Contents00/m_BtnSelect::BoxCollider",
+				"PanelMainTeam/m_scrollView/Contents00/m_BtnUnSelect::BoxCollider", "PanelMainTeam/m_stageContents::UIPanelMainStageContents:-m_actDifficultColor" }.Concat(Enumerable.Range(0, 8).SelectMany(i => new[] { "PanelMainTeam/m_stageContents/m_objectNPC" + i + "::",
 				"PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPC" + i + "::UITexture", "PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPCStance" + i + "::UISprite",
 				"PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPCStanceFrame" + i + "::UISprite" })).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelShopEvent", "PanelShopEvent::UIPanelShopEvent,UIPanel,UIPanelAnimPlayer,Animation:-m_panel_msgbox,-m_panel_loading", "PanelShopEvent/Scroll::UIDraggablePanel", "PanelShopEvent/Scroll/m_Grid::UIGrid",

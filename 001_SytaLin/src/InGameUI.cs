@@ -582,6 +582,11 @@ public class InGameUI : MonoBehaviour
                                                                              new Vector3(0.0f, 0.0f, -111.0f));
         }
         m_PanelResult.SetActive(true);
+        // Act 9000 stage 1 is remapped to act 1010 stage 1 before the summary panel opens, as UIPanelGameResult does.
+        if (GameMain.m_selectAct == 9000 && GameMain.m_selectstage == 1)
+        {
+            GameMain.m_selectAct = 1010;
+        }
         UIPanelGameResultStage stage = m_PanelResult.GetComponent<UIPanelGameResultStage>();
         if (stage != null)
             stage.start_gameresult(playtime, true, bIsBoss);

@@ -1,4 +1,4 @@
-// Stands in for the game server's account and lobby commands: unregistration, the shards an account can play on, the lobby tutorial's progress and nickname changes.
+// Stands in for the game server's account and lobby commands: unregistration, the shards an account can play on, the tutorial's reward, helper and progress, and nickname changes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +45,7 @@ namespace Servers
 						s_current.Login.i32ShardID = shardID;
 					}
 					s_shardPlayers[ShardKey(s_current.strUID, s_current.Login.i32ShardID)] = s_current;
+					TakeHelperFriend();
 					break;
 				case "UnRegistration":
 					string uid = s_current.strUID;
@@ -61,6 +62,45 @@ namespace Servers
 				case "ChangeNickName":
 					s_current.Login.cPlayerInfo.i16NickNameChangeCnt++;
 					break;
+				case "TakeFriend":
+					s_current.u8DailyTakeFriendCnt++;
+					break;
+				case "StartGameForStoryMode":
+					s_current.bIsTutorialBattle = ((CStartGameForStoryModeRequest)request).i32ActID == TutorialActID;
+					break;
+				case "EndGameForStoryMode":
+					if (s_current.bIsTutorialBattle && ((CEndGameForStoryModeRequest)request).eStageClearType == ESTAGE_CLEAR_TYPE.eStageClearType_Clear)
+					{
+						s_tutorialReward = s_current.GiveEquipItem((int)PlayerRecord.Table("Muhan_BT_EquipItems").Where(equip => (int)equip.Element("EquipType") == (int)EEQUIP_TYPE.eEquipType_Accessary)
+							.OrderByDescending(equip => (int)equip.Element("EquipGrade")).First().Element("ID"));
+					}
+					s_current.bIsTutorialBattle = false;
+					break;
+			}
+		}
+
+		/// <summary>
+		/// The act GameTitle starts the tutorial battle with (its end is reported as act 1010's first stage).
+		/// </summary>
+		private const int TutorialActID = 9000;
+
+		/// <summary>
+		/// The item the won tutorial battle pays: the best accessory, which the lobby tutorial finds first in the bag and
+		/// waits for in the accessory place (UIPanelTutorial page 45).
+		/// </summary>
+		private static CRecvEquipItemInfo s_tutorialReward;
+
+		/// <summary>
+		/// A new player finds one of the server's other accounts among its game friends (the second; the first asks to be
+		/// one): the lobby tutorial's story stage takes it as the helper (UIPanelTutorial pages 55-57).
+		/// </summary>
+		private static void TakeHelperFriend()
+		{
+			PlayerRecord helper = OtherPlayers()[1];
+			if (!s_current.listFriendInfo.Exists(friend => friend.i64PID == helper.i64PID))
+			{
+				s_current.listFriendInfo.Add(helper.FriendInfo());
+				helper.listFriendInfo.Add(s_current.FriendInfo());
 			}
 		}
 
@@ -70,6 +110,22 @@ namespace Servers
 			if (login != null)
 			{
 				login.listPlayerInfo = s_shardIDs.Select(Shard).ToList();
+			}
+			switch (command)
+			{
+				case "TakeFriend":
+					CTakeFriendNotify taken = (CTakeFriendNotify)notify;
+					taken.cLeaderCharInfo = Player(taken.i64FriendPID).Login.listCharInvInfo.Find(character => character.u8PartyIdx == 1);
+					taken.eRefreshFriendType = EREFRESH_FRIEND_TYPE.eRefreshFriendType_TakeFriend;
+					taken.i32RemainRefreshTime = CGameConfig.ci32RefreshTimeForTakeFriend;
+					break;
+				case "EndGameForStoryMode":
+					if (s_tutorialReward != null)
+					{
+						((CEndGameForStoryModeNotify)notify).cRewardInfo.listRewardEquipInfo.Add(s_tutorialReward);
+						s_tutorialReward = null;
+					}
+					break;
 			}
 		}
 
@@ -97,5 +153,13 @@ namespace Servers
 		/// The furthest tutorial step ProgressTutorial reported.
 		/// </summary>
 		public int i32TutorialID;
+		/// <summary>
+		/// The helpers this player has taken into a stage today.
+		/// </summary>
+		public byte u8DailyTakeFriendCnt;
+		/// <summary>
+		/// Whether the story game under way is the tutorial battle.
+		/// </summary>
+		public bool bIsTutorialBattle;
 	}
 }

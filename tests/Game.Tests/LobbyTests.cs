@@ -140,24 +140,66 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The won tutorial battle leaves page 41: the lobby tutorial moves on by a touch on each page's target, equips the
-		/// bag's first item and waits for it in the third slot, where the next pages strengthen it.
+		/// The won tutorial battle (started as GameTitle starts it, ended as the stage result reports it) pays the best
+		/// accessory; at the next login the lobby tutorial runs from page 41 and moves on by a touch on each page's target:
+		/// the inventory (the accessory worn in the third place and strengthened), then the story's second stage, where a
+		/// friend's leader is taken as the helper (TakeFriend) and the stage's battle starts.
 		/// </summary>
 		[Fact]
-		public void AfterTheWonBattleTheLobbyTutorialsTouchesOpenTheInventoryAndEquipItsFirstItem()
+		public void AfterTheWonBattleTheLobbyTutorialEquipsTheRewardAndTakesAFriendsHelperIntoTheNextStage()
 		{
 			Session.LogIn();
+			bool won = false;
+			WebClient.Instance.EventDelegate.OnStartGameForStoryMode = notify => WebClient.Instance.Command.EndGameForStoryMode(Cleared(1010, 1));
+			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => won = true;
+			WebClient.Instance.Command.StartGameForStoryMode(Started(9000, 1));
+			Session.Pump(() => won);
+			Session.LogIn(iLogin.Inst.uid);
 			UIPanelTutorial.SetCurrentPage(41);
 			Host.Program.Register();
 			EngineHost.LoadFirstScene("Main");
 			const string inventory = "GameMain/m_baseCameraAnchor/PanelInventory(Clone)/";
-			foreach (string target in new[] { "m_BtnEquip", "CustomInvenContents0000", inventory + "PanelInventoryItemRight(Clone)/m_BtnEquip" })
+			Touch(42, "m_BtnEquip", "CustomInvenContents0000", inventory + "PanelInventoryItemRight(Clone)/m_BtnEquip", "m_step8Next", inventory + "m_pInventoryChar/m_equip2",
+				inventory + "PanelInventoryItemLeft(Clone)/m_BtnStrengthen", inventory + "PanelInventoryItemEnchant(Clone)/m_BtnStrengthen", "m_BtnCenterOK", "m_step8Next",
+				inventory + "m_pInventoryChar/m_BtnClose", "m_BtnStartStory", "CustomContents0001", "CustomContents0001", "m_step8Next", "m_BtnUnSelect", "m_BtnStart");
+			Assert.Equal(4, iLogin.Inst.ArrJoinChars[0].arrAttachEquipInfo[2].EquipGrade);
+			for (int frame = 0; frame < 3000 && (EngineHost.LoadedLevelName != "Ingame" || InGameSystem.Instance == null); ++frame)
 			{
-				int page = UIPanelTutorial.GetCurrentPage();
-				Session.Pump(() => UIPanelTutorial.GetCurrentPage() > page || Touch(target));
+				EngineHost.RunFrame();
+				System.Threading.Thread.Sleep(10);
 			}
-			Assert.Equal(44, UIPanelTutorial.GetCurrentPage());
-			Session.Pump(() => iLogin.Inst.ArrJoinChars[0].arrAttachEquipInfo[0].ID > 0);
+			Assert.Equal(2, GameMain.m_selectstage);
+			Assert.True(InGameSystem.Instance.IsFriend);
+			Assert.Equal(iLogin.Inst.ArrGameFriends[0].NickName, StartGameInfo.FriendName);
+		}
+
+		static SytaLin.CStartGameForStoryModeRequest Started(int actID, int stageID)
+		{
+			SytaLin.CStartGameForStoryModeRequest request = new SytaLin.CStartGameForStoryModeRequest();
+			request.i32ActID = actID;
+			request.i32StageID = stageID;
+			return request;
+		}
+
+		static SytaLin.CEndGameForStoryModeRequest Cleared(int actID, int stageID)
+		{
+			SytaLin.CEndGameForStoryModeRequest request = new SytaLin.CEndGameForStoryModeRequest();
+			request.i32ActID = actID;
+			request.i32StageID = stageID;
+			request.eStageClearType = SytaLin.ESTAGE_CLEAR_TYPE.eStageClearType_Clear;
+			return request;
+		}
+
+		/// <summary>
+		/// From the page given on, one typed touch on each page's target in turn, until that page is done.
+		/// </summary>
+		static void Touch(int page, params string[] targets)
+		{
+			foreach (string target in targets)
+			{
+				Session.Pump(() => UIPanelTutorial.GetCurrentPage() >= page || Touch(target));
+				page++;
+			}
 		}
 
 		/// <summary>
