@@ -91,12 +91,12 @@ namespace Servers
 		private static CRecvEquipItemInfo s_tutorialReward;
 
 		/// <summary>
-		/// A new player finds one of the server's other accounts among its game friends (the second; the first asks to be
+		/// A new player finds one of the server's other accounts among its game friends (the last; the first asks to be
 		/// one): the lobby tutorial's story stage takes it as the helper (UIPanelTutorial pages 55-57).
 		/// </summary>
 		private static void TakeHelperFriend()
 		{
-			PlayerRecord helper = OtherPlayers()[1];
+			PlayerRecord helper = OtherPlayers().Last();
 			if (!s_current.listFriendInfo.Exists(friend => friend.i64PID == helper.i64PID))
 			{
 				s_current.listFriendInfo.Add(helper.FriendInfo());

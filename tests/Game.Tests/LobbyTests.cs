@@ -9,19 +9,6 @@ namespace Game.Tests
 	public class LobbyTests
 	{
 		/// <summary>
-		/// A logged-in guest in Main with the screen built from its prefab, after its first frame; the team list the
-		/// character screens share is a prefab too.
-		/// </summary>
-		internal static T Open<T>() where T : MonoBehaviour
-		{
-			Session.LogIn();
-			Session.Prefab("TestResources/Prefab/Popup/PanelTeamList", typeof(UIPanelTeamList), typeof(UIPanel));
-			T screen = (T)Session.OpenMain(typeof(T))[0];
-			EngineHost.RunFrame();
-			return screen;
-		}
-
-		/// <summary>
 		/// Waits until the game takes clicks and no screen is still coming in or going out (a tap during a screen's
 		/// animation is ignored), then clicks as the start program does and lets what it opens come in.
 		/// </summary>
@@ -326,12 +313,16 @@ namespace Game.Tests
 		[Fact]
 		public void LegendCraftingRefusesCharactersThatStandInATeam()
 		{
-			UIPanelLegendCharacterConfirm panel = Open<UIPanelLegendCharacterConfirm>();
-			UIPanelLegendCharacterConfirm._cinfo = StaticData.Instance.GetLegendCharRecipe[0];
+			Session.LogIn();
+			Session.Main();
+			Click("m_BtnTeam");
+			Click("m_BtnLegendCharacter");
+			Click("m_BtnMake");
+			Session.Shown<UIPanelLegendCharacterConfirm>();
 			UIPanelLegendCharacterConfirm._slot1 = iLogin.Inst.ArrChars[0].Slot;
 			UIPanelLegendCharacterConfirm._slot2 = iLogin.Inst.ArrChars[1].Slot;
 			UIPanelLegendCharacterConfirm._slot3 = iLogin.Inst.ArrChars[2].Slot;
-			Session.Click(panel.m_btnOK);
+			Click("m_btnOK");
 			Assert.True(GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
 			Assert.Null(WebClient.Instance.EventDelegate.OnMakeLegendChar);
 		}

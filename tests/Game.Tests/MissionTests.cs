@@ -18,7 +18,7 @@ namespace Game.Tests
 			Session.Main();
 			FriendTests.AcceptTheWaitingRequest();
 			Session.Click("m_BtnTabs1");
-			Session.Click("m_BtnSendStamina");
+			Session.Click("GameMain/m_baseCameraAnchor/PanelFriend(Clone)/m_scrollView1/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)/m_BtnSendStamina");
 			Session.Pump(() => Mission(3).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete);
 			int gold = iLogin.Inst.GameMoney;
 			Session.Click("m_BtnClose");

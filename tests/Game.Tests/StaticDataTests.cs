@@ -35,7 +35,7 @@ public class StaticDataTests
 		Assert.Equal(4, data.get_stageCount(1010));
 
 		Assert.Equal(20, data.GetSkillInfo.Count);
-		Assert.Equal(5, data.GetEquipments.Count);
+		Assert.Equal(6, data.GetEquipments.Count);
 		Assert.Equal(3, data.GetSkillStoneItem.Count);
 		Assert.Equal(5, data.GetUserLevelInfo.Count);
 		Assert.Equal(3, data.GetVIPRewardInfo.Count);
