@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Host
 {
 	/// <summary>
@@ -11,10 +13,27 @@ namespace Host
 
 		static readonly string[][] ChallengePrefabs =
 		{
+			new[] { "TestResources/Prefab/Popup/PanelStress", "PanelStress::UIPanelStress,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, Back("PanelStress/m_BtnClose"),
+				"PanelStress/m_BtnRefresh::BoxCollider", "PanelStress/m_BtnTop8Rank::BoxCollider", "PanelStress/m_Grid::UIGrid", "PanelStress/m_stickerContents::UIPanelStressContents,BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelStressCharacter", "PanelStressCharacter::UIPanelStressCharacter,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, Back("PanelStressCharacter/m_BtnClose"),
+				"PanelStressCharacter/m_BtnRefresh::BoxCollider" }.Concat(Enumerable.Range(0, 5).Select(slot => Opens("PanelStressCharacter/m_BtnStressCharacter" + slot, "100StressText"))).ToArray(),
+			new[] { "TestResources/Prefab/InGamePopup/PanelStressText", "PanelStressText::UIPanelStressText,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, Closes("PanelStressText/m_BtnClose"),
+				"PanelStressText/m_BtnStartGame::BoxCollider", "PanelStressText/m_BtnEditMessage::BoxCollider", "PanelStressText/m_BtnEditName::BoxCollider" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStress", "PanelIngameStress::InGamePanelStress", "PanelIngameStress/m_BtnPause::BoxCollider", "PanelIngameStress/m_BtnAuto::BoxCollider,Animation" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelPauseStress", "PanelPauseStress::UIPanelPauseStress", "PanelPauseStress/m_butExitGame::BoxCollider", "PanelPauseStress/m_butResume::BoxCollider" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultStressCharacter", "PanelResultStressCharacter::UIPanelResultStressCharacter,Animation", "PanelResultStressCharacter/m_BtnGetGold::BoxCollider" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStressClear", "PanelIngameStressClear::UIPanelIngameStressClear,Animation", "PanelIngameStressClear/m_contents::UIPanelStressContents" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultStress", "PanelResultStress::UIPanelResultStress,Animation", "PanelResultStress/m_BtnGetGold::BoxCollider" },
+			new[] { "Ingame/Object", "Object::", "Object/m_StressObjectSlot::BreakDownStressObjectSlot" },
+			new[] { "TestResources/Prefab/Object/CAR", "CAR::BreakDownStressObject:m_material=CAR,m_iTotalHP=10000,m_arrAnimation=1", "CAR/m_arrAnimation0::Animation" },
+			new[] { "Ingame/UIInfinityPVESystem", "UIInfinityPVESystem::UIInfinityPVEBattleSystem" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultGacha", "PanelResultGacha::UIPanelPvPGachaResult,Animation", "PanelResultGacha/m_BtnOK::BoxCollider" },
 		};
 
 		static readonly object[][] ChallengeAnimationEvents =
 		{
+			new object[] { "UIPanelMain", "onEventAnimation", 820 },
+			new object[] { "PanelIngameStressClear", "onEventAnimation", 1000 },
 		};
 	}
 }

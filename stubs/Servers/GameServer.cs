@@ -78,20 +78,6 @@ namespace Servers
 					CStartGameForStoryModeNotify start = (CStartGameForStoryModeNotify)notify;
 					start.listPartyCharInfo = s_current.Login.listCharInvInfo.FindAll(character => character.u8PartyIdx > 0);
 					break;
-				case "StartGameForBreakDownStress":
-					((CStartGameForBreakDownStressNotify)notify).cLeaderCharInfo = s_current.Login.listCharInvInfo.Find(character => character.u8PartyIdx == 1);
-					break;
-				case "StartGameForBattleforRevenge":
-					CStartGameForBattleforRevengeNotify revenge = (CStartGameForBattleforRevengeNotify)notify;
-					revenge.cLeaderCharInfo = s_current.Login.listCharInvInfo.Find(character => character.u8PartyIdx == 1);
-					revenge.i32RemainDiamond = s_current.Login.cPlayerInfo.i32Diamond;
-					break;
-				case "EndGameForBreakDownStress":
-					((CEndGameForBreakDownStressNotify)notify).i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
-					break;
-				case "EndGameForBattleforRevenge":
-					((CEndGameForBattleforRevengeNotify)notify).i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
-					break;
 				case "EndGameForDeathMatch":
 					CEndGameForDeathMatchNotify floorEnd = (CEndGameForDeathMatchNotify)notify;
 					floorEnd.i32RemainGold = s_current.Login.cPlayerInfo.i32Gold;
@@ -400,12 +386,6 @@ namespace Servers
 				case "StartGameForStoryMode":
 					CStartGameForStoryModeRequest start = (CStartGameForStoryModeRequest)request;
 					s_current.Login.cPlayerInfo.i16Stamina -= (short)(int)PlayerRecord.StageTable(start.i32ActID, start.i32StageID).Element("DecStaminaCnt");
-					break;
-				case "EndGameForBreakDownStress":
-					s_current.Login.cPlayerInfo.i32Gold += ((CEndGameForBreakDownStressRequest)request).i16RewardGold;
-					break;
-				case "EndGameForBattleforRevenge":
-					s_current.Login.cPlayerInfo.i32Gold += ((CEndGameForBattleforRevengeRequest)request).i16RewardGold;
 					break;
 				case "EndGameForDeathMatch":
 					if (((CEndGameForDeathMatchRequest)request).eStageClearType == ESTAGE_CLEAR_TYPE.eStageClearType_Clear)

@@ -225,37 +225,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RevengeStartFromTheStressTextScreenSetsTheTargetAndTheLeader()
-		{
-			LogInBeforeBattle();
-			UIPanelStressCharacter._SelectCharacterID = 1003;
-			UIPanelStressText text = (UIPanelStressText)Session.OpenMain(typeof(UIPanelStressText))[0];
-			int leader = iLogin.Inst.ArrJoinChars[0].CharID;
-			Click(text.m_BtnStartGame);
-			Session.Pump(() => StartGameInfo.GameToken > 0);
-			Assert.Equal(EGAME_TYPE.eGameType_BreakDownStressForNPC, StartGameInfo.GameType);
-			Assert.Equal(1003, iPvPBattleTeamInfo.arrPvPBattleTeamInfo[0].CharID);
-			Assert.Equal(leader, iLogin.Inst.ArrJoinChars[0].CharID);
-			Assert.Equal("Ingame", GameLoading._LoadingScene);
-		}
-
-		[Fact]
-		public void StressStartFromAStickerOnTheStressScreenPicksTheModeByStageType()
-		{
-			LogInBeforeBattle();
-			EngineHost.SceneObject stress = new EngineHost.SceneObject("UIPanelStress", null, typeof(UIPanelStress));
-			stress.Children = new[] { new EngineHost.SceneObject("m_stickerContents", null, typeof(UIPanelStressContents)) };
-			OpenMain(new string[0], stress);
-			UIPanelStressContents sticker = System.Array.Find(Object.FindObjectsOfType<UIPanelStressContents>(), contents => contents.name == "Contents00");
-			sticker.initialize(StaticData.Instance.GetBreakDownStress[1]);
-			Click(sticker.gameObject);
-			Session.Pump(() => StartGameInfo.GameToken > 0);
-			Assert.Equal(EGAME_TYPE.eGameType_BreakDownStressForNPC, StartGameInfo.GameType);
-			Assert.Equal(1, StartGameInfo.BreakDownStress.StickerID);
-			Assert.Equal("Ingame", GameLoading._LoadingScene);
-		}
-
-		[Fact]
 		public void TheBattleSceneTakesItsRulesFromTheStartedGameType()
 		{
 			Session.LogIn();
@@ -320,48 +289,6 @@ namespace Game.Tests
 			InGameSystem.Instance.InGameRule.SetKO(InGameUser.Player);
 			Assert.True(InGameSystem.Instance.InGameRule.StoryModeFinish);
 			Assert.Equal(InGameUser.NPC, InGameSystem.Instance.InGameRule.Winner);
-		}
-
-		[Fact]
-		public void StressClearSendsTheCoinsTakenAndBringsBackTheGold()
-		{
-			Session.LogIn();
-			int gold = iLogin.Inst.GameMoney;
-			StartGameInfo.GameType = EGAME_TYPE.eGameType_BreakDownStressForNPC;
-			UIPanelStress._SelectStickerID = 1;
-			UIPanelIngameStressClear clear = OpenIngame<UIPanelIngameStressClear>();
-			clear.initialize(300, 5, 0);
-			Session.Pump(() => iLogin.Inst.GameMoney != gold);
-			Assert.Equal(gold + 300, iLogin.Inst.GameMoney);
-		}
-
-		[Fact]
-		public void RevengeResultAddsTheWinStreakBonusUpToItsCap()
-		{
-			Session.LogIn();
-			int gold = iLogin.Inst.GameMoney;
-			StartGameInfo.GameType = EGAME_TYPE.eGameType_BreakDownStressForNPC;
-			UIPanelResultStressCharacter result = OpenIngame<UIPanelResultStressCharacter>();
-			iLogin.Inst.u8BattleforRevengeWinCnt = 2;
-			result.start_gameresult(1000, 3);
-			Session.Pump(() => iLogin.Inst.GameMoney != gold);
-			Assert.Equal(gold + 1200, iLogin.Inst.GameMoney);
-
-			iLogin.Inst.u8BattleforRevengeWinCnt = 1;
-			result.start_gameresult(7000, 3);
-			Session.Pump(() => iLogin.Inst.GameMoney != gold + 1200);
-			Assert.Equal(gold + 1200 + 6600, iLogin.Inst.GameMoney);
-		}
-
-		[Fact]
-		public void InfinityRoundCheckGoesThroughTheServerAndClearsTheModifiedMark()
-		{
-			Session.LogIn();
-			LoadBattle(EGAME_TYPE.eGameType_InfinityPvEBattle, new EngineHost.SceneObject("GameRuns", "GameState", typeof(GameRuns)), new EngineHost.SceneObject("UIInfinityPVEBattleSystem", null, typeof(UIInfinityPVEBattleSystem)));
-			UIInfinityPVEBattleSystem infinity = Object.FindObjectOfType<UIInfinityPVEBattleSystem>();
-			infinity.m_clientModified = true;
-			infinity.checkUserDataValidation(1);
-			Session.Pump(() => !infinity.m_clientModified);
 		}
 
 		[Fact]

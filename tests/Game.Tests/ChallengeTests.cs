@@ -1,0 +1,123 @@
+using System.Linq;
+using MuhanDefine;
+using SytaLin;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+	public class ChallengeTests
+	{
+		/// <summary>
+		/// A guest whose story battles have filled the stress gauge (eight starts) and who has cleared stage 1010-10,
+		/// each sent as the story screens send it, then logged in again so that Login brings them.
+		/// </summary>
+		static void LogInWithAFullStressGauge()
+		{
+			Session.LogIn();
+			bool answered = false;
+			WebClient.Instance.EventDelegate.OnStartGameForStoryMode = notify => answered = true;
+			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => answered = true;
+			for (int start = 0; start < 8; start++)
+			{
+				answered = false;
+				WebClient.Instance.Command.StartGameForStoryMode(new CStartGameForStoryModeRequest { i32ActID = 1010, i32StageID = 1 });
+				Session.Pump(() => answered);
+			}
+			answered = false;
+			WebClient.Instance.Command.EndGameForStoryMode(new CEndGameForStoryModeRequest { i32ActID = 1010, i32StageID = 10, eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_Clear });
+			Session.Pump(() => answered);
+			Session.LogIn(iLogin.Inst.uid);
+		}
+
+		/// <summary>
+		/// The battle scene as the start program describes it, for the game type a start left.
+		/// </summary>
+		static InGameSystem Battle(EGAME_TYPE gameType)
+		{
+			StartGameInfo.GameType = gameType;
+			Host.Program.Register();
+			EngineHost.LoadFirstScene("Ingame");
+			EngineHost.RunFrame();
+			return InGameSystem.Instance;
+		}
+
+		[Fact]
+		public void FullStressGaugeOpensTheStickersAndAnObjectStickerStartsTheObjectBreakLeftFromThePause()
+		{
+			LogInWithAFullStressGauge();
+			Assert.Equal(10000, iLogin.Inst.StressPoint);
+			Session.Main();
+			UIPanelStress stress = Session.Shown<UIPanelStress>();
+			Session.Pump(() => stress.IsPopupPanelEntered);
+			Session.Click("m_BtnTop8Rank");
+			Session.Click(Object.FindObjectsOfType<UIPanelStressContents>().First(sticker => sticker.getStressData().StageType == 1).name);
+			Session.Pump(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
+			Assert.IsType<ModeSystem.ObjectMatchlessModeSystem>(InGameSystem.Instance.InGameRule);
+			Assert.Equal(0, iLogin.Inst.StressPoint);
+			Session.Click("m_BtnPause");
+			Session.Click("m_butExitGame");
+			Session.Pump(() => GameLoading._LoadingScene == "Main");
+		}
+
+		[Fact]
+		public void StressClearSendsTheCoinsTakenAndBringsBackTheGold()
+		{
+			Session.LogIn();
+			int gold = iLogin.Inst.GameMoney;
+			StartGameInfo.BreakDownStress = StaticData.Instance.GetBreakDownStress.Values.First(sticker => sticker.StageType == 1);
+			UIPanelStress._SelectStickerID = StartGameInfo.BreakDownStress.StickerID;
+			Battle(EGAME_TYPE.eGameType_BreakDownStressForObject).m_InGameUI.BreakDownStressNPCModeClear(300, 5, 0);
+			Session.Pump(() => iLogin.Inst.GameMoney != gold);
+			Assert.Equal(gold + 300, iLogin.Inst.GameMoney);
+			Session.Shown<UIPanelResultStress>();
+		}
+
+		[Fact]
+		public void RevengeStartFromTheStressTextScreenSetsTheTargetAndTheLeader()
+		{
+			Session.LogIn();
+			Session.Main().find_UIPanelAnimScene("6StressCharacter").onBeginEvent();
+			UIPanelStressCharacter characters = Session.Shown<UIPanelStressCharacter>();
+			Session.Pump(() => characters.IsPopupPanelEntered);
+			Session.Click("m_BtnStressCharacter0");
+			Session.Shown<UIPanelStressText>();
+			int leader = iLogin.Inst.ArrJoinChars[0].CharID;
+			Session.Click("m_BtnStartGame");
+			Session.Pump(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
+			Assert.IsType<ModeSystem.NpcMatchlessModeSystem>(InGameSystem.Instance.InGameRule);
+			Assert.Equal(UIPanelStressCharacter._SelectCharacterID, iPvPBattleTeamInfo.arrPvPBattleTeamInfo[0].CharID);
+			Assert.Equal(leader, iLogin.Inst.ArrJoinChars[0].CharID);
+		}
+
+		[Fact]
+		public void RevengeResultAddsTheWinStreakBonusUpToItsCap()
+		{
+			Session.LogIn();
+			int gold = iLogin.Inst.GameMoney;
+			StaticData.Instance.CreateCharacter(StaticData.Instance.GetRevengestress[0].CharID, out iPvPBattleTeamInfo.arrPvPBattleTeamInfo[0]);
+			Battle(EGAME_TYPE.eGameType_BreakDownStressForNPC).m_InGameUI.BreakDownStressNPCModeClear(1000, 3, 0);
+			UIPanelResultStressCharacter result = Session.Shown<UIPanelResultStressCharacter>();
+			Session.Pump(() => iLogin.Inst.u8BattleforRevengeWinCnt == 1);
+			Assert.Equal(gold + 1000, iLogin.Inst.GameMoney);
+
+			// The second win in a row adds 10%, capped at 6,600.
+			result.start_gameresult(7000, 3);
+			Session.Pump(() => iLogin.Inst.u8BattleforRevengeWinCnt == 2);
+			Assert.Equal("6,600", result.m_strTakeGold.text);
+			Assert.Equal(gold + 1000 + 6600, iLogin.Inst.GameMoney);
+		}
+
+		[Fact]
+		public void InfinityRoundCheckGoesThroughTheServerAndClearsTheModifiedMark()
+		{
+			Session.LogIn();
+			UIInfinityPVEBattleSystem infinity = Battle(EGAME_TYPE.eGameType_InfinityPvEBattle).m_InGameUI.GetInfinityPVEBattleSystem;
+			Session.Pump(() => InGameSystem.Instance.PlayerCharacter != null);
+			infinity.m_clientModified = true;
+			infinity.checkUserDataValidation(1);
+			Session.Pump(() => !infinity.m_clientModified);
+		}
+	}
+}
