@@ -20,6 +20,7 @@ namespace Host
 			new[] { "TestResources/Prefab/InGamePopup/PanelStressText", "PanelStressText::UIPanelStressText,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, Closes("PanelStressText/m_BtnClose"),
 				"PanelStressText/m_BtnStartGame::BoxCollider", "PanelStressText/m_BtnEditMessage::BoxCollider", "PanelStressText/m_BtnEditName::BoxCollider" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStress", "PanelIngameStress::InGamePanelStress", "PanelIngameStress/m_BtnPause::BoxCollider", "PanelIngameStress/m_BtnAuto::BoxCollider,Animation" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStressIntro", "PanelIngameStressIntro::UIPanelIngameStressIntro,Animation,InGameAnimationEvent", "PanelIngameStressIntro/m_contents::UIPanelStressContents" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelPauseStress", "PanelPauseStress::UIPanelPauseStress", "PanelPauseStress/m_butExitGame::BoxCollider", "PanelPauseStress/m_butResume::BoxCollider" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultStressCharacter", "PanelResultStressCharacter::UIPanelResultStressCharacter,Animation", "PanelResultStressCharacter/m_BtnGetGold::BoxCollider" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStressClear", "PanelIngameStressClear::UIPanelIngameStressClear,Animation", "PanelIngameStressClear/m_contents::UIPanelStressContents" },
@@ -33,6 +34,7 @@ namespace Host
 		static readonly object[][] ChallengeAnimationEvents =
 		{
 			new object[] { "UIPanelMain", "onEventAnimation", 820 },
+			new object[] { "PanelIngameStressIntro", "MSG_INTRO", null },
 			new object[] { "PanelIngameStressClear", "onEventAnimation", 1000 },
 		};
 	}
