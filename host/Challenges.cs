@@ -33,7 +33,6 @@ namespace Host
 
 		static readonly object[][] ChallengeAnimationEvents =
 		{
-			new object[] { "UIPanelMain", "onEventAnimation", 820 },
 			new object[] { "PanelIngameStressIntro", "MSG_INTRO", null },
 			new object[] { "PanelIngameStressClear", "onEventAnimation", 1000 },
 		};

@@ -44,14 +44,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void FullStressGaugeOpensTheStickersAndAnObjectStickerStartsTheObjectBreakLeftFromThePause()
+		public void FullStressGaugeOpensTheStickersOnEntryAndAnObjectStickerStartsTheObjectBreakLeftFromThePause()
 		{
 			LogInWithAFullStressGauge();
 			Assert.Equal(10000, iLogin.Inst.StressPoint);
+			// Today's sale popup seen, the lobby's entry queue opens the stickers first.
+			PlayerPrefs.SetString("ShopSaleTimeBinary", System.DateTime.Now.AddDays(1).ToBinary().ToString());
 			Session.Main();
 			UIPanelStress stress = Session.Shown<UIPanelStress>();
 			Session.Pump(() => stress.IsPopupPanelEntered);
 			Session.Click("m_BtnTop8Rank");
+			Session.Pump(() => Object.FindObjectsOfType<UIPanelStressContents>().Any(sticker => sticker.getStressData().StageType == 1));
 			Session.Click(Object.FindObjectsOfType<UIPanelStressContents>().First(sticker => sticker.getStressData().StageType == 1).name);
 			Session.Pump(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
 			Assert.IsType<ModeSystem.ObjectMatchlessModeSystem>(InGameSystem.Instance.InGameRule);

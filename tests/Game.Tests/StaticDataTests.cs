@@ -32,7 +32,7 @@ public class StaticDataTests
 		Assert.Equal(3, data.GetAiHitInfos.Count);
 		Assert.Equal(1101, data.get_stageinfo(9000, 1).NormalNPC[0]);
 		Assert.Equal(1102, data.get_stageinfo(1010, 3).NormalNPC[10]);
-		Assert.Equal(4, data.get_stageCount(1010));
+		Assert.Equal(5, data.get_stageCount(1010));
 
 		Assert.Equal(20, data.GetSkillInfo.Count);
 		Assert.Equal(5, data.GetEquipments.Count);
@@ -46,7 +46,7 @@ public class StaticDataTests
 		Assert.Single(data.GetFixedGachaCoupon);
 		Assert.Single(data.GetMonthlyShop);
 		Assert.Single(data.GetBuffs);
-		Assert.Single(data.GetBreakDownStress);
+		Assert.Equal(8, data.GetBreakDownStress.Count);
 		Assert.Single(data.GetHiringSecurityShop);
 		Assert.Single(data.GetRankingArenaPointShop);
 		Assert.Single(data.GetDeathMatchPointShop);
@@ -57,7 +57,7 @@ public class StaticDataTests
 		Assert.Single(data.GetAwakenCharRecipe);
 		Assert.Equal(3, data.GetStageRewardsGroup.Count);
 		Assert.Equal(3, data.GetStageRewardPolicy.Count);
-		Assert.Single(data.GetRevengestress);
+		Assert.Equal(5, data.GetRevengestress.Count);
 		Assert.Equal(1101, data.get_CharacterSound(1101).charId);
 		Assert.Equal(3, data.get_AIBossPhase(1).PhaseSkillID.Length);
 		Assert.NotNull(data.get_NewPvPAIInfo(3, 9, 5, 3).GetInfo());
