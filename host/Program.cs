@@ -106,7 +106,7 @@ namespace Host
 			new[] { "Loading", "GameLoading::GameLoading" },
 			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial,m_panels=" + (AnimationScenes.Length + 2), "GameMain/m_panel_msgbox::UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
 				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + (Layer(name) >= 100 || name.Contains("Result") || name.Contains("Process")) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
-				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
+				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:m_webviewObject=Title/WebViewObject", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
 				Opens("UIPanelMain/" + button[0], button[1]))).ToArray(),
 			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",
 				"CharacterManager/arrPlayerSlot0::CharacterSlot,Animation:m_IsPlayer=True,m_Index=0", "CharacterManager/arrPlayerSlot1::CharacterSlot,Animation:m_IsPlayer=True,m_Index=1",

@@ -130,7 +130,8 @@ namespace Game.Tests
 			Host.Program.Register();
 			EngineHost.LoadFirstScene("Main");
 			EngineHost.RunFrame();
-			Pump(() => UIEventListener._OnClickEnabledTime <= 0f);
+			// The lobby's intro is queued in the first frame, after the game's click timer has run for it.
+			Pump(() => UIEventListener._OnClickEnabledTime <= 0f && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
 			return GameMain.GetGameMain();
 		}
 
