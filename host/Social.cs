@@ -23,10 +23,16 @@ namespace Host
 		/// </summary>
 		const string PopupFields = "-m_panel_msgbox,-m_panel_loading";
 
+		/// <summary>
+		/// The reward slots of the mission-complete popup (UIPanelMissionReward.m_objRewards, by the mission's payment type) and the label
+		/// each shows its amount or name on.
+		/// </summary>
+		static readonly string[] MissionRewardLabels = { "m_labelCashReward", "m_labelStamina", "m_labelGold", "m_labelCharName", "m_labelItemName", "m_labelSocialPoint", "m_labelItemCouponName" };
+
 		static readonly string[][] SocialScenes =
 		{
-			new[] { "Main", "GameMain/m_panelTop::UIPanelMainTop", "GameMain/m_panelTop/NickName::", "GameMain/m_panelTop/NickName/m_strNickName::SysFontText", "GameMain/m_panelTop/m_BtnMail::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=20Mail",
-				"GameMain/m_panelTop/m_BtnTalk::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=50Chat" },
+			new[] { "Main", "GameMain/m_panelTop/m_BtnMail::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=20Mail",
+				"GameMain/m_panelTop/m_BtnTalk::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=50Chat", "UIPanelMain/m_BtnWebEventNotic::BoxCollider" },
 		};
 
 		static readonly string[][] SocialPrefabs =
@@ -38,6 +44,11 @@ namespace Host
 				.Concat(Enumerable.Range(0, 4).SelectMany(i => new[] { "PanelMission/m_BtnTabs" + i + "::BoxCollider", "PanelMission/m_objCompleteNoti" + i + "::",
 				"PanelMission/m_objCompleteNoti" + i + "/m_labelCompleteNoti" + i + "::UILabel" })).Concat(ScrollListWithRowButtons("PanelMission/m_scrollView", "UIMissionContents", "m_BtnGet"))
 				.Concat(new[] { "PanelMission/m_contents/m_objRewardPartickle::ParticleSystem:hidden", "PanelMission/m_scrollView/m_customCell/m_objRewardPartickle::ParticleSystem:hidden" }).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelMissionReward", "PanelMissionReward::UIPanelMissionReward,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMissionReward/m_BtnGetReward::BoxCollider",
+				"PanelMissionReward/m_strMissionTitle::UILabel", "PanelMissionReward/m_strMissinDesc::UILabel", "PanelMissionReward/m_objRewardParticle::ParticleSystem:hidden",
+				"PanelMissionReward/m_btnFacebook::BoxCollider", "PanelMissionReward/m_btnFacebook/m_strFacebookPostReward::UILabel", "PanelMissionReward/m_btnTwitter::BoxCollider",
+				"PanelMissionReward/m_btnTwitter/m_strTwitterPostReward::UILabel" }.Concat(MissionRewardLabels.SelectMany((label, i) => new[] { "PanelMissionReward/m_objRewards" + i + "::",
+				"PanelMissionReward/m_objRewards" + i + "/" + label + "::UILabel" })).Concat(Enumerable.Range(0, 4).Select(i => "PanelMissionReward/m_objMissionType" + i + "::")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelChat", "PanelChat::UIPanelChat,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelChat/m_BtnInputText::BoxCollider", "PanelChat/m_contentsGrid::UIGrid", Back("PanelChat/m_BtnClose") }
 				.Concat(new[] { "m_contents_message", "m_contents_objectGet", "m_contents_Me", "m_contents_Notice" }.SelectMany(line => new[] { "PanelChat/m_contentsGrid/" + line + "::UIChatContents",
 				"PanelChat/m_contentsGrid/" + line + "/m_strUser::UILabel", "PanelChat/m_contentsGrid/" + line + "/m_strMessage::UILabel", "PanelChat/m_contentsGrid/" + line + "/m_BtnUser::BoxCollider" })).ToArray(),

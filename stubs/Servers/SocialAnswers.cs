@@ -1,4 +1,4 @@
-// Stands in for the game and community servers' social side: the other accounts, friend search, requests, acceptance, visits and social points, the mail box and mission rewards.
+// Stands in for the game and community servers' social side: the other accounts, friend search, requests, acceptance, deletion, visits and social points, the mail box, mission rewards and the web event notice.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -164,11 +164,13 @@ namespace Servers
 		public byte u8DailyDelGameFriendCnt;
 
 		/// <summary>
-		/// The first attendance reward comes by mail from the attendance sender.
+		/// The first attendance reward comes by mail from the attendance sender; the lobby's web event notice names the content
+		/// server's notice page.
 		/// </summary>
 		partial void StockSocial()
 		{
 			listMailBoxInfo[0].strNickName = "[Attendance]";
+			Login.listWebEventURL.Add(ContentServer.NoticeURL);
 		}
 
 		/// <summary>

@@ -119,7 +119,15 @@ namespace UnityEngine
 
 		static T Answer<T>(string memberName) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(memberName) : default(T); }
 
-		public void Call(string methodName, params object[] args) { }
+		/// <summary>
+		/// A call answers nothing, but a web view's LoadURL opens its page as Application.OpenURL does.
+		/// </summary>
+		public void Call(string methodName, params object[] args)
+		{
+			if (methodName == "LoadURL")
+				Application.OpenURL((string)args[0]);
+		}
+
 		public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
 		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName); }

@@ -327,13 +327,16 @@ namespace UnityEngine
 		static List<GameObject> Build(SceneObject[] roots, bool asset)
 		{
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			List<GameObject> created = roots.Select(root => BuildObject(root, null, asset, scripts)).ToList();
+			List<KeyValuePair<Component, SceneObject>> referring = new List<KeyValuePair<Component, SceneObject>>();
+			List<GameObject> created = roots.Select(root => BuildObject(root, null, asset, scripts, referring)).ToList();
+			foreach (KeyValuePair<Component, SceneObject> component in referring)
+				SetValues(component.Key, component.Value, created);
 			foreach (MonoBehaviour script in scripts.ToList())
 				WireFields(script, 0, scripts);
 			return created;
 		}
 
-		static GameObject BuildObject(SceneObject description, Transform parent, bool asset, List<MonoBehaviour> scripts)
+		static GameObject BuildObject(SceneObject description, Transform parent, bool asset, List<MonoBehaviour> scripts, List<KeyValuePair<Component, SceneObject>> referring)
 		{
 			GameObject gameObject = new GameObject(description.Name, true);
 			gameObject.isAsset = asset && parent == null;
@@ -349,26 +352,26 @@ namespace UnityEngine
 				Component component = gameObject.AddComponent(type);
 				if (component is Animation)
 					((Animation)component).clip = new AnimationClip { name = description.Name };
-				SetValues(component, description, false);
+				SetValues(component, description, null);
 				scripts.AddRange(new[] { component }.OfType<MonoBehaviour>());
 			}
 			foreach (Component component in gameObject.components.ToList())
 				foreach (FieldInfo field in description.Values.Where(value => value.Value == "self").Select(value => component.GetType().GetField(value.Key)).Where(field => field != null))
 					field.SetValue(component, gameObject.GetComponent(field.FieldType));
 			foreach (SceneObject child in description.Children)
-				BuildObject(child, gameObject.transform, asset, scripts);
-			foreach (Component component in gameObject.components.Where(component => description.Scripts.Contains(component.GetType())).ToList())
-				SetValues(component, description, true);
+				BuildObject(child, gameObject.transform, asset, scripts, referring);
+			referring.AddRange(gameObject.components.Where(component => description.Scripts.Contains(component.GetType())).Select(component => new KeyValuePair<Component, SceneObject>(component, description)));
 			gameObject.SetActiveQuietly(description.Active);
 			return gameObject;
 		}
 
 		/// <summary>
-		/// The values the scene sets on the component's fields: the plain ones, or (once the object's children are built) the
-		/// references to objects.
+		/// The values the scene sets on the component's fields: the plain ones, or (given the roots, once the whole scene or
+		/// prefab is built) the references to objects.
 		/// </summary>
-		static void SetValues(Component component, SceneObject description, bool references)
+		static void SetValues(Component component, SceneObject description, List<GameObject> roots)
 		{
+			bool references = roots != null;
 			Type type = component.GetType();
 			foreach (KeyValuePair<string, string> value in description.Values.Where(value => value.Value != "self"))
 			{
@@ -377,7 +380,7 @@ namespace UnityEngine
 				Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
 				if (valueType == null || typeof(Object).IsAssignableFrom(valueType) != references)
 					continue;
-				object converted = references ? Reference(component.transform, value.Value, valueType) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : valueType == typeof(Vector4) ? Vector(value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+				object converted = references ? Reference(component.transform, value.Value, valueType, roots) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : valueType == typeof(Vector4) ? Vector(value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 				if (field != null)
 					field.SetValue(component, converted);
 				else
@@ -388,9 +391,9 @@ namespace UnityEngine
 		/// <summary>
 		/// An object the scene sets a reference field to: a registered prefab (an asset) of that path, else the nearest object
 		/// above (or the object itself) of that name, else the object's child of that name (a list's blank row bears the name its
-		/// rows are called by); as the field's type.
+		/// rows are called by), else the first of that name under the scene's other roots; as the field's type.
 		/// </summary>
-		static object Reference(Transform transform, string name, Type type)
+		static object Reference(Transform transform, string name, Type type, List<GameObject> roots)
 		{
 			if (prefabs.ContainsKey(name))
 				transform = BuildPrefab(name).transform;
@@ -400,7 +403,8 @@ namespace UnityEngine
 				for (; transform != null && transform.name != name; transform = transform.parent)
 				{
 				}
-				transform = transform ?? start.SelfAndDescendants().FirstOrDefault(descendant => descendant.name == name);
+				transform = transform ?? start.SelfAndDescendants().FirstOrDefault(descendant => descendant.name == name)
+					?? roots.SelectMany(root => root.transform.SelfAndDescendants()).FirstOrDefault(descendant => descendant.name == name);
 			}
 			return transform == null ? null : type == typeof(GameObject) ? (object)transform.gameObject : type == typeof(Transform) ? transform : transform.GetComponent(type);
 		}

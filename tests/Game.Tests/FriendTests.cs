@@ -7,6 +7,15 @@ namespace Game.Tests
 	public class FriendTests
 	{
 		/// <summary>
+		/// A button of the first row of the friend screen's list (1 friends, 2 requests waiting): the row, not the blank cell the
+		/// list copies while it fills.
+		/// </summary>
+		internal static string FirstRow(int list, string button)
+		{
+			return "GameMain/m_baseCameraAnchor/PanelFriend(Clone)/m_scrollView" + list + "/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)/" + button;
+		}
+
+		/// <summary>
 		/// On the friend screen's waiting tab, accepts the request the first other account sends each new player.
 		/// </summary>
 		internal static void AcceptTheWaitingRequest()
@@ -14,8 +23,35 @@ namespace Game.Tests
 			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count > 0);
 			Session.Click("m_BtnFriend");
 			Session.Click("m_BtnTabs2");
-			Session.Click("m_BtnFriendAccept");
+			Session.Click(FirstRow(2, "m_BtnFriendAccept"));
 			Session.Pump(() => iLogin.Inst.ArrGameFriends.Exists(friend => friend.NickName == "Char1001"));
+		}
+
+		[Fact]
+		public void ADeclinedRequestLeavesTheWaitingList()
+		{
+			Session.LogIn();
+			Session.Main();
+			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count > 0);
+			Session.Click("m_BtnFriend");
+			Session.Click("m_BtnTabs2");
+			Session.Click(FirstRow(2, "m_BtnDeleteAcceptFriend"));
+			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count == 0);
+			Assert.Null(GameObject.Find(FirstRow(2, "m_BtnFriendAccept")));
+		}
+
+		[Fact]
+		public void AFriendDeletedFromTheFriendListLeavesBothAccountsLists()
+		{
+			Session.LogIn();
+			Session.Main();
+			AcceptTheWaitingRequest();
+			Session.Click("m_BtnTabs1");
+			Session.Click(FirstRow(1, "m_BtnDelete"));
+			Session.Click("m_butOK");
+			Session.Pump(() => iLogin.Inst.DailyDelFriendCnt == 1);
+			Assert.Null(GameObject.Find("m_BtnDelete"));
+			Assert.DoesNotContain(Servers.GameServer.OtherPlayers()[0].listFriendInfo, friend => friend.i64PID == iLogin.Inst.i64PID);
 		}
 
 		[Fact]

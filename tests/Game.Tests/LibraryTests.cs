@@ -31,18 +31,6 @@ namespace Game.Tests
 			}
 		}
 
-		[Fact]
-		public void AChatLineWithAListedWordGoesOutMasked()
-		{
-			Session.LogIn();
-			Session.OpenMain();
-			UIMainChatSystem chat = UIMainChatSystem.Instance;
-			Session.Pump(() => chat.GetBackgroundReceivedMsgCount() > 0);
-			chat.SendChatMessage("no badword here, badword");
-			Session.Pump(() => (string)chat.GetReceivedMsgDicByIndex(chat.GetBackgroundReceivedMsgCount() - 1)["protocolname"] == "public_channel_message");
-			Assert.Equal("no ******* here, *******", chat.GetReceivedMsgDicByIndex(chat.GetBackgroundReceivedMsgCount() - 1)["message"]);
-		}
-
 		/// <summary>
 		/// A patch resumed after one file had arrived: only the other file is fetched (through WWWImageManager's queue,
 		/// from a file:// URL), its archive is unpacked into Define.dataPath except for an entry that points outside

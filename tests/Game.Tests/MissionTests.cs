@@ -11,34 +11,40 @@ namespace Game.Tests
 			return iLogin.Inst.ArrMissionInfo.Find(info => info.MissionID == missionID);
 		}
 
+		/// <summary>
+		/// Sends a social point to the friend who asked first: it completes Mission_3 (daily) and Quest_4 (an event mission), whose
+		/// mission-complete popup then shows over the friend screen.
+		/// </summary>
+		internal static UIPanelMissionReward SendASocialPoint()
+		{
+			FriendTests.AcceptTheWaitingRequest();
+			Session.Click("m_BtnTabs1");
+			Session.Click(FriendTests.FirstRow(1, "m_BtnSendStamina"));
+			return Session.Shown<UIPanelMissionReward>();
+		}
+
 		[Fact]
-		public void ASocialPointSentToAFriendCompletesItsMissionAndTheQuestWhoseRewardsArePaid()
+		public void ASocialPointSentToAFriendCompletesTheQuestClaimedOnItsPopupAndTheMissionClaimedOnTheMissionScreen()
 		{
 			Session.LogIn();
 			Session.Main();
-			FriendTests.AcceptTheWaitingRequest();
-			Session.Click("m_BtnTabs1");
-			Session.Click("m_BtnSendStamina");
-			Session.Pump(() => Mission(3).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete);
+			UIPanelMissionReward popup = SendASocialPoint();
+			Session.Pump(() => popup.m_labelGold.text == "200");
+			Assert.Equal("Quest_4", popup.m_strMissionTitle.text);
 			int gold = iLogin.Inst.GameMoney;
+			Session.Click("m_BtnGetReward");
+			Session.Pump(() => Mission(4).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward);
+			Assert.Equal(gold + 200, iLogin.Inst.GameMoney);
+
+			Settle();
 			Session.Click("m_BtnClose");
+			Settle();
 			Session.Click("m_BtnMission");
 			UIMissionContents notDone = null;
 			Session.Pump(() => (notDone = System.Array.Find(Object.FindObjectsOfType<UIMissionContents>(), cell => cell.gameObject.activeInHierarchy && cell.m_mission.MissionID == 1)) != null);
 			Assert.False(notDone.m_BtnGet.activeSelf);
 			Session.Click("m_BtnGet");
 			Session.Pump(() => Mission(3).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward);
-			Assert.Equal(gold + 300, iLogin.Inst.GameMoney);
-
-			// The same act completed the lobby's quest, claimed on the quest screen.
-			Settle();
-			Session.Click("m_BtnClose");
-			Settle();
-			Session.Click("m_BtnQuest");
-			Settle();
-			Assert.Equal("Quest_4(1/1)", Session.Shown<UIPanelQuest>().m_strTitle.text);
-			Session.Click("m_BtnClaim");
-			Session.Pump(() => Mission(4).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward);
 			Assert.Equal(gold + 500, iLogin.Inst.GameMoney);
 		}
 

@@ -73,7 +73,8 @@ namespace Game.Tests
 				request.strUID = uid;
 				WebClient.Instance.Command.CheckUserType(request);
 			}
-			Pump(() => iLogin.Inst.ArrChars.Count > 0);
+			// The title's friend lists come last (the recommended players); a test that ended before them would get them in the next.
+			Pump(() => iLogin.Inst.ArrChars.Count > 0 && iLogin.Inst.ArrGameRecommendFriends.Count > 0);
 		}
 
 		/// <summary>
