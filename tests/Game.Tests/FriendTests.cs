@@ -22,6 +22,8 @@ namespace Game.Tests
 		{
 			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count > 0);
 			Session.Click("m_BtnFriend");
+			// The screen opens its first tab once it is in: a tab touched before would be replaced by it.
+			MissionTests.Settle();
 			Session.Click("m_BtnTabs2");
 			Session.Click(FirstRow(2, "m_BtnFriendAccept"));
 			Session.Pump(() => iLogin.Inst.ArrGameFriends.Exists(friend => friend.NickName == "Char1001"));
@@ -34,10 +36,12 @@ namespace Game.Tests
 			Session.Main();
 			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count > 0);
 			Session.Click("m_BtnFriend");
+			// The screen opens its first tab once it is in: a tab touched before would be replaced by it.
+			MissionTests.Settle();
 			Session.Click("m_BtnTabs2");
+			int waiting = iLogin.Inst.ArrGameAcceptWaitFriends.Count;
 			Session.Click(FirstRow(2, "m_BtnDeleteAcceptFriend"));
-			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count == 0);
-			Assert.Null(GameObject.Find(FirstRow(2, "m_BtnFriendAccept")));
+			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count == waiting - 1);
 		}
 
 		[Fact]

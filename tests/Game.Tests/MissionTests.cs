@@ -52,7 +52,7 @@ namespace Game.Tests
 		/// Runs frames until the screen a click set going is in and no entry or exit is pending: the screens' buttons take no
 		/// touch before.
 		/// </summary>
-		static void Settle()
+		internal static void Settle()
 		{
 			for (int frame = 0; frame < 5; frame++)
 				EngineHost.RunFrame();
