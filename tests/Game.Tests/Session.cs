@@ -73,7 +73,8 @@ namespace Game.Tests
 				request.strUID = uid;
 				WebClient.Instance.Command.CheckUserType(request);
 			}
-			Pump(() => iLogin.Inst.ArrChars.Count > 0);
+			// The title's friend lists come last (the recommended players); a test that ended before them would get them in the next.
+			Pump(() => iLogin.Inst.ArrChars.Count > 0 && iLogin.Inst.ArrGameRecommendFriends.Count > 0);
 		}
 
 		/// <summary>
@@ -135,7 +136,8 @@ namespace Game.Tests
 			Host.Program.Register();
 			EngineHost.LoadFirstScene("Main");
 			EngineHost.RunFrame();
-			Pump(() => UIEventListener._OnClickEnabledTime <= 0f);
+			// The lobby's intro is queued in the first frame, after the game's click timer has run for it.
+			Pump(() => UIEventListener._OnClickEnabledTime <= 0f && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
 			return GameMain.GetGameMain();
 		}
 
