@@ -15,7 +15,7 @@ namespace Host
 		static readonly string[][] StagePrefabs =
 		{
 			new[] { "TestResources/Prefab/Popup/PanelMainAct", "PanelMainAct::UIPanelMainAct,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "PanelMainAct/m_BtnSpecialStory::UITogglebox,BoxCollider",
-				"PanelMainAct/m_BtnBasicStory::UITogglebox,BoxCollider", "PanelMainAct/m_BtnClose::BoxCollider" }.Concat(Enumerable.Range(0, 2).SelectMany(list => new[] { "PanelMainAct/m_scrollView" + list + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4,m_dragableBlankContent=CustomContents",
+				"PanelMainAct/m_BtnBasicStory::UITogglebox,BoxCollider", "PanelMainAct/m_BtnClose::BoxCollider", Opens("PanelMainAct/m_BtnDropItemInfo", "100DropSPItemInfo") }.Concat(Enumerable.Range(0, 2).SelectMany(list => new[] { "PanelMainAct/m_scrollView" + list + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4,m_dragableBlankContent=CustomContents",
 				"PanelMainAct/m_scrollView" + list + "/m_scrollGrid::UIGrid", "PanelMainAct/m_scrollView" + list + "/CustomContents::UICustomDragPanelContents,UIPanelAnimActivity,BoxCollider:hidden,-m_animPanelScene,m_animPanelSceneWithName=3MainStage",
 				"PanelMainAct/m_scrollView" + list + "/m_customCell::UIPanelMainActContents:hidden" }.Concat(new[] { "Normal", "Hard", "Hell" }.SelectMany((difficulty, slot) => new[] {
 				"PanelMainAct/m_scrollView" + list + "/m_customCell/m_Btn" + difficulty + "::UITogglebox,BoxCollider", "PanelMainAct/m_scrollView" + list + "/m_customCell/m_Btn" + difficulty + "/Check::",
@@ -24,17 +24,24 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelMainStage", "PanelMainStage::UIPanelMainStage,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, Back("PanelMainStage/m_BtnClose"),
 				"PanelMainStage/m_BtnDropDown::BoxCollider", "PanelMainStage/m_BtnNormal::UITogglebox,BoxCollider", "PanelMainStage/m_BtnHard::UITogglebox,BoxCollider", "PanelMainStage/m_BtnHell::UITogglebox,BoxCollider",
 				"PanelMainStage/m_PopupDropDown:::hidden", Opens("PanelMainStage/m_BtnDropItemInfo", "100DropItemInfo"), "PanelMainStage/m_storyObject::", "PanelMainStage/m_specialObject::",
-				"PanelMainStage/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4,m_dragableBlankContent=CustomContents", "PanelMainStage/m_scrollView/m_scrollGrid::UIGrid",
+				"PanelMainStage/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=10,m_showCustomCell=10,m_dragableBlankContent=CustomContents", "PanelMainStage/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelMainStage/m_scrollView/CustomContents::UICustomDragPanelContents,BoxCollider:hidden", "PanelMainStage/m_scrollView/m_customCell::UIPanelMainStageContents:hidden",
 				Opens("PanelMainStage/m_scrollView/m_customCell/m_butEntry", "4MainTeam"), Opens("PanelMainStage/m_scrollView/m_customCell/m_objClickObject", "100ClearGradeInfo") }.Concat(Enumerable.Range(0, 8).SelectMany(i => new[] {
 				"PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "::", "PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPC" + i + "::UITexture",
 				"PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPCStance" + i + "::UISprite", "PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPCStanceFrame" + i + "::UISprite" })).ToArray(),
+			Screen("TestResources/Prefab/Popup/PanelItemInfo", "UIPanelDropItemInfo", Closes("m_BtnClose"), "m_listDropItemTable::UITable", "m_dummyObjectDropItem:::hidden",
+				"m_dummyObjectDropItem/m_dropItemContents::UIPanelDropItemContents", "m_dummyObjectDropItem/m_dropItemContents/m_contents::UIPanelListDropItemInfoContents"),
+			new[] { "TestResources/Prefab/Popup/PanelItemInfoSpecial", "PanelItemInfoSpecial::UIPanelSPDropItemInfo,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels + ",m_grid=m_scrollGrid",
+				Closes("PanelItemInfoSpecial/m_BtnClose") }.Concat(ScrollList("PanelItemInfoSpecial/m_scrollView", "UIPanelSPDropItemInfoContents")).ToArray(),
+			Screen("TestResources/Prefab/Popup/PanelClearGradeInfo", "UIPanelClearGradeInfo", Closes("m_btnOK")),
+			new[] { "TestResources/Prefab/InGamePopup/PanelUserLevelUp", "PanelUserLevelUp::UIPanelUserLevelUp,Animation", "PanelUserLevelUp/m_BtnOK::BoxCollider" }.Concat(new[] { "Current", "Next" }.SelectMany(column => new[] {
+				"PanelUserLevelUp/" + column + "Cash::", "PanelUserLevelUp/" + column + "Cash/m_str" + column + "Cash::UILabel", "PanelUserLevelUp/" + column + "Gold::", "PanelUserLevelUp/" + column + "Gold/m_str" + column + "Gold::UILabel" })).ToArray(),
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngame", "PanelTutorialIngame::UIPanelTutorialIngame", "PanelTutorialIngame/m_step7Next::BoxCollider,Animation:hidden",
 				"PanelTutorialIngame/m_SkillCollider:TutorialEvent:BoxCollider:hidden", "PanelTutorialIngame/m_CharChangeCollider:TutorialEvent:BoxCollider:hidden",
 				"PanelTutorialIngame/m_FriendCallCollider:TutorialEvent:BoxCollider:hidden" }.Concat(Enumerable.Range(0, 9).Select(step => "PanelTutorialIngame/m_step" + step + "::Animation:hidden"))
 				.Concat(new[] { 5, 7, 8 }.SelectMany(step => new[] { "PanelTutorialIngame/m_step" + step + "/Arrow::Animation", "PanelTutorialIngame/m_step" + step + "/Area::Animation" }))
 				.Concat(new[] { "PanelTutorialIngame/m_step0/m_step1TalkLabel::UILabel" }).ToArray(),
-			new[] { "TestResources/Prefab/InGamePopup/PanelResultStage", "PanelResultStage::Animation,UIPanelGameResultStage", "PanelResultStage/m_btnGoMain::BoxCollider", "PanelResultStage/m_btnNextStage::BoxCollider",
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultStage", "PanelResultStage::Animation,UIPanelGameResultStage:" + GameMainPanels + ",-m_panelMissionReward,-m_panelStageClearMsgBox", "PanelResultStage/m_btnGoMain::BoxCollider", "PanelResultStage/m_btnNextStage::BoxCollider",
 				"PanelResultStage/m_btnRetry::BoxCollider", "PanelResultStage/m_particleWin::ParticleSystem", "PanelResultStage/StoryStage::", "PanelResultStage/StoryStage/m_labelStoryStageNum::UILabel",
 				"PanelResultStage/SpecialStage::", "PanelResultStage/SpecialStage/m_labelSpecialStageNum::UILabel" }
 				.Concat(Enumerable.Range(0, 3).Select(slot => "PanelResultStage/m_arrSliderCharExp" + slot + "::UISlider"))

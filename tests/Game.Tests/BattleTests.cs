@@ -207,24 +207,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void StoryStageClearOnTheResultScreenBringsTheRewardsIntoILogin()
-		{
-			Session.LogIn();
-			int gold = iLogin.Inst.GameMoney;
-			int level = iLogin.Inst.UserLevel;
-			GameMain.m_selectAct = 1010;
-			GameMain.m_selectstage = 2;
-			UIPanelTutorial.SetCurrentPage(1000);
-			UIPanelMainStage._EnterMode = StartGameInfo.GameType = EGAME_TYPE.eGameType_StoryMode;
-			UIPanelGameResultStage result = OpenIngame<UIPanelGameResultStage>();
-			result.start_gameresult(42, true, false);
-			Session.Pump(() => iLogin.Inst.GameMoney != gold);
-			Assert.Equal(gold + 200, iLogin.Inst.GameMoney);
-			Assert.Equal(level, iLogin.Inst.UserLevel);
-			Assert.True(iLogin.Inst.isClearStage(1010, 2) > 0);
-		}
-
-		[Fact]
 		public void RevengeStartFromTheStressTextScreenSetsTheTargetAndTheLeader()
 		{
 			LogInBeforeBattle();

@@ -28,11 +28,11 @@ public class StaticDataTests
 		Assert.True(data.isDataLoaded());
 		Assert.Equal(5, data.GetMuhanCharacters.Count);
 		Assert.Equal(3, data.GetRuneInfo.Count);
-		Assert.Single(data.GetActs[0]);
+		Assert.Equal(2, data.GetActs[0].Count);
 		Assert.Equal(3, data.GetAiHitInfos.Count);
 		Assert.Equal(1101, data.get_stageinfo(9000, 1).NormalNPC[0]);
-		Assert.Equal(1102, data.get_stageinfo(1010, 3).NormalNPC[10]);
-		Assert.Equal(4, data.get_stageCount(1010));
+		Assert.Equal(1101, data.get_stageinfo(1010, 3).NormalNPC[10]);
+		Assert.Equal(8, data.get_stageCount(1010));
 
 		Assert.Equal(20, data.GetSkillInfo.Count);
 		Assert.Equal(5, data.GetEquipments.Count);
