@@ -69,7 +69,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Login's open special acts (the acts table's ActType 2 between OpenDate and CloseDate, with the seconds left); the
+		/// The game server's Login (not the community server's): the open special acts (the acts table's ActType 2 between OpenDate and CloseDate, with the seconds left); the
 		/// special start's party and the day's plays left; a clear's level info: the level before and after the stage's
 		/// experience and, after a level up, the new stamina and the reward.
 		/// </summary>
@@ -80,6 +80,10 @@ namespace Servers
 			switch (command)
 			{
 				case "Login":
+					if (!(notify is CLoginNotify))
+					{
+						break;
+					}
 					((CLoginNotify)notify).DicRemainSpecialActOpenSec = PlayerRecord.Table("Muhan_BT_Acts").Where(act => (int)act.Element("ActType") == 2 && DateTime.Parse((string)act.Element("OpenDate")) <= DateTime.Now
 						&& DateTime.Now < DateTime.Parse((string)act.Element("CloseDate"))).ToDictionary(act => (int)act.Element("ID"), act => (int)(DateTime.Parse((string)act.Element("CloseDate")) - DateTime.Now).TotalSeconds);
 					break;
