@@ -119,16 +119,16 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// On a stage of two NPCs (1010-4: an NPC, then its boss) the first KO goes through the half result to the next NPC
+		/// On a stage of two NPCs (1010-3: an NPC, then its boss) the first KO goes through the half result to the next NPC
 		/// ("2/2"); the boss comes in behind its notice and the fight goes on.
 		/// </summary>
 		[Fact]
 		public void AKOdNPCGoesThroughTheHalfResultToTheNextAndTheBossComesInBehindItsNotice()
 		{
 			Session.LogIn();
-			for (int stage = 1; stage <= 3; ++stage)
+			for (int stage = 1; stage <= 2; ++stage)
 				iLogin.Inst.add_clearstageinfo(1010, stage, 60, 1, 0, 0, 0);
-			PlayStage(4);
+			PlayStage(3);
 			Assert.Equal("1/2", GameObject.Find("m_LabelNPCCount0").GetComponent<UILabel>().text);
 			InGameSystem.Instance.NPCCharacter.CurrentHP = 30;
 			Host.Program.Command("hold 1000 360");
