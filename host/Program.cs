@@ -171,6 +171,7 @@ namespace Host
 			new object[] { "IngameMsgKO", "KOEnd", null },
 			new object[] { "KO", "KO", null },
 			new object[] { "KO", "KOEnd", null },
+			new object[] { "Down", "Down", null },
 			new object[] { "Victory", "Victory", null },
 			new object[] { "Victory", "VictoryEnd", null },
 			new object[] { "IngameFinish", "MSG_FINISH", null },

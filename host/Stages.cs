@@ -30,6 +30,7 @@ namespace Host
 				"PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "::", "PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPC" + i + "::UITexture",
 				"PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPCStance" + i + "::UISprite", "PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPCStanceFrame" + i + "::UISprite" })).ToArray(),
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngame", "PanelTutorialIngame::UIPanelTutorialIngame", "PanelTutorialIngame/m_step7Next::BoxCollider,Animation:hidden",
+				"PanelTutorialIngame/m_TouchCollider:TutorialNext:BoxCollider:hidden",
 				"PanelTutorialIngame/m_SkillCollider:TutorialEvent:BoxCollider:hidden", "PanelTutorialIngame/m_CharChangeCollider:TutorialEvent:BoxCollider:hidden",
 				"PanelTutorialIngame/m_FriendCallCollider:TutorialEvent:BoxCollider:hidden" }.Concat(Enumerable.Range(0, 9).Select(step => "PanelTutorialIngame/m_step" + step + "::Animation:hidden"))
 				.Concat(new[] { 5, 7, 8 }.SelectMany(step => new[] { "PanelTutorialIngame/m_step" + step + "/Arrow::Animation", "PanelTutorialIngame/m_step" + step + "/Area::Animation" }))
