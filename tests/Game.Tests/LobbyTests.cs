@@ -130,10 +130,12 @@ namespace Game.Tests
 		/// The won tutorial battle (started as GameTitle starts it, ended as the stage result reports it) pays the best
 		/// accessory; at the next login the lobby tutorial runs from page 41 and moves on by a touch on each page's target:
 		/// the inventory (the accessory worn in the third place and strengthened), then the story's second stage, where a
-		/// friend's leader is taken as the helper (TakeFriend) and the stage's battle starts.
+		/// friend's leader is taken as the helper (TakeFriend); in its battle the friend guide calls the helper in and the
+		/// typed fight wins it; the result's pages lead back to the lobby and the enchant lesson, whose fixed pick of the first
+		/// material (the account's grade 2 character) the enchant screen refuses (CannotUseHigherCha).
 		/// </summary>
 		[Fact]
-		public void AfterTheWonBattleTheLobbyTutorialEquipsTheRewardAndTakesAFriendsHelperIntoTheNextStage()
+		public void AfterTheWonBattleTheLobbyTutorialEquipsTheRewardWinsTheNextStageWithAFriendsHelperAndReachesTheEnchantLesson()
 		{
 			Session.LogIn();
 			bool won = false;
@@ -150,14 +152,49 @@ namespace Game.Tests
 				inventory + "PanelInventoryItemLeft(Clone)/m_BtnStrengthen", inventory + "PanelInventoryItemEnchant(Clone)/m_BtnStrengthen", "m_BtnCenterOK", "m_step8Next",
 				inventory + "m_pInventoryChar/m_BtnClose", "m_BtnStartStory", "CustomContents0001", "CustomContents0001", "m_step8Next", "m_BtnUnSelect", "m_BtnStart");
 			Assert.Equal(4, iLogin.Inst.ArrJoinChars[0].arrAttachEquipInfo[2].EquipGrade);
-			for (int frame = 0; frame < 3000 && (EngineHost.LoadedLevelName != "Ingame" || InGameSystem.Instance == null); ++frame)
+			RunUntil(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
+			Assert.Equal(2, GameMain.m_selectstage);
+			Assert.True(InGameSystem.Instance.IsFriend);
+			Assert.Equal(iLogin.Inst.ArrGameFriends[0].NickName, StartGameInfo.FriendName);
+			RunUntil(() => Touch("m_TouchCollider") || InGameTutorialSystem.Instance.GetCurrentPage() >= 59);
+			RunUntil(() => Touch("m_FriendCallCollider") || InGameTutorialSystem.Instance.GetCurrentPage() >= 60);
+			Assert.True(InGameSystem.Instance.InGameRule.IsFriendCall);
+			int frames = 0;
+			RunUntil(() => Attack(++frames) || iLogin.Inst.isClearStage(1010, 2) > 0);
+			Host.Program.Command("release");
+			RunUntil(() => Touch("m_step2Next") || UIPanelTutorial.GetCurrentPage() >= 62);
+			RunUntil(() => Touch("m_btnGoMain") || EngineHost.LoadedLevelName == "Main");
+			Touch(64, "UIPanelMain/m_BtnTeam", "m_BtnTabs3", "m_step8Next", "CustomDragContent000000", "m_BtnSelect", "CustomDragContent000000", "m_step5Next");
+			Session.Pump(() => Touch("m_BtnEnchantOK") || GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
+			Assert.Equal("CannotUseHigherCha", GameMain.GetGameMain().m_panel_msgbox.m_strSysMsg.Text);
+			Assert.Equal(71, UIPanelTutorial.GetCurrentPage());
+		}
+
+		/// <summary>
+		/// Runs frames until done holds, for the battle's longer waits (loading, the fight), at most ~60 s.
+		/// </summary>
+		static void RunUntil(System.Func<bool> done)
+		{
+			for (int frame = 0; frame < 6000 && !done(); ++frame)
 			{
 				EngineHost.RunFrame();
 				System.Threading.Thread.Sleep(10);
 			}
-			Assert.Equal(2, GameMain.m_selectstage);
-			Assert.True(InGameSystem.Instance.IsFriend);
-			Assert.Equal(iLogin.Inst.ArrGameFriends[0].NickName, StartGameInfo.FriendName);
+			Assert.True(done());
+		}
+
+		/// <summary>
+		/// The typed fight: a held attack on the right of the screen, lifted now and then for the leader's skill; never done.
+		/// </summary>
+		static bool Attack(int frame)
+		{
+			if (frame % 100 == 0)
+				Host.Program.Command("hold 1000 360");
+			else if (frame % 100 == 60)
+				Host.Program.Command("release");
+			else if (frame % 100 == 70)
+				Host.Program.Command("click m_BtnSkill0");
+			return false;
 		}
 
 		static SytaLin.CStartGameForStoryModeRequest Started(int actID, int stageID)
