@@ -633,7 +633,7 @@ namespace UnityEngine
 		internal static object CallMethod(MonoBehaviour behaviour, string methodName, object value, bool logMissing)
 		{
 			MethodInfo[] methods = FindMethod(behaviour.GetType(), methodName);
-			MethodInfo method = methods.FirstOrDefault(m => m.GetParameters().Length == 1 && value != null && m.GetParameters()[0].ParameterType.IsInstanceOfType(value))
+			MethodInfo method = methods.FirstOrDefault(m => m.GetParameters().Length == 1 && value != null && Parameter(m).IsInstanceOfType(value))
 				?? methods.FirstOrDefault(m => m.GetParameters().Length == 0)
 				?? methods.FirstOrDefault(m => m.GetParameters().Length == 1);
 			if (method == null)
@@ -642,8 +642,17 @@ namespace UnityEngine
 					Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			object[] arguments = method.GetParameters().Length == 0 ? new object[0] : new[] { Argument(method.GetParameters()[0].ParameterType, value) };
+			object[] arguments = method.GetParameters().Length == 0 ? new object[0] : new[] { Argument(Parameter(method), value) };
 			return Invoke(behaviour, method, arguments);
+		}
+
+		/// <summary>
+		/// A message method's one parameter type; a ref parameter takes the value of its element type.
+		/// </summary>
+		static Type Parameter(MethodInfo method)
+		{
+			Type type = method.GetParameters()[0].ParameterType;
+			return type.IsByRef ? type.GetElementType() : type;
 		}
 
 		static object Argument(Type parameterType, object value)
