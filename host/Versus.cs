@@ -14,6 +14,22 @@ namespace Host
 				"CharacterManager/arrPlayerSlot3::CharacterSlot,Animation:m_IsPlayer=True,m_Index=3", "CharacterManager/arrPlayerSlot4::CharacterSlot,Animation:m_IsPlayer=True,m_Index=4" },
 		};
 
+		/// <summary>
+		/// A team screen's member slot: its portrait, which opens the member's character info on a second tap.
+		/// </summary>
+		const string JoinedCharacter = "UIPanelTeamCharacterListContent,UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=15CharacterInfo";
+
+		/// <summary>
+		/// The character info screen as the character area describes it, with the buttons the 3v3 and arena team screens come
+		/// back through: entering the team and changing place open the team screen the info was opened for (UIPanelCharacterInfo
+		/// names it when it shows), leaving the team goes back.
+		/// </summary>
+		static string[] CharacterInfoWithVersusButtons()
+		{
+			return CharacterPrefabs.First(prefab => prefab[0] == "TestResources/Prefab/Popup/PanelCharacterInfo").Concat(new[] { Opens("PanelCharacterInfo/m_BtnVSTeamEnter", ""),
+				Opens("PanelCharacterInfo/m_BtnVSChangePos", ""), Back("PanelCharacterInfo/m_BtnVSTeamOut") }).ToArray();
+		}
+
 		static readonly string[][] VersusPrefabs =
 		{
 			new[] { "TestResources/Prefab/Popup/PanelTower", "PanelTower::UIPanelTower,UIPanel,UIPanelAnimPlayer,Animation", "PanelTower/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6",
@@ -26,6 +42,24 @@ namespace Host
 				"PanelVS/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6,m_showCustomCell=6", "PanelVS/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelVS/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents", "PanelVS/m_scrollView/m_customCell::UIPanelVSRecordContents",
 				"PanelVS/m_scrollView/m_customCell/m_BtnRevenge::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=5VSMatch", "PanelVS/m_scrollView/m_customCell/m_BtnGetGold::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelVSTeam", CharacterPanel("PanelVSTeam", "UIPanelVSTeam"), Back("PanelVSTeam/m_BtnClose") }
+				.Concat(CharacterObjects("PanelVSTeam", "m_joinedChar", 3, JoinedCharacter)).Concat(CharacterObjects("PanelVSTeam", "m_objCharEmpty", 3, "BoxCollider")).ToArray(),
+			CharacterInfoWithVersusButtons(),
+			new[] { "TestResources/Prefab/Popup/PanelRank", CharacterPanel("PanelRank", "UIPanelRank"), Back("PanelRank/m_BtnClose"), Opens("PanelRank/m_BtnShowPrize", "100RankRewardList"),
+				Opens("PanelRank/m_BtnTop50", "100Top50"), "PanelRank/m_BtnChargeCount::BoxCollider", "PanelRank/m_BtnRemoveCooltime::BoxCollider", "PanelRank/m_BtnMatchOther::BoxCollider",
+				Opens("PanelRank/m_BtnShowRecord", "3RankRecord"), Opens("PanelRank/m_BtnChangeDefenceTeam", "5RankTeam"), Opens("PanelRank/m_BtnArenaStore", "20PointShop"),
+				"PanelRank/m_objNoticEditTeam::", "PanelRank/m_objNoticEditTeam/m_BtnTockEditTeam::BoxCollider" }
+				.Concat(ScrollList("PanelRank/m_scrollView", "UIPanelRankListContents", new[] { Opens("m_BtnBattle", "5RankTeam") })).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelRankTeam", CharacterPanel("PanelRankTeam", "UIPanelRankTeam"), Back("PanelRankTeam/m_BtnClose"), "PanelRankTeam/m_BtnSaveTeamRankingArena::BoxCollider",
+				"PanelRankTeam/m_BtnStartRankingArena::BoxCollider", "PanelRankTeam/m_BtnSortLv::BoxCollider", "PanelRankTeam/m_BtnSortGrade::BoxCollider", Opens("PanelRankTeam/m_BtnBuyCharacter", "20Shop") }
+				.Concat(CharacterObjects("PanelRankTeam", "m_joinedChar", 5, JoinedCharacter)).Concat(CharacterObjects("PanelRankTeam", "m_objCharEmpty", 5, "BoxCollider"))
+				.Concat(ScrollList("PanelRankTeam/m_scrollViewTeam", "UIPanelTeamCharacterListContent,UIPanelAnimActivity:hidden,-m_animPanelScene,m_animPanelSceneWithName=15CharacterInfo", "CustomDragContent00")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelRankRecord", CharacterPanel("PanelRankRecord", "UIPanelRankRecord"), Back("PanelRankRecord/m_BtnClose") }
+				.Concat(ScrollList("PanelRankRecord/m_scrollView", "UIPanelRankRecordContents", new[] { "m_BtnRemove::BoxCollider" })).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelTop50", CharacterPanel("PanelTop50", "UIPanelTop50"), Back("PanelTop50/m_BtnClose") }.Concat(ScrollList("PanelTop50/m_scrollView", "UIPanelTop50Contents")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelRankRewardList", CharacterPanel("PanelRankRewardList", "UIPanelRankRewardList"), Back("PanelRankRewardList/m_BtnClose") }
+				.Concat(ScrollList("PanelRankRewardList/m_rankScrollView", "UIPanelRankRewardListContents")).ToArray(),
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultRank", "PanelResultRank::UIPanelNewPVPResult,Animation", "PanelResultRank/m_btnOK::BoxCollider", "PanelResultRank/m_BtnLoseOK::BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelVSSearch", "PanelVSSearch::UIPanelVSSearch,Animation" },
 			new[] { "TestResources/Prefab/Popup/PanelVSMatch", "PanelVSMatch::UIPanelVSMatch,UIPanel,UIPanelAnimPlayer,Animation",
 				"PanelVSMatch/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True", "PanelVSMatch/m_BtnStartCancel:::hidden", "PanelVSMatch/m_objEnemyWait:::hidden",
