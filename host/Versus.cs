@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 
 namespace Host
 {
@@ -30,7 +32,7 @@ namespace Host
 				Opens("PanelCharacterInfo/m_BtnVSChangePos", ""), Back("PanelCharacterInfo/m_BtnVSTeamOut") }).ToArray();
 		}
 
-		static readonly string[][] VersusPrefabs =
+		static readonly string[][] VersusPrefabs = new[]
 		{
 			new[] { "TestResources/Prefab/Popup/PanelTower", "PanelTower::UIPanelTower,UIPanel,UIPanelAnimPlayer,Animation", "PanelTower/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6",
 				"PanelTower/m_scrollView/m_scrollGrid::UIGrid", "PanelTower/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider", "PanelTower/m_scrollView/m_customCell::UIPanelTowerContents",
@@ -67,11 +69,24 @@ namespace Host
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameVStInfo", "PanelIngameVStInfo::UIPanelIngameVSInfo,Animation,InGameAnimationEvent" },
 			new[] { "Ingame/MsgReadyGoVS", "MsgReadyGoVS::Animation,InGameAnimationEvent,InGamePvPBattleRoundSoundEvent,InGameAnimationControl" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultVS", "PanelResultVS::UIPanelGameResultVS,Animation" },
+			new[] { "Ingame/MsgReadyGoNewPvP", "MsgReadyGoNewPvP::InGameNewPvPNoticeRound", "MsgReadyGoNewPvP/m_AniMainNewPvPBattle::InGameAnimationControl",
+				"MsgReadyGoNewPvP/m_AniMainNewPvPBattle/m_Animation::Animation,InGameAnimationEvent" },
 			new[] { "Ingame/MsgSkillMessage0", "MsgSkillMessage0::Animation", "MsgSkillMessage0/SkillMessage::UILabel" },
 			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage1::Animation", "MsgSkillMessage1/SkillMessage::UILabel" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultBuilding", "PanelResultBuilding::UIPanelResultBuilding,Animation" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStageBuilding", "PanelIngameStageBuilding::InGamePanelStage,Animation,InGameAnimationEvent" },
-		};
+		}.Concat(Weapons()).ToArray();
+
+		/// <summary>
+		/// The weapons the characters hold (BaseCharacter loads SubAssetID "_R" / "_L" from the character's bundle): plain models.
+		/// Without them the bundle's character description stands in for a weapon and, under the auto battle the arena forces,
+		/// fights on its own.
+		/// </summary>
+		static IEnumerable<string[]> Weapons()
+		{
+			return Servers.PlayerRecord.Table("Muhan_BT_Char").SelectMany(character => new[] { "_R", "_L" }.Select(hand => new[] { "character" + (string)character.Element("AssetID") + ".ab/" +
+				((int)character.Element("SubAssetID")).ToString("D4") + hand, "Weapon::" }));
+		}
 
 		static readonly object[][] VersusAnimationEvents =
 		{
@@ -83,6 +98,8 @@ namespace Host
 			new object[] { "PanelIngameVStInfo", "MSG_VS_INFO", "" },
 			new object[] { "IngameMsgReadyGoVS", "MSG_READY", null },
 			new object[] { "IngameMsgReadyGoVS", "MSG_GO", null },
+			new object[] { "IngameMsgReadyGoRank", "MSG_READY", null },
+			new object[] { "IngameMsgReadyGoRank", "MSG_GO", null },
 			new object[] { "Skill1", "AttackSkillA", null },
 			new object[] { "Skill1", "SkillAttackHit", 0 },
 			new object[] { "Skill2", "AttackSkillA", null },
