@@ -56,7 +56,7 @@ namespace Host
 				"PanelRankTeam/m_BtnStartRankingArena::BoxCollider", "PanelRankTeam/m_BtnSortLv::BoxCollider", "PanelRankTeam/m_BtnSortGrade::BoxCollider", Opens("PanelRankTeam/m_BtnBuyCharacter", "20Shop") }
 				.Concat(CharacterObjects("PanelRankTeam", "m_joinedChar", 5, JoinedCharacter)).Concat(CharacterObjects("PanelRankTeam", "m_objCharEmpty", 5, "BoxCollider"))
 				.Concat(ScrollList("PanelRankTeam/m_scrollViewTeam", "UIPanelTeamCharacterListContent,UIPanelAnimActivity:hidden,-m_animPanelScene,m_animPanelSceneWithName=15CharacterInfo", "CustomDragContent00")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelRankRecord", CharacterPanel("PanelRankRecord", "UIPanelRankRecord"), Back("PanelRankRecord/m_BtnClose") }
+			new[] { "TestResources/Prefab/Popup/PanelRankRecord", CharacterPanel("PanelRankRecord", "UIPanelRankRecord"), Opens("PanelRankRecord/m_BtnClose", "3Rank") }
 				.Concat(ScrollList("PanelRankRecord/m_scrollView", "UIPanelRankRecordContents", new[] { "m_BtnRemove::BoxCollider" })).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelTop50", CharacterPanel("PanelTop50", "UIPanelTop50"), Back("PanelTop50/m_BtnClose") }.Concat(ScrollList("PanelTop50/m_scrollView", "UIPanelTop50Contents")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelRankRewardList", CharacterPanel("PanelRankRewardList", "UIPanelRankRewardList"), Back("PanelRankRewardList/m_BtnClose") }

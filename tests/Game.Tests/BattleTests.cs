@@ -365,26 +365,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ArenaEndsAtThreeRoundWinsAndReportsTheWinOnItsResultScreen()
-		{
-			Session.LogIn();
-			EngineHost.RegisterPrefab("Ingame/UIRootFore", new EngineHost.SceneObject("UIRootFore", null, typeof(GetUIRootFore)));
-			EngineHost.RegisterPrefab("TestResources/Prefab/InGamePopup/PanelResultRank", new EngineHost.SceneObject("PanelResultRank", null, typeof(UIPanelNewPVPResult)));
-			LoadBattle(EGAME_TYPE.eGameType_RankingArena, new EngineHost.SceneObject("GameRuns", "GameState", typeof(GameRuns)), new EngineHost.SceneObject("InGameUI", null, typeof(InGameUI)));
-			InGameRule rule = InGameSystem.Instance.InGameRule;
-			for (int round = 0; round < 3; ++round)
-			{
-				InGameSystem.Instance.GameState = InGameState.Play;
-				rule.SetKO(InGameUser.NPC);
-			}
-			Assert.Equal(3, rule.PvPBattlePlayerWinCount);
-			rule.Result();
-			UIPanelNewPVPResult result = Object.FindObjectOfType<UIPanelNewPVPResult>();
-			Session.Pump(() => !result.m_ObjLose.activeSelf);
-			Assert.True(result.m_ObjWin.activeSelf);
-		}
-
-		[Fact]
 		public void AIPatternTurnsAnAttackIntoIdleWhenBothFightersDefend()
 		{
 			Session.LogIn();
@@ -405,26 +385,5 @@ namespace Game.Tests
 			Assert.All(ownerIdle, pattern => Assert.InRange(pattern, 0, 12));
 		}
 
-		[Fact]
-		public void ArenaStartFromTheRankTeamScreenWithBothTeamsFullStartsTheCoolTime()
-		{
-			LogInBeforeBattle();
-			int[] roster = { 1001, 1002, 1003, 1101, 1102 };
-			for (int i = 0; i < 5; ++i)
-			{
-				StaticData.Instance.CreateCharacter(roster[i], out iLogin.Inst.ArrArenaOffenseChars[i]);
-				iLogin.Inst.ArrArenaOffenseChars[i].Slot = i;
-				iLogin.Inst.ArrArenaDefenceChars[i] = iLogin.Inst.ArrArenaOffenseChars[i];
-			}
-			iLogin.Inst.RemainCoolTimeForRankingArena = 0;
-			EngineHost.RegisterPrefab("TestResources/Prefab/Popup/PanelVSSearch", new EngineHost.SceneObject("PanelVSSearch", null, typeof(UIPanelVSSearch), typeof(UIPanel), typeof(UIPanelAnimPlayer)));
-			OpenMain(new[] { "6VSSearch" }, new EngineHost.SceneObject("UIPanelRankTeam", null, typeof(UIPanelRankTeam)));
-			UIPanelRankTeam team = Object.FindObjectOfType<UIPanelRankTeam>();
-			team.EnterPanel();
-			Click(team.m_BtnStartRankingArena);
-			Session.Pump(() => StartGameInfo.GameToken > 0);
-			Assert.Equal(EGAME_TYPE.eGameType_RankingArena, StartGameInfo.GameType);
-			Assert.Equal(900f, iLogin.Inst.RemainCoolTimeForRankingArena);
-		}
 	}
 }

@@ -28,6 +28,43 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A player past the mode locks whose arena defence team is the first five characters, sent as the rank team screen
+		/// saves it, then logged in again so that Login brings the team.
+		/// </summary>
+		static void LogInWithAnArenaDefenceTeam()
+		{
+			LogInPastTheModeLocks();
+			bool saved = false;
+			WebCommunityClient.Instance.EventDelegate.OnUpdateRankingArenaDefenceTeamInfo = notify => saved = true;
+			CUpdateRankingArenaDefenceTeamInfoRequest request = new CUpdateRankingArenaDefenceTeamInfoRequest();
+			request.listDefenceTeamInfo.AddRange(iLogin.Inst.ArrChars.Take(5).Select(character => (short)character.Slot));
+			WebCommunityClient.Instance.Command.UpdateRankingArenaDefenceTeamInfo(request);
+			Session.Pump(() => saved);
+			Session.LogIn(iLogin.Inst.uid);
+			// The rank screen's skip flags as a fresh process has them (an earlier test's rank team screen leaves them set).
+			UIPanelRank._NotUpdateLoad = UIPanelRank._NotUpdateMatch = false;
+		}
+
+		const string RankTeam = "GameMain/m_baseCameraAnchor/PanelRankTeam(Clone)";
+
+		/// <summary>
+		/// On the rank team screen, each of the list's first five characters: its info, "enter the team", then the empty place.
+		/// </summary>
+		static void PickTheArenaTeam()
+		{
+			for (int place = 0; place < 5; ++place)
+			{
+				Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+				Session.Click(RankTeam + "/m_scrollViewTeam/m_scrollGrid/CustomDragContent00000" + place);
+				// A button opens a screen only once the screen it is on has entered.
+				Session.Pump(() => Object.FindObjectOfType<UIPanelCharacterInfo>() != null && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+				Session.Click("m_BtnVSTeamEnter");
+				Session.Pump(() => Object.FindObjectOfType<UIPanelCharacterInfo>() == null && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+				Session.Click(RankTeam + "/m_objCharEmpty" + place);
+			}
+		}
+
+		/// <summary>
 		/// The battle scene as the start program describes it, for the game type a start left.
 		/// </summary>
 		static InGameSystem Battle(EGAME_TYPE gameType)
@@ -128,6 +165,116 @@ namespace Game.Tests
 			Assert.False(result.m_strResultState[0].activeSelf);
 			Assert.Equal("2", result.m_strPlayerWinCnt.text);
 			Assert.Equal("1", result.m_strNPCWinCnt.text);
+		}
+
+		[Fact]
+		public void ClassicVersusTeamScreenPutsTheCharacterPickedFromTheListInTheChosenPlace()
+		{
+			LogInPastTheModeLocks();
+			Session.Main();
+			Session.Click("m_Btn3vs3");
+			Session.Shown<UIPanelVS>();
+			Session.Click("GameMain/m_baseCameraAnchor/PanelVS(Clone)/m_BtnTeam");
+			Session.Shown<UIPanelVSTeam>();
+			Session.Click("GameMain/m_baseCameraAnchor/PanelTeamList(Clone)/m_scrollViewTeam/m_scrollGrid/CustomDragContent000003");
+			Session.Click("m_BtnVSTeamEnter");
+			Session.Click("GameMain/m_baseCameraAnchor/PanelVSTeam(Clone)/m_joinedChar2");
+			Session.Pump(() => iLogin.Inst.ArrPvPChars[2].Slot == UIPanelCharacterInfo._cinfo.Slot);
+			Assert.Equal(3, iLogin.Inst.get_character_slot(UIPanelCharacterInfo._cinfo.Slot).PvPBattleTeamIdx);
+		}
+
+		[Fact]
+		public void ArenaDefenceTeamPickedOnTheRankTeamScreenIsSavedAndTheRankScreenListsOpponents()
+		{
+			LogInPastTheModeLocks();
+			Session.Main();
+			Session.Click("m_BtnArena");
+			Session.Shown<UIPanelRank>();
+			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnChangeDefenceTeam");
+			Session.Shown<UIPanelRankTeam>();
+			PickTheArenaTeam();
+			Session.Click("m_BtnSaveTeamRankingArena");
+			Session.Pump(() => iLogin.Inst.ArrArenaDefenceChars.All(character => character.ArenaDefenceTeamIdx > 0) && Object.FindObjectsOfType<UIPanelRankListContents>().Length > 0);
+			Assert.True(Object.FindObjectsOfType<UIPanelRankListContents>().All(row => row.m_strPlayerName.Text != iLogin.Inst.nickname));
+		}
+
+		[Fact]
+		public void ArenaStartFromTheRankTeamScreenStartsTheCoolTimeAndTheBestOfFiveEndsAtThreeRoundWinsWithTheOpponentsRank()
+		{
+			LogInWithAnArenaDefenceTeam();
+			Session.Main();
+			Session.Click("m_BtnArena");
+			const string FirstRow = "GameMain/m_baseCameraAnchor/PanelRank(Clone)/m_scrollView/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)";
+			Session.Pump(() => GameObject.Find(FirstRow) != null && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			UIPanelRankListContents opponent = GameObject.Find(FirstRow).GetComponent<UIPanelRankListContents>();
+			int opponentRank = int.Parse(new string(opponent.m_strRank.text.TakeWhile(char.IsDigit).ToArray()));
+			Session.Click(opponent.m_BtnBattle);
+			Session.Shown<UIPanelRankTeam>();
+			PickTheArenaTeam();
+			Session.Click("m_BtnStartRankingArena");
+			Session.Pump(() => StartGameInfo.GameToken > 0);
+			Assert.Equal(EGAME_TYPE.eGameType_RankingArena, StartGameInfo.GameType);
+			Assert.Equal(900f, iLogin.Inst.RemainCoolTimeForRankingArena);
+			Assert.Equal(CGameConfig.cu8MaxDailyRankingArenaPlayCnt - 1, iLogin.Inst.RankingArenaBattleCnt);
+
+			Session.Pump(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
+			Session.Pump(() => InGameSystem.Instance.PlayerCharacter != null && InGameSystem.Instance.NPCCharacter != null);
+			InGameRule rule = InGameSystem.Instance.InGameRule;
+			for (int round = 0; round < 3; ++round)
+			{
+				InGameSystem.Instance.GameState = InGameState.Play;
+				rule.SetKO(InGameUser.NPC);
+			}
+			rule.Result();
+			UIPanelNewPVPResult result = Session.Shown<UIPanelNewPVPResult>();
+			Session.Pump(() => result.m_strPlayerWinCnt.text == "3");
+			Assert.True(result.m_ObjWin.activeSelf);
+			Assert.Equal(opponentRank, iLogin.Inst.RankofRankingArena);
+		}
+
+		[Fact]
+		public void ArenaRecordListsThePlayedMatchAndItsRemoveButtonDeletesIt()
+		{
+			LogInWithAnArenaDefenceTeam();
+			CRankingArenaRankerInfo opponent = null;
+			bool ended = false;
+			WebCommunityClient.Instance.EventDelegate.OnMatchingRankingArena = notify => opponent = notify.listMatchingInfo[0];
+			WebCommunityClient.Instance.EventDelegate.OnStartGameForRankingArena = notify => WebCommunityClient.Instance.Command.EndGameForRankingArena(new CEndGameForRankingArenaRequest { i32GameToken = notify.i32GameToken, bIsWin = true });
+			WebCommunityClient.Instance.EventDelegate.OnEndGameForRankingArena = notify => ended = true;
+			WebCommunityClient.Instance.Command.MatchingRankingArena(new NoneRequest());
+			Session.Pump(() => opponent != null);
+			CStartGameForRankingArenaRequest start = new CStartGameForRankingArenaRequest { i64OpponentPID = opponent.i64PID };
+			start.listOffenseTeamInfo.AddRange(iLogin.Inst.ArrArenaDefenceChars.Select(character => (short)character.Slot));
+			WebCommunityClient.Instance.Command.StartGameForRankingArena(start);
+			Session.Pump(() => ended);
+			Session.Main();
+			Session.Click("m_BtnArena");
+			UIPanelRank rank = Session.Shown<UIPanelRank>();
+			Session.Pump(() => rank.m_objNoticRecord.activeSelf && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnShowRecord");
+			UIPanelRankRecord record = Session.Shown<UIPanelRankRecord>();
+			Session.Pump(() => record.GetHistorys().Count == 1);
+			Assert.Equal(opponent.strNickName, record.GetHistorys()[0].strNickName);
+			Session.Click("GameMain/m_baseCameraAnchor/PanelRankRecord(Clone)/m_scrollView/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)/m_BtnRemove");
+			Session.Pump(() => record.GetHistorys().Count == 0);
+		}
+
+		[Fact]
+		public void ArenaShopFromTheRankScreenSpendsTheArenaPointsAndMailsTheCoupon()
+		{
+			LogInWithAnArenaDefenceTeam();
+			Session.Main();
+			Session.Click("m_BtnArena");
+			Session.Shown<UIPanelRank>();
+			Session.Pump(() => iLogin.Inst.RankingArenaPoint > 0 && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnArenaStore");
+			int mails = iLogin.Inst.MailCnt;
+			Session.Click("GameMain/m_baseCameraAnchor/PanelPointShop(Clone)/m_scrollView/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)/m_BtnBuy");
+			Session.Pump(() => Object.FindObjectOfType<UIPanelPointShopConfirm>() != null && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnBuyFinal");
+			Session.Pump(() => iLogin.Inst.MailCnt == mails + 1);
+			Assert.Equal(0, iLogin.Inst.RankingArenaPoint);
 		}
 	}
 }
