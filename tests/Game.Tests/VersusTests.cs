@@ -212,6 +212,7 @@ namespace Game.Tests
 			Session.Click(opponent.m_BtnBattle);
 			Session.Shown<UIPanelRankTeam>();
 			PickTheArenaTeam();
+			StartGameInfo.GameToken = 0;
 			Session.Click("m_BtnStartRankingArena");
 			Session.Pump(() => StartGameInfo.GameToken > 0);
 			Assert.Equal(EGAME_TYPE.eGameType_RankingArena, StartGameInfo.GameType);
