@@ -51,11 +51,13 @@ namespace Game.Tests
 			Session.Main();
 			AcceptTheWaitingRequest();
 			Session.Click("m_BtnTabs1");
+			int friends = iLogin.Inst.ArrGameFriends.Count;
+			long deleted = iLogin.Inst.ArrGameFriends[0].i64PID;
 			Session.Click(FirstRow(1, "m_BtnDelete"));
 			Session.Click("m_butOK");
 			Session.Pump(() => iLogin.Inst.DailyDelFriendCnt == 1);
-			Assert.Null(GameObject.Find("m_BtnDelete"));
-			Assert.DoesNotContain(Servers.GameServer.OtherPlayers()[0].listFriendInfo, friend => friend.i64PID == iLogin.Inst.i64PID);
+			Assert.Equal(friends - 1, iLogin.Inst.ArrGameFriends.Count);
+			Assert.DoesNotContain(Servers.GameServer.OtherPlayers().Find(player => player.i64PID == deleted).listFriendInfo, friend => friend.i64PID == iLogin.Inst.i64PID);
 		}
 
 		[Fact]

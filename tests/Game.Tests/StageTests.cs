@@ -155,14 +155,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The stage rules: act 1010 lists its eight stages and only the first can be entered; act 1020 stays locked until
+		/// The stage rules: act 1010 lists its ten stages and only the first can be entered; act 1020 stays locked until
 		/// 1010's last stage is cleared. Its first clear shows the stage-clear box on leaving the result, and the act list then
 		/// opens act 1020 on its nine stages.
 		/// </summary>
 		[Fact]
 		public void AStageOpensAfterTheOneBeforeAndTheLastStageOfAnActOpensTheNext()
 		{
-			MainAfterClearing(1010, 1, 2, 3, 4, 5, 6, 7);
+			MainAfterClearing(1010, 1, 2, 3, 4, 5, 6, 7, 8, 9);
 			Session.Click("m_BtnStartStory");
 			UIPanelMainAct acts = Session.Shown<UIPanelMainAct>();
 			Session.Pump(() => acts.m_scrollView[0].GetScrollCustomCellList() != null);
@@ -170,9 +170,9 @@ namespace Game.Tests
 			Session.Click("CustomContents0002");
 			Assert.NotEqual(1020, GameMain.m_selectAct);
 			Session.Click("CustomContents0001");
-			Assert.True(Row(8).m_butEntry.activeInHierarchy);
-			Assert.Equal(8, Object.FindObjectOfType<UIPanelMainStage>().m_scrollView.totolCellCount);
-			Session.Click(Row(8).m_butEntry);
+			Assert.True(Row(10).m_butEntry.activeInHierarchy);
+			Assert.Equal(10, Object.FindObjectOfType<UIPanelMainStage>().m_scrollView.totolCellCount);
+			Session.Click(Row(10).m_butEntry);
 			StartAndWin();
 			Session.Click("m_btnGoMain");
 			UIPanelStageClearMsgBox box = Session.Shown<UIPanelStageClearMsgBox>();
