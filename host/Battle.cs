@@ -13,11 +13,12 @@ namespace Host
 		};
 
 		/// <summary>
-		/// The weapons a fighter holds (SetObjectHandPosition: the character's bundle, its sub-asset with _R for the player's
-		/// hand and _L for the NPC's), a plain model each: the characters' own prefab ("character*") is no weapon.
+		/// The weapons a fighter holds (SetObjectHandPosition: each character's bundle, its sub-asset with _R for the player's
+		/// hand and _L for the NPC's), a plain model each: the characters' own prefab ("character*") is no weapon, and under
+		/// auto battle it would fight on its own.
 		/// </summary>
-		static readonly string[][] BattlePrefabs = new[] { "MM", "WM", "MT", "MK", "MA" }.SelectMany(asset => new[] { "_R", "_L" }.Select(hand =>
-			new[] { "character" + asset + ".ab/0001" + hand, "Weapon::Renderer" })).Concat(new[]
+		static readonly string[][] BattlePrefabs = Servers.PlayerRecord.Table("Muhan_BT_Char").SelectMany(character => new[] { "_R", "_L" }.Select(hand =>
+			new[] { "character" + (string)character.Element("AssetID") + ".ab/" + ((int)character.Element("SubAssetID")).ToString("D4") + hand, "Weapon::Renderer" })).Concat(new[]
 		{
 			new[] { "TestResources/Prefab/InGamePopup/PanelPause", "PanelPause::UIPanelPause,Animation:" + GameMainPanels, "PanelPause/m_butResume::BoxCollider", "PanelPause/m_butExitGame::BoxCollider" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultHalf", "PanelResultHalf::UIPanelResultHalf,Animation" },

@@ -54,7 +54,8 @@ namespace Host
 				Opens("PanelCharacterInfo/m_BtnChangePos", "11Team"), Back("PanelCharacterInfo/m_BtnTeamOut"), Opens("PanelCharacterInfo/m_BtnTeamEnter", "11Team"), Opens("PanelCharacterInfo/m_BtnSelect", ""),
 				Opens("PanelCharacterInfo/m_BtnLevelUP", "11CharacterLevelUp"), Opens("PanelCharacterInfo/m_BtnEnchant", "11CharacterEnchant"),
 				Opens("PanelCharacterInfo/m_BtnMixing", "11CharacterMix"), Opens("PanelCharacterInfo/m_BtnSkillUp", "11CharacterSkill") }
-				.Concat(CharacterObjects("PanelCharacterInfo", "m_slot_equip", 6, "UIEquipSlot")).Concat(CharacterObjects("PanelCharacterInfo", "m_slot_equipEmpty", 6, "")).ToArray(),
+				.Concat(CharacterObjects("PanelCharacterInfo", "m_slot_equip", 6, "UIEquipSlot")).Concat(CharacterObjects("PanelCharacterInfo", "m_slot_equipEmpty", 6, ""))
+				.Concat(new[] { Opens("PanelCharacterInfo/m_BtnVSTeamEnter", ""), Opens("PanelCharacterInfo/m_BtnVSChangePos", ""), Back("PanelCharacterInfo/m_BtnVSTeamOut") }).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelCharacterLevelUp", CharacterPanel("PanelCharacterLevelUp", "UIPanelCharacterLevelUp") + CharacterCompletion("m_processAnim"), Back("PanelCharacterLevelUp/m_BtnClose"),
 				Opens("PanelCharacterLevelUp/m_BtnLevelUpOK", "12CharacterLeveulUpResult") }.Concat(CharacterTabs("PanelCharacterLevelUp")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelCharacterLevelUpResult", CharacterPanel("PanelCharacterLevelUpResult", "UIPanelCharacterLevelUpResult"), Back("PanelCharacterLevelUpResult/m_BtnOK") },

@@ -49,8 +49,6 @@ namespace Host
 				.Concat(new[] { "m_arrParticleEquipment", "m_arrParticleGameMoney", "m_arrParticleCharacter" }.SelectMany(particles => Enumerable.Range(0, 10).Select(slot => "PanelResultStage/" + particles + slot + "::ParticleSystem"))).ToArray(),
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngameResult", "PanelTutorialIngameResult::UIPanel,UIPanelTutorialIngameResult,BoxCollider", "PanelTutorialIngameResult/m_step0::",
 				"PanelTutorialIngameResult/m_step0/m_step1TalkLabel::UILabel", "PanelTutorialIngameResult/m_step1::", "PanelTutorialIngameResult/m_step1/m_step2Next::BoxCollider", "PanelTutorialIngameResult/m_step2::" },
-			new[] { "Ingame/MsgSkillMessage0", "MsgSkillMessage::Animation", "MsgSkillMessage/SkillMessage::", "MsgSkillMessage/SkillMessage/Text::UILabel" },
-			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage::Animation", "MsgSkillMessage/SkillMessage::", "MsgSkillMessage/SkillMessage/Text::UILabel" },
 		};
 
 		static readonly object[][] StageAnimationEvents = Enumerable.Range(1, 5).SelectMany(skill => new[]

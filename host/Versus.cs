@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Xml.Linq;
 
 namespace Host
 {
@@ -21,17 +19,6 @@ namespace Host
 		/// </summary>
 		const string JoinedCharacter = "UIPanelTeamCharacterListContent,UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=15CharacterInfo";
 
-		/// <summary>
-		/// The character info screen as the character area describes it, with the buttons the 3v3 and arena team screens come
-		/// back through: entering the team and changing place open the team screen the info was opened for (UIPanelCharacterInfo
-		/// names it when it shows), leaving the team goes back.
-		/// </summary>
-		static string[] CharacterInfoWithVersusButtons()
-		{
-			return CharacterPrefabs.First(prefab => prefab[0] == "TestResources/Prefab/Popup/PanelCharacterInfo").Concat(new[] { Opens("PanelCharacterInfo/m_BtnVSTeamEnter", ""),
-				Opens("PanelCharacterInfo/m_BtnVSChangePos", ""), Back("PanelCharacterInfo/m_BtnVSTeamOut") }).ToArray();
-		}
-
 		static readonly string[][] VersusPrefabs = new[]
 		{
 			new[] { "TestResources/Prefab/Popup/PanelTower", "PanelTower::UIPanelTower,UIPanel,UIPanelAnimPlayer,Animation", "PanelTower/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6",
@@ -46,7 +33,6 @@ namespace Host
 				"PanelVS/m_scrollView/m_customCell/m_BtnRevenge::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=5VSMatch", "PanelVS/m_scrollView/m_customCell/m_BtnGetGold::BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelVSTeam", CharacterPanel("PanelVSTeam", "UIPanelVSTeam"), Back("PanelVSTeam/m_BtnClose") }
 				.Concat(CharacterObjects("PanelVSTeam", "m_joinedChar", 3, JoinedCharacter)).Concat(CharacterObjects("PanelVSTeam", "m_objCharEmpty", 3, "BoxCollider")).ToArray(),
-			CharacterInfoWithVersusButtons(),
 			new[] { "TestResources/Prefab/Popup/PanelRank", CharacterPanel("PanelRank", "UIPanelRank"), Back("PanelRank/m_BtnClose"), Opens("PanelRank/m_BtnShowPrize", "100RankRewardList"),
 				Opens("PanelRank/m_BtnTop50", "100Top50"), "PanelRank/m_BtnChargeCount::BoxCollider", "PanelRank/m_BtnRemoveCooltime::BoxCollider", "PanelRank/m_BtnMatchOther::BoxCollider",
 				Opens("PanelRank/m_BtnShowRecord", "3RankRecord"), Opens("PanelRank/m_BtnChangeDefenceTeam", "5RankTeam"), Opens("PanelRank/m_BtnArenaStore", "20PointShop"),
@@ -75,18 +61,7 @@ namespace Host
 			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage1::Animation", "MsgSkillMessage1/SkillMessage::UILabel" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultBuilding", "PanelResultBuilding::UIPanelResultBuilding,Animation" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStageBuilding", "PanelIngameStageBuilding::InGamePanelStage,Animation,InGameAnimationEvent" },
-		}.Concat(Weapons()).ToArray();
-
-		/// <summary>
-		/// The weapons the characters hold (BaseCharacter loads SubAssetID "_R" / "_L" from the character's bundle): plain models.
-		/// Without them the bundle's character description stands in for a weapon and, under the auto battle the arena forces,
-		/// fights on its own.
-		/// </summary>
-		static IEnumerable<string[]> Weapons()
-		{
-			return Servers.PlayerRecord.Table("Muhan_BT_Char").SelectMany(character => new[] { "_R", "_L" }.Select(hand => new[] { "character" + (string)character.Element("AssetID") + ".ab/" +
-				((int)character.Element("SubAssetID")).ToString("D4") + hand, "Weapon::" }));
-		}
+		};
 
 		static readonly object[][] VersusAnimationEvents =
 		{

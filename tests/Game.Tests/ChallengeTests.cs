@@ -31,18 +31,6 @@ namespace Game.Tests
 			Session.LogIn(iLogin.Inst.uid);
 		}
 
-		/// <summary>
-		/// The battle scene as the start program describes it, for the game type a start left.
-		/// </summary>
-		static InGameSystem Battle(EGAME_TYPE gameType)
-		{
-			StartGameInfo.GameType = gameType;
-			Host.Program.Register();
-			EngineHost.LoadFirstScene("Ingame");
-			EngineHost.RunFrame();
-			return InGameSystem.Instance;
-		}
-
 		[Fact]
 		public void FullStressGaugeOpensTheStickersOnEntryAndAnObjectStickerStartsTheObjectBreakLeftFromThePause()
 		{
@@ -71,7 +59,7 @@ namespace Game.Tests
 			int gold = iLogin.Inst.GameMoney;
 			StartGameInfo.BreakDownStress = StaticData.Instance.GetBreakDownStress.Values.First(sticker => sticker.StageType == 1);
 			UIPanelStress._SelectStickerID = StartGameInfo.BreakDownStress.StickerID;
-			Battle(EGAME_TYPE.eGameType_BreakDownStressForObject).m_InGameUI.BreakDownStressNPCModeClear(300, 5, 0);
+			VersusTests.Battle(EGAME_TYPE.eGameType_BreakDownStressForObject).m_InGameUI.BreakDownStressNPCModeClear(300, 5, 0);
 			Session.Pump(() => iLogin.Inst.GameMoney != gold);
 			Assert.Equal(gold + 300, iLogin.Inst.GameMoney);
 			Session.Shown<UIPanelResultStress>();
@@ -100,7 +88,7 @@ namespace Game.Tests
 			Session.LogIn();
 			int gold = iLogin.Inst.GameMoney;
 			StaticData.Instance.CreateCharacter(StaticData.Instance.GetRevengestress[0].CharID, out iPvPBattleTeamInfo.arrPvPBattleTeamInfo[0]);
-			Battle(EGAME_TYPE.eGameType_BreakDownStressForNPC).m_InGameUI.BreakDownStressNPCModeClear(1000, 3, 0);
+			VersusTests.Battle(EGAME_TYPE.eGameType_BreakDownStressForNPC).m_InGameUI.BreakDownStressNPCModeClear(1000, 3, 0);
 			UIPanelResultStressCharacter result = Session.Shown<UIPanelResultStressCharacter>();
 			Session.Pump(() => iLogin.Inst.u8BattleforRevengeWinCnt == 1);
 			Assert.Equal(gold + 1000, iLogin.Inst.GameMoney);
@@ -116,7 +104,7 @@ namespace Game.Tests
 		public void InfinityRoundCheckGoesThroughTheServerAndClearsTheModifiedMark()
 		{
 			Session.LogIn();
-			UIInfinityPVEBattleSystem infinity = Battle(EGAME_TYPE.eGameType_InfinityPvEBattle).m_InGameUI.GetInfinityPVEBattleSystem;
+			UIInfinityPVEBattleSystem infinity = VersusTests.Battle(EGAME_TYPE.eGameType_InfinityPvEBattle).m_InGameUI.GetInfinityPVEBattleSystem;
 			Session.Pump(() => InGameSystem.Instance.PlayerCharacter != null);
 			infinity.m_clientModified = true;
 			infinity.checkUserDataValidation(1);

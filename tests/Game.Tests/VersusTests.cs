@@ -67,7 +67,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The battle scene as the start program describes it, for the game type a start left.
 		/// </summary>
-		static InGameSystem Battle(EGAME_TYPE gameType)
+		internal static InGameSystem Battle(EGAME_TYPE gameType)
 		{
 			StartGameInfo.GameType = gameType;
 			Host.Program.Register();
