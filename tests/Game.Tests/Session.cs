@@ -51,9 +51,10 @@ namespace Game.Tests
 			// The title's friend callbacks add to these lists without emptying them, once a process as the game runs.
 			iLogin.Inst.ArrGameAcceptWaitFriends.Clear();
 			iLogin.Inst.ArrGameRecommendFriends.Clear();
-			// The arena teams a test saved stay in these arrays, which the login doesn't fill.
+			// The arena teams and the infinity round a test left stay in iLogin, which the login doesn't fill.
 			Array.Clear(iLogin.Inst.ArrArenaDefenceChars, 0, iLogin.Inst.ArrArenaDefenceChars.Length);
 			Array.Clear(iLogin.Inst.ArrArenaOffenseChars, 0, iLogin.Inst.ArrArenaOffenseChars.Length);
+			iLogin.Inst.InfinityPvEInGameRoundContinued = 0;
 			foreach (FieldInfo pluginEvent in typeof(GoogleIABManager).GetFields().Concat(typeof(TwitterManager).GetFields()))
 				pluginEvent.SetValue(null, null);
 			typeof(InAppManager).GetField("PurchaseCompleteEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
