@@ -143,8 +143,9 @@ namespace Servers
 	public partial class PlayerRecord
 	{
 		/// <summary>
-		/// Beside the party: growth materials out of the party (five plain characters to sell, feed, enchant and craft with, a grade 2 character at its top level and +5 with
-		/// a grade 2 material to evolve it, and the last legend recipe's third character), more skill stones, the first awakening recipe's materials, equipment materials and the gold for each job once.
+		/// Beside the party: growth materials out of the party (five plain characters to sell, feed, enchant and craft with, two grade 1 characters at their top level
+		/// and +5 to evolve with a material of their grade, of which the lobby tutorial's enchant lesson takes the first as its material, and the last legend recipe's
+		/// third character), more skill stones, the first awakening recipe's materials, equipment materials and the gold for each job once.
 		/// </summary>
 		partial void StockCharacter()
 		{
@@ -153,8 +154,8 @@ namespace Servers
 			{
 				Stock(characters[index], 1, 1, 0);
 			}
-			Stock(characters[0], 2, CGameConfig.GetMaxCharLvl(2), 5);
-			Stock(characters[1], 2, 1, 0);
+			Stock(characters[0], 1, CGameConfig.GetMaxCharLvl(1), 5);
+			Stock(characters[0], 1, CGameConfig.GetMaxCharLvl(1), 5);
 			Stock(characters[3], 1, 1, 0);
 			foreach (XElement stone in Table("Muhan_BT_StoneItem"))
 			{
@@ -166,7 +167,7 @@ namespace Servers
 				AwakenMaterial((EELEMENTAL_TYPE)(int)awakening.Element("ElementalType" + index), (byte)(int)awakening.Element("Grade" + index)).i16Cnt += (short)(int)awakening.Element("Cnt" + index);
 			}
 			Login.cPlayerInfo.i32EquipMaterialCnt += (int)Table("Muhan_BT_MakeItemRecipe").First().Element("EquipMaterialCnt");
-			Login.cPlayerInfo.i32Gold -= CGameConfig.GetEvolveCharCost(3);
+			Login.cPlayerInfo.i32Gold -= CGameConfig.GetEvolveCharCost(2);
 		}
 
 		void Stock(XElement row, byte grade, byte level, byte reinforceLevel)

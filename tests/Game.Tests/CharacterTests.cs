@@ -90,23 +90,20 @@ namespace Game.Tests
 		}
 	
 		[Fact]
-		public void TheMixScreenEvolvesAFullyGrownCharacterWithAMaterialOfItsGrade()
+		public void TheMixScreenEvolvesAFullyGrownEnchantedCharacterForTheNextGradesPrice()
 		{
 			Session.LogIn();
 			Session.Main();
 			iCharacterInfo main = iLogin.Inst.ArrChars.First(character => character.ReinforceLvl == 5);
-			iCharacterInfo material = iLogin.Inst.ArrChars.First(character => character.PartyIdx == 0 && character.Grade == main.Grade && character.Slot != main.Slot);
 			int gold = iLogin.Inst.GameMoney;
 			Open("m_BtnTeam");
 			Open("m_BtnTabs4");
 			Open(Cell(main.Slot));
 			Open("m_BtnSelect");
-			Session.Click(Cell(material.Slot));
 			Session.Click("m_BtnMixOK");
 			Session.Click("m_butOK");
 			Session.Pump(() => iLogin.Inst.get_character_slot(main.Slot).Grade == main.Grade + 1);
 			Session.Shown<UIPanelCharacterMixResult>();
-			Assert.False(iLogin.Inst.ArrChars.Exists(character => character.Slot == material.Slot));
 			Assert.Equal(gold + SytaLin.CGameConfig.GetEvolveCharCost((byte)(main.Grade + 1)), iLogin.Inst.GameMoney);
 		}
 

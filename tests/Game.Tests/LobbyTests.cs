@@ -131,11 +131,11 @@ namespace Game.Tests
 		/// accessory; at the next login the lobby tutorial runs from page 41 and moves on by a touch on each page's target:
 		/// the inventory (the accessory worn in the third place and strengthened), then the story's second stage, where a
 		/// friend's leader is taken as the helper (TakeFriend); in its battle the friend guide calls the helper in and the
-		/// typed fight wins it; the result's pages lead back to the lobby and the enchant lesson, whose fixed pick of the first
-		/// material (the account's grade 2 character) the enchant screen refuses (CannotUseHigherCha).
+		/// typed fight wins it; the result's pages lead back to the lobby and the enchant lesson (the leader +1 with the list's first
+		/// material), then to the story's third stage, whose start ends the tutorial.
 		/// </summary>
 		[Fact]
-		public void AfterTheWonBattleTheLobbyTutorialEquipsTheRewardWinsTheNextStageWithAFriendsHelperAndReachesTheEnchantLesson()
+		public void AfterTheWonBattleTheLobbyTutorialEquipsTheRewardWinsTheNextStageWithAFriendsHelperEnchantsTheLeaderAndEndsAtTheThirdStage()
 		{
 			Session.LogIn();
 			bool won = false;
@@ -165,9 +165,12 @@ namespace Game.Tests
 			RunUntil(() => Touch("m_step2Next") || UIPanelTutorial.GetCurrentPage() >= 62);
 			RunUntil(() => Touch("m_btnGoMain") || EngineHost.LoadedLevelName == "Main");
 			Touch(64, "UIPanelMain/m_BtnTeam", "m_BtnTabs3", "m_step8Next", "CustomDragContent000000", "m_BtnSelect", "CustomDragContent000000", "m_step5Next");
-			Session.Pump(() => Touch("m_BtnEnchantOK") || GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
-			Assert.Equal("CannotUseHigherCha", GameMain.GetGameMain().m_panel_msgbox.m_strSysMsg.Text);
-			Assert.Equal(71, UIPanelTutorial.GetCurrentPage());
+			int leaderEnchant = iLogin.Inst.ArrJoinChars[0].ReinforceLvl;
+			Touch(71, "m_BtnEnchantOK", "m_BtnOK", "m_step8Next", "m_BtnClose", "UIPanelMain/m_BtnStartStory", "CustomContents0001", "CustomContents0002");
+			Assert.Equal(leaderEnchant + 1, iLogin.Inst.ArrJoinChars[0].ReinforceLvl);
+			RunUntil(() => Touch("m_BtnStart") || EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
+			Assert.Equal(3, GameMain.m_selectstage);
+			Assert.False(UIPanelTutorial.isRunning());
 		}
 
 		/// <summary>
