@@ -145,7 +145,8 @@ namespace Servers
 		/// <summary>
 		/// Beside the party: growth materials out of the party (five plain characters to sell, feed, enchant and craft with, two grade 1 characters at their top level
 		/// and +5 to evolve with a material of their grade, of which the lobby tutorial's enchant lesson takes the first as its material, and the last legend recipe's
-		/// third character), more skill stones, the first awakening recipe's materials, equipment materials and the gold for each job once.
+		/// third character), more skill stones, the first awakening recipe's materials, equipment materials and the gold for each job once; the book's
+		/// collection holds each character the account owns.
 		/// </summary>
 		partial void StockCharacter()
 		{
@@ -168,6 +169,7 @@ namespace Servers
 			}
 			Login.cPlayerInfo.i32EquipMaterialCnt += (int)Table("Muhan_BT_MakeItemRecipe").First().Element("EquipMaterialCnt");
 			Login.cPlayerInfo.i32Gold -= CGameConfig.GetEvolveCharCost(2);
+			Login.listCollectionCharInfo = Login.listCharInvInfo.Select(owned => owned.i32CharID).Distinct().ToList();
 		}
 
 		void Stock(XElement row, byte grade, byte level, byte reinforceLevel)

@@ -49,6 +49,34 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ACharacterOutOfThePartyEntersItsEmptyPlaceFromTheTeamScreen()
+		{
+			Session.LogIn();
+			Session.Main();
+			iCharacterInfo member = iLogin.Inst.ArrJoinChars[2];
+			Session.Click("m_collider_maindrag2");
+			Session.Click("m_BtnTeamOut");
+			Session.Pump(() => iLogin.Inst.get_character_slot(member.Slot).PartyIdx == 0);
+
+			Open("m_BtnTeam");
+			Open(Cell(member.Slot));
+			Open("m_BtnTeamEnter");
+			Session.Click("m_objCharEmpty2");
+			Session.Pump(() => iLogin.Inst.get_character_slot(member.Slot).PartyIdx == 3);
+		}
+
+		[Fact]
+		public void TheBookCountsEachCharacterTheAccountOwnsOnce()
+		{
+			Session.LogIn();
+			Session.Main();
+			Open("m_BtnTeam");
+			Open("GameMain/m_baseCameraAnchor/PanelTeamList(Clone)/m_BtnDic");
+			UIPanelCharacterBook book = Session.Shown<UIPanelCharacterBook>();
+			Assert.StartsWith(iLogin.Inst.ArrChars.Select(character => character.CharID).Distinct().Count() + "/", book.m_strTotalGetCharacter.text);
+		}
+
+		[Fact]
 		public void TheLevelUpScreenFeedsTheChosenMaterialToTheLeaderAndShowsTheResult()
 		{
 			Session.LogIn();
