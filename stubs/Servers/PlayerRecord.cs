@@ -326,12 +326,13 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Mails the day's VIP gold for the player's VIP level and marks the day claimed.
+		/// Mails the day's VIP gold for the player's VIP level (from the daily VIP sender) and marks the day claimed.
 		/// </summary>
 		public void ReceiveDailyVIPReward()
 		{
 			XElement vip = Table("Muhan_BT_VIPInfo").First(row => (int)row.Element("VIPLvl") == Login.cVIPInfo.u8VIPLvl);
 			Mail(EPAYMENT_TYPE.ePaymentType_Gold, 0, (int)vip.Element("DailyRewardGold"));
+			listMailBoxInfo.Last().strNickName = "[DailyRewardVIP]";
 			Login.cVIPInfo.bIsDailyReward = true;
 		}
 
