@@ -60,6 +60,26 @@ namespace Game.Tests
 			Assert.DoesNotContain(Servers.GameServer.OtherPlayers().Find(player => player.i64PID == deleted).listFriendInfo, friend => friend.i64PID == iLogin.Inst.i64PID);
 		}
 
+		/// <summary>
+		/// The first clear of the stage the remote FacebookInvite value names queues 100FacebookInvite after the review box; with
+		/// nobody signed in to Facebook its link only starts the Facebook login, and no invite is set going.
+		/// </summary>
+		[Fact]
+		public void TheFirstClearOfTheInviteStageShowsTheFacebookInviteWhoseLinkOnlyStartsTheLogin()
+		{
+			Session.LogIn();
+			GameMain._ClearFirstLastActNo = 1010;
+			GameMain._ClearFirstLastStageNo = 1;
+			Session.Main();
+			Session.Click("m_butCancel");
+			UIPanelFBInvite invite = Session.Shown<UIPanelFBInvite>();
+			Session.Click("m_BtnLinkFriend");
+			Assert.Null(FacebookManager.Instance.sendInviteComplete);
+			Session.Click("GameMain/m_baseCameraAnchor/PanelFBInvite(Clone)/m_BtnClose");
+			Session.Pump(() => !invite.gameObject.activeSelf);
+			Assert.False(invite.gameObject.activeSelf);
+		}
+
 		[Fact]
 		public void AnOtherAccountsRequestIsAcceptedAndATypedNameIsFoundAndAsked()
 		{
