@@ -1,7 +1,8 @@
-// Stands in for the game server's account and lobby commands: unregistration, the shards an account can play on, the tutorial's reward, helper and progress, and nickname changes.
+// Stands in for the game server's account and lobby commands: unregistration, the shards an account can play on, the day's attendance, the tutorial's reward, helper and progress, and nickname changes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using GarmeLia.Common;
 using SytaLin;
 
@@ -110,6 +111,11 @@ namespace Servers
 			if (login != null)
 			{
 				login.listPlayerInfo = s_shardIDs.Select(Shard).ToList();
+				if (s_current.dtAttendanceDay < DateTime.Today)
+				{
+					s_current.dtAttendanceDay = DateTime.Today;
+					login.cAttendanceInfo = Attendance();
+				}
 			}
 			switch (command)
 			{
@@ -127,6 +133,19 @@ namespace Servers
 					}
 					break;
 			}
+		}
+
+		/// <summary>
+		/// The attendance a player's first login of the day reports: the first day's, whose reward the new record was mailed.
+		/// </summary>
+		private static CAttendanceInfo Attendance()
+		{
+			XElement day = PlayerRecord.Table("Muhan_BT_Attendance").First();
+			CAttendanceInfo attendance = new CAttendanceInfo();
+			attendance.u8AttendanceCnt = (byte)(int)day.Element("DailyID");
+			attendance.ePaymentType = (EPAYMENT_TYPE)(int)day.Element("PaymentType");
+			attendance.i32Value = (int)day.Element("PaymentValue");
+			return attendance;
 		}
 
 		/// <summary>
@@ -161,5 +180,9 @@ namespace Servers
 		/// Whether the story game under way is the tutorial battle.
 		/// </summary>
 		public bool bIsTutorialBattle;
+		/// <summary>
+		/// The day this player's attendance was last reported at login.
+		/// </summary>
+		public DateTime dtAttendanceDay;
 	}
 }
