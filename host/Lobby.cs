@@ -25,17 +25,17 @@ namespace Host
 				"PanelOption/" + setting + "/m_Btn" + setting + index + "::UICheckbox,BoxCollider:startsChecked=False,radioButtonRoot=" + setting)))).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelUserGradeInfo", ScreenPrefab("PanelUserGradeInfo", "UIPanelUserGradeInfo"), Closes("PanelUserGradeInfo/m_BtnClose") }.Concat(
 				Enumerable.Range(0, 20).Select(index => "PanelUserGradeInfo/m_position" + index + "::")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelDailyCheck", ScreenPrefab("PanelDailyCheck", "UIPanelDailyCheck"), "PanelDailyCheck/m_btnClose::BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelDailyCheck", ScreenPrefab("PanelDailyCheck", "UIPanelDailyCheck", PopupWindow), "PanelDailyCheck/m_btnClose::BoxCollider",
 				"PanelDailyCheck/m_calanderContent::UIDailyAttendanceContent:hidden", "PanelDailyCheck/m_calanderContent/m_strDayIndication::UILabel", "PanelDailyCheck/m_calanderContent/m_strRewardValue::UILabel",
 				"PanelDailyCheck/m_calanderContent/m_objStamp::Animation,UISprite" }.Concat(Enumerable.Range(0, 28).Select(index => "PanelDailyCheck/m_calanderPosition" + index + "::")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelServer", ScreenPrefab("PanelServer", "UIPanelServerSelect"), Closes("PanelServer/m_BtnClose"), "PanelServer/m_BtnSwitchServer::BoxCollider",
 				"PanelServer/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4,m_contentsHeight=100", "PanelServer/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelServer/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents:hidden", "PanelServer/m_scrollView/m_customCell::UIServerInfoContent:hidden",
 				"PanelServer/m_scrollView/m_customCell/m_objCkeckBox::BoxCollider" },
-			new[] { "TestResources/Prefab/Popup/PanelVipToday", ScreenPrefab("PanelVipToday", "UIPanelVIPToday"), Closes("PanelVipToday/m_BtnClose"), "PanelVipToday/m_BtnGetReward::BoxCollider" },
-			new[] { "TestResources/Prefab/Popup/PanelNick", ScreenPrefab("PanelNick", "UIPanelNick"), Closes("PanelNick/m_BtnClose"), "PanelNick/m_BtnOK::BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelVipToday", ScreenPrefab("PanelVipToday", "UIPanelVIPToday", PopupWindow), Closes("PanelVipToday/m_BtnClose"), "PanelVipToday/m_BtnGetReward::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelNick", ScreenPrefab("PanelNick", "UIPanelNick", PopupWindow), Closes("PanelNick/m_BtnClose"), "PanelNick/m_BtnOK::BoxCollider",
 				"PanelNick/m_BtnNickEditbox::BoxCollider", "PanelNick/m_strNickName::SysFontText" },
-			new[] { "TestResources/Prefab/Popup/PanelQuit", ScreenPrefab("PanelQuit", "UIPanelQuit"), Closes("PanelQuit/m_BtnCancel"), "PanelQuit/m_BtnOK::BoxCollider" },
+			new[] { "TestResources/Prefab/Popup/PanelQuit", ScreenPrefab("PanelQuit", "UIPanelQuit", PopupWindow), Closes("PanelQuit/m_BtnCancel"), "PanelQuit/m_BtnOK::BoxCollider" },
 		};
 
 		static readonly object[][] LobbyAnimationEvents =
@@ -43,12 +43,17 @@ namespace Host
 		};
 
 		/// <summary>
-		/// A screen prefab's root: its script with the panel and its animation player. The prefab holds no message box or loading
-		/// panel of its own (the scripts take GameMain's).
+		/// The tag of a popup that takes the back key itself: while one is shown, GameMain leaves the key to it.
 		/// </summary>
-		static string ScreenPrefab(string name, string script)
+		const string PopupWindow = "PopupWindow";
+
+		/// <summary>
+		/// A screen prefab's root: its script with the panel and its animation player, and its tag if any. The prefab holds no message
+		/// box or loading panel of its own (the scripts take GameMain's).
+		/// </summary>
+		static string ScreenPrefab(string name, string script, string tag = "")
 		{
-			return name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels;
+			return name + ":" + tag + ":" + script + ",UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels;
 		}
 	}
 }

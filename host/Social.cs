@@ -59,7 +59,7 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelFriend", "PanelFriend::UIPanelFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriend/m_objInputBox::BoxCollider", "PanelFriend/m_BtnSocialPoint::BoxCollider",
 				"PanelFriend/m_strInputText::UISysFontLabel", "PanelFriend/m_strSocialPoint::UILabel", Back("PanelFriend/m_BtnClose") }.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelFriend/m_BtnTabs" + i + "::UICheckbox,BoxCollider",
 				"PanelFriend/m_tabObjects" + i + "::" })).Concat(Enumerable.Range(0, 5).SelectMany(i => ScrollListWithRowButtons("PanelFriend/m_scrollView" + i, "UIFriendContents", FriendButtons[i]))).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelQuest", "PanelQuest::UIPanelQuest,UIPanel,UIPanelAnimPlayer,Animation:-m_animActivity,m_strQuestTip=0," + GameMainPanels, Back("PanelQuest/m_BtnClose"),
+			new[] { "TestResources/Prefab/Popup/PanelQuest", "PanelQuest:PopupWindow:UIPanelQuest,UIPanel,UIPanelAnimPlayer,Animation:-m_animActivity,m_strQuestTip=0," + GameMainPanels, Back("PanelQuest/m_BtnClose"),
 				Back("PanelQuest/m_BtnBGClose"), "PanelQuest/m_BtnClaim::BoxCollider", "PanelQuest/m_strTitle::UILabel" }
 				.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelQuest/m_objQuestTip" + i + "::", "PanelQuest/m_objQuestTip" + i + "/m_strQuestTip" + i + "::UILabel" })).ToArray(),
 		};

@@ -14,7 +14,7 @@ namespace Host
 
 		static readonly string[][] StagePrefabs =
 		{
-			new[] { "TestResources/Prefab/Popup/PanelMainAct", "PanelMainAct::UIPanelMainAct,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider", "PanelMainAct/m_BtnSpecialStory::UITogglebox,BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelMainAct", "PanelMainAct::UIPanelMainAct,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:" + GameMainPanels, "PanelMainAct/m_BtnSpecialStory::UITogglebox,BoxCollider",
 				"PanelMainAct/m_BtnBasicStory::UITogglebox,BoxCollider", "PanelMainAct/m_BtnClose::BoxCollider", Opens("PanelMainAct/m_BtnNewStressTapaEnter", "6StressCharacter"), Opens("PanelMainAct/m_BtnDropItemInfo", "100DropSPItemInfo") }.Concat(Enumerable.Range(0, 2).SelectMany(list => new[] { "PanelMainAct/m_scrollView" + list + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4,m_dragableBlankContent=CustomContents",
 				"PanelMainAct/m_scrollView" + list + "/m_scrollGrid::UIGrid", "PanelMainAct/m_scrollView" + list + "/CustomContents::UICustomDragPanelContents,UIPanelAnimActivity,BoxCollider:hidden,-m_animPanelScene,m_animPanelSceneWithName=3MainStage",
 				"PanelMainAct/m_scrollView" + list + "/m_customCell::UIPanelMainActContents:hidden" }.Concat(new[] { "Normal", "Hard", "Hell" }.SelectMany((difficulty, slot) => new[] {

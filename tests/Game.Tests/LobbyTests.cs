@@ -89,7 +89,6 @@ namespace Game.Tests
 		{
 			Session.LogIn();
 			UIPanelTutorial.SetCurrentPage(1000);
-			GameTitle._AttendanceReward.DailyID = 1;
 			Session.Main(false);
 			Session.Shown<UIPanelDailyCheck>();
 			Click("m_btnClose");
@@ -98,10 +97,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheBackKeyOnTheLobbyAsksToQuitAndAgainClosesTheQuestion()
+		public void TheBackKeyClosesTheQuestThenOnTheLobbyAsksToQuitAndAgainClosesTheQuestion()
 		{
 			Session.LogIn();
 			Session.Main();
+			Click("m_BtnQuest");
+			Session.Shown<UIPanelQuest>();
+			Host.Program.Command("key escape");
+			EngineHost.RunFrame();
+			Session.Pump(() => Object.FindObjectOfType<UIPanelQuest>() == null);
 			Idle();
 			Host.Program.Command("key escape");
 			EngineHost.RunFrame();
@@ -340,7 +344,6 @@ namespace Game.Tests
 		{
 			Session.LogIn();
 			Session.Main();
-			EngineHost.RegisterScene("Title", new EngineHost.SceneObject("Title", null));
 			UIPanelMessageBox.m_attribute = 3001;
 			GameMain.GetGameMain().ReponseMessageBox(UIPanelMessageBox.YES);
 			EngineHost.RunFrame();
