@@ -10,20 +10,6 @@ namespace Game.Tests
 	public class BattleTests
 	{
 		/// <summary>
-		/// Loads "Ingame" with the battle's root scripts, as the start program names them, the screen (with the
-		/// animation its prefab carries) and the prefab of the battle's loading and message panels.
-		/// </summary>
-		static T OpenIngame<T>() where T : MonoBehaviour
-		{
-			EngineHost.RegisterPrefab("Ingame/UIRootFore", new EngineHost.SceneObject("UIRootFore", null, typeof(GetUIRootFore)));
-			EngineHost.RegisterScene("Ingame", new EngineHost.SceneObject("InGameSystem", null, typeof(InGameSystem)), new EngineHost.SceneObject("GameRuns", "GameState", typeof(GameRuns)),
-				new EngineHost.SceneObject("InGameUI", null, typeof(InGameUI)), new EngineHost.SceneObject(typeof(T).Name, null, typeof(T), typeof(Animation)));
-			EngineHost.LoadFirstScene("Ingame");
-			EngineHost.RunFrame();
-			return Object.FindObjectOfType<T>();
-		}
-
-		/// <summary>
 		/// A logged-in player with no battle started yet.
 		/// </summary>
 		static void LogInBeforeBattle()
@@ -31,49 +17,6 @@ namespace Game.Tests
 			Session.LogIn();
 			StartGameInfo.GameToken = 0;
 			GameLoading._LoadingScene = null;
-		}
-
-		/// <summary>
-		/// Loads "Main" as Session.OpenMain does, for screens that need their prefab's children or the panel scenes
-		/// (UIPanelAnimScene objects under AnimationPanelScene) that the screens they open are joined to.
-		/// </summary>
-		static void OpenMain(string[] panelScenes, params EngineHost.SceneObject[] screens)
-		{
-			EngineHost.SceneObject animationScenes = new EngineHost.SceneObject("AnimationPanelScene", null);
-			animationScenes.Children = panelScenes.Select(name => new EngineHost.SceneObject(name, null, typeof(UIPanelAnimScene))).ToArray();
-			EngineHost.RegisterScene("Main", new[] { new EngineHost.SceneObject("GameMain", "GameState", typeof(GameMain)), new EngineHost.SceneObject("UIPanelMain", null, typeof(UIPanelMain)), animationScenes }.Concat(screens).ToArray());
-			EngineHost.LoadFirstScene("Main");
-			EngineHost.RunFrame();
-		}
-
-		/// <summary>
-		/// A tap once the screen takes taps again (UIMainGameTimer holds them back just after a fade or panel animation).
-		/// </summary>
-		static void Click(GameObject button)
-		{
-			Session.Pump(() => UIEventListener._OnClickEnabledTime <= 0f);
-			UICamera.Notify(button, "OnClick", null);
-		}
-
-		/// <summary>
-		/// The battle scene with its two fighters (animator, Mecanim event emitter, mesh) as the character prefabs carry them.
-		/// </summary>
-		static void LoadBattle(EGAME_TYPE gameType, params EngineHost.SceneObject[] others)
-		{
-			StartGameInfo.GameType = gameType;
-			EngineHost.RegisterScene("Ingame", new[] { new EngineHost.SceneObject("InGameSystem", null, typeof(InGameSystem)), Fighter("Player"), Fighter("NPC") }.Concat(others).ToArray());
-			EngineHost.LoadFirstScene("Ingame");
-			Character[] fighters = Object.FindObjectsOfType<Character>();
-			InGameSystem.Instance.PlayerCharacter = System.Array.Find(fighters, fighter => fighter.name == "Player");
-			InGameSystem.Instance.NPCCharacter = System.Array.Find(fighters, fighter => fighter.name == "NPC");
-			InGameSystem.Instance.GameState = InGameState.Play;
-		}
-
-		static EngineHost.SceneObject Fighter(string name)
-		{
-			EngineHost.SceneObject fighter = new EngineHost.SceneObject(name, null, typeof(Animator), typeof(MecanimEventEmitterWithData), typeof(Character));
-			fighter.Children = new[] { new EngineHost.SceneObject("Mesh", null, typeof(Renderer)) };
-			return fighter;
 		}
 
 		/// <summary>
@@ -224,7 +167,7 @@ namespace Game.Tests
 			iLogin.Inst.InfinityPvEInGameRoundContinued = 7;
 			foreach (var rule in rules)
 			{
-				LoadBattle(rule.Key);
+				VersusTests.Battle(rule.Key);
 				Assert.IsType(rule.Value, InGameSystem.Instance.InGameRule);
 			}
 			Assert.Equal(7, InGameSystem.Instance.GetInfinityRound);
@@ -234,7 +177,10 @@ namespace Game.Tests
 		public void AttackAndDefenceFormulasApplyPassivesSkillsAndBuffsInTenThousandths()
 		{
 			Session.LogIn();
-			LoadBattle(EGAME_TYPE.eGameType_StoryMode);
+			GameMain.m_selectAct = 1010;
+			GameMain.m_selectstage = 1;
+			VersusTests.Battle(EGAME_TYPE.eGameType_StoryMode);
+			Session.Pump(() => InGameSystem.Instance.IsReady);
 			var baseAttack = new iSkillInfo { AttributeType1 = (int)ESKILL_ATTR_TYPE.eSkillAttrType_BaseAttack, AttributeValue1 = 15000 };
 			var feverUp = new iSkillInfo { AttributeType2 = (int)ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower, AttributeValue2 = 12000 };
 			var attackBuff = new CContentsFormular.SBuffInfo(EBUFF_TYPE.eBuffType_IncAttackPower, 1000);
@@ -257,7 +203,7 @@ namespace Game.Tests
 			Session.LogIn();
 			GameMain.m_selectAct = 1010;
 			GameMain.m_selectstage = 2;
-			LoadBattle(EGAME_TYPE.eGameType_StoryMode);
+			VersusTests.Battle(EGAME_TYPE.eGameType_StoryMode);
 			InGameRule rule = InGameSystem.Instance.InGameRule;
 			rule.SetKO(InGameUser.NPC);
 			Assert.False(rule.StoryModeFinish);
@@ -267,7 +213,7 @@ namespace Game.Tests
 			Assert.True(rule.StoryModeFinish);
 			Assert.Equal(InGameUser.Player, rule.Winner);
 
-			LoadBattle(EGAME_TYPE.eGameType_StoryMode);
+			VersusTests.Battle(EGAME_TYPE.eGameType_StoryMode);
 			InGameSystem.Instance.InGameRule.SetKO(InGameUser.Player);
 			Assert.True(InGameSystem.Instance.InGameRule.StoryModeFinish);
 			Assert.Equal(InGameUser.NPC, InGameSystem.Instance.InGameRule.Winner);
@@ -277,7 +223,10 @@ namespace Game.Tests
 		public void AIPatternTurnsAnAttackIntoIdleWhenBothFightersDefend()
 		{
 			Session.LogIn();
-			LoadBattle(EGAME_TYPE.eGameType_StoryMode);
+			GameMain.m_selectAct = 1010;
+			GameMain.m_selectstage = 1;
+			VersusTests.Battle(EGAME_TYPE.eGameType_StoryMode);
+			Session.Pump(() => InGameSystem.Instance.IsReady);
 			Animator player = InGameSystem.Instance.PlayerCharacter.GetAnimator;
 			Animator npc = InGameSystem.Instance.NPCCharacter.GetAnimator;
 			CharacterAI ai = new CharacterAI();
