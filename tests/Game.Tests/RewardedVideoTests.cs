@@ -9,9 +9,15 @@ namespace Game.Tests
 		public void AWatchedVideoMailsItsRewardAndTheDailyCapStopsTheNext()
 		{
 			Session.LogIn();
-			GameMain main = Session.Main();
-			// The diamond shortcut's video button opens the video popup so.
-			main.find_UIPanelAnimScene("100UnityAds").onBeginEvent();
+			Session.Main();
+			// A hire with too few diamonds opens the diamond shortcut, whose video button opens the video popup.
+			iLogin.Inst.Diamond = 0;
+			Session.Click("m_BtnShop");
+			Session.Click("m_BtnTabs1");
+			Session.Click("m_BtnBuy");
+			Session.Shown<UIPanelBuyCash>();
+			Session.Click("m_BtnGoVideoAds");
+			Session.Shown<UIPanelAD>();
 			int mails = iLogin.Inst.MailCnt;
 			Session.Click("m_BtnShowAd");
 			Session.Click("m_BtnClaim");

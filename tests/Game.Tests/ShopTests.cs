@@ -74,6 +74,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASkillUpgradeWithTooLittleGoldOpensTheGoldShortcutWhoseStoreButtonOpensTheGoldTab()
+		{
+			Session.LogIn();
+			Session.Main();
+			iLogin.Inst.GameMoney = 0;
+			foreach (string button in new[] { "m_BtnTeam", "m_BtnSkill", "m_BtnUpgrade" })
+			{
+				Session.Click(button);
+				for (int frame = 0; frame < 100; frame++)
+					EngineHost.RunFrame();
+			}
+			Session.Shown<UIPanelBuyGold>();
+			Session.Click("m_BtnGoStore1");
+			Session.Shown<UIPanelShop>();
+			Session.Pump(() => GameObject.Find("GameMain/m_baseCameraAnchor/PanelShop(Clone)/Scroll4/m_contentGrid4/Contents00/m_BtnBuy") != null);
+		}
+
+		[Fact]
 		public void TheDaysCrossPromotionShowsItsBannerOnLobbyEntryAndItsLinkIsReportedBeforeItOpens()
 		{
 			Session.LogIn();
