@@ -250,7 +250,7 @@ public class UIPanelInventoryChar: UIPopupPanel
 	{
 		if( Define.Instance.isTestMode ) return;
 
-		UIPanelInventoryMain.Instance().ShowItemMain(0, ref _Equipinfo) ;
+		UIPanelInventoryMain.Instance().ShowItemMain(0, ref _Equipinfo, true) ;
 	}
 	
 	public void onClickEquipSlot(GameObject go)

@@ -16,7 +16,7 @@ namespace Game.Tests
 			Inventory.Shown(Inventory.Panel + "m_pInventoryChar/m_equip0/m_strName", "Equip_10001");
 			Assert.Equal(10001, iLogin.Inst.get_character_slot(0).arrAttachEquipInfo[0].ID);
 
-			Inventory.Pick(2, "Equip_10001");
+			Inventory.Press(Inventory.Panel + "m_pInventoryChar/m_equip0");
 			Inventory.Press(Inventory.Panel + "PanelInventoryItemLeft(Clone)/m_BtnUnEquip");
 			Session.Pump(() => iLogin.Inst.ArrEquip.Count == 5);
 			Assert.Equal(0, iLogin.Inst.get_character_slot(0).arrAttachEquipInfo[0].ID);
