@@ -193,9 +193,8 @@ public class CharacterSlot : MonoBehaviourObject
 						LoadPlayerCharacter();
 					}else
 						m_isCharacter = false;
-				}else{
-					LoadBreakDownStressNPCCharacter();	
 				}
+				// The enemy was loaded in Awake; loading it again here left a second fighter in the slot.
 			}
 			break;
 			case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject :

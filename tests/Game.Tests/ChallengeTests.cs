@@ -66,7 +66,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RevengeStartFromTheStressTextScreenSetsTheTargetAndTheLeader()
+		public void RevengeStartFromTheStressTextScreenSetsTheTargetAndTheLeaderAndLoadsTheTargetOnce()
 		{
 			Session.LogIn();
 			Session.Main().find_UIPanelAnimScene("6StressCharacter").onBeginEvent();
@@ -80,6 +80,9 @@ namespace Game.Tests
 			Assert.IsType<ModeSystem.NpcMatchlessModeSystem>(InGameSystem.Instance.InGameRule);
 			Assert.Equal(UIPanelStressCharacter._SelectCharacterID, iPvPBattleTeamInfo.arrPvPBattleTeamInfo[0].CharID);
 			Assert.Equal(leader, iLogin.Inst.ArrJoinChars[0].CharID);
+			// The target is loaded once into its slot, the fighter the battle plays.
+			Session.Pump(() => InGameSystem.Instance.NPCCharacter != null);
+			Assert.Equal(InGameSystem.Instance.NPCCharacter, Assert.Single(InGameSystem.Instance.m_CharacterManager.NPCSlot.GetComponentsInChildren<Character>()));
 		}
 
 		[Fact]
