@@ -60,6 +60,7 @@ namespace Host
 			new[] { "Ingame/MsgSkillMessage0", "MsgSkillMessage0::Animation", "MsgSkillMessage0/SkillMessage::UILabel" },
 			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage1::Animation", "MsgSkillMessage1/SkillMessage::UILabel" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultBuilding", "PanelResultBuilding::UIPanelResultBuilding,Animation" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelPauseBuilding", "PanelPauseBuilding::UIPanelPauseBuilding", "PanelPauseBuilding/m_butExitGame::BoxCollider", "PanelPauseBuilding/m_butResume::BoxCollider" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStageBuilding", "PanelIngameStageBuilding::InGamePanelStage,Animation,InGameAnimationEvent" },
 		};
 

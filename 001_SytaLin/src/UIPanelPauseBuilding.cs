@@ -77,7 +77,12 @@ public class UIPanelPauseBuilding : UIPopupPanel
 
 			// This lookup result is not used by the request.
 			iDeathMatch deathmatch = StaticData.Instance.GetDeathMatch[MuhanDefine.StartGameInfo.SelectedMuhanBuildingFloor];
-            
+
+			WebClient.Instance.EventDelegate.OnEndGameForDeathMatch = EndGameForDeathMatchCallback;
+			CEndGameForDeathMatchRequest request = new CEndGameForDeathMatchRequest();
+			request.i32GameToken = MuhanDefine.StartGameInfo.GameToken;
+			request.eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_GiveUp;
+			WebClient.Instance.Command.EndGameForDeathMatch(request);
 			ESTAGE_CLEAR_TYPE clearType = ESTAGE_CLEAR_TYPE.eStageClearType_Clear;
 			
 			WebClient.Instance.EventDelegate.OnEndGameForDeathMatch = this.EndGameForDeathMatchCallback;

@@ -77,7 +77,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TowerFromTheLobbyStartsTheSelectedFloorsBuildingBattle()
+		public void TowerFromTheLobbyStartsTheSelectedFloorsBuildingBattleWhosePauseEndsItBackToTheLobby()
 		{
 			LogInPastTheModeLocks();
 			Session.Main();
@@ -88,6 +88,10 @@ namespace Game.Tests
 			Session.Pump(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
 			Assert.IsType<ModeSystem.BuildingModeSystem>(InGameSystem.Instance.InGameRule);
 			Assert.Equal(StaticData.Instance.GetDeathMatch[0].FloorID, UIPanelResultBuilding._DeathMatch.FloorID);
+			Session.Click("m_BtnPause");
+			Session.Shown<UIPanelPauseBuilding>();
+			Session.Click("m_butExitGame");
+			Session.Pump(() => GameLoading._LoadingScene == "Main");
 		}
 
 		[Fact]
