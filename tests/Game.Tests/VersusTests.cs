@@ -239,7 +239,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ArenaRecordListsThePlayedMatchAndItsRemoveButtonDeletesIt()
+		public void ArenaPlayBoughtBackAndItsRecordListedThenDeleted()
 		{
 			LogInWithAnArenaDefenceTeam();
 			CRankingArenaRankerInfo opponent = null;
@@ -257,6 +257,14 @@ namespace Game.Tests
 			Session.Click("m_BtnArena");
 			UIPanelRank rank = Session.Shown<UIPanelRank>();
 			Session.Pump(() => rank.m_objNoticRecord.activeSelf && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			// The spent play is bought back for diamonds (ResetRankingArenaPlayCnt).
+			Session.Pump(() => iLogin.Inst.RankingArenaResetCnt > 0);
+			int diamonds = iLogin.Inst.Diamond;
+			Session.Click("m_BtnChargeCount");
+			Session.Pump(() => GameObject.Find("GameMain/m_panel_msgbox/m_butOK") != null);
+			Session.Click("GameMain/m_panel_msgbox/m_butOK");
+			Session.Pump(() => iLogin.Inst.RankingArenaBattleCnt == CGameConfig.cu8MaxDailyRankingArenaPlayCnt);
+			Assert.Equal(diamonds - 20, iLogin.Inst.Diamond);
 			Session.Click("m_BtnShowRecord");
 			UIPanelRankRecord record = Session.Shown<UIPanelRankRecord>();
 			Session.Pump(() => record.GetHistorys().Count == 1);
