@@ -95,9 +95,9 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ClearedTowerFloorBringsItsGoldAndPointsAndTheNextFloor()
+		public void ClearedTowerFloorBringsItsGoldAndPointsAndTheNextFloorAndTheResetTheFirstAgain()
 		{
-			Session.LogIn();
+			LogInPastTheModeLocks();
 			int gold = iLogin.Inst.GameMoney;
 			int points = iLogin.Inst.deathMatchInfo.i32DeathMatchPoint;
 			StartGameInfo.SelectedMuhanBuildingFloor = 0;
@@ -107,6 +107,17 @@ namespace Game.Tests
 			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
 			Assert.Equal(points + 10, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
 			Assert.Equal(StaticData.Instance.GetDeathMatch[1].FloorID, iLogin.Inst.deathMatchInfo.i32CurFloorID);
+
+			// The tower screen's reset takes the tower back to its first floor (ResetDeathMatchInfo), once a day at VIP 0.
+			Session.Main();
+			Session.Click("m_BtnDeathMatch");
+			Session.Shown<UIPanelTower>();
+			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnResetDeathMatch");
+			Session.Pump(() => GameObject.Find("GameMain/m_panel_msgbox/m_butOK") != null);
+			Session.Click("GameMain/m_panel_msgbox/m_butOK");
+			Session.Pump(() => iLogin.Inst.deathMatchInfo.u8ResetCnt == 0);
+			Assert.Equal(StaticData.Instance.GetDeathMatch[0].FloorID, iLogin.Inst.deathMatchInfo.i32CurFloorID);
 		}
 
 		[Fact]
