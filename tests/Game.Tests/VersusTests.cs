@@ -77,7 +77,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TowerFromTheLobbyStartsTheSelectedFloorsBuildingBattle()
+		public void TowerFromTheLobbyStartsTheSelectedFloorsBuildingBattleWhosePauseEndsItBackToTheLobby()
 		{
 			LogInPastTheModeLocks();
 			Session.Main();
@@ -88,12 +88,16 @@ namespace Game.Tests
 			Session.Pump(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
 			Assert.IsType<ModeSystem.BuildingModeSystem>(InGameSystem.Instance.InGameRule);
 			Assert.Equal(StaticData.Instance.GetDeathMatch[0].FloorID, UIPanelResultBuilding._DeathMatch.FloorID);
+			Session.Click("m_BtnPause");
+			Session.Shown<UIPanelPauseBuilding>();
+			Session.Click("m_butExitGame");
+			Session.Pump(() => GameLoading._LoadingScene == "Main");
 		}
 
 		[Fact]
-		public void ClearedTowerFloorBringsItsGoldAndPointsAndTheNextFloor()
+		public void ClearedTowerFloorBringsItsGoldAndPointsAndTheNextFloorAndTheResetTheFirstAgain()
 		{
-			Session.LogIn();
+			LogInPastTheModeLocks();
 			int gold = iLogin.Inst.GameMoney;
 			int points = iLogin.Inst.deathMatchInfo.i32DeathMatchPoint;
 			StartGameInfo.SelectedMuhanBuildingFloor = 0;
@@ -103,6 +107,17 @@ namespace Game.Tests
 			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
 			Assert.Equal(points + 10, iLogin.Inst.deathMatchInfo.i32DeathMatchPoint);
 			Assert.Equal(StaticData.Instance.GetDeathMatch[1].FloorID, iLogin.Inst.deathMatchInfo.i32CurFloorID);
+
+			// The tower screen's reset takes the tower back to its first floor (ResetDeathMatchInfo), once a day at VIP 0.
+			Session.Main();
+			Session.Click("m_BtnDeathMatch");
+			Session.Shown<UIPanelTower>();
+			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnResetDeathMatch");
+			Session.Pump(() => GameObject.Find("GameMain/m_panel_msgbox/m_butOK") != null);
+			Session.Click("GameMain/m_panel_msgbox/m_butOK");
+			Session.Pump(() => iLogin.Inst.deathMatchInfo.u8ResetCnt == 0);
+			Assert.Equal(StaticData.Instance.GetDeathMatch[0].FloorID, iLogin.Inst.deathMatchInfo.i32CurFloorID);
 		}
 
 		[Fact]
@@ -235,7 +250,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ArenaRecordListsThePlayedMatchAndItsRemoveButtonDeletesIt()
+		public void ArenaPlayBoughtBackAndItsRecordListedThenDeleted()
 		{
 			LogInWithAnArenaDefenceTeam();
 			CRankingArenaRankerInfo opponent = null;
@@ -253,6 +268,14 @@ namespace Game.Tests
 			Session.Click("m_BtnArena");
 			UIPanelRank rank = Session.Shown<UIPanelRank>();
 			Session.Pump(() => rank.m_objNoticRecord.activeSelf && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			// The spent play is bought back for diamonds (ResetRankingArenaPlayCnt).
+			Session.Pump(() => iLogin.Inst.RankingArenaResetCnt > 0);
+			int diamonds = iLogin.Inst.Diamond;
+			Session.Click("m_BtnChargeCount");
+			Session.Pump(() => GameObject.Find("GameMain/m_panel_msgbox/m_butOK") != null);
+			Session.Click("GameMain/m_panel_msgbox/m_butOK");
+			Session.Pump(() => iLogin.Inst.RankingArenaBattleCnt == CGameConfig.cu8MaxDailyRankingArenaPlayCnt);
+			Assert.Equal(diamonds - 20, iLogin.Inst.Diamond);
 			Session.Click("m_BtnShowRecord");
 			UIPanelRankRecord record = Session.Shown<UIPanelRankRecord>();
 			Session.Pump(() => record.GetHistorys().Count == 1);
