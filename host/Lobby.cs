@@ -35,6 +35,7 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelVipToday", ScreenPrefab("PanelVipToday", "UIPanelVIPToday", PopupWindow), Closes("PanelVipToday/m_BtnClose"), "PanelVipToday/m_BtnGetReward::BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelNick", ScreenPrefab("PanelNick", "UIPanelNick", PopupWindow), Closes("PanelNick/m_BtnClose"), "PanelNick/m_BtnOK::BoxCollider",
 				"PanelNick/m_BtnNickEditbox::BoxCollider", "PanelNick/m_strNickName::SysFontText" },
+			new[] { "TestResources/Prefab/Popup/PanelTutorScout", "PanelTutorScout::UIPanelTutorScout,UIPanel", "PanelTutorScout/m_BtnClose::BoxCollider", "PanelTutorScout/m_tex::UITexture" },
 			new[] { "TestResources/Prefab/Popup/PanelQuit", ScreenPrefab("PanelQuit", "UIPanelQuit", PopupWindow), Closes("PanelQuit/m_BtnCancel"), "PanelQuit/m_BtnOK::BoxCollider" },
 		};
 

@@ -178,6 +178,34 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// After act 1010's ninth stage is first cleared, the result's guide starts the hire lesson (is10672Reward 1, page 103 stored);
+		/// at the next login the lobby runs it from page 104: a touch on the shop button opens the shop on its recommended tab,
+		/// but page 105's target, the second card's buy button (Contents01), is not there: no row of the shipped shop tables is
+		/// recommended, so the lesson waits and keeps the clicks.
+		/// </summary>
+		[Fact]
+		public void AfterTheNinthStageTheHireLessonOpensTheShopAndWaitsForASecondRecommendedCard()
+		{
+			Session.LogIn();
+			bool won = false;
+			WebClient.Instance.EventDelegate.OnStartGameForStoryMode = notify => WebClient.Instance.Command.EndGameForStoryMode(Cleared(1010, 9));
+			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => won = true;
+			WebClient.Instance.Command.StartGameForStoryMode(Started(1010, 9));
+			Session.Pump(() => won);
+			Session.LogIn(iLogin.Inst.uid);
+			UIPanelTutorial.SetCurrentPage(103);
+			PlayerPrefs.SetInt(iLogin.Inst.GetPrefsName("is10672Reward"), 1);
+			Host.Program.Register();
+			EngineHost.LoadFirstScene("Main");
+			Touch(104, "UIPanelMain/m_BtnShop");
+			Session.Shown<UIPanelShop>();
+			Assert.Equal(0, UIPanelShop._TabValue);
+			Assert.Empty(Object.FindObjectsOfType<UIShopContents>());
+			Assert.Equal(2, PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("is10672Reward")));
+			Assert.True(UIPanelTutorial.isRunning());
+		}
+
+		/// <summary>
 		/// Runs frames until done holds, for the battle's longer waits (loading, the fight), at most ~60 s.
 		/// </summary>
 		static void RunUntil(System.Func<bool> done)
