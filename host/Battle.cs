@@ -21,7 +21,8 @@ namespace Host
 			new[] { "character" + (string)character.Element("AssetID") + ".ab/" + ((int)character.Element("SubAssetID")).ToString("D4") + hand, "Weapon::Renderer" })).Concat(new[]
 		{
 			new[] { "TestResources/Prefab/InGamePopup/PanelPause", "PanelPause::UIPanelPause,Animation:" + GameMainPanels, "PanelPause/m_butResume::BoxCollider", "PanelPause/m_butExitGame::BoxCollider" },
-			new[] { "TestResources/Prefab/InGamePopup/PanelResultHalf", "PanelResultHalf::UIPanelResultHalf,Animation" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultHalf", "PanelResultHalf::UIPanelResultHalf,Animation", "PanelResultHalf/m_rewards::UIRewardContents", "PanelResultHalf/m_rewards/m_strName::UILabel",
+				"PanelResultHalf/m_rewards/m_spriteicon::UISprite" },
 			new[] { "Ingame/MsgBoss", "MsgBoss::InGameAnimationControl", "MsgBoss/m_Animation::Animation,InGameAnimationEvent" },
 		}).ToArray();
 

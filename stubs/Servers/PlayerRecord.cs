@@ -171,7 +171,14 @@ namespace Servers
 		/// </summary>
 		public CRecvCharInfo Hire()
 		{
-			XElement row = Table("Muhan_BT_Char").FirstOrDefault(character => !Login.listCharInvInfo.Exists(owned => owned.i32CharID == (int)character.Element("ID"))) ?? Table("Muhan_BT_Char").First();
+			return GiveChar(Table("Muhan_BT_Char").FirstOrDefault(character => !Login.listCharInvInfo.Exists(owned => owned.i32CharID == (int)character.Element("ID"))) ?? Table("Muhan_BT_Char").First());
+		}
+
+		/// <summary>
+		/// A new character of the character table's row joins the roster in the next free slot.
+		/// </summary>
+		public CRecvCharInfo GiveChar(XElement row)
+		{
 			CCharInfo info = new CCharInfo();
 			info.i16Slot = (short)(Login.listCharInvInfo.Max(owned => owned.i16Slot) + 1);
 			info.i32CharID = (int)row.Element("ID");

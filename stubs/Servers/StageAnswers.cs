@@ -1,5 +1,6 @@
-// Stands in for the game server's story and special stage commands: the special act's open time, its daily plays and stamina, the clear kept, gold and experience paid from the stage table and the player's level kept on the record.
+// Stands in for the game server's story and special stage commands: the special act's open time, its daily plays and stamina, the clear kept, gold and experience paid from the stage table, the rewards a story start reserves paid by its clear and the player's level kept on the record.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using GarmeLia.Common;
@@ -13,6 +14,13 @@ namespace Servers
 		/// The player's level before the last cleared stage paid its experience.
 		/// </summary>
 		static byte s_previousLevel;
+
+		/// <summary>
+		/// The game token of the last story start and the rewards it reserved, each for the NPC step (from 0) whose clear gives it.
+		/// </summary>
+		static int s_reservedGameToken;
+		static List<CStageRewardInfo> s_reservedRewards = new List<CStageRewardInfo>();
+		static readonly Random s_rewardRoll = new Random();
 
 		/// <summary>
 		/// A special stage's start spends its stamina and one of the day's special plays; a cleared story or special stage pays
@@ -69,8 +77,45 @@ namespace Servers
 		}
 
 		/// <summary>
+		/// The rewards a story start reserves: each of the stage's reward policy rows (one per NPC clear step, from 0) gives one with its
+		/// NPCRewardProb (of 10000); its kind is drawn by the row's Char/Equip/Gold/None probabilities, a character's or equipment's grade
+		/// by the kind's reward group (Prob) and the item among the character or equipment table's rows of that grade; gold is the row's RewardGold.
+		/// </summary>
+		static List<CStageRewardInfo> ReserveRewards(int actID, int stageID)
+		{
+			List<CStageRewardInfo> rewards = new List<CStageRewardInfo>();
+			foreach (XElement policy in PlayerRecord.Table("Muhan_BT_StageRewardsPolicy").Where(row => (int)row.Element("ActID") == actID && (int)row.Element("StageID") == stageID))
+			{
+				string kind = s_rewardRoll.Next(10000) < (int)policy.Element("NPCRewardProb") ? Draw(new[] { "Char", "Equip", "Gold", "None" }, name => (int)policy.Element(name + "RewardProb")) : "None";
+				ECLEAR_NPC_STEP step = (ECLEAR_NPC_STEP)(int)policy.Element("ClearNPCStep");
+				if (kind == "Gold")
+				{
+					rewards.Add(new CStageRewardInfo(step, EREWARD_TYPE.eRewardType_Gold, 0, (int)policy.Element("RewardGold")));
+				}
+				else if (kind != "None")
+				{
+					int grade = (int)Draw(PlayerRecord.Table("Muhan_BT_StageRewardsGroup").Where(group => (int)group.Element("GroupID") == (int)policy.Element(kind + "RewardGroupID")), group => (int)group.Element("Prob")).Element("Grade");
+					XElement item = kind == "Char" ? Draw(PlayerRecord.Table("Muhan_BT_Char").Where(row => (int)row.Element("BaseGrade") == grade), row => 1)
+						: Draw(PlayerRecord.Table("Muhan_BT_EquipItems").Where(row => (int)row.Element("EquipGrade") == grade), row => 1);
+					rewards.Add(new CStageRewardInfo(step, kind == "Char" ? EREWARD_TYPE.eRewardType_Char : EREWARD_TYPE.eRewardType_EquipItem, (int)item.Element("ID"), 1));
+				}
+			}
+			return rewards;
+		}
+
+		/// <summary>
+		/// One of the choices, each as likely as its share of the probabilities' sum.
+		/// </summary>
+		static T Draw<T>(IEnumerable<T> choices, Func<T, int> probability)
+		{
+			List<T> list = choices.ToList();
+			int roll = s_rewardRoll.Next(list.Sum(probability));
+			return list.First(choice => (roll -= probability(choice)) < 0);
+		}
+
+		/// <summary>
 		/// The game server's Login (not the community server's): the open special acts (the acts table's ActType 2 between OpenDate and CloseDate, with the seconds left); the
-		/// special start's party and the day's plays left; a clear's level info: the level before and after the stage's
+		/// special start's party and the day's plays left; the story start's reserved rewards, which its clear pays; a clear's level info: the level before and after the stage's
 		/// experience and, after a level up, the new stamina and the reward.
 		/// </summary>
 		static partial void AnswerStage(string command, object request, BaseNotify notify)
@@ -99,11 +144,33 @@ namespace Servers
 						reward.i32RemainGold = player.i32Gold;
 					}
 					break;
+				case "StartGameForStoryMode":
+					CStartGameForStoryModeRequest storyStart = (CStartGameForStoryModeRequest)request;
+					s_reservedGameToken = ((CStartGameForStoryModeNotify)notify).i32GameToken;
+					s_reservedRewards = ((CStartGameForStoryModeNotify)notify).cReservedStageRewardInfo.listRewardInfo = ReserveRewards(storyStart.i32ActID, storyStart.i32StageID);
+					break;
 				case "EndGameForStoryMode":
-					if (((CEndGameForStoryModeRequest)request).eStageClearType == ESTAGE_CLEAR_TYPE.eStageClearType_Clear)
+					CEndGameForStoryModeRequest storyEnd = (CEndGameForStoryModeRequest)request;
+					if (storyEnd.eStageClearType == ESTAGE_CLEAR_TYPE.eStageClearType_Clear)
 					{
 						reward = ((CEndGameForStoryModeNotify)notify).cRewardInfo;
+						foreach (CStageRewardInfo reserved in storyEnd.i32GameToken == s_reservedGameToken ? s_reservedRewards : new List<CStageRewardInfo>())
+						{
+							if (reserved.eRewardType == EREWARD_TYPE.eRewardType_Char)
+							{
+								reward.listRewardCharInfo.Add(s_current.GiveChar(PlayerRecord.Row("Muhan_BT_Char", "ID", reserved.i32ItemID)));
+							}
+							else if (reserved.eRewardType == EREWARD_TYPE.eRewardType_EquipItem)
+							{
+								reward.listRewardEquipInfo.Add(s_current.GiveEquipItem(reserved.i32ItemID));
+							}
+							else
+							{
+								reward.i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, reserved.i32ItemCnt).i32Value;
+							}
+						}
 					}
+					s_reservedGameToken = 0;
 					break;
 			}
 			if (reward == null)

@@ -133,6 +133,27 @@ namespace Game.Tests
 		/// screen (UIPanelUserLevelUp) shows the new level's stamina and reward, which EndGameForStoryMode has paid; its OK
 		/// goes on to the stage screen.
 		/// </summary>
+		/// <summary>
+		/// The story start reserves the stage's rewards per NPC step from the reward policy (1010-2: a character at each of its two
+		/// NPCs): the first NPC's KO shows the half result with the first step's character.
+		/// </summary>
+		[Fact]
+		public void TheFirstKOOfATwoNPCStageShowsTheHalfResultWithTheStepsReservedReward()
+		{
+			MainAfterClearing(1010, 1);
+			Session.Click("m_BtnStartStory");
+			Session.Click("CustomContents0001");
+			Session.Click(Row(2).m_butEntry);
+			Session.Shown<UIPanelMainTeam>();
+			Session.Click("m_BtnStart");
+			RunUntil(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null && InGameSystem.Instance.NPCCharacter != null);
+			InGameSystem.Instance.NPCCharacter.CurrentHP = 60;
+			Host.Program.Command("hold 1000 360");
+			RunUntil(() => InGameSystem.Instance.NPCCount == 1);
+			Host.Program.Command("release");
+			Assert.Equal("RewardCoupon4", InGameSystem.Instance.m_InGameUI.GetComponentsInChildren<UIRewardContents>(true).Single().m_strName.text);
+		}
+
 		[Fact]
 		public void AClearThatRaisesTheLevelShowsTheLevelUpScreenWithTheLevelsReward()
 		{

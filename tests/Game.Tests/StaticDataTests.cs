@@ -56,7 +56,7 @@ public class StaticDataTests
 		Assert.Equal(4, data.GetLegendCharRecipe.Count);
 		Assert.Single(data.GetAwakenCharRecipe);
 		Assert.Equal(3, data.GetStageRewardsGroup.Count);
-		Assert.Equal(3, data.GetStageRewardPolicy.Count);
+		Assert.Equal(4, data.GetStageRewardPolicy.Count);
 		Assert.Equal(5, data.GetRevengestress.Count);
 		Assert.Equal(1101, data.get_CharacterSound(1101).charId);
 		Assert.Equal(3, data.get_AIBossPhase(1).PhaseSkillID.Length);
