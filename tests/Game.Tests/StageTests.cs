@@ -134,8 +134,8 @@ namespace Game.Tests
 		/// goes on to the stage screen.
 		/// </summary>
 		/// <summary>
-		/// The story start reserves the stage's rewards per NPC step from the reward policy (1010-2: a character at each of its two
-		/// NPCs): the first NPC's KO shows the half result with the first step's character.
+		/// The story start reserves the stage's rewards per NPC step from the reward policy (1010-2: an equipment item at each of its two
+		/// NPCs): the first NPC's KO shows the half result with the first step's item.
 		/// </summary>
 		[Fact]
 		public void TheFirstKOOfATwoNPCStageShowsTheHalfResultWithTheStepsReservedReward()
@@ -151,7 +151,7 @@ namespace Game.Tests
 			Host.Program.Command("hold 1000 360");
 			RunUntil(() => InGameSystem.Instance.NPCCount == 1);
 			Host.Program.Command("release");
-			Assert.Equal("RewardCoupon4", InGameSystem.Instance.m_InGameUI.GetComponentsInChildren<UIRewardContents>(true).Single().m_strName.text);
+			Assert.Equal("RewardCoupon6", InGameSystem.Instance.m_InGameUI.GetComponentsInChildren<UIRewardContents>(true).Single().m_strName.text);
 		}
 
 		[Fact]
