@@ -48,7 +48,8 @@ namespace Game.Tests
 			WebClient.Instance.SetUrl(Define.GameServerURL + "/HandlingMsg.aspx");
 			iLogin.Inst.uid = uid ?? "Guest-" + Guid.NewGuid().ToString("N");
 			iLogin.Inst.ArrChars.Clear();
-			// The title's friend callbacks add to these lists without emptying them, once a process as the game runs.
+			// The title's friend and collection callbacks add to these lists without emptying them, once a process as the game runs.
+			iLogin.Inst.ArrCollectCharListInfo.Clear();
 			iLogin.Inst.ArrGameAcceptWaitFriends.Clear();
 			iLogin.Inst.ArrGameRecommendFriends.Clear();
 			// The arena teams and the infinity round a test left stay in iLogin, which the login doesn't fill.
