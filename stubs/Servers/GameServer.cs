@@ -76,7 +76,7 @@ namespace Servers
 					break;
 				case "StartGameForStoryMode":
 					CStartGameForStoryModeNotify start = (CStartGameForStoryModeNotify)notify;
-					start.listPartyCharInfo = s_current.Login.listCharInvInfo.FindAll(character => character.u8PartyIdx > 0);
+					start.listPartyCharInfo = s_current.Party();
 					break;
 				case "EndGameForDeathMatch":
 					CEndGameForDeathMatchNotify floorEnd = (CEndGameForDeathMatchNotify)notify;

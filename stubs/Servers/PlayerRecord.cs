@@ -113,6 +113,14 @@ namespace Servers
 		}
 
 		/// <summary>
+		/// The account's party: the characters that hold a party place.
+		/// </summary>
+		public List<CCharInfo> Party()
+		{
+			return Login.listCharInvInfo.FindAll(character => character.u8PartyIdx > 0);
+		}
+
+		/// <summary>
 		/// What a new account holds for this area's jobs (in the area's own file).
 		/// </summary>
 		partial void StockLobby();
@@ -145,7 +153,7 @@ namespace Servers
 				stage.i32ActID = actID;
 				stage.i32StageID = stageID;
 				stage.i16ClearTime = clearTime;
-				stage.listClearCharID = Login.listCharInvInfo.FindAll(character => character.u8PartyIdx > 0).ConvertAll(character => character.i32CharID);
+				stage.listClearCharID = Party().ConvertAll(character => character.i32CharID);
 				Login.listStageInfo.Add(stage);
 			}
 			stage.i32ClearCnt++;

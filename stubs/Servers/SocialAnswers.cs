@@ -135,7 +135,7 @@ namespace Servers
 				case "VisitFriend":
 					PlayerRecord visited = Player(((CVisitFriendRequest)request).i64FriendPID);
 					((CVisitFriendNotify)notify).u8FriendPlayerLvl = visited.Login.cPlayerInfo.u8Lvl;
-					((CVisitFriendNotify)notify).listPartyCharInfo = visited.Login.listCharInvInfo.FindAll(character => character.u8PartyIdx > 0);
+					((CVisitFriendNotify)notify).listPartyCharInfo = visited.Party();
 					break;
 				case "ViewCharListForVisitFriend":
 					((CViewCharListForVisitFriendNotify)notify).listCharInfo = Player(((CViewCharListForVisitFriendRequest)request).i64FriendPID).Login.listCharInvInfo;

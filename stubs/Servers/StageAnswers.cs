@@ -134,7 +134,7 @@ namespace Servers
 					break;
 				case "StartGameForSpecialMode":
 					CStartGameForSpecialModeNotify start = (CStartGameForSpecialModeNotify)notify;
-					start.listPartyCharInfo = s_current.Login.listCharInvInfo.FindAll(character => character.u8PartyIdx > 0);
+					start.listPartyCharInfo = s_current.Party();
 					start.i16DailySpecialStageCnt = player.cDailyCntInfo.i16DailySpecialStageCnt;
 					break;
 				case "EndGameForSpecialMode":

@@ -304,7 +304,7 @@ namespace Servers
 				case "StartGameForDeathMatch":
 					CStartGameForDeathMatchNotify floorStart = (CStartGameForDeathMatchNotify)notify;
 					floorStart.i32FloorID = s_current.Login.cDeathMatchInfo.i32CurFloorID;
-					floorStart.listPartyCharInfo = s_current.Login.listCharInvInfo.FindAll(character => character.u8PartyIdx > 0);
+					floorStart.listPartyCharInfo = s_current.Party();
 					break;
 			}
 		}
