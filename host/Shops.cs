@@ -85,7 +85,7 @@ namespace Host
 			Process("PanelShopEquipmentProcess", "UIPanelShopEquipmentProcess", ""),
 			Process("PanelGachaProcess", "UIPanelGachaProcess", "21ShopCharacterResult"),
 			Process("PanelGachaEquipmentProcess", "UIPanelGachaEquipmentProcess", "21ShopEquipmentResult"),
-			PopupPrefab("PanelCharacterMixResult", "UIPanelCharacterMixResult", "", Back("m_BtnMixOK"), Back("m_BtnBuyOK"), Opens("m_BtnBuyAgain", "22ShopCharacterProcess")),
+			PopupPrefab("PanelCharacterMixResult", "UIPanelCharacterMixResult", "", Back("m_BtnMixOK").Replace("::", ":TutorialNext:"), Back("m_BtnBuyOK"), Opens("m_BtnBuyAgain", "22ShopCharacterProcess")),
 			PopupPrefab("PanelShopEquipmentResult", "UIPanelShopEquipmentResult", "", Back("m_BtnOK")),
 			PopupPrefab("PanelShopGemResult", "UIPanelShopGemResult", "", Back("m_BtnOK")),
 			PopupPrefab("PanelShopPresentResult", "UIPanelShopPresentResult", "", Back("m_BtnOK")),

@@ -69,7 +69,11 @@ namespace UnityEngine
 				gameObject.transform.root.gameObject.keptOnLoad = true;
 		}
 
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+		/// <summary>
+		/// The newest live object of the type: a popup opened over a screen is found before the screen's own (the hire lesson
+		/// looks up the confirm popup's card over the shop's).
+		/// </summary>
+		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).LastOrDefault(); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 

@@ -1,6 +1,7 @@
 // Stands in for the Unity engine: textures, materials, renderers, cameras, immediate GUI, particles and physics queries.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -109,7 +110,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public static Camera main { get { return FindObjectOfType<Camera>(); } }
+		public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(); } }
 
 		public float orthographicSize { get; set; } = 1f;
 		public bool orthographic { get; set; }

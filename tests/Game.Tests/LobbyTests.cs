@@ -179,12 +179,11 @@ namespace Game.Tests
 
 		/// <summary>
 		/// After act 1010's ninth stage is first cleared, the result's guide starts the hire lesson (is10672Reward 1, page 103 stored);
-		/// at the next login the lobby runs it from page 104: a touch on the shop button opens the shop on its recommended tab,
-		/// but page 105's target, the second card's buy button (Contents01), is not there: no row of the shipped shop tables is
-		/// recommended, so the lesson waits and keeps the clicks.
+		/// at the next login the lobby runs it from page 104: the shop opens on its recommended tab, the second card's buy opens
+		/// the free hire's confirm, its confirm shows the lesson's character 10672, and the lesson ends on the shop (reward given: 3).
 		/// </summary>
 		[Fact]
-		public void AfterTheNinthStageTheHireLessonOpensTheShopAndWaitsForASecondRecommendedCard()
+		public void AfterTheNinthStageTheHireLessonShowsTheFreeHireAndEndsOnTheShop()
 		{
 			Session.LogIn();
 			bool won = false;
@@ -197,12 +196,13 @@ namespace Game.Tests
 			PlayerPrefs.SetInt(iLogin.Inst.GetPrefsName("is10672Reward"), 1);
 			Host.Program.Register();
 			EngineHost.LoadFirstScene("Main");
-			Touch(104, "UIPanelMain/m_BtnShop");
+			Touch(104, "UIPanelMain/m_BtnShop", "GameMain/m_baseCameraAnchor/PanelShop(Clone)/Scroll0/m_contentGrid0/Contents01/m_BtnBuy", "m_BtnBuyConfirm");
+			Session.Pump(() => Object.FindObjectOfType<UIPanelCharacterMixResult>() != null);
+			Assert.Equal(UIPanelTutorial._TUTORIAL_CHAR2, UIPanelCharacterMixResult._cinfo.CharID);
+			Touch(107, "GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_BtnMixOK", "m_step8Next");
 			Session.Shown<UIPanelShop>();
-			Assert.Equal(0, UIPanelShop._TabValue);
-			Assert.Empty(Object.FindObjectsOfType<UIShopContents>());
-			Assert.Equal(2, PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("is10672Reward")));
-			Assert.True(UIPanelTutorial.isRunning());
+			Assert.Equal(3, PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("is10672Reward")));
+			Assert.False(UIPanelTutorial.isRunning());
 		}
 
 		/// <summary>

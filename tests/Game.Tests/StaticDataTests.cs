@@ -26,7 +26,7 @@ public class StaticDataTests
 	{
 		StaticData data = Data;
 		Assert.True(data.isDataLoaded());
-		Assert.Equal(5, data.GetMuhanCharacters.Count);
+		Assert.Equal(6, data.GetMuhanCharacters.Count);
 		Assert.Equal(3, data.GetRuneInfo.Count);
 		Assert.Equal(2, data.GetActs[0].Count);
 		Assert.Equal(3, data.GetAiHitInfos.Count);
