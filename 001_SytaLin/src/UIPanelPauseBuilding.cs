@@ -47,6 +47,7 @@ public class UIPanelPauseBuilding : UIPopupPanel
 
 		if(Result == true)
 		{
+			Time.timeScale = 1;
 			Define.Instance.SendGoogleAnalyticsEvent(new GAEvent("GAME_ACTION", "Deathmatch End"));
             Define.Instance.SendGoogleAnalyticsScreen("Deathmatch End");
 			GameMain._MainEnterState = 0;
@@ -78,11 +79,6 @@ public class UIPanelPauseBuilding : UIPopupPanel
 			// This lookup result is not used by the request.
 			iDeathMatch deathmatch = StaticData.Instance.GetDeathMatch[MuhanDefine.StartGameInfo.SelectedMuhanBuildingFloor];
 
-			WebClient.Instance.EventDelegate.OnEndGameForDeathMatch = EndGameForDeathMatchCallback;
-			CEndGameForDeathMatchRequest request = new CEndGameForDeathMatchRequest();
-			request.i32GameToken = MuhanDefine.StartGameInfo.GameToken;
-			request.eStageClearType = ESTAGE_CLEAR_TYPE.eStageClearType_GiveUp;
-			WebClient.Instance.Command.EndGameForDeathMatch(request);
 			ESTAGE_CLEAR_TYPE clearType = ESTAGE_CLEAR_TYPE.eStageClearType_Clear;
 			
 			WebClient.Instance.EventDelegate.OnEndGameForDeathMatch = this.EndGameForDeathMatchCallback;

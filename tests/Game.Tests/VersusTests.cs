@@ -91,7 +91,24 @@ namespace Game.Tests
 			Session.Click("m_BtnPause");
 			Session.Shown<UIPanelPauseBuilding>();
 			Session.Click("m_butExitGame");
-			Session.Pump(() => GameLoading._LoadingScene == "Main");
+			Session.Pump(() => EngineHost.LoadedLevelName == "Main");
+		}
+
+		[Fact]
+		public void AfterStage1020Of2TheTowerLessonWaitsForTheTowerButtonAndOpensTheTower()
+		{
+			LogInPastTheModeLocks();
+			// The story result's lesson pages (183, 184) have run for the stage the result left as the last clear.
+			GameMain._ClearLastActNo = 1020;
+			GameMain._ClearLastStageNo = 2;
+			UIPanelTutorial.SetCurrentPage(184);
+			Host.Program.Register();
+			EngineHost.LoadFirstScene("Main");
+			Session.Pump(() => GameMain.GetGameMain().m_panelTutorial != null && GameMain.GetGameMain().m_panelTutorial.m_step[19].activeSelf);
+			Host.Program.Command("touch UIPanelMain/m_BtnDeathMatch");
+			Session.Shown<UIPanelTower>();
+			Assert.Equal(1, PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("isOpenMuhanBuilding")));
+			Assert.False(UIPanelTutorial.isRunning());
 		}
 
 		[Fact]
