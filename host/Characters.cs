@@ -75,8 +75,6 @@ namespace Host
 			new[] { "tutorialData.ab/PanelHelp*", CharacterPanel("PanelHelp", "UIPanelTutorialHelp"), Back("PanelHelp/m_BtnExit"), "PanelHelp/m_dragPanel::UIDraggablePanel,UIPanel:clipRange=0 0 1280 720" },
 			new[] { "TestResources/Prefab/Popup/PanelCharacterMix", CharacterPanel("PanelCharacterMix", "UIPanelCharacterMix") + CharacterCompletion("m_animComplete"), Back("PanelCharacterMix/m_BtnClose"),
 				Opens("PanelCharacterMix/m_BtnMixOK", "12CharacterMixResult"), Opens("PanelCharacterMix/m_BtnHelp", "100HelpPromotion") }.Concat(CharacterTabs("PanelCharacterMix")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResult", CharacterPanel("PanelCharacterMixResult", "UIPanelCharacterMixResult"), Back("PanelCharacterMixResult/m_BtnMixOK"),
-				Back("PanelCharacterMixResult/m_BtnBuyOK"), Back("PanelCharacterMixResult/m_BtnBuyAgain") },
 			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResultFailed", CharacterPanel("PanelCharacterMixResultFailed", "UIPanelCharacterMixResultFailed"), Back("PanelCharacterMixResultFailed/m_BtnOK") },
 			new[] { "TestResources/Prefab/Popup/PanelLegendCharacter", CharacterPanel("PanelLegendCharacter", "UIPanelLegendCharacter"), Back("PanelLegendCharacter/m_BtnClose"), Opens("PanelLegendCharacter/m_BtnMake", ""),
 				"PanelLegendCharacter/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12", "PanelLegendCharacter/m_scrollView/m_scrollGrid::UIGrid",

@@ -7,7 +7,10 @@ namespace Servers
 {
 	public static class PatchHost
 	{
-		public const int Version = 1;
+		/// <summary>
+		/// The tables' patch version: raised when data/tables change, so that a client with older tables downloads them again.
+		/// </summary>
+		public const int Version = 2;
 		public static readonly string TablesURL = StandIns.PatchServerURL + "/" + Version + "/Tables.zip";
 
 		private static byte[] s_tablesZip;
