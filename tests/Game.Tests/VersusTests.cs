@@ -91,7 +91,7 @@ namespace Game.Tests
 			Session.Click("m_BtnPause");
 			Session.Shown<UIPanelPauseBuilding>();
 			Session.Click("m_butExitGame");
-			Session.Pump(() => GameLoading._LoadingScene == "Main");
+			Session.Pump(() => EngineHost.LoadedLevelName == "Main");
 		}
 
 		[Fact]
