@@ -108,6 +108,7 @@ namespace Host
 				"PanelHotDeal/m_strPrice::UILabel" },
 			new[] { "commonData.ab/PanelCrossPromotion.prefab", "PanelCrossPromotion::UIPanelCrossPromotion,UIPanel", "PanelCrossPromotion/m_BtnHide::BoxCollider",
 				"PanelCrossPromotion/m_BtnGoLink::BoxCollider", "PanelCrossPromotion/m_tex::UITexture" },
+			new[] { "commonData.ab/PanelShopSale.prefab", "PanelShopSale::UIPanelShopSale,UIPanel", "PanelShopSale/m_BtnHide::BoxCollider", "PanelShopSale/m_BtnGoShop::BoxCollider" },
 		};
 
 		static readonly object[][] ShopAnimationEvents =

@@ -36,8 +36,7 @@ namespace Game.Tests
 		{
 			LogInWithAFullStressGauge();
 			Assert.Equal(10000, iLogin.Inst.StressPoint);
-			// Today's sale popup seen, the lobby's entry queue opens the stickers first.
-			PlayerPrefs.SetString("ShopSaleTimeBinary", System.DateTime.Now.AddDays(1).ToBinary().ToString());
+			// The day's popups seen, the lobby's entry queue opens the stickers first.
 			Session.Main();
 			UIPanelStress stress = Session.Shown<UIPanelStress>();
 			Session.Pump(() => stress.IsPopupPanelEntered);

@@ -121,7 +121,7 @@ namespace Game.Tests
 		/// <summary>
 		/// Loads "Main" as the start program describes it (host/), for the guest LogIn made, and runs frames until the
 		/// lobby takes clicks. By default the guest is past the lobby tutorial and has seen today's entry popups (the daily
-		/// check, the event shop) and the day's cross promotion, which comes before them; a test of those sets its own state and
+		/// check, the event shop, the sale banner) and the day's cross promotion, which comes before them; a test of those sets its own state and
 		/// passes false.
 		/// </summary>
 		public static GameMain Main(bool seenToday = true, bool seenPromotion = true)
@@ -131,6 +131,7 @@ namespace Game.Tests
 				UIPanelTutorial.SetCurrentPage(1000);
 				GameTitle._AttendanceReward.DailyID = -1;
 				PlayerPrefs.SetString("MonthTimesLimitTimeBinary", DateTime.Now.AddDays(1).ToBinary().ToString());
+				PlayerPrefs.SetString("ShopSaleTimeBinary", DateTime.Now.AddDays(1).ToBinary().ToString());
 			}
 			if (seenPromotion)
 			{
