@@ -44,6 +44,7 @@ public class UIPanelPauseStress : UIPopupPanel {
 		// The loading indicator is stopped before the result is checked, so on failure only the
 		// error box is left on screen.
 		if( notify.Result ) {
+			Time.timeScale = 1;
 			MuhanDefine.iLogin.Inst.GameMoney = notify.i32RemainGold;
 
 			// Passed by ref, so the server's mission list updates the shared mission data.
@@ -62,6 +63,7 @@ public class UIPanelPauseStress : UIPopupPanel {
 		StopNetworkLoading();
 
 		if( notify.Result ) {
+			Time.timeScale = 1;
 			MuhanDefine.iLogin.Inst.GameMoney = notify.i32RemainGold;
 			// The revenge counters are copied from the server reply, so the client keeps the
 			// server's values.
