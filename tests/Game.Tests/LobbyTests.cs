@@ -141,13 +141,7 @@ namespace Game.Tests
 		[Fact]
 		public void AfterTheWonBattleTheLobbyTutorialEquipsTheRewardWinsTheNextStageWithAFriendsHelperEnchantsTheLeaderAndEndsAtTheThirdStage()
 		{
-			Session.LogIn();
-			bool won = false;
-			WebClient.Instance.EventDelegate.OnStartGameForStoryMode = notify => WebClient.Instance.Command.EndGameForStoryMode(Cleared(1010, 1));
-			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => won = true;
-			WebClient.Instance.Command.StartGameForStoryMode(Started(9000, 1));
-			Session.Pump(() => won);
-			Session.LogIn(iLogin.Inst.uid);
+			ClearAndLogInAgain(Started(9000, 1), Cleared(1010, 1));
 			UIPanelTutorial.SetCurrentPage(41);
 			Host.Program.Register();
 			EngineHost.LoadFirstScene("Main");
@@ -185,13 +179,7 @@ namespace Game.Tests
 		[Fact]
 		public void AfterTheNinthStageTheHireLessonShowsTheFreeHireAndEndsOnTheShop()
 		{
-			Session.LogIn();
-			bool won = false;
-			WebClient.Instance.EventDelegate.OnStartGameForStoryMode = notify => WebClient.Instance.Command.EndGameForStoryMode(Cleared(1010, 9));
-			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => won = true;
-			WebClient.Instance.Command.StartGameForStoryMode(Started(1010, 9));
-			Session.Pump(() => won);
-			Session.LogIn(iLogin.Inst.uid);
+			ClearAndLogInAgain(Started(1010, 9), Cleared(1010, 9));
 			UIPanelTutorial.SetCurrentPage(103);
 			PlayerPrefs.SetInt(iLogin.Inst.GetPrefsName("is10672Reward"), 1);
 			Host.Program.Register();
@@ -230,6 +218,21 @@ namespace Game.Tests
 			else if (frame % 100 == 70)
 				Host.Program.Command("click m_BtnSkill0");
 			return false;
+		}
+
+		/// <summary>
+		/// A new guest plays a story stage on the server stand-in (started as one request says, ended as the other reports its clear) and
+		/// logs in again, as the next start does.
+		/// </summary>
+		static void ClearAndLogInAgain(SytaLin.CStartGameForStoryModeRequest started, SytaLin.CEndGameForStoryModeRequest cleared)
+		{
+			Session.LogIn();
+			bool won = false;
+			WebClient.Instance.EventDelegate.OnStartGameForStoryMode = notify => WebClient.Instance.Command.EndGameForStoryMode(cleared);
+			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => won = true;
+			WebClient.Instance.Command.StartGameForStoryMode(started);
+			Session.Pump(() => won);
+			Session.LogIn(iLogin.Inst.uid);
 		}
 
 		static SytaLin.CStartGameForStoryModeRequest Started(int actID, int stageID)
