@@ -40,10 +40,12 @@ namespace Game.Tests
 		[Fact]
 		public void GoldIsBoughtWithDiamondsFromTheGoldTab()
 		{
+			int gold = iLogin.Inst.GameMoney;
 			ShopSteps.Buy(4);
 			UIPanelShopNormalResult result = Session.Shown<UIPanelShopNormalResult>();
 			Session.Pump(() => result.m_strComment.text == "SuccessBuyShop");
 			Assert.Equal(300 - StaticData.Instance.GetGoldShop[0].Cost, iLogin.Inst.Diamond);
+			Assert.True(iLogin.Inst.GameMoney > gold);
 		}
 
 		[Fact]
