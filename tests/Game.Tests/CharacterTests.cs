@@ -210,6 +210,7 @@ namespace Game.Tests
 			Session.Pump(() => UIPanelShopEquipmentResult._cinfo.ID == recipe.ResultEquipItemID);
 			Assert.Equal(materials - recipe.EquipMaterialCnt, iLogin.Inst.EquipMaterialCnt);
 			Assert.DoesNotContain(iLogin.Inst.ArrEquip, equip => equip.ID == recipe.EquipItemID2);
+			Assert.DoesNotContain(iLogin.Inst.ArrEquip, equip => equip.ID == recipe.EquipItemID3);
 			Session.Shown<UIPanelShopEquipmentResult>();
 		}
 	}

@@ -53,7 +53,7 @@ public class StaticDataTests
 		Assert.Single(data.GetDailyRewardArena);
 		Assert.Equal(7, data.GetAttendanceRewardInfo.Count);
 		Assert.Equal(2, data.GetInfinityPvEBattleRound.Count);
-		Assert.Equal(4, data.GetLegendCharRecipe.Count);
+		Assert.Equal(6, data.GetLegendCharRecipe.Count);
 		Assert.Single(data.GetAwakenCharRecipe);
 		Assert.Equal(3, data.GetStageRewardsGroup.Count);
 		Assert.Equal(4, data.GetStageRewardPolicy.Count);
