@@ -21,8 +21,8 @@ namespace Host
 
 		/// <summary>
 		/// The screens the Main scene holds under AnimationPanelScene besides 1Main: each name UIPanelMain's CreatePanel* and the
-		/// screens open. The number a name starts with is its layer; layer 100 names, results and processes are popups (they show over the
-		/// screen they came from).
+		/// screens open. The number a name starts with is its layer (SceneLayers names the others); layer 100 names, processes and the
+		/// results but CoveringResults are popups (they show over the screen they came from).
 		/// </summary>
 		static readonly string[] AnimationScenes =
 		{
@@ -40,6 +40,20 @@ namespace Host
 			"100CharSkillUpgradeConfirm", "100SkillBookList", "100FacebookInvite", "100HelpSkill", "100HelpPromotion", "100HelpAwaken", "100BuyCash", "100BuyGold",
 			"100NicknameEdit", "100StressText", "100ServerSelect", "100VIPToday", "100VIPRewardInfo",
 		};
+
+		/// <summary>
+		/// The results that take the screens under them away (the confirm or draw they came from among them): their OK buttons go back
+		/// to the screen below, which enters again (the mailbox, when UIPanelMailBox._DonotPacket is set by these results' OK buttons,
+		/// skips its reload then; the gacha board reloads its slots and cost).
+		/// </summary>
+		static readonly string[] CoveringResults = { "12CharacterMixResult", "21ShopCharacterResult", "21ShopEquipmentResult", "21ShopGemResult", "21ShopNormalResult" };
+
+		/// <summary>
+		/// The screens whose layer is not their name's number: the gacha board is above the coupon list it opens from, so that its
+		/// back button goes back there (UIPanelGachaSelect.OnEnable rebuilds the list when it shows again); the gacha draws are with
+		/// the shop's draws, above the results they open, so that the result takes the draw off the screen stack.
+		/// </summary>
+		static readonly Dictionary<string, int> SceneLayers = new Dictionary<string, int> { { "6UserGacha9", 7 }, { "13GachaProcess", 22 }, { "13GachaEquipmentProcess", 22 } };
 
 		/// <summary>
 		/// The screens UIPanelMain shows its team list with: their intro players are the screen's and the list's.
@@ -88,7 +102,7 @@ namespace Host
 
 		static int Layer(string sceneName)
 		{
-			return int.Parse(new string(sceneName.TakeWhile(char.IsDigit).ToArray()));
+			return SceneLayers.ContainsKey(sceneName) ? SceneLayers[sceneName] : int.Parse(new string(sceneName.TakeWhile(char.IsDigit).ToArray()));
 		}
 
 		/// <summary>
@@ -105,7 +119,7 @@ namespace Host
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
 			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial,m_missionRewardScene=100MissionReward,m_panels=" + (AnimationScenes.Length + 2), "GameMain/m_panel_msgbox::UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
-				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + (Layer(name) >= 100 || name.Contains("Result") || name.Contains("Process")) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
+				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + (Layer(name) >= 100 || name.Contains("Result") && !CoveringResults.Contains(name) || name.Contains("Process")) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
 				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:m_webviewObject=Title/WebViewObject", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
 				Opens("UIPanelMain/" + button[0], button[1]))).ToArray(),
 			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI:-m_BtnChangeCharacter", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",

@@ -52,10 +52,12 @@ namespace Game.Tests
 		public void StaminaIsBoughtOnceADayAndTheSecondBuyIsRefusedWithTheVIPLimit()
 		{
 			ShopSteps.Buy(5);
-			Session.Shown<UIPanelShopNormalResult>();
+			UIPanelShopNormalResult result = Session.Shown<UIPanelShopNormalResult>();
 			Session.Pump(() => iLogin.Inst.DailyStaminaChargeCount == 0);
 			int stamina = iLogin.Inst.Stamina;
 			Session.Click("m_BtnOK");
+			// The result goes and the shop enters again with its cards made anew.
+			Session.Pump(() => !result.gameObject.activeSelf && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
 			Session.Click("m_BtnBuy");
 			ShopSteps.Confirm(5);
 			Assert.Equal("VIPLimit", ShopSteps.Message());
