@@ -284,7 +284,7 @@ namespace Host
 		}
 
 		/// <summary>
-		/// One typed line: "click NAME" clicks the named active object as a touch would; "touch NAME" taps it for the scripts that
+		/// One typed line: "click NAME" clicks the named active object as a touch would (not one whose collider is switched off); "touch NAME" taps it for the scripts that
 		/// read the finger itself (Input) rather than clicks; "hold X Y" holds a finger on the screen
 		/// point until "release"; "type TEXT" finishes the open on-screen keyboard with TEXT; "pause" and "resume" send the app to
 		/// the background and back; "key escape" presses the back key; "screen" prints the loaded scene's active objects by path, each label with its text; "quit" ends the run.
@@ -327,26 +327,37 @@ namespace Host
 			}
 			else if (line.StartsWith("touch "))
 			{
-				GameObject target = GameObject.Find(line.Substring(6).Trim());
-				if (target == null)
-					Debug.LogWarning("touch: no active object named " + line.Substring(6).Trim());
-				else
+				GameObject target = Reached("touch", line.Substring(6).Trim());
+				if (target != null)
 					EngineHost.Tap(target);
 			}
 			else if (line.StartsWith("click "))
 			{
-				string name = line.Substring(6).Trim();
-				GameObject target = GameObject.Find(name);
-				if (target == null)
-					Debug.LogWarning("click: no active object named " + name);
-				else
+				GameObject target = Reached("click", line.Substring(6).Trim());
+				if (target != null)
 					UICamera.Notify(target, "OnClick", null);
 			}
 		}
 
 		/// <summary>
+		/// The named active object if a touch reaches it: not when its collider is switched off (Define.SetButtonEnable), which
+		/// NGUI's raycast skips; otherwise warns and gives null.
+		/// </summary>
+		static GameObject Reached(string command, string name)
+		{
+			GameObject target = GameObject.Find(name);
+			if (target == null)
+				Debug.LogWarning(command + ": no active object named " + name);
+			else if (target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled)
+				Debug.LogWarning(command + ": " + name + " is switched off (its collider is disabled)");
+			else
+				return target;
+			return null;
+		}
+
+		/// <summary>
 		/// What the renderer would show: the loaded scene's active labels with their text and the active objects a touch reaches
-		/// (a collider or a click listener), one a line by path.
+		/// (a collider switched on, or a click listener and no collider), one a line by path.
 		/// </summary>
 		public static string Screen()
 		{
@@ -356,7 +367,8 @@ namespace Host
 				UILabel label = transform.GetComponent<UILabel>();
 				SysFontText text = transform.GetComponent<SysFontText>();
 				string written = label != null && label.enabled ? label.text : text != null && text.enabled ? text.Text : null;
-				bool touched = transform.GetComponent<Collider>() != null || transform.GetComponent<UIEventListener>() != null;
+				Collider collider = transform.GetComponent<Collider>();
+				bool touched = collider != null ? collider.enabled : transform.GetComponent<UIEventListener>() != null;
 				if (string.IsNullOrEmpty(written) && !touched)
 					continue;
 				string path = transform.name;

@@ -32,15 +32,15 @@ namespace Game.Tests
 			Session.LogIn();
 			Session.Main();
 			iCharacterInfo member = iLogin.Inst.ArrJoinChars[2];
-			Session.Click("m_collider_maindrag2");
+			// Once the screen has shown the member, its sell is switched off (the code's "NotCharSell" check is never reached).
+			Open("m_collider_maindrag2");
 			Session.Click("m_BtnSell");
-			Assert.Equal("NotCharSell", GameMain.GetGameMain().m_panel_msgbox.m_strSysMsg.Text);
-			Session.Click("m_butOKCenter");
+			Assert.False(GameMain.GetGameMain().m_panel_msgbox.gameObject.activeSelf);
 			Session.Click("m_BtnTeamOut");
 			Session.Pump(() => iLogin.Inst.get_character_slot(member.Slot).PartyIdx == 0);
 
 			Open("m_BtnTeam");
-			Session.Click(Cell(member.Slot));
+			Open(Cell(member.Slot));
 			int gold = iLogin.Inst.GameMoney;
 			Session.Click("m_BtnSell");
 			Session.Click("m_butOK");

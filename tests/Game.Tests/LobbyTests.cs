@@ -82,6 +82,11 @@ namespace Game.Tests
 			Session.Pump(() => iLogin.Inst.vipInfo.bIsDailyReward);
 			Assert.Equal(mail + 1, iLogin.Inst.MailCnt);
 			Assert.False(Session.Shown<UIPanelVIPToday>().m_BtnGetReward.collider.enabled);
+			// The switched-off button takes no second click: its handler sends nothing.
+			Click("m_butOKCenter");
+			WebClient.Instance.EventDelegate.OnRecvDailyVIPReward = null;
+			Click("m_BtnGetReward");
+			Assert.Null(WebClient.Instance.EventDelegate.OnRecvDailyVIPReward);
 		}
 
 		[Fact]

@@ -208,6 +208,8 @@ public class UIScrollBar : MonoBehaviour
 
 public class UIDraggablePanel : IgnoreTimeScale
 {
+	public delegate void OnDragFinished();
+
 	/// <summary>
 	/// The axes along which the panel moves (1 for a movable axis).
 	/// </summary>
@@ -218,6 +220,12 @@ public class UIDraggablePanel : IgnoreTimeScale
 	/// Where ResetPosition leaves the content, 0 to 1 on each axis.
 	/// </summary>
 	public Vector2 relativePositionOnReset = Vector2.zero;
+	/// <summary>
+	/// Called when the finger on the panel lifts.
+	/// </summary>
+	public OnDragFinished onDragFinished;
+	bool mPressed;
+	Vector2 mLastPos;
 
 	public UIPanel panel
 	{
@@ -237,14 +245,71 @@ public class UIDraggablePanel : IgnoreTimeScale
 	}
 
 	/// <summary>
-	/// Touch dragging: the host's touches carry no movement, so the content stays where it is.
+	/// The finger as NGUI's UICamera hands it to the panel through its contents: the stand-in has no geometry, so a held finger is on
+	/// the panel when it is inside the panel's clip area (the screen's centre at the clip centre). While held it drags the
+	/// panel; lifting it ends the drag.
+	/// </summary>
+	void Update()
+	{
+		bool held = Input.touchCount > 0 && Input.GetTouch(0).phase != TouchPhase.Ended && Input.GetTouch(0).phase != TouchPhase.Canceled;
+		if (held && mPressed)
+		{
+			Drag();
+		}
+		else if (held && Holds(Input.GetTouch(0).position))
+		{
+			Press(true);
+		}
+		else if (!held && mPressed)
+		{
+			Press(false);
+		}
+	}
+
+	bool Holds(Vector2 point)
+	{
+		Vector4 clip = panel != null ? panel.clipRange : Vector4.zero;
+		Vector3 centre = transform.localPosition + new Vector3(clip.x, clip.y, 0f);
+		return Mathf.Abs(point.x - Screen.width * 0.5f - centre.x) < clip.z * 0.5f && Mathf.Abs(point.y - Screen.height * 0.5f - centre.y) < clip.w * 0.5f;
+	}
+
+	/// <summary>
+	/// The finger goes down on the panel's contents (the drag starts from its point) or lifts (the drag is finished).
 	/// </summary>
 	public void Press(bool pressed)
 	{
+		mPressed = pressed && Input.touchCount > 0;
+		if (mPressed)
+		{
+			mLastPos = Input.GetTouch(0).position;
+		}
+		else if (!pressed && onDragFinished != null)
+		{
+			onDragFinished();
+		}
 	}
 
+	/// <summary>
+	/// Moves the contents by the finger's movement on the movable axes, as NGUI 2.x does: the panel's transform moves and its
+	/// clip range the other way, so the clip area stays where it is on the screen.
+	/// </summary>
 	public void Drag()
 	{
+		if (!mPressed || Input.touchCount == 0)
+		{
+			return;
+		}
+		Vector2 position = Input.GetTouch(0).position;
+		Vector3 offset = Vector3.Scale(position - mLastPos, scale);
+		mLastPos = position;
+		transform.localPosition += offset;
+		if (panel != null)
+		{
+			Vector4 clip = panel.clipRange;
+			clip.x -= offset.x;
+			clip.y -= offset.y;
+			panel.clipRange = clip;
+		}
 	}
 
 	public void Scroll(float delta)
