@@ -39,8 +39,19 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelQuit", ScreenPrefab("PanelQuit", "UIPanelQuit", PopupWindow), Closes("PanelQuit/m_BtnCancel"), "PanelQuit/m_BtnOK::BoxCollider" },
 		};
 
+		/// <summary>
+		/// The lobby's clip for its return from the event shop: UIPanelMain's UIPanelAnimPlayer plays the clip its m_introAnim names for
+		/// the screen the lobby comes back from (the first entry, from none, plays the default clip). Of the entry queue's screens only
+		/// the event shop comes back to the lobby without moving the queue on itself. The clip's name stands for the scene's clip.
+		/// </summary>
+		const string LobbyReturnClip = "m_introAnim0.m_panelScene=20ShopEvent,m_introAnim0.m_animClip=Main_Return";
+
+		/// <summary>
+		/// The lobby's return clip moves the entry queue on (UIPanelMain.onEventAnimation): the event shop doesn't itself.
+		/// </summary>
 		static readonly object[][] LobbyAnimationEvents =
 		{
+			new object[] { "Main_Return", "onEventAnimation", 820 },
 		};
 
 		/// <summary>

@@ -110,7 +110,8 @@ namespace Host
 		/// field above it named NAME (or NAME0, NAME1... for an array) holds it. The options are "hidden" (the object starts inactive), "first"
 		/// (its scripts wake before its parent's),
 		/// "-FIELD" (a field the scene leaves empty) and "FIELD=VALUE" (a value the scene sets; for an array, its length, the slots empty; for an object field, the object so named above or
-		/// below, or a prefab).
+		/// below, or a prefab; for a string array, its strings separated by spaces; for a clip, the clip's name; "FIELDn.ENTRYFIELD=VALUE" is a
+		/// field of the n-th entry of an array of entries).
 		/// </summary>
 		public static readonly string[][] Scenes =
 		{
@@ -120,7 +121,7 @@ namespace Host
 			new[] { "Loading", "GameLoading::GameLoading" },
 			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial,m_missionRewardScene=100MissionReward,m_panels=" + (AnimationScenes.Length + 2), "GameMain/m_panel_msgbox::UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
 				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + (Layer(name) >= 100 || name.Contains("Result") && !CoveringResults.Contains(name) || name.Contains("Process")) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
-				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:m_webviewObject=Title/WebViewObject", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
+				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:m_webviewObject=Title/WebViewObject," + LobbyReturnClip, "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
 				Opens("UIPanelMain/" + button[0], button[1]))).ToArray(),
 			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI:-m_BtnChangeCharacter", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",
 				"CharacterManager/arrPlayerSlot0::CharacterSlot,Animation:m_IsPlayer=True,m_Index=0", "CharacterManager/arrPlayerSlot1::CharacterSlot,Animation:m_IsPlayer=True,m_Index=1",

@@ -372,29 +372,63 @@ namespace UnityEngine
 		static void SetValues(Component component, SceneObject description, List<GameObject> roots)
 		{
 			bool references = roots != null;
-			Type type = component.GetType();
 			foreach (KeyValuePair<string, string> value in description.Values.Where(value => value.Value != "self"))
 			{
-				FieldInfo field = type.GetField(value.Key);
-				PropertyInfo property = field == null ? type.GetProperty(value.Key) : null;
+				string[] names = value.Key.Split('.');
+				object target = names.Length > 1 ? Entry(component, names[0]) : component;
+				Type type = target != null ? target.GetType() : typeof(object);
+				FieldInfo field = type.GetField(names[names.Length - 1]);
+				PropertyInfo property = field == null ? type.GetProperty(names[names.Length - 1]) : null;
 				Type valueType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
 				if (valueType == null || typeof(Object).IsAssignableFrom(valueType) != references)
 					continue;
-				object converted = references ? Reference(component.transform, value.Value, valueType, roots) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : valueType == typeof(Vector4) ? Vector(value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+				object converted = references ? Reference(component.transform, value.Value, valueType, roots) : valueType.IsEnum ? Enum.Parse(valueType, value.Value) : valueType == typeof(string[]) ? value.Value.Split(' ') : valueType.IsArray ? Array.CreateInstance(valueType.GetElementType(), int.Parse(value.Value)) : valueType == typeof(Vector4) ? Vector(value.Value) : Convert.ChangeType(value.Value, valueType, System.Globalization.CultureInfo.InvariantCulture);
 				if (field != null)
-					field.SetValue(component, converted);
+					field.SetValue(target, converted);
 				else
-					property.SetValue(component, converted);
+					property.SetValue(target, converted);
 			}
+		}
+
+		/// <summary>
+		/// The entry a value's "FIELDn." names: the n-th of the component's array of a serializable class (the array grown to hold
+		/// it), or null.
+		/// </summary>
+		static object Entry(Component component, string name)
+		{
+			string fieldName = name.TrimEnd("0123456789".ToCharArray());
+			FieldInfo field = component.GetType().GetField(fieldName);
+			if (field == null || !field.FieldType.IsArray || fieldName == name)
+				return null;
+			int index = int.Parse(name.Substring(fieldName.Length));
+			Type entryType = field.FieldType.GetElementType();
+			Array entries = (Array)field.GetValue(component) ?? Array.CreateInstance(entryType, 0);
+			if (entries.Length <= index)
+			{
+				Array grown = Array.CreateInstance(entryType, index + 1);
+				Array.Copy(entries, grown, entries.Length);
+				field.SetValue(component, entries = grown);
+			}
+			if (entries.GetValue(index) == null)
+				entries.SetValue(SerializedDefault(entryType, 0), index);
+			return entries.GetValue(index);
 		}
 
 		/// <summary>
 		/// An object the scene sets a reference field to: a registered prefab (an asset) of that path, else the nearest object
 		/// above (or the object itself) of that name, else the object's child of that name (a list's blank row bears the name its
-		/// rows are called by), else the first of that name under the scene's other roots; as the field's type.
+		/// rows are called by), else the first of that name under the scene's other roots; as the field's type. A clip the scene
+		/// names is one of the object's animation clips, a frame long, so that it plays and sends its events (the clips the scene
+		/// leaves unnamed are blank and over at once).
 		/// </summary>
 		static object Reference(Transform transform, string name, Type type, List<GameObject> roots)
 		{
+			if (type == typeof(AnimationClip))
+			{
+				AnimationClip clip = new AnimationClip { name = name, length = FrameStep };
+				transform.GetComponent<Animation>().AddClip(clip, name);
+				return clip;
+			}
 			if (prefabs.ContainsKey(name))
 				transform = BuildPrefab(name).transform;
 			else

@@ -32,6 +32,10 @@ namespace UnityEngine
 		internal float startTime = float.NegativeInfinity;
 		internal bool playing;
 		internal bool eventsSent;
+		/// <summary>
+		/// The time set on the state while it was stopped: it holds it, and Play goes on from there.
+		/// </summary>
+		float stoppedTime;
 
 		public AnimationClip clip { get; internal set; }
 		public string name { get; set; }
@@ -41,8 +45,8 @@ namespace UnityEngine
 
 		public float time
 		{
-			get { return playing ? (Time.time - startTime) * speed : 0f; }
-			set { startTime = Time.time - (speed == 0f ? 0f : value / speed); }
+			get { return playing ? (Time.time - startTime) * speed : stoppedTime; }
+			set { startTime = Time.time - (speed == 0f ? 0f : value / speed); stoppedTime = playing ? 0f : value; }
 		}
 
 		public float normalizedTime
@@ -57,7 +61,8 @@ namespace UnityEngine
 		{
 			playing = true;
 			eventsSent = false;
-			startTime = Time.time;
+			startTime = Time.time - (speed == 0f ? 0f : stoppedTime / speed);
+			stoppedTime = 0f;
 		}
 	}
 
@@ -86,13 +91,21 @@ namespace UnityEngine
 
 		public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
 
+		public void AddClip(AnimationClip clip, string newName) { states.Add(new AnimationState { name = newName, clip = clip, wrapMode = wrapMode }); }
+
 		public bool Play() { return clip != null && Play(clip.name); }
 
+		/// <summary>
+		/// A clip still playing goes on (only a clip with a length plays on after the frame it starts).
+		/// </summary>
 		public bool Play(string animationName)
 		{
+			AnimationState played = State(animationName);
+			if (played.playing && played.time < played.length)
+				return true;
 			foreach (AnimationState other in states)
 				other.playing = false;
-			State(animationName).Start();
+			played.Start();
 			return true;
 		}
 

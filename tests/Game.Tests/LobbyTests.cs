@@ -90,7 +90,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheLobbyShowsTheDailyCheckOnEntryAndTheNextPopupWhenItCloses()
+		public void TheLobbyShowsTheDailyCheckOnEntryAndTheNextPopupsWhenTheyClose()
 		{
 			Session.LogIn();
 			UIPanelTutorial.SetCurrentPage(1000);
@@ -99,6 +99,8 @@ namespace Game.Tests
 			Click("m_btnClose");
 			Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name == "20ShopEvent");
 			Assert.Null(Object.FindObjectOfType<UIPanelDailyCheck>());
+			Click("GameMain/m_baseCameraAnchor/PanelShopEvent(Clone)/m_BtnClose");
+			Session.Shown<UIPanelShopSale>();
 		}
 
 		[Fact]
