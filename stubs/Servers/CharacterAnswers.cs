@@ -1,4 +1,4 @@
-// Stands in for the game server's character commands: inventory growth, evolving, awakening, skill stones and legend crafting, worked on the player record from the tables.
+// Stands in for the game server's character commands: inventory growth, evolving, awakening and its materials' exchange, skill stones and legend crafting, worked on the player record from the tables.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -58,6 +58,9 @@ namespace Servers
 					break;
 				case "MakeEquipItem":
 					MakeEquipItem((CMakeEquipItemRequest)request, (CMakeEquipItemNotify)notify);
+					break;
+				case "ExchangeAwakeMaterial":
+					ExchangeAwakeMaterial((CExchangeAwakeMaterialRequest)request, (CExChangeAwakeMaterialNotify)notify);
 					break;
 			}
 		}
@@ -120,11 +123,17 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The recipe's items leave the inventory with its equipment materials, and its result item takes a free slot, for the recipe's price.
+		/// The recipe's items leave the inventory with its equipment materials, and its result item takes a free slot, for the recipe's price;
+		/// refused unless the slots hold the items the recipe names (EquipItemID1-3) and the record its materials and price.
 		/// </summary>
 		private static void MakeEquipItem(CMakeEquipItemRequest request, CMakeEquipItemNotify notify)
 		{
 			XElement recipe = PlayerRecord.Row("Muhan_BT_MakeItemRecipe", "RecipeID", request.i32RecipeID);
+			IEnumerable<int> held = request.listSubEquipSlot.Distinct().Where(slot => s_current.Login.DicEquipItemInvInfo.ContainsKey(slot)).Select(slot => s_current.Login.DicEquipItemInvInfo[slot].i32BaseEquipID);
+			PlayerRecord.Require(held.OrderBy(id => id).SequenceEqual(new[] { 1, 2, 3 }.Select(index => (int)recipe.Element("EquipItemID" + index)).OrderBy(id => id)), eErrorCode.eErrorCode_Failed_MakeEquipItem_NotEnoughRecipeEquipItem);
+			PlayerRecord.Require(s_current.Login.cPlayerInfo.i32EquipMaterialCnt >= (int)recipe.Element("EquipMaterialCnt"), eErrorCode.eErrorCode_Failed_NotEnoughEquipMaterialCnt);
+			notify.eMoneyType = (EMONEY_TYPE)(int)recipe.Element("MoneyType");
+			notify.i32MoneyAmount = s_current.Spend(notify.eMoneyType, (int)recipe.Element("Cost"));
 			foreach (short slot in request.listSubEquipSlot)
 			{
 				s_current.Login.DicEquipItemInvInfo.Remove(slot);
@@ -135,8 +144,24 @@ namespace Servers
 			notify.i64MakeItemDBID = made.i64ItemDBID;
 			notify.listDelEquipSlot = request.listSubEquipSlot;
 			notify.i32EquipMaterialCnt = s_current.Login.cPlayerInfo.i32EquipMaterialCnt -= (int)recipe.Element("EquipMaterialCnt");
-			notify.eMoneyType = (EMONEY_TYPE)(int)recipe.Element("MoneyType");
-			notify.i32MoneyAmount = s_current.Spend(notify.eMoneyType, (int)recipe.Element("Cost"));
+		}
+
+		/// <summary>
+		/// One awakening material of the request's element and grade is exchanged, for CGameConfig's price of the grade, for one of the
+		/// same grade and another element (drawn); refused when the record holds none of it. Both come back with their counts before and after.
+		/// </summary>
+		private static void ExchangeAwakeMaterial(CExchangeAwakeMaterialRequest request, CExChangeAwakeMaterialNotify notify)
+		{
+			CAwakenMaterialInfo given = s_current.Login.listAwakenMaterialInfo.Find(owned => owned.eElementalType == request.eElementalType && owned.u8Grade == request.u8Grade);
+			PlayerRecord.Require(given != null && given.i16Cnt > 0, eErrorCode.eErrorCode_Failed_ExchangeAwakeMaterial_NotEnoughAwakeMaterialCnt);
+			notify.i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, CGameConfig.GetExchangeAwakeMaterialCost(request.u8Grade)).i32Value;
+			IEnumerable<EELEMENTAL_TYPE> others = Enumerable.Range((int)EELEMENTAL_TYPE.eElementalType_Fire, EELEMENTAL_TYPE.eElementalType_Num - EELEMENTAL_TYPE.eElementalType_Fire).Select(element => (EELEMENTAL_TYPE)element)
+				.Where(element => element != request.eElementalType);
+			CAwakenMaterialInfo taken = s_current.AwakenMaterial(Draw(others, element => 1), request.u8Grade);
+			given.i16PrevCnt = given.i16Cnt--;
+			taken.i16PrevCnt = taken.i16Cnt++;
+			notify.listRemainAwakeMaterialInfo.Add(given);
+			notify.listRemainAwakeMaterialInfo.Add(taken);
 		}
 	}
 

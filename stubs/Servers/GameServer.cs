@@ -1,4 +1,4 @@
-// Stands in for the game server and the community server (…/HandlingMsg.aspx): each command answers with its notify, ErrorCode 0, built from the request and the player record.
+// Stands in for the game server and the community server (…/HandlingMsg.aspx): each command answers with its notify, ErrorCode 0, built from the request and the player record, or with the error code of the record's refusal.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,7 +41,15 @@ namespace Servers
 			object[] write = { Activator.CreateInstance(notifyType), new Dictionary<string, object>() };
 			lock (s_players)
 			{
-				Answer(command, read[0], (BaseNotify)write[0]);
+				try
+				{
+					Answer(command, read[0], (BaseNotify)write[0]);
+				}
+				catch (PlayerRecord.Refusal refusal)
+				{
+					((BaseNotify)write[0]).Result = false;
+					((BaseNotify)write[0]).ErrorCode = (int)refusal.ErrorCode;
+				}
 				typeof(SytaLin.JsonConvert).GetMethod("Serialize_" + notifyType.Name).Invoke(null, write);
 			}
 			return HttpResponse.Text(MuhanPacketEncryptor.Encrypt(Json.Serialize(write[1])));
@@ -157,8 +165,10 @@ namespace Servers
 					CPurchaseCharFromHiringShopNotify hiring = (CPurchaseCharFromHiringShopNotify)notify;
 					XElement tab = PlayerRecord.Row("Muhan_BT_HiringShop", "TabID", ((CPurchaseCharFromHiringShopRequest)request).i32TabID);
 					hiring.eMoneyType = (EMONEY_TYPE)(int)tab.Element("MoneyType");
-					hiring.i32MoneyAmount = s_current.Spend(hiring.eMoneyType, (int)tab.Element("Cost"));
-					hiring.cHiringCharInfo = s_current.Hire();
+					// Hiring again (the result's m_BtnBuyAgain) costs 90 % of the price, as the result shows it (UIPanelCharacterMixResult).
+					hiring.i32MoneyAmount = s_current.Spend(hiring.eMoneyType, ((CPurchaseCharFromHiringShopRequest)request).bIsRePurchase ? UnityEngine.Mathf.RoundToInt((int)tab.Element("Cost") * 0.9f) : (int)tab.Element("Cost"));
+					// The hire draws among the character table's rows, each at its BaseGrade.
+					hiring.cHiringCharInfo = s_current.GiveChar(Draw(PlayerRecord.Table("Muhan_BT_Char"), character => 1));
 					break;
 				case "GeneratePurchaseTokenFromCashShop":
 					((CGeneratePurchaseTokenFromCashShopNotify)notify).strPurchaseToken = Guid.NewGuid().ToString("N");
@@ -214,7 +224,9 @@ namespace Servers
 					XElement boxTab = PlayerRecord.Row("Muhan_BT_EquipItemShop", "TabID", ((CPurchaseEquipItemFromEquipItemShopRequest)request).i32TabID);
 					box.eMoneyType = (EMONEY_TYPE)(int)boxTab.Element("MoneyType");
 					box.i32MoneyAmount = s_current.Spend(box.eMoneyType, (int)boxTab.Element("Cost"));
-					box.cEquipItemInfo = s_current.GiveEquipItem((int)PlayerRecord.Table("Muhan_BT_EquipItems").First().Element("ID"));
+					// The box draws among the equipment of its EquipType (255, eEquipType_Invalid: of any type).
+					box.cEquipItemInfo = s_current.GiveEquipItem((int)Draw(PlayerRecord.Table("Muhan_BT_EquipItems").Where(equip => (int)boxTab.Element("EquipType") == (int)EEQUIP_TYPE.eEquipType_Invalid
+						|| (int)equip.Element("EquipType") == (int)boxTab.Element("EquipType")), equip => 1).Element("ID"));
 					break;
 				case "ExpandEquipItemInventory":
 					CExpandEquipItemInventoryNotify expand = (CExpandEquipItemInventoryNotify)notify;
@@ -236,11 +248,24 @@ namespace Servers
 				case "ReinforceChar":
 					CReinforceCharNotify reinforce = (CReinforceCharNotify)notify;
 					CCharInfo reinforced = s_current.Login.listCharInvInfo.Find(character => character.i16Slot == ((CReinforceCharRequest)request).i16MainSlot);
-					s_current.Login.listCharInvInfo.RemoveAll(character => character.i16Slot == reinforce.i16SubSlot);
+					CCharInfo material = s_current.Login.listCharInvInfo.Find(character => character.i16Slot == reinforce.i16SubSlot);
+					PlayerRecord.Require(material != null, eErrorCode.eErrorCode_Failed_Reinforce_NotExistSubChar);
 					reinforce.i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, CGameConfig.GetReinforceCost(reinforced.u8CurGrade, (byte)(reinforced.u8ReinforceLvl + 1))).i32Value;
-					reinforce.bIsSuccess = true;
+					s_current.Login.listCharInvInfo.Remove(material);
+					// The chance is the grade gap's, as the enchant screen shows it; a failure raises the reinforce point the failed result shows.
+					short gradeGap = (short)(reinforced.u8CurGrade - material.u8CurGrade);
+					reinforce.bIsSuccess = s_reinforceRoll.Next(10000) < CGameConfig.GetReinforceSuccessProb(gradeGap);
+					if (reinforce.bIsSuccess)
+					{
+						reinforced.u8ReinforceLvl++;
+					}
+					else
+					{
+						reinforced.u8ReinforcePoint = (byte)Math.Min(CGameConfig.cu8MaxReinforcePoint, reinforced.u8ReinforcePoint + CGameConfig.GetProvideReinforcePoint(gradeGap, material.u8CurGrade));
+					}
 					reinforce.i32MainSlot = reinforced.i16Slot;
-					reinforce.u8ReinforceLvl = ++reinforced.u8ReinforceLvl;
+					reinforce.u8ReinforceLvl = reinforced.u8ReinforceLvl;
+					reinforce.u8ReinforcePoint = reinforced.u8ReinforcePoint;
 					break;
 				case "SellCharToShop":
 					CSellCharToShopNotify soldChars = (CSellCharToShopNotify)notify;

@@ -70,9 +70,9 @@ namespace Servers
 					CDetachRuneItemNotify detach = (CDetachRuneItemNotify)notify;
 					CEquipItemInfo socketed = s_current.EquipItem(detach.i64ItemDBID);
 					detach.i32RuneID = socketed.DicRuneInfo[detach.u8RuneIdx].i32RuneID;
+					detach.i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, CGameConfig.GetDetachRuneItemCost((byte)(int)PlayerRecord.Row("Muhan_BT_RuneItems", "RuneID", detach.i32RuneID).Element("Grade"))).i32Value;
 					socketed.DicRuneInfo.Remove(detach.u8RuneIdx);
 					detach.i16RuneSlot = s_current.GiveRune(detach.i32RuneID);
-					detach.i32RemainGold = s_current.Pay(EPAYMENT_TYPE.ePaymentType_Gold, CGameConfig.GetDetachRuneItemCost((byte)(int)PlayerRecord.Row("Muhan_BT_RuneItems", "RuneID", detach.i32RuneID).Element("Grade"))).i32Value;
 					break;
 				case "CombineRuneItem":
 					CCombineRuneItemNotify combineRune = (CCombineRuneItemNotify)notify;

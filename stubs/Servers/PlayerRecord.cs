@@ -175,14 +175,6 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// A hired character joins the roster in the next free slot: the first of Muhan_BT_Char the player lacks.
-		/// </summary>
-		public CRecvCharInfo Hire()
-		{
-			return GiveChar(Table("Muhan_BT_Char").FirstOrDefault(character => !Login.listCharInvInfo.Exists(owned => owned.i32CharID == (int)character.Element("ID"))) ?? Table("Muhan_BT_Char").First());
-		}
-
-		/// <summary>
 		/// A new character of the character table's row joins the roster in the next free slot.
 		/// </summary>
 		public CRecvCharInfo GiveChar(XElement row)
@@ -284,9 +276,15 @@ namespace Servers
 			return received;
 		}
 
+		/// <summary>
+		/// Pays the amount into the record (a negative amount takes it); refused when gold, diamonds or stamina would go below 0.
+		/// </summary>
 		public CRecvPaymentInfo Pay(EPAYMENT_TYPE paymentType, int amount)
 		{
 			CPlayerInfo player = Login.cPlayerInfo;
+			Require(paymentType != EPAYMENT_TYPE.ePaymentType_Gold || player.i32Gold + amount >= 0, eErrorCode.eErrorCode_Failed_NotEnoughGold);
+			Require(paymentType != EPAYMENT_TYPE.ePaymentType_Diamond || player.i32Diamond + amount >= 0, eErrorCode.eErrorCode_Failed_NotEnoughDiamond);
+			Require(paymentType != EPAYMENT_TYPE.ePaymentType_Stamina || player.i16Stamina + amount >= 0, eErrorCode.eErrorCode_Failed_NotEnoughStamina);
 			CRecvPaymentInfo payment = new CRecvPaymentInfo();
 			payment.ePaymentType = paymentType;
 			switch (paymentType)
@@ -341,10 +339,11 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Mails the day's VIP gold for the player's VIP level (from the daily VIP sender) and marks the day claimed.
+		/// Mails the day's VIP gold for the player's VIP level (from the daily VIP sender) and marks the day claimed; refused once claimed.
 		/// </summary>
 		public void ReceiveDailyVIPReward()
 		{
+			Require(!Login.cVIPInfo.bIsDailyReward, eErrorCode.eErrorCode_Failed_AlreadyRecvDailyVIPReward);
 			XElement vip = Table("Muhan_BT_VIPInfo").First(row => (int)row.Element("VIPLvl") == Login.cVIPInfo.u8VIPLvl);
 			Mail(EPAYMENT_TYPE.ePaymentType_Gold, 0, (int)vip.Element("DailyRewardGold"));
 			listMailBoxInfo.Last().strNickName = "[DailyRewardVIP]";
@@ -352,7 +351,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Takes a price in the given money from the wallet and returns what is left of that money.
+		/// Takes a price in the given money from the wallet and returns what is left of that money; refused when the wallet is short.
 		/// </summary>
 		public int Spend(EMONEY_TYPE moneyType, int cost)
 		{
@@ -360,11 +359,39 @@ namespace Servers
 			switch (moneyType)
 			{
 				case EMONEY_TYPE.eMoneyType_Gold:
+					Require(player.i32Gold >= cost, eErrorCode.eErrorCode_Failed_NotEnoughGold);
 					return player.i32Gold -= cost;
 				case EMONEY_TYPE.eMoneyType_SocialPoint:
+					Require(player.i32SocialPoint >= cost, eErrorCode.eErrorCode_Failed_NotEnoughSocialPoint);
 					return player.i32SocialPoint -= cost;
 				default:
+					Require(player.i32Diamond >= cost, eErrorCode.eErrorCode_Failed_NotEnoughDiamond);
 					return player.i32Diamond -= cost;
+			}
+		}
+
+		/// <summary>
+		/// The command the record can't do: its payment can't be covered, a count it spends is spent, or it names a slot or item the
+		/// record doesn't hold. GameServer answers it with the error code, nothing of it done.
+		/// </summary>
+		public class Refusal : Exception
+		{
+			public eErrorCode ErrorCode;
+
+			public Refusal(eErrorCode errorCode) : base(errorCode.ToString())
+			{
+				ErrorCode = errorCode;
+			}
+		}
+
+		/// <summary>
+		/// Refuses the command with the error code unless the record holds what it takes; a command checks before it changes the record.
+		/// </summary>
+		public static void Require(bool held, eErrorCode errorCode)
+		{
+			if (!held)
+			{
+				throw new Refusal(errorCode);
 			}
 		}
 

@@ -23,7 +23,7 @@ namespace Servers
 		static readonly Random s_rewardRoll = new Random();
 
 		/// <summary>
-		/// A special stage's start spends its stamina and one of the day's special plays; a cleared story or special stage pays
+		/// A special stage's start spends its stamina and one of the day's special plays (refused with none left); a cleared story or special stage pays
 		/// its experience, and a special one its gold and the clear too (the story ones are paid in GameServer).
 		/// </summary>
 		static partial void ChangeStage(string command, object request)
@@ -31,7 +31,8 @@ namespace Servers
 			if (command == "StartGameForSpecialMode")
 			{
 				CStartGameForSpecialModeRequest start = (CStartGameForSpecialModeRequest)request;
-				s_current.Login.cPlayerInfo.i16Stamina -= (short)(int)PlayerRecord.StageTable(start.i32ActID, start.i32StageID).Element("DecStaminaCnt");
+				PlayerRecord.Require(s_current.Login.cPlayerInfo.cDailyCntInfo.i16DailySpecialStageCnt > 0, eErrorCode.eErrorCode_Failed_NotEnoughDailySpecialStageCnt);
+				s_current.Pay(EPAYMENT_TYPE.ePaymentType_Stamina, -(int)PlayerRecord.StageTable(start.i32ActID, start.i32StageID).Element("DecStaminaCnt"));
 				s_current.Login.cPlayerInfo.cDailyCntInfo.i16DailySpecialStageCnt--;
 			}
 			else if (command == "EndGameForSpecialMode" && ((CEndGameForSpecialModeRequest)request).eStageClearType == ESTAGE_CLEAR_TYPE.eStageClearType_Clear)

@@ -401,11 +401,21 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// A team's power: its characters' attack, defence and health from Muhan_BT_Char.
+		/// A team's power as the client counts it (3Rank's m_strPower): each character made as the login makes it (StaticData.CreateCharacter at
+		/// its grade, its level, enchant, awakening and worn equipment) and its iCharacterInfo.GetPower().
 		/// </summary>
 		public static int TeamPower(List<CCharInfo> team)
 		{
-			return team.Sum(character => new[] { "AttackPower", "DefencePower", "HealthPoint" }.Sum(column => (int)Row("Muhan_BT_Char", "ID", character.i32CharID).Element(column)));
+			return team.Sum(character =>
+			{
+				MuhanDefine.iCharacterInfo info;
+				StaticData.Instance.CreateCharacter(character.i32CharID, out info, character.u8CurGrade);
+				info.Lev = character.u8CharLvl;
+				info.ReinforceLvl = character.u8ReinforceLvl;
+				info.bIsAwakening = character.bIsAwakening;
+				GameMain.UpdateCharacterEquipmentInfo(ref character.DicAttachEquipInfo, ref info);
+				return info.GetPower();
+			});
 		}
 
 		public static byte SumGrade(List<CCharInfo> team)

@@ -117,6 +117,74 @@ namespace Game.Tests
 			Assert.Equal(gold + SytaLin.CGameConfig.GetReinforceCost((byte)leader.Grade, 1), iLogin.Inst.GameMoney);
 		}
 	
+		/// <summary>
+		/// The enchant's chance is the grade gap's: the party's grade 2 member with a grade 1 material has 50 %, the lowest the tables'
+		/// grades give (a chance of 0 takes a gap of 6), so new accounts try until one fails. A failure takes the material and the
+		/// gold, leaves the level and shows the failed result with the reinforce point the gap gives.
+		/// </summary>
+		[Fact]
+		public void AFailedEnchantTakesTheMaterialAndTheGoldLeavesTheLevelAndShowsTheFailure()
+		{
+			for (int attempt = 0; attempt < 20; attempt++)
+			{
+				Session.LogIn();
+				Session.Main();
+				iCharacterInfo main = iLogin.Inst.ArrJoinChars[2];
+				iCharacterInfo material = iLogin.Inst.ArrChars.First(character => character.PartyIdx == 0 && character.Grade == main.Grade - 1);
+				int gold = iLogin.Inst.GameMoney;
+				Session.Click("m_collider_maindrag2");
+				Open("m_BtnEnchant");
+				Session.Click(Cell(material.Slot));
+				Session.Click("m_BtnEnchantOK");
+				Session.Pump(() => !iLogin.Inst.ArrChars.Exists(character => character.Slot == material.Slot));
+				if (!UIPanelCharacterEnchantResult._isSuccess)
+				{
+					UIPanelCharacterEnchantResult result = Session.Shown<UIPanelCharacterEnchantResult>();
+					Session.Pump(() => result.m_strFailedIncreseBonusPer.text == SytaLin.CGameConfig.GetProvideReinforcePoint(1, 1).ToString());
+					Assert.True(result.m_effectFailed.activeSelf && !result.m_effectSuccess.activeSelf);
+					Assert.Equal(main.ReinforceLvl, iLogin.Inst.get_character_slot(main.Slot).ReinforceLvl);
+					Assert.Equal(gold + SytaLin.CGameConfig.GetReinforceCost((byte)main.Grade, (byte)(main.ReinforceLvl + 1)), iLogin.Inst.GameMoney);
+					return;
+				}
+			}
+			Assert.Fail("Twenty enchants at 50 % all succeeded");
+		}
+
+		/// <summary>
+		/// What the record can't pay or no longer holds is refused with the protocol's error code, which the screen shows: the day's
+		/// VIP reward claimed again by a client that shows it unclaimed, and the enchant's material cell picked again (the list isn't
+		/// rebuilt after an enchant).
+		/// </summary>
+		[Fact]
+		public void ASecondVIPClaimAndAnEnchantWithAMaterialAlreadyUsedAreRefusedWithTheProtocolsErrorCodes()
+		{
+			Session.LogIn();
+			Session.Main();
+			Open("m_BtnVIP");
+			Session.Click("m_BtnGetReward");
+			Session.Pump(() => iLogin.Inst.vipInfo.bIsDailyReward);
+			Session.Click("m_butOKCenter");
+			Open("GameMain/m_foreCameraAnchor/PanelVipToday(Clone)/m_BtnClose");
+			iLogin.Inst.vipInfo.bIsDailyReward = false;
+			Open("m_BtnVIP");
+			Session.Click("m_BtnGetReward");
+			Session.Pump(() => GameMain.GetGameMain().m_panel_msgbox.m_strSysMsg.Text == "eErrorCode_Failed_AlreadyRecvDailyVIPReward");
+			Session.Click("m_butOKCenter");
+			Open("GameMain/m_foreCameraAnchor/PanelVipToday(Clone)/m_BtnClose");
+
+			iCharacterInfo material = iLogin.Inst.ArrChars.First(character => character.PartyIdx == 0 && character.Grade == 1);
+			Open("m_BtnTeam");
+			Open("m_BtnEnchant");
+			string cell = Cell(material.Slot);
+			Session.Click(cell);
+			Session.Click("m_BtnEnchantOK");
+			Session.Pump(() => !iLogin.Inst.ArrChars.Exists(character => character.Slot == material.Slot));
+			Open("GameMain/m_baseCameraAnchor/PanelCharacterEnchantResult(Clone)/m_BtnOK");
+			Session.Click(cell);
+			Session.Click("m_BtnEnchantOK");
+			Session.Pump(() => GameMain.GetGameMain().m_panel_msgbox.m_strSysMsg.Text == "eErrorCode_Failed_Reinforce_NotExistSubChar");
+		}
+
 		[Fact]
 		public void TheMixScreenEvolvesAFullyGrownEnchantedCharacterForTheNextGradesPrice()
 		{
@@ -150,6 +218,24 @@ namespace Game.Tests
 			Session.Shown<UIPanelCharacterMixResult>();
 			Assert.All(iLogin.Inst.ArrAwakenMaterials, material => Assert.Equal(0, material.Count));
 			Open("GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_BtnMixOK");
+		}
+
+		[Fact]
+		public void TheMaterialExchangeTradesOneOfTheChosenAwakeningMaterialForOneOfAnotherElementForItsGradesPrice()
+		{
+			Session.LogIn();
+			Session.Main();
+			iAwakenMaterial chosen = iLogin.Inst.ArrAwakenMaterials[0];
+			int gold = iLogin.Inst.GameMoney;
+			Open("m_BtnTeam");
+			Open("m_BtnTabs5");
+			Open("m_BtnMaterialMix");
+			Session.Click("GameMain/m_baseCameraAnchor/PanelAwake(Clone)/m_BtnMaterials0");
+			Session.Click("GameMain/m_baseCameraAnchor/PanelAwake(Clone)/m_BtnExchange");
+			Session.Pump(() => iLogin.Inst.ArrAwakenMaterials.Count == 2);
+			Assert.Equal(chosen.Count - 1, iLogin.Inst.ArrAwakenMaterials[0].Count);
+			Assert.True(iLogin.Inst.ArrAwakenMaterials[1].Count == 1 && iLogin.Inst.ArrAwakenMaterials[1].Grade == chosen.Grade && iLogin.Inst.ArrAwakenMaterials[1].ElementType != chosen.ElementType);
+			Assert.Equal(gold + SytaLin.CGameConfig.GetExchangeAwakeMaterialCost((byte)chosen.Grade), iLogin.Inst.GameMoney);
 		}
 
 		[Fact]
