@@ -152,11 +152,12 @@ namespace Game.Tests
 
 		/// <summary>
 		/// What the record can't pay or no longer holds is refused with the protocol's error code, which the screen shows: the day's
-		/// VIP reward claimed again by a client that shows it unclaimed, and the enchant's material cell picked again (the list isn't
-		/// rebuilt after an enchant).
+		/// VIP reward claimed again by a client that shows it unclaimed, the enchant's material cell picked again (the list isn't
+		/// rebuilt after an enchant), and a gem's removal once the gold went on strengthening (the code checks the strengthen's
+		/// price, not the removal's).
 		/// </summary>
 		[Fact]
-		public void ASecondVIPClaimAndAnEnchantWithAMaterialAlreadyUsedAreRefusedWithTheProtocolsErrorCodes()
+		public void ASecondVIPClaimAnEnchantWithAMaterialAlreadyUsedAndAGemRemovalWithoutItsGoldAreRefusedWithTheProtocolsErrorCodes()
 		{
 			Session.LogIn();
 			Session.Main();
@@ -183,6 +184,27 @@ namespace Game.Tests
 			Session.Click(cell);
 			Session.Click("m_BtnEnchantOK");
 			Session.Pump(() => GameMain.GetGameMain().m_panel_msgbox.m_strSysMsg.Text == "eErrorCode_Failed_Reinforce_NotExistSubChar");
+
+			Inventory.Open();
+			Inventory.Pick(0, "Equip_10004");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnGemEquip");
+			Inventory.Pick(0, "Rune_101");
+			Inventory.Press(Inventory.Panel + "PanelInventoryJewelInsert(Clone)/m_BtnAddGem");
+			Inventory.Press(Inventory.MessageOK);
+			Inventory.Press(Inventory.Panel + "m_pInventoryItemList/m_BtnTabs0");
+			Inventory.Pick(0, "Equip_10004");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnStrengthen");
+			for (int strengthen = 0; strengthen < 60 && GameMain.GetGameMain().m_panel_msgbox.m_strSysMsg.Text != "NotEnoughStrenthenGold"; strengthen++)
+				Inventory.Press(Inventory.Panel + "PanelInventoryItemEnchant(Clone)/m_BtnStrengthen");
+			int gold = iLogin.Inst.GameMoney;
+			Inventory.Press("GameMain/m_panel_msgbox/m_butCancel");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemEnchant(Clone)/m_BtnClose");
+			Inventory.Pick(0, "Equip_10004");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnGemUnEquip");
+			Inventory.Press(Inventory.MessageOK);
+			Inventory.Shown("GameMain/m_panel_msgbox/m_strSysMsg", "eErrorCode_Failed_NotEnoughGold");
+			Assert.Equal(gold, iLogin.Inst.GameMoney);
+			Assert.Equal(101, iLogin.Inst.ArrEquip.Find(equip => equip.ID == 10004).arrRuneInfo[0].RuneID);
 		}
 
 		[Fact]
