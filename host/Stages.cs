@@ -23,7 +23,10 @@ namespace Host
 				"PanelMainAct/m_scrollView" + list + "/m_customCell/m_Btn" + difficulty + "/" + mark + slot + "::")))))).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelMainStage", "PanelMainStage::UIPanelMainStage,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, Back("PanelMainStage/m_BtnClose"),
 				"PanelMainStage/m_BtnDropDown::BoxCollider", "PanelMainStage/m_BtnNormal::UITogglebox,BoxCollider", "PanelMainStage/m_BtnHard::UITogglebox,BoxCollider", "PanelMainStage/m_BtnHell::UITogglebox,BoxCollider",
-				"PanelMainStage/m_PopupDropDown:::hidden", Opens("PanelMainStage/m_BtnDropItemInfo", "100DropItemInfo"), "PanelMainStage/m_storyObject::", "PanelMainStage/m_specialObject::",
+				"PanelMainStage/m_PopupDropDown:::hidden", Opens("PanelMainStage/m_BtnDropItemInfo", "100DropItemInfo"), "PanelMainStage/m_storyObject::", "PanelMainStage/m_storyObject/m_storyActNo::UILabel",
+				"PanelMainStage/m_storyObject/m_storyTitle::UILabel", "PanelMainStage/m_storyObject/m_storyDifficultColor::UISprite", "PanelMainStage/m_specialObject::",
+				"PanelMainStage/m_specialObject/m_specialTitle::UILabel", "PanelMainStage/m_specialObject/m_specialTimeInfo::UILabel", "PanelMainStage/m_specialObject/m_specialTimeInfoBack::UISprite",
+				"PanelMainStage/m_specialObject/m_specialNew::",
 				"PanelMainStage/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=10,m_showCustomCell=10,m_dragableBlankContent=CustomContents", "PanelMainStage/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelMainStage/m_scrollView/CustomContents::UICustomDragPanelContents,BoxCollider:hidden", "PanelMainStage/m_scrollView/m_customCell::UIPanelMainStageContents:hidden",
 				Opens("PanelMainStage/m_scrollView/m_customCell/m_butEntry", "4MainTeam"), Opens("PanelMainStage/m_scrollView/m_customCell/m_objClickObject", "100ClearGradeInfo") }.Concat(Enumerable.Range(0, 8).SelectMany(i => new[] {

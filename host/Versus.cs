@@ -24,7 +24,7 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelTower", "PanelTower::UIPanelTower,UIPanel,UIPanelAnimPlayer,Animation", "PanelTower/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6",
 				"PanelTower/m_scrollView/m_scrollGrid::UIGrid", "PanelTower/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider", "PanelTower/m_scrollView/m_customCell::UIPanelTowerContents",
 				"PanelTower/m_scrollView/m_customCell/m_me::", "PanelTower/m_scrollView/m_customCell/m_me/m_texMe::UITexture",
-				Opens("PanelTower/m_BtnShop", "20PointShop") }.Concat(Enumerable.Range(0, 11).SelectMany(i => new[] { "PanelTower/m_appearObj" + i + "::",
+				Opens("PanelTower/m_BtnShop", "20PointShop"), Back("PanelTower/m_BtnClose") }.Concat(Enumerable.Range(0, 11).SelectMany(i => new[] { "PanelTower/m_appearObj" + i + "::",
 				"PanelTower/m_appearObj" + i + "/m_appearMobs" + i + "::UITexture", "PanelTower/m_appearObj" + i + "/m_stance" + i + "::UISprite", "PanelTower/m_appearObj" + i + "/m_stanceFrame" + i + "::UISprite" })).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelVS", "PanelVS::UIPanelVS,UIPanel,UIPanelAnimPlayer,Animation", "PanelVS/m_BtnVSStart::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=5VSMatch",
 				"PanelVS/m_BtnTeam::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=4VSTeam", "PanelVS/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True",

@@ -593,6 +593,8 @@ public class UIPanelMissionReward : UIPopupPanel
 
         if (Define._currentScene == "Main")
         {
+            // The lobby's quest button shows the next quest or hides, as after 99Quest's own claim.
+            m_maingame.m_panelMain.SetQuestInfo();
             m_maingame.ShowLobbyWindowProcess();
         }
 

@@ -48,6 +48,27 @@ namespace Game.Tests
 			Assert.Equal(gold + SytaLin.CGameConfig.GetSellCharPrice((byte)member.Grade), iLogin.Inst.GameMoney);
 		}
 
+		/// <summary>
+		/// The sell buttons show in sell mode only; its confirm popup sells the marked characters together.
+		/// </summary>
+		[Fact]
+		public void TheTeamScreensSellModeSellsTheMarkedCharactersThroughItsConfirm()
+		{
+			Session.LogIn();
+			Session.Main();
+			iCharacterInfo[] free = iLogin.Inst.ArrChars.Where(character => character.PartyIdx == 0).Take(2).ToArray();
+			Open("m_BtnTeam");
+			Assert.Null(GameObject.Find("m_BtnConfirmToSell"));
+			Open("m_BtnCharSell");
+			int gold = iLogin.Inst.GameMoney;
+			Session.Click(Cell(free[0].Slot));
+			Session.Click(Cell(free[1].Slot));
+			Open("m_BtnConfirmToSell");
+			Session.Click("GameMain/m_foreCameraAnchor/PanelInventoryPopupCharSell(Clone)/m_BtnSell");
+			Session.Pump(() => !iLogin.Inst.ArrChars.Exists(character => character.Slot == free[0].Slot || character.Slot == free[1].Slot));
+			Assert.Equal(gold + free.Sum(character => SytaLin.CGameConfig.GetSellCharPrice((byte)character.Grade)), iLogin.Inst.GameMoney);
+		}
+
 		[Fact]
 		public void ACharacterOutOfThePartyEntersItsEmptyPlaceFromTheTeamScreen()
 		{

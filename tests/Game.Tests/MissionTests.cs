@@ -35,6 +35,7 @@ namespace Game.Tests
 			Session.Click("m_BtnGetReward");
 			Session.Pump(() => Mission(4).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward);
 			Assert.Equal(gold + 200, iLogin.Inst.GameMoney);
+			Assert.False(GameMain.GetGameMain().m_panelMain.m_BtnQuest.activeSelf);
 
 			Settle();
 			Session.Click("m_BtnClose");
