@@ -91,7 +91,7 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelLegendEquipConfirm", CharacterPanel("PanelLegendEquipConfirm", "UIPanelLegendEquipConfirm"),
 				Opens("PanelLegendEquipConfirm/m_BtnOK", "21ShopEquipmentResult"), Closes("PanelLegendEquipConfirm/m_BtnCancle") },
 			new[] { "TestResources/Prefab/Popup/PanelLegendCharacterConfirm", CharacterPanel("PanelLegendCharacterConfirm", "UIPanelLegendCharacterConfirm"), Opens("PanelLegendCharacterConfirm/m_btnOK", ""),
-				Back("PanelLegendCharacterConfirm/m_btnClose") },
+				Opens("PanelLegendCharacterConfirm/m_btnClose", "") },
 			new[] { "TestResources/Prefab/Popup/PanelDic", CharacterPanel("PanelDic", "UIPanelCharacterBook"), Back("PanelDic/m_BtnClose"),
 				"PanelDic/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=24,m_showCustomCell=24", "PanelDic/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelDic/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden", "PanelDic/m_scrollView/m_customCell::UIPanelTeamCharacterListContent:hidden" }.Concat(CharacterObjects("PanelDic", "m_TabBtn", 6, "UITogglebox,BoxCollider")).ToArray(),

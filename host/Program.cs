@@ -21,8 +21,8 @@ namespace Host
 
 		/// <summary>
 		/// The screens the Main scene holds under AnimationPanelScene besides 1Main: each name UIPanelMain's CreatePanel* and the
-		/// screens open. The number a name starts with is its layer (SceneLayers names the others); layer 100 names, processes and the
-		/// results but CoveringResults are popups (they show over the screen they came from).
+		/// screens open. The number a name starts with is its layer (SceneLayers names the others); layer 100 names, processes and
+		/// results but CoveringScreens are popups (they show over the screen they came from).
 		/// </summary>
 		static readonly string[] AnimationScenes =
 		{
@@ -44,9 +44,10 @@ namespace Host
 		/// <summary>
 		/// The results that take the screens under them away (the confirm or draw they came from among them): their OK buttons go back
 		/// to the screen below, which enters again (the mailbox, when UIPanelMailBox._DonotPacket is set by these results' OK buttons,
-		/// skips its reload then; the gacha board reloads its slots and cost).
+		/// skips its reload then; the gacha board reloads its slots and cost). The legend crafting screen too: its confirm, of its
+		/// layer, takes it off the screen stack, and the confirm's close opens it again in the confirm's place.
 		/// </summary>
-		static readonly string[] CoveringResults = { "12CharacterMixResult", "21ShopCharacterResult", "21ShopEquipmentResult", "21ShopGemResult", "21ShopNormalResult" };
+		static readonly string[] CoveringScreens = { "100LegendCharacter", "12CharacterMixResult", "21ShopCharacterResult", "21ShopEquipmentResult", "21ShopGemResult", "21ShopNormalResult" };
 
 		/// <summary>
 		/// The screens whose layer is not their name's number: the gacha board is above the coupon list it opens from, so that its
@@ -119,7 +120,7 @@ namespace Host
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
 			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial,m_missionRewardScene=100MissionReward,m_panels=" + (AnimationScenes.Length + 2), "GameMain/m_panel_msgbox::UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
-				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + (Layer(name) >= 100 || name.Contains("Result") && !CoveringResults.Contains(name) || name.Contains("Process")) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
+				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + ((Layer(name) >= 100 || name.Contains("Result") || name.Contains("Process")) && !CoveringScreens.Contains(name)) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
 				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:m_webviewObject=Title/WebViewObject", "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
 				Opens("UIPanelMain/" + button[0], button[1]))).ToArray(),
 			new[] { "Ingame", "InGameSystem::InGameSystem", "GameRuns:GameState:GameRuns", "InGameUI::InGameUI:-m_BtnChangeCharacter", "CharacterManager::CharacterManager", "PlayerControl::PlayerControl", "InGameTutorialSystem::InGameTutorialSystem", "CameraShake::CameraShake", "InGameUI/m_InGameBackground::Animation",

@@ -104,7 +104,7 @@ namespace Host
 				"m_shopContents/m_BtnBuy::BoxCollider:hidden"),
 			PopupPrefab("PanelShopEventConfirm", "UIPanelShopEventConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuy", "21ShopNormalResult"), "m_shopContent::UIShopEventContents:m_tfPos2=0,m_tfPos3=0,m_tfPos4=0",
 				"m_shopContent/m_BtnBuy::BoxCollider:hidden", "m_shopContent/m_ObjBonusItem::", "m_shopContent/m_ObjBonusItem/Desc::UILabel", "m_shopContent/m_ObjBonusItem/Icon::UITexture"),
-			PopupPrefab("PanelAD", "UIPanelAD", "", Back("m_BtnClose"), "m_BtnShowAd::BoxCollider", "m_strNotice::UILabel", "m_ObjShowAd::", "m_ObjReward:::hidden",
+			PopupPrefab("PanelAD", "UIPanelAD", "", Back("m_BtnClose"), "m_strNotice::UILabel", "m_ObjShowAd::", "m_ObjShowAd/m_BtnShowAd::BoxCollider", "m_ObjReward:::hidden",
 				"m_ObjReward/m_BtnClaim::BoxCollider"),
 			new[] { "TestResources/Prefab/Popup/PanelHotDeal", "PanelHotDeal::UIPanelHotDeal", "PanelHotDeal/m_BtnHide::BoxCollider", "PanelHotDeal/m_BtnPurchase::BoxCollider",
 				"PanelHotDeal/m_strPrice::UILabel" },
