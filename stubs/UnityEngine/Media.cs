@@ -96,12 +96,12 @@ namespace UnityEngine
 		public bool Play() { return clip != null && Play(clip.name); }
 
 		/// <summary>
-		/// A clip still playing goes on (only a clip with a length plays on after the frame it starts).
+		/// A clip still playing goes on (only a clip with a length plays on after the frame it starts; a queued one has not started).
 		/// </summary>
 		public bool Play(string animationName)
 		{
 			AnimationState played = State(animationName);
-			if (played.playing && played.time < played.length)
+			if (played.playing && played.time > 0f && played.time < played.length)
 				return true;
 			foreach (AnimationState other in states)
 				other.playing = false;
