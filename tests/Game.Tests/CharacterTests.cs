@@ -336,7 +336,9 @@ namespace Game.Tests
 			Open("m_BtnMakeItem");
 			Session.Click("GameMain/m_foreCameraAnchor/PanelLegendEquipConfirm(Clone)/m_BtnOK");
 			MuhanDefine.iMakeItemRecipe recipe = StaticData.Instance.GetMakeItemRecipe[0];
-			Session.Pump(() => UIPanelShopEquipmentResult._cinfo.ID == recipe.ResultEquipItemID);
+			// The result's item is static: an earlier test's equipment box may have left the recipe's item there.
+			Session.Pump(() => iLogin.Inst.EquipMaterialCnt != materials);
+			Assert.Equal(recipe.ResultEquipItemID, UIPanelShopEquipmentResult._cinfo.ID);
 			Assert.Equal(materials - recipe.EquipMaterialCnt, iLogin.Inst.EquipMaterialCnt);
 			Assert.DoesNotContain(iLogin.Inst.ArrEquip, equip => equip.ID == recipe.EquipItemID2);
 			Assert.DoesNotContain(iLogin.Inst.ArrEquip, equip => equip.ID == recipe.EquipItemID3);
