@@ -206,6 +206,8 @@ namespace Host
 				else if (args[i] == "--seconds")
 					maxSeconds = double.Parse(args[i + 1], System.Globalization.CultureInfo.InvariantCulture);
 			}
+			// The game server stand-in keeps its accounts beside the client's PlayerPrefs, as the server the client logs in to keeps them.
+			Servers.GameServer.AccountsFile = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game", "server", "accounts.json");
 			Start();
 			Console.WriteLine("Scene " + EngineHost.LoadedLevelName);
 			Thread reader = new Thread(() =>

@@ -1,12 +1,15 @@
-// Stands in for the game server and the community server (…/HandlingMsg.aspx): each command answers with its notify, ErrorCode 0, built from the request and the player record, or with the error code of the record's refusal.
+// Stands in for the game server and the community server (…/HandlingMsg.aspx): each command answers with its notify, ErrorCode 0, built from the request and the player record, or with the error code of the record's refusal; the records are kept in the accounts file the start program names (the tests keep them in memory).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using BraveRix;
 using GarmeLia.Common;
 using MiniJSON;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using SytaLin;
 
 namespace Servers
@@ -24,6 +27,11 @@ namespace Servers
 		/// Purchase tokens handed out, each true once its receipt has been granted.
 		/// </summary>
 		private static readonly Dictionary<string, bool> s_purchaseTokens = new Dictionary<string, bool>();
+		/// <summary>
+		/// The file the accounts are kept in, as the real server keeps them (the start program's ~/.game/server/accounts.json):
+		/// read when the stand-ins start, written after each command. None (the tests): they are kept in memory only.
+		/// </summary>
+		public static string AccountsFile;
 
 		/// <summary>
 		/// The form carries Command and MSG (MuhanPacketEncryptor over the request's MiniJSON), as WebClient posts
@@ -51,8 +59,86 @@ namespace Servers
 					((BaseNotify)write[0]).ErrorCode = (int)refusal.ErrorCode;
 				}
 				typeof(SytaLin.JsonConvert).GetMethod("Serialize_" + notifyType.Name).Invoke(null, write);
+				WriteAccounts();
 			}
 			return HttpResponse.Text(MuhanPacketEncryptor.Encrypt(Json.Serialize(write[1])));
+		}
+
+		/// <summary>
+		/// What the accounts file holds: every player by account and by account and shard (the same records), and the last player ID.
+		/// </summary>
+		private class Accounts
+		{
+			public Dictionary<string, PlayerRecord> Players;
+			public Dictionary<string, PlayerRecord> ShardPlayers;
+			public long LastPID;
+		}
+
+		/// <summary>
+		/// Every public field of the records under its own name, those the packets leave out of their JSON too (the arena
+		/// history's date); a record shared by both lists is read back as one; a record read back is not stocked.
+		/// </summary>
+		private static readonly JsonSerializerSettings s_accountsSettings = new JsonSerializerSettings
+		{
+			ContractResolver = new RecordFields(),
+			PreserveReferencesHandling = PreserveReferencesHandling.Objects,
+			ObjectCreationHandling = ObjectCreationHandling.Replace,
+			ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
+		};
+
+		private class RecordFields : DefaultContractResolver
+		{
+			protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+			{
+				JsonProperty property = base.CreateProperty(member, memberSerialization);
+				property.PropertyName = member.Name;
+				property.Ignored = false;
+				return property;
+			}
+		}
+
+		/// <summary>
+		/// With an accounts file, the server holds the accounts kept there (none before it is first written) and no one is logged in.
+		/// </summary>
+		internal static void ReadAccounts()
+		{
+			if (AccountsFile == null)
+			{
+				return;
+			}
+			lock (s_players)
+			{
+				s_players.Clear();
+				s_shardPlayers.Clear();
+				s_current = null;
+				if (File.Exists(AccountsFile))
+				{
+					Accounts accounts = Newtonsoft.Json.JsonConvert.DeserializeObject<Accounts>(File.ReadAllText(AccountsFile), s_accountsSettings);
+					foreach (KeyValuePair<string, PlayerRecord> player in accounts.Players)
+					{
+						s_players[player.Key] = player.Value;
+					}
+					foreach (KeyValuePair<string, PlayerRecord> player in accounts.ShardPlayers)
+					{
+						s_shardPlayers[player.Key] = player.Value;
+					}
+					s_lastPID = accounts.LastPID;
+				}
+			}
+		}
+
+		private static void WriteAccounts()
+		{
+			if (AccountsFile == null)
+			{
+				return;
+			}
+			Accounts accounts = new Accounts();
+			accounts.Players = s_players;
+			accounts.ShardPlayers = s_shardPlayers;
+			accounts.LastPID = s_lastPID;
+			Directory.CreateDirectory(Path.GetDirectoryName(AccountsFile));
+			File.WriteAllText(AccountsFile, Newtonsoft.Json.JsonConvert.SerializeObject(accounts, s_accountsSettings));
 		}
 
 		/// <summary>

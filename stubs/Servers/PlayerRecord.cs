@@ -1,4 +1,4 @@
-// Stands in for the game server's player store: one account kept in memory, starting with characters, items and currency taken from the shipped tables.
+// Stands in for the game server's player store: one account, kept in GameServer's accounts file (or in memory), starting with characters, items and currency taken from the shipped tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -110,6 +110,13 @@ namespace Servers
 			StockSocial();
 			StockVersus();
 			StockChallenge();
+		}
+
+		/// <summary>
+		/// A record as the accounts file gives it back (GameServer.ReadAccounts): its fields are read in, nothing is stocked.
+		/// </summary>
+		private PlayerRecord()
+		{
 		}
 
 		/// <summary>

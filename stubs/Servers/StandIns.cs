@@ -22,16 +22,20 @@ namespace Servers
 		public const string PatchServerURL = "http://www.patch-server.example";
 
 		private static TcpListener s_listener;
+		private static int s_port;
 
 		/// <summary>
-		/// A second call returns the running proxy: HttpClient keeps the proxy it first used for the whole process.
+		/// A second call returns the running proxy: HttpClient keeps the proxy it first used for the whole process, so a start
+		/// after Stop opens the same port again. Opening it reads the game server's accounts file.
 		/// </summary>
 		public static string Start()
 		{
 			if (s_listener == null)
 			{
-				TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+				GameServer.ReadAccounts();
+				TcpListener listener = new TcpListener(IPAddress.Loopback, s_port);
 				listener.Start();
+				s_port = ((IPEndPoint)listener.LocalEndpoint).Port;
 				s_listener = listener;
 				Task.Run(() => Accept(listener));
 			}
@@ -40,7 +44,7 @@ namespace Servers
 
 		public static void Stop()
 		{
-			s_listener.Stop();
+			s_listener?.Stop();
 			s_listener = null;
 			ChatServer.CloseAll();
 		}
