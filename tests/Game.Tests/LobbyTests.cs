@@ -201,6 +201,51 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// With an accounts file the server stand-in keeps its accounts across runs (Stop, then a Start that reads the file): the guest who
+		/// won the tutorial battle and the lobby tutorial's two stages logs in again with those clears and that gold, the title's
+		/// CheckTutorialPosition moves the page the lobby tutorial left (78) on to 81 from the clears, and a lost 1010-1 then goes to the
+		/// free lobby, not back to the tutorial's page 30.
+		/// </summary>
+		[Fact]
+		public void TheNextRunLogsInWithTheClearsTheServerKeptAndALostFirstStageGoesToTheFreeLobby()
+		{
+			Servers.StandIns.Stop();
+			Servers.GameServer.AccountsFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LobbyTests-" + System.IO.Path.GetRandomFileName(), "accounts.json");
+			try
+			{
+				Session.LogIn();
+				long pid = iLogin.Inst.i64PID;
+				Play(Started(9000, 1), Cleared(1010, 1));
+				Play(Started(1010, 2), Cleared(1010, 2));
+				int gold = Play(Started(1010, 3), Cleared(1010, 3));
+				Servers.StandIns.Stop();
+				Session.LogIn(iLogin.Inst.uid);
+				Assert.Equal(pid, iLogin.Inst.i64PID);
+				Assert.Equal(1, iLogin.Inst.isClearStage(1010, 3));
+				Assert.Equal(gold, iLogin.Inst.GameMoney);
+				Session.Main();
+				UIPanelTutorial.SetCurrentPage(78);
+				typeof(GameTitle).GetMethod("CheckTutorialPosition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Resources.Load<GameTitle>("Session/Title"), null);
+				Assert.Equal(81, UIPanelTutorial.GetCurrentPage());
+				Click("m_BtnStartStory");
+				Click("CustomContents0001");
+				Session.Pump(() => Object.FindObjectsOfType<UIPanelMainStageContents>().Any(row => row.m_idnr == 1));
+				Session.Click(Object.FindObjectsOfType<UIPanelMainStageContents>().First(row => row.m_idnr == 1).m_butEntry);
+				Session.Shown<UIPanelMainTeam>();
+				Session.Click("m_BtnStart");
+				RunUntil(() => GameObject.Find("m_butGoMain") != null);
+				Session.Click("m_butGoMain");
+				RunUntil(() => EngineHost.LoadedLevelName == "Main" && GameMain.GetGameMain() != null);
+				Assert.Equal(81, UIPanelTutorial.GetCurrentPage());
+				Assert.False(UIPanelTutorial.isRunning());
+			}
+			finally
+			{
+				Servers.GameServer.AccountsFile = null;
+			}
+		}
+
+		/// <summary>
 		/// Runs frames until done holds, for the battle's longer waits (loading, the fight), at most ~60 s.
 		/// </summary>
 		static void RunUntil(System.Func<bool> done)
@@ -234,12 +279,21 @@ namespace Game.Tests
 		static void ClearAndLogInAgain(SytaLin.CStartGameForStoryModeRequest started, SytaLin.CEndGameForStoryModeRequest cleared)
 		{
 			Session.LogIn();
-			bool won = false;
-			WebClient.Instance.EventDelegate.OnStartGameForStoryMode = notify => WebClient.Instance.Command.EndGameForStoryMode(cleared);
-			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => won = true;
-			WebClient.Instance.Command.StartGameForStoryMode(started);
-			Session.Pump(() => won);
+			Play(started, cleared);
 			Session.LogIn(iLogin.Inst.uid);
+		}
+
+		/// <summary>
+		/// The logged-in guest plays a story stage on the server stand-in, as ClearAndLogInAgain does; returns the gold the clear leaves.
+		/// </summary>
+		static int Play(SytaLin.CStartGameForStoryModeRequest started, SytaLin.CEndGameForStoryModeRequest cleared)
+		{
+			SytaLin.CEndGameForStoryModeNotify won = null;
+			WebClient.Instance.EventDelegate.OnStartGameForStoryMode = notify => WebClient.Instance.Command.EndGameForStoryMode(cleared);
+			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => won = notify;
+			WebClient.Instance.Command.StartGameForStoryMode(started);
+			Session.Pump(() => won != null);
+			return won.cRewardInfo.i32RemainGold;
 		}
 
 		static SytaLin.CStartGameForStoryModeRequest Started(int actID, int stageID)
