@@ -63,7 +63,9 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelCharacterEnchant", CharacterPanel("PanelCharacterEnchant", "UIPanelCharacterEnchant") + CharacterCompletion("m_animComplete"), Back("PanelCharacterEnchant/m_BtnClose"),
 				Opens("PanelCharacterEnchant/m_BtnEnchantOK", "12CharacterEnchantResult") }.Concat(CharacterTabs("PanelCharacterEnchant"))
 				.Concat(CharacterObjects("PanelCharacterEnchant", "m_strCurrPoint", 8, "UILabel")).Concat(CharacterObjects("PanelCharacterEnchant", "m_strNextPoint", 8, "UILabel")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelCharacterEnchantResult", CharacterPanel("PanelCharacterEnchantResult", "UIPanelCharacterEnchantResult"), Back("PanelCharacterEnchantResult/m_BtnOK") },
+			new[] { "TestResources/Prefab/Popup/PanelCharacterEnchantResult", CharacterPanel("PanelCharacterEnchantResult", "UIPanelCharacterEnchantResult"), Back("PanelCharacterEnchantResult/m_BtnOK"),
+				"PanelCharacterEnchantResult/m_objCharStatFailed::" }.Concat(new[] { "m_strFailedCurEnchantLv", "m_strFailedIncreseBonusPer", "m_strFailedFinalBonusPer" }.Select(label =>
+				"PanelCharacterEnchantResult/m_objCharStatFailed/" + label + "::UILabel")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelPowerupConfirm", CharacterPanel("PanelPowerupConfirm", "UIPanelPowerupConfirm"), Back("PanelPowerupConfirm/m_BtnOK"), Back("PanelPowerupConfirm/m_BtnCancle") },
 			new[] { "TestResources/Prefab/Popup/PanelCharacterSkill", CharacterPanel("PanelCharacterSkill", "UIPanelCharacterSkill"), Back("PanelCharacterSkill/m_BtnClose"), Opens("PanelCharacterSkill/m_BtnUpgrade", ""),
 				Opens("PanelCharacterSkill/m_BtnSellSkillStone", "100SkillBookList"), Opens("PanelCharacterSkill/m_BtnHelp", "100HelpSkill") }.Concat(CharacterTabs("PanelCharacterSkill"))
@@ -98,7 +100,9 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelDicReward", CharacterPanel("PanelDicReward", "UIPanelDicReward"), Back("PanelDicReward/m_BtnOK") },
 			new[] { "TestResources/Prefab/Popup/PanelCharacterOverEnchant", CharacterPanel("PanelCharacterOverEnchant", "UIPanelCharacterOverEnchant"), Back("PanelCharacterOverEnchant/m_BtnClose"),
 				Opens("PanelCharacterOverEnchant/m_BtnGoOverEnchant", "22AwakeProcess"), Opens("PanelCharacterOverEnchant/m_BtnMaterialMix", "12Awake"),
-				Opens("PanelCharacterOverEnchant/m_BtnHelp", "100HelpAwaken") }.Concat(CharacterTabs("PanelCharacterOverEnchant")).ToArray(),
+				Opens("PanelCharacterOverEnchant/m_BtnHelp", "100HelpAwaken") }.Concat(CharacterTabs("PanelCharacterOverEnchant"))
+				.Concat(Enumerable.Range(0, 4).SelectMany(i => new[] { "PanelCharacterOverEnchant/m_materials" + i + "::", "PanelCharacterOverEnchant/m_materials" + i + "/m_texMaterials" + i + "::UITexture",
+				"PanelCharacterOverEnchant/m_materials" + i + "/m_strMaterialsNum" + i + "::UILabel" })).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelAwakeProcess", CharacterPanel("PanelAwakeProcess", "UIPanelAwakeProcess"), Opens("PanelAwakeProcess/m_BtnAutoClose", "12CharacterMixResult"),
 				Back("PanelAwakeProcess/m_BtnAutoPrevious") },
 			new[] { "TestResources/Prefab/Popup/PanelAwake", CharacterPanel("PanelAwake", "UIPanelAwake"), Back("PanelAwake/m_BtnClose") },

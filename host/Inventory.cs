@@ -48,15 +48,19 @@ namespace Host
 		{
 			new[] { "TestResources/Prefab/Popup/PanelInventory", "PanelInventory::UIPanelInventoryMain,UIPanel,UIPanelAnimPlayer,Animation,UIPanelAnimActivity" + InventoryPopups + "," + GameMainPanels + ",-m_animPanelScene,m_animPanelSceneWithName=100InventoryPopupResult",
 				"PanelInventory/m_pInventoryItemList::UIPanelInventoryItemList:" + GameMainPanels, "PanelInventory/m_pInventoryItemList/BuySlot::", "PanelInventory/m_pInventoryItemList/BuySlot/m_BtnBuySlot::BoxCollider",
-				Opens("PanelInventory/m_pInventoryItemList/m_BtnMaterialSell", "100InventoryPopupMaterialSell"), Opens("PanelInventory/m_pInventoryItemList/m_BtnSellEquipItem", "100InventoryPopupItemSell"),
-				"PanelInventory/m_pInventoryItemList/m_BtnSelectSellEquipItem::BoxCollider", "PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + GameMainPanels, Back("PanelInventory/m_pInventoryChar/m_BtnClose"),
+				Opens("PanelInventory/m_pInventoryItemList/m_BtnMaterialSell", "100InventoryPopupMaterialSell"), "PanelInventory/m_pInventoryItemList/m_SellGroup:::first", Opens("PanelInventory/m_pInventoryItemList/m_SellGroup/m_BtnSellEquipItem", "100InventoryPopupItemSell"),
+				"PanelInventory/m_pInventoryItemList/m_SellGroup/m_BtnCancelSellEquipItem::BoxCollider", "PanelInventory/m_pInventoryItemList/m_SelectSellGroup::",
+				"PanelInventory/m_pInventoryItemList/m_SelectSellGroup/m_BtnSelectSellEquipItem::BoxCollider", "PanelInventory/m_pInventoryItemList/m_MatTabObj::",
+				"PanelInventory/m_pInventoryItemList/m_MatTabObj/m_strMatNum::UILabel", "PanelInventory/m_pInventoryChar::UIPanelInventoryChar:" + GameMainPanels, Back("PanelInventory/m_pInventoryChar/m_BtnClose"),
 				Opens("PanelInventory/m_pInventoryChar/m_BtnLegend", "12LegendEquip") }
 				.Concat(ScrollList("PanelInventory/m_pInventoryItemList/m_scrollViewEquip", "UIPanelInventoryEquipContents", "CustomInvenContents"))
 				.Concat(ScrollList("PanelInventory/m_pInventoryChar/m_scrollViewTeam", "UIPanelTeamCharacterListContent"))
 				.Concat(Enumerable.Range(0, 4).Select(i => "PanelInventory/m_pInventoryItemList/m_BtnTabs" + i + "::UITogglebox,BoxCollider"))
 				.Concat(Enumerable.Range(0, 6).SelectMany(i => new[] { "PanelInventory/m_pInventoryChar/m_equip" + i + "::UIEquipSlot,BoxCollider", "PanelInventory/m_pInventoryChar/m_equipEmpty" + i + "::" })).ToArray(),
-			Popup("TestResources/Prefab/Popup/PanelInventoryItemLeft", "UIPanelInventoryItemMain", Opens("m_BtnSell", "100InventoryPopupItemSell")),
-			Popup("TestResources/Prefab/Popup/PanelInventoryItemRight", "UIPanelInventoryItemMain", Opens("m_BtnSell", "100InventoryPopupItemSell")),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemLeft", "UIPanelInventoryItemMain", Opens("m_BtnSell", "100InventoryPopupItemSell"), "m_GemEquipGroup::",
+				"m_GemEquipGroup/m_BtnGemEquip::BoxCollider", "m_GemUnEquipGroup::", "m_GemUnEquipGroup/m_BtnGemUnEquip::BoxCollider"),
+			Popup("TestResources/Prefab/Popup/PanelInventoryItemRight", "UIPanelInventoryItemMain", Opens("m_BtnSell", "100InventoryPopupItemSell"), "m_GemEquipGroup::",
+				"m_GemEquipGroup/m_BtnGemEquip::BoxCollider", "m_GemUnEquipGroup::", "m_GemUnEquipGroup/m_BtnGemUnEquip::BoxCollider"),
 			Popup("TestResources/Prefab/Popup/PanelInventoryItemEnchant", "UIPanelInventoryStrengthen", "m_BtnStrengthen::BoxCollider", "m_AniStrengthen::Animation,UIAnimationEventListener:m_object_hooking=PanelInventoryItemEnchant"),
 			Popup("TestResources/Prefab/Popup/PanelInventoryItemDevide", "UIPanelInventoryDevide", Opens("m_BtnDevide", "100InventoryPopupDevide")),
 			Popup("TestResources/Prefab/Popup/PanelInventoryItemCombine", "UIPanelInventoryCombine", Opens("m_BtnCombineEquip", "22InventoryCombineProcess"),
@@ -65,11 +69,12 @@ namespace Host
 			Popup("TestResources/Prefab/Popup/PanelInventoryJewelCombine", "UIPanelInventoryCombineGem", "m_BtnCombineGem::BoxCollider",
 				"m_GemContents0::UIPanelInventoryGemContents,BoxCollider", "m_GemContents1::UIPanelInventoryGemContents,BoxCollider", "m_EmptyGemSlot0::", "m_EmptyGemSlot1::"),
 			Popup("TestResources/Prefab/Popup/PanelInventoryItemJewelRight", "UIPanelInventoryGemInfo", "m_BtnCombineGem::BoxCollider"),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupItemSell", "UIPanelInventoryPopupSellAll", new[] { Closes("m_BtnClose"), Closes("m_BtnSell") }
-				.Concat(Enumerable.Range(0, 10).Select(i => "m_SellItemList" + i + "::UIPanelInventoryEquipContents")).ToArray()),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupItemSell", "UIPanelInventoryPopupSellAll", new[] { Closes("m_BtnClose"), Closes("m_BtnSell"), "m_SingleItemSellObj::",
+				"m_SingleItemSellObj/m_EquipSlot::UIEquipSlot", "m_MultiItemSellObj::" }.Concat(Enumerable.Range(0, 10).Select(i => "m_MultiItemSellObj/m_SellItemList" + i + "::UIPanelInventoryEquipContents")).ToArray()),
 			Screen("TestResources/Prefab/Popup/PanelInventoryPopupDevide", "UIPanelInventoryPopupDevide", Closes("m_BtnClose"), Closes("m_BtnDevide")),
 			Screen("TestResources/Prefab/Popup/PanelInventoryPopupMaterialSell", "UIPanelInventoryPopupMaterialSell", Closes("m_BtnClose"), Closes("m_BtnSell")),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupResult", "UIPanelInventoryPopupResult", Closes("m_BtnClose"), Closes("m_BtnOK"), Closes("m_BtnCenterOK")),
+			Screen("TestResources/Prefab/Popup/PanelInventoryPopupResult", "UIPanelInventoryPopupResult", Closes("m_BtnClose"), Closes("m_BtnOK"), Closes("m_BtnCenterOK"), "m_AwakeMaterial::",
+				"m_AwakeMaterial/m_strAwakeMaterialName::UILabel", "m_AwakeMaterial/m_AwakeMaterialTex::UITexture"),
 			Screen("TestResources/Prefab/Popup/PanelInventoryCombineProcess", "UIPanelInventoryCombineProcess", "m_BtnAutoClose::", Back("m_BtnAutoPrevious")),
 			Screen("TestResources/Prefab/Popup/PanelCharacterEquipMsgBox", "UIPanelCharacterEquipMsgBox", Closes("m_BtnOK"), Closes("m_BtnCancel")),
 		};

@@ -10,7 +10,8 @@ namespace Host
 		static readonly string[][] LobbyScenes =
 		{
 			new[] { "Main", "GameMain/m_panelTop::UIPanelMainTop", "GameMain/m_panelTop/NickName::", "GameMain/m_panelTop/NickName/m_strNickName::SysFontText", Opens("GameMain/m_panelTop/m_BtnUserLv", "6UserProfile"), Opens("UIPanelMain/m_BtnVIP", "100VIPToday"),
-				"UIPanelMain/m_BtnQuest/m_strQuestTitle::UILabel", "UIPanelMain/m_BtnQuest/m_ObjCompleteQuest::" },
+				"UIPanelMain/m_BtnQuest/m_strQuestTitle::UILabel", "UIPanelMain/m_BtnQuest/m_ObjCompleteQuest::", "UIPanelMain/m_notifyMission::",
+				"UIPanelMain/m_notifyMission/m_strNotifyMission::UILabel" },
 		};
 
 		static readonly string[][] LobbyPrefabs =

@@ -85,7 +85,8 @@ namespace Host
 			Process("PanelShopEquipmentProcess", "UIPanelShopEquipmentProcess", ""),
 			Process("PanelGachaProcess", "UIPanelGachaProcess", "21ShopCharacterResult"),
 			Process("PanelGachaEquipmentProcess", "UIPanelGachaEquipmentProcess", "21ShopEquipmentResult"),
-			PopupPrefab("PanelCharacterMixResult", "UIPanelCharacterMixResult", "", Back("m_BtnMixOK").Replace("::", ":TutorialNext:"), Back("m_BtnBuyOK"), Opens("m_BtnBuyAgain", "22ShopCharacterProcess")),
+			PopupPrefab("PanelCharacterMixResult", "UIPanelCharacterMixResult", "", "m_objMix:::first", Back("m_objMix/m_BtnMixOK").Replace("::", ":TutorialNext:"), "m_objBuy:::first",
+				Back("m_objBuy/m_BtnBuyOK"), Opens("m_objBuy/m_BtnBuyAgain", "22ShopCharacterProcess"), "m_objBuy/m_strSailPrice::UILabel"),
 			PopupPrefab("PanelShopEquipmentResult", "UIPanelShopEquipmentResult", "", Back("m_BtnOK"), "m_cinfo::UIPanelEquipContents", Opens("m_cinfo/m_BtnEquip", "100CharacterEquipMsgBox"),
 				Opens("m_cinfo/m_BtnSell", "100CharacterEquipMsgBox")),
 			PopupPrefab("PanelShopGemResult", "UIPanelShopGemResult", "", Back("m_BtnOK")),
@@ -98,7 +99,8 @@ namespace Host
 				"m_BtnTab1::UITogglebox,BoxCollider", "m_BtnTab2::UITogglebox,BoxCollider", "m_objGachaType0::", "m_objGachaType1::", "m_objGachaType2::", "m_objGachaType3::",
 				"m_objGachaType4::", "m_objGachaType5::")
 				.Concat(ScrollList("PanelGachaSelect/m_scrollView", "UIPanelGachaSelectContent", "m_BtnSelect::BoxCollider", "m_BtnUnSelect::BoxCollider")).ToArray(),
-			PopupPrefab("PanelPointShop", "UIPanelPointShop", "", Back("m_BtnClose"), "m_strArenaPoint::UILabel", "m_strDeathMatchPoint::UILabel")
+			PopupPrefab("PanelPointShop", "UIPanelPointShop", "", Back("m_BtnClose"), "m_objArenaHead::", "m_objArenaHead/m_strArenaPoint::UILabel",
+				"m_objDeathMatchHead::", "m_objDeathMatchHead/m_strDeathMatchPoint::UILabel")
 				.Concat(ScrollList("PanelPointShop/m_scrollView", "UIPointShopContents", Opens("m_BtnBuy", "100PointShopConfirm"), "m_strCost::UILabel", "m_strHead::UILabel")).ToArray(),
 			PopupPrefab("PanelPointShopConfirm", "UIPanelPointShopConfirm", "", Back("m_BtnClose"), Opens("m_BtnBuyFinal", "21ShopNormalResult"), "m_shopContents::UIPointShopContents",
 				"m_shopContents/m_BtnBuy::BoxCollider:hidden"),

@@ -58,7 +58,10 @@ namespace Host
 				.Concat(Enumerable.Range(0, 6).SelectMany(i => new[] { "PanelFriendCharacterInfo/m_equipSlot" + i + "::UIEquipSlot", "PanelFriendCharacterInfo/m_equipSlotEmpty" + i + "::" })).Concat(ScrollListWithRowButtons("PanelFriendCharacterInfo/m_scrollView", "UIPanelTeamCharacterListContent")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelFriend", "PanelFriend::UIPanelFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriend/m_objInputBox::BoxCollider", "PanelFriend/m_BtnSocialPoint::BoxCollider",
 				"PanelFriend/m_strInputText::UISysFontLabel", "PanelFriend/m_strSocialPoint::UILabel", Back("PanelFriend/m_BtnClose") }.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelFriend/m_BtnTabs" + i + "::UICheckbox,BoxCollider",
-				"PanelFriend/m_tabObjects" + i + "::" })).Concat(Enumerable.Range(0, 5).SelectMany(i => ScrollListWithRowButtons("PanelFriend/m_scrollView" + i, "UIFriendContents", FriendButtons[i]))).ToArray(),
+				"PanelFriend/m_tabObjects" + i + "::" })).Concat(Enumerable.Range(0, 5).SelectMany(i => ScrollListWithRowButtons("PanelFriend/m_scrollView" + i, "UIFriendContents", FriendButtons[i])))
+				.Concat(new[] { "PanelFriend/m_tabObjects0/m_strInviteFriendCount::UILabel", "PanelFriend/m_tabObjects0/m_ObjFbLogin::", "PanelFriend/m_tabObjects0/m_ObjFbLogin/m_BtnFbLogin::BoxCollider",
+				"PanelFriend/m_tabObjects0/m_ObjFbInvite::", "PanelFriend/m_tabObjects0/m_ObjFbInvite/m_BtnFbInvite::BoxCollider", "PanelFriend/m_tabObjects1/m_strGameFriendCount::UILabel",
+				"PanelFriend/m_tabObjects2/m_strGameWaitFriendCount::UILabel", "PanelFriend/m_objWaitingNotify::", "PanelFriend/m_objWaitingNotify/m_strWaitingFriendCnt::UILabel" }).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelFBInvite", "PanelFBInvite::UIPanelFBInvite,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, Closes("PanelFBInvite/m_BtnClose"), "PanelFBInvite/m_BtnLinkFriend::BoxCollider",
 				"PanelFBInvite/m_tex::UITexture", "PanelFBInvite/m_objIOS::", "PanelFBInvite/m_objAndroid::" },
 			new[] { "TestResources/Prefab/Popup/PanelQuest", "PanelQuest:PopupWindow:UIPanelQuest,UIPanel,UIPanelAnimPlayer,Animation:-m_animActivity,m_strQuestTip=0," + GameMainPanels, Back("PanelQuest/m_BtnClose"),

@@ -208,7 +208,7 @@ namespace Game.Tests
 
 			Inventory.Open();
 			Inventory.Pick(0, "Equip_10004");
-			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnGemEquip");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_GemEquipGroup/m_BtnGemEquip");
 			Inventory.Pick(0, "Rune_101");
 			Inventory.Press(Inventory.Panel + "PanelInventoryJewelInsert(Clone)/m_BtnAddGem");
 			Inventory.Press(Inventory.MessageOK);
@@ -221,7 +221,7 @@ namespace Game.Tests
 			Inventory.Press("GameMain/m_panel_msgbox/m_butCancel");
 			Inventory.Press(Inventory.Panel + "PanelInventoryItemEnchant(Clone)/m_BtnClose");
 			Inventory.Pick(0, "Equip_10004");
-			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnGemUnEquip");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_GemUnEquipGroup/m_BtnGemUnEquip");
 			Inventory.Press(Inventory.MessageOK);
 			Inventory.Shown("GameMain/m_panel_msgbox/m_strSysMsg", "eErrorCode_Failed_NotEnoughGold");
 			Assert.Equal(gold, iLogin.Inst.GameMoney);
@@ -260,7 +260,7 @@ namespace Game.Tests
 			Session.Pump(() => iLogin.Inst.get_character_slot(character.Slot).bIsAwakening);
 			Session.Shown<UIPanelCharacterMixResult>();
 			Assert.All(iLogin.Inst.ArrAwakenMaterials, material => Assert.Equal(0, material.Count));
-			Open("GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_BtnMixOK");
+			Open("GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_objMix/m_BtnMixOK");
 		}
 
 		[Fact]
@@ -322,7 +322,7 @@ namespace Game.Tests
 			Session.Pump(() => UIPanelCharacterMixResult._cinfo.CharID == recipe.ResultCharacterID && iLogin.Inst.GameMoney == gold - System.Math.Abs(recipe.CostValue));
 			Assert.True(iLogin.Inst.ArrChars.Count < count);
 			Session.Shown<UIPanelCharacterMixResult>();
-			Open("GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_BtnMixOK");
+			Open("GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_objMix/m_BtnMixOK");
 		}
 
 		[Fact]

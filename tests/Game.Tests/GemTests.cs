@@ -12,7 +12,7 @@ namespace Game.Tests
 			Inventory.Open();
 			int gold = iLogin.Inst.GameMoney;
 			Inventory.Pick(0, "Equip_10004");
-			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnGemEquip");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_GemEquipGroup/m_BtnGemEquip");
 			Inventory.Pick(0, "Rune_101");
 			Inventory.Press(Inventory.Panel + "PanelInventoryJewelInsert(Clone)/m_BtnAddGem");
 			Inventory.Press(Inventory.MessageOK);
@@ -22,7 +22,7 @@ namespace Game.Tests
 
 			Inventory.Press(Inventory.Panel + "m_pInventoryItemList/m_BtnTabs0");
 			Inventory.Pick(0, "Equip_10004");
-			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnGemUnEquip");
+			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_GemUnEquipGroup/m_BtnGemUnEquip");
 			Inventory.Press(Inventory.MessageOK);
 			Inventory.Shown("GameMain/m_panel_msgbox/m_strSysMsg", "OkDetachRune");
 			Assert.Equal(4, iLogin.Inst.ArrRune.Count);

@@ -79,10 +79,10 @@ namespace Game.Tests
 		{
 			Inventory.Open();
 			int gold = iLogin.Inst.GameMoney;
-			Inventory.Press(Inventory.Panel + "m_pInventoryItemList/m_BtnSelectSellEquipItem");
+			Inventory.Press(Inventory.Panel + "m_pInventoryItemList/m_SelectSellGroup/m_BtnSelectSellEquipItem");
 			Inventory.Pick(1, "Equip_10002");
 			Inventory.Pick(5, "Rune_101");
-			Inventory.Press(Inventory.Panel + "m_pInventoryItemList/m_BtnSellEquipItem");
+			Inventory.Press(Inventory.Panel + "m_pInventoryItemList/m_SellGroup/m_BtnSellEquipItem");
 			Inventory.Press(Inventory.Popup + "PanelInventoryPopupItemSell(Clone)/m_BtnSell");
 			Session.Pump(() => iLogin.Inst.ArrRune.Count == 3);
 			Assert.Equal(4, iLogin.Inst.ArrEquip.Count);
@@ -99,7 +99,7 @@ namespace Game.Tests
 			Inventory.Press(Inventory.Popup + "PanelInventoryPopupMaterialSell(Clone)/m_BtnPlus1");
 			Inventory.Shown(Inventory.Popup + "PanelInventoryPopupMaterialSell(Clone)/m_strPrice", "50");
 			Inventory.Press(Inventory.Popup + "PanelInventoryPopupMaterialSell(Clone)/m_BtnSell");
-			Inventory.Shown(Inventory.Panel + "m_pInventoryItemList/m_strMatNum", "15");
+			Inventory.Shown(Inventory.Panel + "m_pInventoryItemList/m_MatTabObj/m_strMatNum", "15");
 			Assert.Equal(gold + 50, iLogin.Inst.GameMoney);
 		}
 

@@ -194,7 +194,7 @@ namespace Game.Tests
 			Touch(104, "UIPanelMain/m_BtnShop", "GameMain/m_baseCameraAnchor/PanelShop(Clone)/Scroll0/m_contentGrid0/Contents01/m_BtnBuy", "m_BtnBuyConfirm");
 			Session.Pump(() => Object.FindObjectOfType<UIPanelCharacterMixResult>() != null);
 			Assert.Equal(UIPanelTutorial._TUTORIAL_CHAR2, UIPanelCharacterMixResult._cinfo.CharID);
-			Touch(107, "GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_BtnMixOK", "m_step8Next");
+			Touch(107, "GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_objMix/m_BtnMixOK", "m_step8Next");
 			Session.Shown<UIPanelShop>();
 			Assert.Equal(3, PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("is10672Reward")));
 			Assert.False(UIPanelTutorial.isRunning());
