@@ -52,9 +52,10 @@ namespace Game.Tests
 			iLogin.Inst.ArrCollectCharListInfo.Clear();
 			iLogin.Inst.ArrGameAcceptWaitFriends.Clear();
 			iLogin.Inst.ArrGameRecommendFriends.Clear();
-			// The arena teams and the infinity round a test left stay in iLogin, which the login doesn't fill.
+			// The arena teams and points and the infinity round a test left stay in iLogin, which the login doesn't fill.
 			Array.Clear(iLogin.Inst.ArrArenaDefenceChars, 0, iLogin.Inst.ArrArenaDefenceChars.Length);
 			Array.Clear(iLogin.Inst.ArrArenaOffenseChars, 0, iLogin.Inst.ArrArenaOffenseChars.Length);
+			iLogin.Inst.RankingArenaPoint = 0;
 			iLogin.Inst.InfinityPvEInGameRoundContinued = 0;
 			foreach (FieldInfo pluginEvent in typeof(GoogleIABManager).GetFields().Concat(typeof(TwitterManager).GetFields()))
 				pluginEvent.SetValue(null, null);

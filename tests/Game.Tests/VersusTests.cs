@@ -287,11 +287,24 @@ namespace Game.Tests
 		[Fact]
 		public void ArenaShopFromTheRankScreenSpendsTheArenaPointsAndMailsTheCoupon()
 		{
-			LogInWithAnArenaDefenceTeam();
+			LogInPastTheModeLocks();
 			Session.Main();
 			Session.Click("m_BtnArena");
 			Session.Shown<UIPanelRank>();
-			Session.Pump(() => iLogin.Inst.RankingArenaPoint > 0 && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnChangeDefenceTeam");
+			Session.Shown<UIPanelRankTeam>();
+			PickTheArenaTeam();
+			Session.Click("m_BtnSaveTeamRankingArena");
+			Session.Pump(() => iLogin.Inst.ArrArenaDefenceChars.All(character => character.ArenaDefenceTeamIdx > 0) && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			// Neither the first entry (no full defence team) nor the return from the save loads the arena (UIPanelRank._NotUpdateLoad).
+			Assert.Equal(0, iLogin.Inst.RankingArenaPoint);
+			// Entered again from the lobby, the screen loads it (LoadRankingArenaInfo) and shows the stock's points.
+			Session.Click("GameMain/m_baseCameraAnchor/PanelRank(Clone)/m_BtnClose");
+			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnArena");
+			UIPanelRank rank = Session.Shown<UIPanelRank>();
+			Session.Pump(() => rank.m_strPoint.text == StaticData.Instance.GetRankingArenaPointShop[0].Cost.ToString() && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
 			Session.Click("m_BtnArenaStore");
 			int mails = iLogin.Inst.MailCnt;
 			Session.Click("GameMain/m_baseCameraAnchor/PanelPointShop(Clone)/m_scrollView/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)/m_BtnBuy");
