@@ -108,11 +108,10 @@ namespace Servers
 	public partial class PlayerRecord
 	{
 		/// <summary>
-		/// A new player has the free revenge battles the act screen counts down from, and the party as the infinity battle's team.
+		/// A new player has the party as the infinity battle's team (the free revenge battles are StockDailyCounts').
 		/// </summary>
 		partial void StockChallenge()
 		{
-			Login.u8BattleforRevengeCnt = 5;
 			foreach (CCharInfo character in Login.listCharInvInfo)
 			{
 				character.u8InfinityPvEBattleTeamIdx = character.u8PartyIdx;

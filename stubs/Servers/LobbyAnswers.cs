@@ -63,6 +63,21 @@ namespace Servers
 				case "ChangeNickName":
 					s_current.Login.cPlayerInfo.i16NickNameChangeCnt++;
 					break;
+				case "Login":
+					// The day's first game login: a new record's reports the first attendance day (mailed at its creation); a later
+					// day's goes on to the table's next day (after the last, the first again) and mails its reward; the daily counts start again.
+					if (request is CLoginRequest && s_current.dtAttendanceDay < DateTime.Today)
+					{
+						if (s_current.dtAttendanceDay != default(DateTime))
+						{
+							s_current.i32AttendanceRow = (s_current.i32AttendanceRow + 1) % PlayerRecord.Table("Muhan_BT_Attendance").Count();
+							s_current.MailAttendance();
+						}
+						s_current.dtAttendanceDay = DateTime.Today;
+						s_current.StockDailyCounts();
+						s_attendance = Attendance();
+					}
+					break;
 				case "TakeFriend":
 					s_current.u8DailyTakeFriendCnt++;
 					break;
@@ -92,6 +107,11 @@ namespace Servers
 		private static CRecvEquipItemInfo s_tutorialReward;
 
 		/// <summary>
+		/// The attendance the day's first login reports; none on the day's later logins.
+		/// </summary>
+		private static CAttendanceInfo s_attendance;
+
+		/// <summary>
 		/// A new player finds one of the server's other accounts among its game friends (the last; the first asks to be
 		/// one): the lobby tutorial's story stage takes it as the helper (UIPanelTutorial pages 55-57).
 		/// </summary>
@@ -111,11 +131,8 @@ namespace Servers
 			if (login != null)
 			{
 				login.listPlayerInfo = s_shardIDs.Select(Shard).ToList();
-				if (s_current.dtAttendanceDay < DateTime.Today)
-				{
-					s_current.dtAttendanceDay = DateTime.Today;
-					login.cAttendanceInfo = Attendance();
-				}
+				login.cAttendanceInfo = s_attendance;
+				s_attendance = null;
 			}
 			switch (command)
 			{
@@ -136,11 +153,11 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The attendance a player's first login of the day reports: the first day's, whose reward the new record was mailed.
+		/// The attendance a player's first login of the day reports: the day the record has reached, whose reward it was mailed.
 		/// </summary>
 		private static CAttendanceInfo Attendance()
 		{
-			XElement day = PlayerRecord.Table("Muhan_BT_Attendance").First();
+			XElement day = PlayerRecord.Table("Muhan_BT_Attendance").ElementAt(s_current.i32AttendanceRow);
 			CAttendanceInfo attendance = new CAttendanceInfo();
 			attendance.u8AttendanceCnt = (byte)(int)day.Element("DailyID");
 			attendance.ePaymentType = (EPAYMENT_TYPE)(int)day.Element("PaymentType");
@@ -181,8 +198,47 @@ namespace Servers
 		/// </summary>
 		public bool bIsTutorialBattle;
 		/// <summary>
-		/// The day this player's attendance was last reported at login.
+		/// The day this player's attendance was last reported at login (none yet: the next login starts a new day).
 		/// </summary>
 		public DateTime dtAttendanceDay;
+		/// <summary>
+		/// The row of Muhan_BT_Attendance (from 0) this player's attendance has reached: a new record is on the first.
+		/// </summary>
+		public int i32AttendanceRow;
+
+		/// <summary>
+		/// Mails the reward of the attendance day reached, from the attendance sender.
+		/// </summary>
+		public void MailAttendance()
+		{
+			XElement day = Table("Muhan_BT_Attendance").ElementAt(i32AttendanceRow);
+			Mail((EPAYMENT_TYPE)(int)day.Element("PaymentType"), 0, (int)day.Element("PaymentValue"));
+			listMailBoxInfo.Last().strNickName = "[Attendance]";
+		}
+
+		/// <summary>
+		/// The day's counts as a new account holds them, given back by the day's first login: the VIP level's stamina charges, special
+		/// plays, 3v3 plays, tower and arena resets, the arena's daily plays and the free revenges; no VIP reward, boast, rewarded video,
+		/// helper taken, friend deleted or arena cool time removed yet.
+		/// </summary>
+		public void StockDailyCounts()
+		{
+			XElement vip = Table("Muhan_BT_VIPInfo").First(row => (int)row.Element("VIPLvl") == Login.cVIPInfo.u8VIPLvl);
+			CPlayerDailyCntInfo daily = Login.cPlayerInfo.cDailyCntInfo;
+			daily.u8MaxStaminaChargeCnt = daily.u8DailyStaminaChargeCnt = (byte)(int)vip.Element("MaxStaminaChargeCnt");
+			daily.i16DailySpecialStageCnt = daily.i16MaxSpecialStageCnt = (short)(int)vip.Element("MaxSpecialStageCnt");
+			u8MaxPvPBattleCnt = u8PvPBattleCnt = (byte)(int)vip.Element("MaxPvPBattleCnt");
+			Login.cDeathMatchInfo.u8MaxResetCnt = Login.cDeathMatchInfo.u8ResetCnt = (byte)(int)vip.Element("MaxDeathMatchResetCnt");
+			CRankingArenaDailyCntInfo arenaCounts = cRankingArenaInfo.cDailyCntInfo;
+			arenaCounts.u8MaxResetCnt = arenaCounts.u8DailyResetCnt = (byte)(int)vip.Element("MaxArenaResetCnt");
+			arenaCounts.u8DailyPlayCnt = CGameConfig.cu8MaxDailyRankingArenaPlayCnt;
+			arenaCounts.u8DailyCoolTimeRemoveCnt = 0;
+			Login.u8BattleforRevengeCnt = 5;
+			Login.cVIPInfo.bIsDailyReward = false;
+			Login.cBoastInfo = null;
+			Login.i32CPICnt = 0;
+			u8DailyTakeFriendCnt = 0;
+			u8DailyDelGameFriendCnt = 0;
+		}
 	}
 }

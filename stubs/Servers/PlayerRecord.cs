@@ -80,8 +80,7 @@ namespace Servers
 				Login.DicSkillStoneItemInvInfo[slot++] = (int)stone.Element("SkillStoneID");
 			}
 			Login.DicMonthlyLimitedCashShopOpenSec = Table("Muhan_BT_MonthlyLimitedCashShop").ToDictionary(shop => (int)shop.Element("ID"), shop => 0);
-			XElement attendance = Table("Muhan_BT_Attendance").First();
-			Mail((EPAYMENT_TYPE)(int)attendance.Element("PaymentType"), 0, (int)attendance.Element("PaymentValue"));
+			MailAttendance();
 			foreach (XElement row in Table("Muhan_BT_Mission"))
 			{
 				CMissionInfo mission = new CMissionInfo();
@@ -91,8 +90,7 @@ namespace Servers
 				mission.eProgressType = EMISSION_PROGRESS_TYPE.eMissionProgressType_Processing;
 				Login.listMissionInfo.Add(mission);
 			}
-			XElement vip = Table("Muhan_BT_VIPInfo").First();
-			Login.cPlayerInfo.cDailyCntInfo.u8MaxStaminaChargeCnt = Login.cPlayerInfo.cDailyCntInfo.u8DailyStaminaChargeCnt = (byte)(int)vip.Element("MaxStaminaChargeCnt");
+			StockDailyCounts();
 			Login.cDeathMatchInfo.i32CurFloorID = (int)Table("Muhan_BT_DeathMatch").First().Element("FloorID");
 			Login.i32ShardID = 1;
 			CPlayerBaseInfo shard = new CPlayerBaseInfo();

@@ -45,10 +45,21 @@ namespace Servers
 			}
 		}
 
+		/// <summary>
+		/// The game server's Login counts the seconds left of the fixed gacha coupons and the monthly offers each time.
+		/// </summary>
 		static partial void AnswerShop(string command, object request, BaseNotify notify)
 		{
 			switch (command)
 			{
+				case "Login":
+					CLoginNotify login = notify as CLoginNotify;
+					if (login != null)
+					{
+						login.DicRemainFixedGachaOpenSec = PlayerRecord.Table("Muhan_BT_FixedGachaCoupon").ToDictionary(coupon => (int)coupon.Element("ID"), coupon => SecondsUntil((string)coupon.Element("CloseDate")));
+						login.DicMonthlyLimitedCashShopOpenSec = PlayerRecord.Table("Muhan_BT_MonthlyLimitedCashShop").ToDictionary(offer => (int)offer.Element("ID"), offer => SecondsUntil((string)offer.Element("EndDate")));
+					}
+					break;
 				case "RewardCPI":
 					((CRewardCPINotify)notify).i16MailCnt = s_current.Login.i16MailCnt;
 					if (s_videoRefused)
@@ -122,6 +133,11 @@ namespace Servers
 			string line = File.ReadLines(Path.Combine(UnityEngine.EngineHost.DataRoot, "Resources", "ExternValue.txt")).First(entry => entry.Split('=')[0].Trim() == name);
 			return int.Parse(line.Split('=')[1].Trim());
 		}
+
+		static int SecondsUntil(string date)
+		{
+			return (int)Math.Min(int.MaxValue, (DateTime.Parse(date, CultureInfo.InvariantCulture) - DateTime.Now).TotalSeconds);
+		}
 	}
 
 	public partial class PlayerRecord
@@ -132,13 +148,11 @@ namespace Servers
 		public int i32RankingArenaPoint;
 
 		/// <summary>
-		/// Enough diamonds, arena and death-match points for each shop job to run once; the fixed gacha coupons and the monthly
-		/// offers are open until their tables' close dates, each to be bought once this month; the cross promotion's banner and link.
+		/// Enough diamonds, arena and death-match points for each shop job to run once; the monthly offers (open until their table's end
+		/// dates, as the login counts) each to be bought once this month; the cross promotion's banner and link.
 		/// </summary>
 		partial void StockShop()
 		{
-			Login.DicRemainFixedGachaOpenSec = Table("Muhan_BT_FixedGachaCoupon").ToDictionary(coupon => (int)coupon.Element("ID"), coupon => SecondsUntil((string)coupon.Element("CloseDate")));
-			Login.DicMonthlyLimitedCashShopOpenSec = Table("Muhan_BT_MonthlyLimitedCashShop").ToDictionary(offer => (int)offer.Element("ID"), offer => SecondsUntil((string)offer.Element("EndDate")));
 			Login.i16LimitCnt = (short)Login.DicMonthlyLimitedCashShopOpenSec.Count;
 			Login.cPlayerInfo.i32Diamond += 200;
 			i32RankingArenaPoint = (int)Table("Muhan_BT_RankingArenaShop").First().Element("Cost");
@@ -146,11 +160,6 @@ namespace Servers
 			Login.cProviderCheck = new CProviderCheck();
 			Login.cProviderCheck.strBannerImgURL = ContentServer.BannerURL;
 			Login.cProviderCheck.strBannerMarketLinkURL = ContentServer.PromotionURL;
-		}
-	
-		static int SecondsUntil(string date)
-		{
-			return (int)Math.Min(int.MaxValue, (DateTime.Parse(date, CultureInfo.InvariantCulture) - DateTime.Now).TotalSeconds);
 		}
 	}
 }

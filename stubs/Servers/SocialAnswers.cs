@@ -164,12 +164,10 @@ namespace Servers
 		public byte u8DailyDelGameFriendCnt;
 
 		/// <summary>
-		/// The first attendance reward comes by mail from the attendance sender; the lobby's web event notice names the content
-		/// server's notice page.
+		/// The lobby's web event notice names the content server's notice page.
 		/// </summary>
 		partial void StockSocial()
 		{
-			listMailBoxInfo[0].strNickName = "[Attendance]";
 			Login.listWebEventURL.Add(ContentServer.NoticeURL);
 		}
 

@@ -201,14 +201,5 @@ namespace Servers
 		/// The experience the player holds toward the next level (the record's level info keeps only its ratio).
 		/// </summary>
 		public int Experience;
-
-		/// <summary>
-		/// A new account's special plays for the day: the first VIP level's MaxSpecialStageCnt.
-		/// </summary>
-		partial void StockStage()
-		{
-			CPlayerDailyCntInfo daily = Login.cPlayerInfo.cDailyCntInfo;
-			daily.i16DailySpecialStageCnt = daily.i16MaxSpecialStageCnt = (short)(int)Table("Muhan_BT_VIPInfo").First().Element("MaxSpecialStageCnt");
-		}
 	}
 }

@@ -424,22 +424,16 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The tower starts on its first floor (set above) with the resets the VIP level allows, and ends on its last floor; the
-		/// arena's daily plays and resets are the VIP level's too.
+		/// The 3v3 team is the party; the tower starts on its first floor (set above) and ends on its last floor (the day's plays
+		/// and resets are StockDailyCounts').
 		/// </summary>
 		partial void StockVersus()
 		{
-			XElement vip = Table("Muhan_BT_VIPInfo").First();
-			u8MaxPvPBattleCnt = u8PvPBattleCnt = (byte)(int)vip.Element("MaxPvPBattleCnt");
 			foreach (CCharInfo character in Login.listCharInvInfo)
 			{
 				character.u8PvPBattleTeamIdx = character.u8PartyIdx;
 			}
-			Login.cDeathMatchInfo.u8MaxResetCnt = Login.cDeathMatchInfo.u8ResetCnt = (byte)(int)vip.Element("MaxDeathMatchResetCnt");
 			Login.cDeathMatchInfo.i32EndFloorID = (int)Table("Muhan_BT_DeathMatch").Last().Element("FloorID");
-			CRankingArenaDailyCntInfo arenaCounts = cRankingArenaInfo.cDailyCntInfo;
-			arenaCounts.u8MaxResetCnt = arenaCounts.u8DailyResetCnt = (byte)(int)vip.Element("MaxArenaResetCnt");
-			arenaCounts.u8DailyPlayCnt = CGameConfig.cu8MaxDailyRankingArenaPlayCnt;
 		}
 	}
 }

@@ -246,6 +246,42 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A kept account on its next day (the record's attendance day moved back in the accounts file): the login gives the day's VIP claim
+		/// back, reports the attendance's second day for the daily check and mails its reward, and the VIP reward is claimed again.
+		/// </summary>
+		[Fact]
+		public void TheNextDaysLoginGivesTheDailyCountsBackAndTheDailyCheckGoesOnToTheSecondDay()
+		{
+			Servers.StandIns.Stop();
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LobbyTests-" + System.IO.Path.GetRandomFileName(), "accounts.json");
+			Servers.GameServer.AccountsFile = file;
+			try
+			{
+				Session.LogIn();
+				Session.Main();
+				Click("m_BtnVIP");
+				Click("m_BtnGetReward");
+				Session.Pump(() => iLogin.Inst.vipInfo.bIsDailyReward);
+				int mail = iLogin.Inst.MailCnt;
+				Servers.StandIns.Stop();
+				string today = System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00";
+				System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(file).Replace(today, System.DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") + "T00:00:00"));
+				Session.LogIn(iLogin.Inst.uid);
+				Assert.Equal(2, GameTitle._AttendanceReward.DailyID);
+				Assert.Equal(mail + 1, iLogin.Inst.MailCnt);
+				Assert.False(iLogin.Inst.vipInfo.bIsDailyReward);
+				Session.Main();
+				Click("m_BtnVIP");
+				Click("m_BtnGetReward");
+				Session.Pump(() => iLogin.Inst.vipInfo.bIsDailyReward);
+			}
+			finally
+			{
+				Servers.GameServer.AccountsFile = null;
+			}
+		}
+
+		/// <summary>
 		/// Runs frames until done holds, for the battle's longer waits (loading, the fight), at most ~60 s.
 		/// </summary>
 		static void RunUntil(System.Func<bool> done)
