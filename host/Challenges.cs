@@ -17,7 +17,7 @@ namespace Host
 				"PanelStress/m_BtnRefresh::BoxCollider", "PanelStress/m_BtnTop8Rank::BoxCollider", "PanelStress/m_Grid::UIGrid", "PanelStress/m_stickerContents::UIPanelStressContents,BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelStressCharacter", "PanelStressCharacter::UIPanelStressCharacter,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, Back("PanelStressCharacter/m_BtnClose"),
 				"PanelStressCharacter/m_BtnRefresh::BoxCollider" }.Concat(Enumerable.Range(0, 5).Select(slot => Opens("PanelStressCharacter/m_BtnStressCharacter" + slot, "100StressText"))).ToArray(),
-			new[] { "TestResources/Prefab/InGamePopup/PanelStressText", "PanelStressText::UIPanelStressText,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, Closes("PanelStressText/m_BtnClose"),
+			new[] { "TestResources/Prefab/InGamePopup/PanelStressText", "PanelStressText:PopupWindow:UIPanelStressText,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, Closes("PanelStressText/m_BtnClose"),
 				"PanelStressText/m_BtnStartGame::BoxCollider", "PanelStressText/m_BtnEditMessage::BoxCollider", "PanelStressText/m_BtnEditName::BoxCollider" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStress", "PanelIngameStress::InGamePanelStress", "PanelIngameStress/m_BtnPause::BoxCollider", "PanelIngameStress/m_BtnAuto::BoxCollider,Animation" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStressIntro", "PanelIngameStressIntro::UIPanelIngameStressIntro,Animation,InGameAnimationEvent", "PanelIngameStressIntro/m_contents::UIPanelStressContents" },

@@ -16,11 +16,11 @@ namespace Host
 
 		/// <summary>
 		/// A screen's prefab root: the screen's script with its panel, its open and close animation and the collider that blocks it
-		/// while a request is out; the message box and loading panel are the lobby's, which the script takes in Awake.
+		/// while a request is out, and its tag if any; the message box and loading panel are the lobby's, which the script takes in Awake.
 		/// </summary>
-		static string CharacterPanel(string name, string script)
+		static string CharacterPanel(string name, string script, string tag = "")
 		{
-			return name + "::" + script + ",UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:" + GameMainPanels;
+			return name + ":" + tag + ":" + script + ",UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:" + GameMainPanels;
 		}
 
 		/// <summary>
@@ -64,19 +64,19 @@ namespace Host
 				Opens("PanelCharacterEnchant/m_BtnEnchantOK", "12CharacterEnchantResult") }.Concat(CharacterTabs("PanelCharacterEnchant"))
 				.Concat(CharacterObjects("PanelCharacterEnchant", "m_strCurrPoint", 8, "UILabel")).Concat(CharacterObjects("PanelCharacterEnchant", "m_strNextPoint", 8, "UILabel")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelCharacterEnchantResult", CharacterPanel("PanelCharacterEnchantResult", "UIPanelCharacterEnchantResult"), Back("PanelCharacterEnchantResult/m_BtnOK") },
-			new[] { "TestResources/Prefab/Popup/PanelPowerupConfirm", CharacterPanel("PanelPowerupConfirm", "UIPanelPowerupConfirm"), Back("PanelPowerupConfirm/m_BtnOK"), Back("PanelPowerupConfirm/m_BtnCancle") },
+			new[] { "TestResources/Prefab/Popup/PanelPowerupConfirm", CharacterPanel("PanelPowerupConfirm", "UIPanelPowerupConfirm", PopupWindow), Back("PanelPowerupConfirm/m_BtnOK"), Back("PanelPowerupConfirm/m_BtnCancle") },
 			new[] { "TestResources/Prefab/Popup/PanelCharacterSkill", CharacterPanel("PanelCharacterSkill", "UIPanelCharacterSkill"), Back("PanelCharacterSkill/m_BtnClose"), Opens("PanelCharacterSkill/m_BtnUpgrade", ""),
 				Opens("PanelCharacterSkill/m_BtnSellSkillStone", "100SkillBookList"), Opens("PanelCharacterSkill/m_BtnHelp", "100HelpSkill") }.Concat(CharacterTabs("PanelCharacterSkill"))
 				.Concat(CharacterObjects("PanelCharacterSkill", "m_arrSkillBookList", 6, "UIPanelSkillStoneContent,BoxCollider")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelSkillUpgradeConfirm", CharacterPanel("PanelSkillUpgradeConfirm", "UIPanelCharSkillUpgradeConfirm"), Back("PanelSkillUpgradeConfirm/m_BtnOK"), Back("PanelSkillUpgradeConfirm/m_BtnCancle") },
+			new[] { "TestResources/Prefab/Popup/PanelSkillUpgradeConfirm", CharacterPanel("PanelSkillUpgradeConfirm", "UIPanelCharSkillUpgradeConfirm", PopupWindow), Back("PanelSkillUpgradeConfirm/m_BtnOK"), Back("PanelSkillUpgradeConfirm/m_BtnCancle") },
 			new[] { "TestResources/Prefab/Popup/PanelSkillbookList", CharacterPanel("PanelSkillbookList", "UIPanelSkillBookList"), "PanelSkillbookList/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12",
 				"PanelSkillbookList/m_scrollView/m_scrollGrid::UIGrid", "PanelSkillbookList/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
 				"PanelSkillbookList/m_scrollView/m_customCell::UIPanelSkillStoneContent:hidden", Opens("PanelSkillbookList/m_btnSellConfirm", ""), Back("PanelSkillbookList/m_btnSellCancel") },
-			new[] { "TestResources/Prefab/Popup/PanelInventoryPopupCharSell", CharacterPanel("PanelInventoryPopupCharSell", "UIPanelPopupCharSellConfirm") + ",hidden", Closes("PanelInventoryPopupCharSell/m_BtnClose"),
+			new[] { "TestResources/Prefab/Popup/PanelInventoryPopupCharSell", CharacterPanel("PanelInventoryPopupCharSell", "UIPanelPopupCharSellConfirm", PopupWindow) + ",hidden", Closes("PanelInventoryPopupCharSell/m_BtnClose"),
 				"PanelInventoryPopupCharSell/m_BtnSell::BoxCollider" }.Concat(CharacterObjects("PanelInventoryPopupCharSell", "m_objCharContents", 10, "UICharacterInfo"))
 				.Concat(CharacterObjects("PanelInventoryPopupCharSell", "m_objListBackSprite", 10, "")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelSkillbookPopupSell", CharacterPanel("PanelSkillbookPopupSell", "UIPanelInventorySkillBookSell"), Back("PanelSkillbookPopupSell/m_BtnClose") },
-			new[] { "tutorialData.ab/PanelHelp*", CharacterPanel("PanelHelp", "UIPanelTutorialHelp"), Back("PanelHelp/m_BtnExit"), "PanelHelp/m_dragPanel::UIDraggablePanel,UIPanel:clipRange=0 0 1280 720" },
+			new[] { "TestResources/Prefab/Popup/PanelSkillbookPopupSell", CharacterPanel("PanelSkillbookPopupSell", "UIPanelInventorySkillBookSell", PopupWindow), Back("PanelSkillbookPopupSell/m_BtnClose") },
+			new[] { "tutorialData.ab/PanelHelp*", CharacterPanel("PanelHelp", "UIPanelTutorialHelp", PopupWindow), Back("PanelHelp/m_BtnExit"), "PanelHelp/m_dragPanel::UIDraggablePanel,UIPanel:clipRange=0 0 1280 720" },
 			new[] { "TestResources/Prefab/Popup/PanelCharacterMix", CharacterPanel("PanelCharacterMix", "UIPanelCharacterMix") + CharacterCompletion("m_animComplete"), Back("PanelCharacterMix/m_BtnClose"),
 				Opens("PanelCharacterMix/m_BtnMixOK", "12CharacterMixResult"), Opens("PanelCharacterMix/m_BtnHelp", "100HelpPromotion") }.Concat(CharacterTabs("PanelCharacterMix")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResultFailed", CharacterPanel("PanelCharacterMixResultFailed", "UIPanelCharacterMixResultFailed"), Back("PanelCharacterMixResultFailed/m_BtnOK") },
@@ -88,9 +88,9 @@ namespace Host
 				Opens("PanelLegendEquip/m_BtnMakeItem", "100LegendEquipConfirm"), "PanelLegendEquip/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12",
 				"PanelLegendEquip/m_scrollView/m_scrollGrid::UIGrid", "PanelLegendEquip/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
 				"PanelLegendEquip/m_scrollView/m_customCell::UIPanelLegendEquipListContent:hidden" },
-			new[] { "TestResources/Prefab/Popup/PanelLegendEquipConfirm", CharacterPanel("PanelLegendEquipConfirm", "UIPanelLegendEquipConfirm"),
+			new[] { "TestResources/Prefab/Popup/PanelLegendEquipConfirm", CharacterPanel("PanelLegendEquipConfirm", "UIPanelLegendEquipConfirm", PopupWindow),
 				Opens("PanelLegendEquipConfirm/m_BtnOK", "21ShopEquipmentResult"), Closes("PanelLegendEquipConfirm/m_BtnCancle") },
-			new[] { "TestResources/Prefab/Popup/PanelLegendCharacterConfirm", CharacterPanel("PanelLegendCharacterConfirm", "UIPanelLegendCharacterConfirm"), Opens("PanelLegendCharacterConfirm/m_btnOK", ""),
+			new[] { "TestResources/Prefab/Popup/PanelLegendCharacterConfirm", CharacterPanel("PanelLegendCharacterConfirm", "UIPanelLegendCharacterConfirm", PopupWindow), Opens("PanelLegendCharacterConfirm/m_btnOK", ""),
 				Opens("PanelLegendCharacterConfirm/m_btnClose", "") },
 			new[] { "TestResources/Prefab/Popup/PanelDic", CharacterPanel("PanelDic", "UIPanelCharacterBook"), Back("PanelDic/m_BtnClose"),
 				"PanelDic/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=24,m_showCustomCell=24", "PanelDic/m_scrollView/m_scrollGrid::UIGrid",

@@ -65,13 +65,13 @@ namespace Host
 			Popup("TestResources/Prefab/Popup/PanelInventoryJewelCombine", "UIPanelInventoryCombineGem", "m_BtnCombineGem::BoxCollider",
 				"m_GemContents0::UIPanelInventoryGemContents,BoxCollider", "m_GemContents1::UIPanelInventoryGemContents,BoxCollider", "m_EmptyGemSlot0::", "m_EmptyGemSlot1::"),
 			Popup("TestResources/Prefab/Popup/PanelInventoryItemJewelRight", "UIPanelInventoryGemInfo", "m_BtnCombineGem::BoxCollider"),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupItemSell", "UIPanelInventoryPopupSellAll", new[] { Closes("m_BtnClose"), Closes("m_BtnSell") }
-				.Concat(Enumerable.Range(0, 10).Select(i => "m_SellItemList" + i + "::UIPanelInventoryEquipContents")).ToArray()),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupDevide", "UIPanelInventoryPopupDevide", Closes("m_BtnClose"), Closes("m_BtnDevide")),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupMaterialSell", "UIPanelInventoryPopupMaterialSell", Closes("m_BtnClose"), Closes("m_BtnSell")),
-			Screen("TestResources/Prefab/Popup/PanelInventoryPopupResult", "UIPanelInventoryPopupResult", Closes("m_BtnClose"), Closes("m_BtnOK"), Closes("m_BtnCenterOK")),
+			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelInventoryPopupItemSell", "UIPanelInventoryPopupSellAll", new[] { Closes("m_BtnClose"), Closes("m_BtnSell") }
+				.Concat(Enumerable.Range(0, 10).Select(i => "m_SellItemList" + i + "::UIPanelInventoryEquipContents")).ToArray())),
+			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelInventoryPopupDevide", "UIPanelInventoryPopupDevide", Closes("m_BtnClose"), Closes("m_BtnDevide"))),
+			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelInventoryPopupMaterialSell", "UIPanelInventoryPopupMaterialSell", Closes("m_BtnClose"), Closes("m_BtnSell"))),
+			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelInventoryPopupResult", "UIPanelInventoryPopupResult", Closes("m_BtnClose"), Closes("m_BtnOK"), Closes("m_BtnCenterOK"))),
 			Screen("TestResources/Prefab/Popup/PanelInventoryCombineProcess", "UIPanelInventoryCombineProcess", "m_BtnAutoClose::", Back("m_BtnAutoPrevious")),
-			Screen("TestResources/Prefab/Popup/PanelCharacterEquipMsgBox", "UIPanelCharacterEquipMsgBox", Closes("m_BtnOK"), Closes("m_BtnCancel")),
+			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelCharacterEquipMsgBox", "UIPanelCharacterEquipMsgBox", Closes("m_BtnOK"), Closes("m_BtnCancel"))),
 		};
 
 		static readonly object[][] InventoryAnimationEvents =

@@ -29,7 +29,7 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelDailyCheck", ScreenPrefab("PanelDailyCheck", "UIPanelDailyCheck", PopupWindow), "PanelDailyCheck/m_btnClose::BoxCollider",
 				"PanelDailyCheck/m_calanderContent::UIDailyAttendanceContent:hidden", "PanelDailyCheck/m_calanderContent/m_strDayIndication::UILabel", "PanelDailyCheck/m_calanderContent/m_strRewardValue::UILabel",
 				"PanelDailyCheck/m_calanderContent/m_objStamp::Animation,UISprite" }.Concat(Enumerable.Range(0, 28).Select(index => "PanelDailyCheck/m_calanderPosition" + index + "::")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelServer", ScreenPrefab("PanelServer", "UIPanelServerSelect"), Closes("PanelServer/m_BtnClose"), "PanelServer/m_BtnSwitchServer::BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelServer", ScreenPrefab("PanelServer", "UIPanelServerSelect", PopupWindow), Closes("PanelServer/m_BtnClose"), "PanelServer/m_BtnSwitchServer::BoxCollider",
 				"PanelServer/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4,m_contentsHeight=100", "PanelServer/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelServer/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents:hidden", "PanelServer/m_scrollView/m_customCell::UIServerInfoContent:hidden",
 				"PanelServer/m_scrollView/m_customCell/m_objCkeckBox::BoxCollider" },
@@ -59,6 +59,15 @@ namespace Host
 		/// The tag of a popup that takes the back key itself: while one is shown, GameMain leaves the key to it.
 		/// </summary>
 		const string PopupWindow = "PopupWindow";
+
+		/// <summary>
+		/// A prefab as an area's helper describes it, its root tagged PopupWindow: its script reads the back key itself.
+		/// </summary>
+		static string[] TaggedPopupWindow(string[] prefab)
+		{
+			int tag = prefab[1].IndexOf(':') + 1;
+			return new[] { prefab[0], prefab[1].Substring(0, tag) + PopupWindow + prefab[1].Substring(tag) }.Concat(prefab.Skip(2)).ToArray();
+		}
 
 		/// <summary>
 		/// A screen prefab's root: its script with the panel and its animation player, and its tag if any. The prefab holds no message

@@ -44,7 +44,7 @@ namespace Host
 				.Concat(Enumerable.Range(0, 4).SelectMany(i => new[] { "PanelMission/m_BtnTabs" + i + "::BoxCollider", "PanelMission/m_objCompleteNoti" + i + "::",
 				"PanelMission/m_objCompleteNoti" + i + "/m_labelCompleteNoti" + i + "::UILabel" })).Concat(ScrollListWithRowButtons("PanelMission/m_scrollView", "UIMissionContents", "m_BtnGet"))
 				.Concat(new[] { "PanelMission/m_contents/m_objRewardPartickle::ParticleSystem:hidden", "PanelMission/m_scrollView/m_customCell/m_objRewardPartickle::ParticleSystem:hidden" }).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelMissionReward", "PanelMissionReward::UIPanelMissionReward,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMissionReward/m_BtnGetReward::BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelMissionReward", "PanelMissionReward:PopupWindow:UIPanelMissionReward,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMissionReward/m_BtnGetReward::BoxCollider",
 				"PanelMissionReward/m_strMissionTitle::UILabel", "PanelMissionReward/m_strMissinDesc::UILabel", "PanelMissionReward/m_objRewardParticle::ParticleSystem:hidden",
 				"PanelMissionReward/m_btnFacebook::BoxCollider", "PanelMissionReward/m_btnFacebook/m_strFacebookPostReward::UILabel", "PanelMissionReward/m_btnTwitter::BoxCollider",
 				"PanelMissionReward/m_btnTwitter/m_strTwitterPostReward::UILabel" }.Concat(MissionRewardLabels.SelectMany((label, i) => new[] { "PanelMissionReward/m_objRewards" + i + "::",

@@ -32,11 +32,11 @@ namespace Host
 				Opens("PanelMainStage/m_scrollView/m_customCell/m_butEntry", "4MainTeam"), Opens("PanelMainStage/m_scrollView/m_customCell/m_objClickObject", "100ClearGradeInfo") }.Concat(Enumerable.Range(0, 8).SelectMany(i => new[] {
 				"PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "::", "PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPC" + i + "::UITexture",
 				"PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPCStance" + i + "::UISprite", "PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPCStanceFrame" + i + "::UISprite" })).ToArray(),
-			Screen("TestResources/Prefab/Popup/PanelItemInfo", "UIPanelDropItemInfo", Closes("m_BtnClose"), "m_listDropItemTable::UITable", "m_dummyObjectDropItem:::hidden",
-				"m_dummyObjectDropItem/m_dropItemContents::UIPanelDropItemContents", "m_dummyObjectDropItem/m_dropItemContents/m_contents::UIPanelListDropItemInfoContents"),
-			new[] { "TestResources/Prefab/Popup/PanelItemInfoSpecial", "PanelItemInfoSpecial::UIPanelSPDropItemInfo,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels + ",m_grid=m_scrollGrid",
+			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelItemInfo", "UIPanelDropItemInfo", Closes("m_BtnClose"), "m_listDropItemTable::UITable", "m_dummyObjectDropItem:::hidden",
+				"m_dummyObjectDropItem/m_dropItemContents::UIPanelDropItemContents", "m_dummyObjectDropItem/m_dropItemContents/m_contents::UIPanelListDropItemInfoContents")),
+			new[] { "TestResources/Prefab/Popup/PanelItemInfoSpecial", "PanelItemInfoSpecial:PopupWindow:UIPanelSPDropItemInfo,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels + ",m_grid=m_scrollGrid",
 				Closes("PanelItemInfoSpecial/m_BtnClose") }.Concat(ScrollList("PanelItemInfoSpecial/m_scrollView", "UIPanelSPDropItemInfoContents")).ToArray(),
-			Screen("TestResources/Prefab/Popup/PanelClearGradeInfo", "UIPanelClearGradeInfo", Closes("m_btnOK")),
+			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelClearGradeInfo", "UIPanelClearGradeInfo", Closes("m_btnOK"))),
 			new[] { "TestResources/Prefab/InGamePopup/PanelUserLevelUp", "PanelUserLevelUp::UIPanelUserLevelUp,Animation", "PanelUserLevelUp/m_BtnOK::BoxCollider" }.Concat(new[] { "Current", "Next" }.SelectMany(column => new[] {
 				"PanelUserLevelUp/" + column + "Cash::", "PanelUserLevelUp/" + column + "Cash/m_str" + column + "Cash::UILabel", "PanelUserLevelUp/" + column + "Gold::", "PanelUserLevelUp/" + column + "Gold/m_str" + column + "Gold::UILabel" })).ToArray(),
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngame", "PanelTutorialIngame::UIPanelTutorialIngame", "PanelTutorialIngame/m_step7Next::BoxCollider,Animation:hidden",

@@ -44,8 +44,8 @@ namespace Host
 				.Concat(ScrollList("PanelRankTeam/m_scrollViewTeam", "UIPanelTeamCharacterListContent,UIPanelAnimActivity:hidden,-m_animPanelScene,m_animPanelSceneWithName=15CharacterInfo", "CustomDragContent00")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelRankRecord", CharacterPanel("PanelRankRecord", "UIPanelRankRecord"), Opens("PanelRankRecord/m_BtnClose", "3Rank") }
 				.Concat(ScrollList("PanelRankRecord/m_scrollView", "UIPanelRankRecordContents", new[] { "m_BtnRemove::BoxCollider" })).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelTop50", CharacterPanel("PanelTop50", "UIPanelTop50"), Back("PanelTop50/m_BtnClose") }.Concat(ScrollList("PanelTop50/m_scrollView", "UIPanelTop50Contents")).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelRankRewardList", CharacterPanel("PanelRankRewardList", "UIPanelRankRewardList"), Back("PanelRankRewardList/m_BtnClose") }
+			new[] { "TestResources/Prefab/Popup/PanelTop50", CharacterPanel("PanelTop50", "UIPanelTop50", PopupWindow), Back("PanelTop50/m_BtnClose") }.Concat(ScrollList("PanelTop50/m_scrollView", "UIPanelTop50Contents")).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelRankRewardList", CharacterPanel("PanelRankRewardList", "UIPanelRankRewardList", PopupWindow), Back("PanelRankRewardList/m_BtnClose") }
 				.Concat(ScrollList("PanelRankRewardList/m_rankScrollView", "UIPanelRankRewardListContents")).ToArray(),
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultRank", "PanelResultRank::UIPanelNewPVPResult,Animation", "PanelResultRank/m_btnOK::BoxCollider", "PanelResultRank/m_BtnLoseOK::BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelVSSearch", "PanelVSSearch::UIPanelVSSearch,Animation" },

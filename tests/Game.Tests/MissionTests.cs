@@ -50,6 +50,37 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// The popup reads the back key itself and claims (its Update): GameMain leaves the key to it (PopupWindow), so the claim's answer
+		/// hides it alone, no exit of GameMain's is left pending and the lobby's menu takes clicks again.
+		/// </summary>
+		[Fact]
+		public void TheBackKeyOnTheMissionCompletePopupClaimsAndTheLobbyThenStillTakesClicks()
+		{
+			Session.LogIn();
+			Session.Main();
+			UIPanelMissionReward popup = SendASocialPoint();
+			Session.Pump(() => popup.m_labelGold.text == "200");
+			Settle();
+			// GameMain reads the key only once the click timer has run out, as it has in a run a few seconds after the popup shows.
+			Session.Pump(() => UIEventListener._OnClickEnabledTime <= 0f);
+			int gold = iLogin.Inst.GameMoney;
+			Host.Program.Command("key escape");
+			EngineHost.RunFrame();
+			// The claim's answer is back before the next frame, as in a run (a frame of the start program takes 33 ms): an exit of
+			// GameMain's, had it popped the popup too, would still be pending when the answer hides the popup.
+			System.Threading.Thread.Sleep(1000);
+			Session.Pump(() => Mission(4).ProgressType == (int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_RecvReward);
+			Assert.Equal(gold + 200, iLogin.Inst.GameMoney);
+			Assert.False(popup.gameObject.activeSelf);
+			Settle();
+			Assert.Equal(0, UIPanelAnimListener.Instance.GetAnimPanelCount());
+
+			Session.Click("m_BtnMission");
+			Session.Shown<UIPanelMission>();
+			Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name == "6Mission");
+		}
+
+		/// <summary>
 		/// Runs frames until the screen a click set going is in and no entry or exit is pending: the screens' buttons take no
 		/// touch before.
 		/// </summary>
