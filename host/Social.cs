@@ -51,7 +51,9 @@ namespace Host
 				"PanelMissionReward/m_objRewards" + i + "/" + label + "::UILabel" })).Concat(Enumerable.Range(0, 4).Select(i => "PanelMissionReward/m_objMissionType" + i + "::")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelChat", "PanelChat::UIPanelChat,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelChat/m_BtnInputText::BoxCollider", "PanelChat/m_contentsGrid::UIGrid", Back("PanelChat/m_BtnClose") }
 				.Concat(new[] { "m_contents_message", "m_contents_objectGet", "m_contents_Me", "m_contents_Notice" }.SelectMany(line => new[] { "PanelChat/m_contentsGrid/" + line + "::UIChatContents",
-				"PanelChat/m_contentsGrid/" + line + "/m_strUser::UILabel", "PanelChat/m_contentsGrid/" + line + "/m_strMessage::UILabel", "PanelChat/m_contentsGrid/" + line + "/m_BtnUser::BoxCollider" })).ToArray(),
+				"PanelChat/m_contentsGrid/" + line + "/m_strUser::UILabel", "PanelChat/m_contentsGrid/" + line + "/m_strMessage::UILabel", Opens("PanelChat/m_contentsGrid/" + line + "/m_BtnUser", "51ChatFriendInfo") })).ToArray(),
+			new[] { "TestResources/Prefab/Popup/PanelChatFriendInfo", "PanelChatFriendInfo::UIPanelChatFriendInfo,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, Back("PanelChatFriendInfo/m_btnClose"),
+				"PanelChatFriendInfo/m_btnVisit::BoxCollider", "PanelChatFriendInfo/m_btnInvite::BoxCollider", "PanelChatFriendInfo/m_panelCharInfo::UIPanelTeamCharacterListContent" },
 			new[] { "TestResources/Prefab/Popup/PanelMainFriend", "PanelMainFriend::UIPanelMainFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelMainFriend/m_strName::SysFontText", Back("PanelMainFriend/m_BtnClose"),
 				"PanelMainFriend/m_BtnShowCharacters::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=19FriendCharacterInfo" },
 			new[] { "TestResources/Prefab/Popup/PanelFriendCharacterInfo", "PanelFriendCharacterInfo::UIPanelFriendCharacterInfo,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriendCharacterInfo/m_strMemberCount::UILabel", Back("PanelFriendCharacterInfo/m_BtnClose") }
