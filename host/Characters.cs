@@ -45,7 +45,7 @@ namespace Host
 		{
 			new[] { "TestResources/Prefab/Popup/PanelTeam", CharacterPanel("PanelTeam", "UIPanelTeam"), Back("PanelTeam/m_BtnClose"), Opens("PanelTeam/m_BtnMix", "11CharacterMix") }.Concat(CharacterTabs("PanelTeam")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelTeamList", CharacterPanel("PanelTeamList", "UIPanelTeamList"), "PanelTeamList/m_scrollViewTeam::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12,m_dragableBlankContent=CustomDragContent00",
-				"PanelTeamList/m_scrollViewTeam/m_scrollGrid::UIGrid", "PanelTeamList/m_scrollViewTeam/CustomDragContent00::UICustomDragPanelContents,BoxCollider:hidden",
+				"PanelTeamList/m_scrollViewTeam/m_scrollGrid::UIGrid", "PanelTeamList/m_scrollViewTeam/CustomDragContent00::UICustomDragPanelContents,BoxCollider:hidden,-m_cell",
 				"PanelTeamList/m_scrollViewTeam/m_customCell::UIPanelTeamCharacterListContent,UIPanelAnimActivity:hidden,-m_animPanelScene,m_animPanelSceneWithName=15CharacterInfo",
 				"PanelTeamList/m_contentCharacter::UIPanelTeamCharacterListContent,UIPanelAnimActivity:hidden,-m_animPanelScene,m_animPanelSceneWithName=15CharacterInfo",
 				"PanelTeamList/m_panelLegendCharacter::UIPanelLegendCharacter:hidden,-m_panel_msgbox,-m_panel_loading",

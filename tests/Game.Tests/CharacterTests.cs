@@ -263,6 +263,26 @@ namespace Game.Tests
 			Open("GameMain/m_baseCameraAnchor/PanelCharacterMixResult(Clone)/m_objMix/m_BtnMixOK");
 		}
 
+		/// <summary>
+		/// Two hires make thirteen characters, more than the team list's twelve cells: after the over-enchant tab, the enchant
+		/// tab's rows show its characters in character cells.
+		/// </summary>
+		[Fact]
+		public void TheEnchantTabAfterTheOverEnchantTabListsItsCharactersWhenTheyAreMoreThanTheListsCells()
+		{
+			ShopSteps.Buy(1);
+			Session.Shown<UIPanelCharacterMixResult>();
+			Session.Click("m_BtnBuyAgain");
+			Session.Pump(() => iLogin.Inst.ArrChars.Count == 13);
+			Open("m_BtnBuyOK");
+			Open("m_BtnTeam");
+			Open("m_BtnTabs5");
+			Open("m_BtnTabs3");
+			UIPanelTeamList list = Session.Shown<UIPanelTeamList>();
+			Assert.Equal(iLogin.Inst.ArrChars.Count(character => character.ReinforceLvl < 5), list.GetArrChars().Count);
+			Assert.All(list.m_scrollViewTeam.GetScrollCustomCellList().Take(12), content => Assert.Equal(list.GetArrChars()[content.m_index].Slot, ((UIPanelTeamCharacterListContent)content.m_cell).get_info().Slot));
+		}
+
 		[Fact]
 		public void TheMaterialExchangeTradesOneOfTheChosenAwakeningMaterialForOneOfAnotherElementForItsGradesPrice()
 		{
