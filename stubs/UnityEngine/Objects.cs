@@ -225,14 +225,12 @@ namespace UnityEngine
 		{
 			if (name.Contains("/"))
 			{
-				string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-				foreach (GameObject root in EngineHost.LiveObjects().Where(g => g.transform.parent == null && g.name == parts[0]))
-				{
-					Transform found = root.transform.Find(parts[1]);
-					if (found != null && found.gameObject.activeInHierarchy)
-						return found.gameObject;
-				}
-				return null;
+				// As Unity's: every object whose hierarchy matches the path (not only the first of a name), the first active one.
+				string[] parts = name.TrimStart('/').Split('/');
+				IEnumerable<Transform> matches = EngineHost.LiveObjects().Where(g => g.transform.parent == null && g.name == parts[0]).Select(g => g.transform);
+				foreach (string part in parts.Skip(1))
+					matches = matches.SelectMany(t => t.children.Where(c => c.name == part));
+				return matches.Select(t => t.gameObject).FirstOrDefault(g => g.activeInHierarchy);
 			}
 			return EngineHost.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
