@@ -72,7 +72,7 @@ namespace Host
 				.Concat(CharacterObjects("PanelCharacterSkill", "m_arrSkillBookList", 6, "UIPanelSkillStoneContent,BoxCollider")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelSkillUpgradeConfirm", CharacterPanel("PanelSkillUpgradeConfirm", "UIPanelCharSkillUpgradeConfirm", PopupWindow), Back("PanelSkillUpgradeConfirm/m_BtnOK"), Back("PanelSkillUpgradeConfirm/m_BtnCancle") },
 			new[] { "TestResources/Prefab/Popup/PanelSkillbookList", CharacterPanel("PanelSkillbookList", "UIPanelSkillBookList"), "PanelSkillbookList/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12",
-				"PanelSkillbookList/m_scrollView/m_scrollGrid::UIGrid", "PanelSkillbookList/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
+				"PanelSkillbookList/m_scrollView/m_scrollGrid::UIGrid", "PanelSkillbookList/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden,-m_cell",
 				"PanelSkillbookList/m_scrollView/m_customCell::UIPanelSkillStoneContent:hidden", Opens("PanelSkillbookList/m_btnSellConfirm", ""), Back("PanelSkillbookList/m_btnSellCancel") },
 			new[] { "TestResources/Prefab/Popup/PanelInventoryPopupCharSell", CharacterPanel("PanelInventoryPopupCharSell", "UIPanelPopupCharSellConfirm", PopupWindow) + ",hidden", Closes("PanelInventoryPopupCharSell/m_BtnClose"),
 				"PanelInventoryPopupCharSell/m_BtnSell::BoxCollider" }.Concat(CharacterObjects("PanelInventoryPopupCharSell", "m_objCharContents", 10, "UICharacterInfo"))
@@ -84,11 +84,11 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelCharacterMixResultFailed", CharacterPanel("PanelCharacterMixResultFailed", "UIPanelCharacterMixResultFailed"), Back("PanelCharacterMixResultFailed/m_BtnOK") },
 			new[] { "TestResources/Prefab/Popup/PanelLegendCharacter", CharacterPanel("PanelLegendCharacter", "UIPanelLegendCharacter"), Back("PanelLegendCharacter/m_BtnClose"), Opens("PanelLegendCharacter/m_BtnMake", ""),
 				"PanelLegendCharacter/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12", "PanelLegendCharacter/m_scrollView/m_scrollGrid::UIGrid",
-				"PanelLegendCharacter/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden", "PanelLegendCharacter/m_scrollView/m_customCell::UILegendCharacterContent:hidden" }
+				"PanelLegendCharacter/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden,-m_cell", "PanelLegendCharacter/m_scrollView/m_customCell::UILegendCharacterContent:hidden" }
 				.Concat(CharacterObjects("PanelLegendCharacter", "m_arrResourceCharacters", 3, "UILegendCharacterIngredient")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelLegendEquip", CharacterPanel("PanelLegendEquip", "UIPanelLegendEquip"), Back("PanelLegendEquip/m_BtnClose"),
 				Opens("PanelLegendEquip/m_BtnMakeItem", "100LegendEquipConfirm"), "PanelLegendEquip/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12",
-				"PanelLegendEquip/m_scrollView/m_scrollGrid::UIGrid", "PanelLegendEquip/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden",
+				"PanelLegendEquip/m_scrollView/m_scrollGrid::UIGrid", "PanelLegendEquip/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden,-m_cell",
 				"PanelLegendEquip/m_scrollView/m_customCell::UIPanelLegendEquipListContent:hidden" },
 			new[] { "TestResources/Prefab/Popup/PanelLegendEquipConfirm", CharacterPanel("PanelLegendEquipConfirm", "UIPanelLegendEquipConfirm", PopupWindow),
 				Opens("PanelLegendEquipConfirm/m_BtnOK", "21ShopEquipmentResult"), Closes("PanelLegendEquipConfirm/m_BtnCancle") },
@@ -96,7 +96,7 @@ namespace Host
 				Opens("PanelLegendCharacterConfirm/m_btnClose", "") },
 			new[] { "TestResources/Prefab/Popup/PanelDic", CharacterPanel("PanelDic", "UIPanelCharacterBook"), Back("PanelDic/m_BtnClose"),
 				"PanelDic/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=24,m_showCustomCell=24", "PanelDic/m_scrollView/m_scrollGrid::UIGrid",
-				"PanelDic/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden", "PanelDic/m_scrollView/m_customCell::UIPanelTeamCharacterListContent:hidden" }.Concat(CharacterObjects("PanelDic", "m_TabBtn", 6, "UITogglebox,BoxCollider")).ToArray(),
+				"PanelDic/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:hidden,-m_cell", "PanelDic/m_scrollView/m_customCell::UIPanelTeamCharacterListContent:hidden" }.Concat(CharacterObjects("PanelDic", "m_TabBtn", 6, "UITogglebox,BoxCollider")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelDicReward", CharacterPanel("PanelDicReward", "UIPanelDicReward"), Back("PanelDicReward/m_BtnOK") },
 			new[] { "TestResources/Prefab/Popup/PanelCharacterOverEnchant", CharacterPanel("PanelCharacterOverEnchant", "UIPanelCharacterOverEnchant"), Back("PanelCharacterOverEnchant/m_BtnClose"),
 				Opens("PanelCharacterOverEnchant/m_BtnGoOverEnchant", "22AwakeProcess"), Opens("PanelCharacterOverEnchant/m_BtnMaterialMix", "12Awake"),

@@ -18,7 +18,7 @@ namespace Host
 		static string[] ScrollList(string path, string cell, string rowName = "m_dragableBlankContent")
 		{
 			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=12,m_showCustomCell=12,m_dragableBlankContent=" + rowName, path + "/m_scrollGrid::UIGrid",
-				path + "/" + rowName + "::UICustomDragPanelContents,BoxCollider", path + "/m_customCell::" + cell };
+				path + "/" + rowName + "::UICustomDragPanelContents,BoxCollider:-m_cell", path + "/m_customCell::" + cell };
 		}
 
 		/// <summary>

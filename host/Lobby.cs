@@ -32,7 +32,7 @@ namespace Host
 				"PanelDailyCheck/m_calanderContent/m_objStamp::Animation,UISprite" }.Concat(Enumerable.Range(0, 28).Select(index => "PanelDailyCheck/m_calanderPosition" + index + "::")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelServer", ScreenPrefab("PanelServer", "UIPanelServerSelect", PopupWindow), Closes("PanelServer/m_BtnClose"), "PanelServer/m_BtnSwitchServer::BoxCollider",
 				"PanelServer/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4,m_contentsHeight=100", "PanelServer/m_scrollView/m_scrollGrid::UIGrid",
-				"PanelServer/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents:hidden", "PanelServer/m_scrollView/m_customCell::UIServerInfoContent:hidden",
+				"PanelServer/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents:hidden,-m_cell", "PanelServer/m_scrollView/m_customCell::UIServerInfoContent:hidden",
 				"PanelServer/m_scrollView/m_customCell/m_objCkeckBox::BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelVipToday", ScreenPrefab("PanelVipToday", "UIPanelVIPToday", PopupWindow), Closes("PanelVipToday/m_BtnClose"), "PanelVipToday/m_BtnGetReward::BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelNick", ScreenPrefab("PanelNick", "UIPanelNick", PopupWindow), Closes("PanelNick/m_BtnClose"), "PanelNick/m_BtnOK::BoxCollider",

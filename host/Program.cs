@@ -154,7 +154,7 @@ namespace Host
 			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character:defaultState=Appearance", "Character/Model::Renderer", "Character/Bip001::", "Character/Bip001/Bip001 Spine::" },
 			new[] { "TestResources/Prefab/Popup/PanelMainTeam", "PanelMainTeam::UIPanelMainTeam,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:" + GameMainPanels, "PanelMainTeam/m_BtnStart::BoxCollider",
 				"PanelMainTeam/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5,m_contentsHeight=100,m_dragableBlankContent=CustomDragableContents,m_customCell=Contents00",
-				"PanelMainTeam/m_scrollView/m_scrollGrid::UIGrid", "PanelMainTeam/m_scrollView/CustomDragableContents::UICustomDragPanelContents:hidden",
+				"PanelMainTeam/m_scrollView/m_scrollGrid::UIGrid", "PanelMainTeam/m_scrollView/CustomDragableContents::UICustomDragPanelContents:hidden,-m_cell",
 				"PanelMainTeam/m_scrollView/Contents00::UIPanelSupportContents:hidden", "PanelMainTeam/m_scrollView/Contents00/m_BtnSelect::BoxCollider",
 				"PanelMainTeam/m_scrollView/Contents00/m_BtnUnSelect::BoxCollider", "PanelMainTeam/m_stageContents::UIPanelMainStageContents:-m_actDifficultColor" }.Concat(Enumerable.Range(0, 8).SelectMany(i => new[] { "PanelMainTeam/m_stageContents/m_objectNPC" + i + "::",
 				"PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPC" + i + "::UITexture", "PanelMainTeam/m_stageContents/m_objectNPC" + i + "/m_typicalNPCStance" + i + "::UISprite",

@@ -63,7 +63,7 @@ namespace Host
 		/// </summary>
 		static string[] ScrollList(string path, string cell, params string[] cellObjects)
 		{
-			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5", path + "/m_scrollGrid::UIGrid", path + "/m_dragableBlankContent::UICustomDragPanelContents",
+			return new[] { path + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5", path + "/m_scrollGrid::UIGrid", path + "/m_dragableBlankContent::UICustomDragPanelContents:-m_cell",
 				path + "/m_customCell::" + cell }.Concat(cellObjects.Select(line => path + "/m_customCell/" + line)).ToArray();
 		}
 

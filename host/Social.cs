@@ -83,7 +83,7 @@ namespace Host
 		{
 			string[] hidden = cell == "UIFriendContents" ? FriendRowButtons.Except(buttons.Select(button => button.Split(':')[0])).ToArray() : new string[0];
 			return new[] { scrollView + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5,m_contentsHeight=100", scrollView + "/m_scrollGrid::UIGrid",
-				scrollView + "/m_dragableBlankContent::UICustomDragPanelContents:hidden", scrollView + "/m_customCell::" + cell + ":hidden" }
+				scrollView + "/m_dragableBlankContent::UICustomDragPanelContents:hidden,-m_cell", scrollView + "/m_customCell::" + cell + ":hidden" }
 				.Concat(buttons.Select(button => scrollView + "/m_customCell/" + (button.Contains(':') ? button : button + "::BoxCollider"))).Concat(hidden.Select(button => scrollView + "/m_customCell/" + button + "::BoxCollider:hidden")).ToArray();
 		}
 	}

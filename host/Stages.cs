@@ -16,7 +16,7 @@ namespace Host
 		{
 			new[] { "TestResources/Prefab/Popup/PanelMainAct", "PanelMainAct::UIPanelMainAct,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:" + GameMainPanels, "PanelMainAct/m_BtnSpecialStory::UITogglebox,BoxCollider",
 				"PanelMainAct/m_BtnBasicStory::UITogglebox,BoxCollider", Back("PanelMainAct/m_BtnClose"), Opens("PanelMainAct/m_BtnNewStressTapaEnter", "6StressCharacter"), Opens("PanelMainAct/m_BtnDropItemInfo", "100DropSPItemInfo") }.Concat(Enumerable.Range(0, 2).SelectMany(list => new[] { "PanelMainAct/m_scrollView" + list + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=4,m_showCustomCell=4,m_dragableBlankContent=CustomContents",
-				"PanelMainAct/m_scrollView" + list + "/m_scrollGrid::UIGrid", "PanelMainAct/m_scrollView" + list + "/CustomContents::UICustomDragPanelContents,UIPanelAnimActivity,BoxCollider:hidden,-m_animPanelScene,m_animPanelSceneWithName=3MainStage",
+				"PanelMainAct/m_scrollView" + list + "/m_scrollGrid::UIGrid", "PanelMainAct/m_scrollView" + list + "/CustomContents::UICustomDragPanelContents,UIPanelAnimActivity,BoxCollider:hidden,-m_animPanelScene,m_animPanelSceneWithName=3MainStage,-m_cell",
 				"PanelMainAct/m_scrollView" + list + "/m_customCell::UIPanelMainActContents:hidden" }.Concat(new[] { "Normal", "Hard", "Hell" }.SelectMany((difficulty, slot) => new[] {
 				"PanelMainAct/m_scrollView" + list + "/m_customCell/m_Btn" + difficulty + "::UITogglebox,BoxCollider", "PanelMainAct/m_scrollView" + list + "/m_customCell/m_Btn" + difficulty + "/Check::",
 				"PanelMainAct/m_scrollView" + list + "/m_customCell/m_Btn" + difficulty + "/Check/m_tfDiffCheck" + slot + "::" }.Concat(new[] { "m_tfDiffLock", "m_tfBG", "m_tfBox" }.Select(mark =>
@@ -28,7 +28,7 @@ namespace Host
 				"PanelMainStage/m_specialObject/m_specialTitle::UILabel", "PanelMainStage/m_specialObject/m_specialTimeInfo::UILabel", "PanelMainStage/m_specialObject/m_specialTimeInfoBack::UISprite",
 				"PanelMainStage/m_specialObject/m_specialNew::",
 				"PanelMainStage/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=10,m_showCustomCell=10,m_dragableBlankContent=CustomContents", "PanelMainStage/m_scrollView/m_scrollGrid::UIGrid",
-				"PanelMainStage/m_scrollView/CustomContents::UICustomDragPanelContents,BoxCollider:hidden", "PanelMainStage/m_scrollView/m_customCell::UIPanelMainStageContents:hidden",
+				"PanelMainStage/m_scrollView/CustomContents::UICustomDragPanelContents,BoxCollider:hidden,-m_cell", "PanelMainStage/m_scrollView/m_customCell::UIPanelMainStageContents:hidden",
 				Opens("PanelMainStage/m_scrollView/m_customCell/m_butEntry", "4MainTeam"), Opens("PanelMainStage/m_scrollView/m_customCell/m_objClickObject", "100ClearGradeInfo") }.Concat(Enumerable.Range(0, 8).SelectMany(i => new[] {
 				"PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "::", "PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPC" + i + "::UITexture",
 				"PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPCStance" + i + "::UISprite", "PanelMainStage/m_scrollView/m_customCell/m_objectNPC" + i + "/m_typicalNPCStanceFrame" + i + "::UISprite" })).ToArray(),

@@ -22,7 +22,7 @@ namespace Host
 		static readonly string[][] VersusPrefabs = new[]
 		{
 			new[] { "TestResources/Prefab/Popup/PanelTower", "PanelTower::UIPanelTower,UIPanel,UIPanelAnimPlayer,Animation", "PanelTower/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6",
-				"PanelTower/m_scrollView/m_scrollGrid::UIGrid", "PanelTower/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider", "PanelTower/m_scrollView/m_customCell::UIPanelTowerContents",
+				"PanelTower/m_scrollView/m_scrollGrid::UIGrid", "PanelTower/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:-m_cell", "PanelTower/m_scrollView/m_customCell::UIPanelTowerContents",
 				"PanelTower/m_scrollView/m_customCell/m_me::", "PanelTower/m_scrollView/m_customCell/m_me/m_texMe::UITexture",
 				Opens("PanelTower/m_BtnShop", "20PointShop"), Back("PanelTower/m_BtnClose"), "PanelTower/m_objRewardGold::", "PanelTower/m_objRewardGold/m_strRewardGoldNum::UILabel",
 				"PanelTower/m_objRewardDeathMatchPoint::", "PanelTower/m_objRewardDeathMatchPoint/m_strRewardDeathMatchPointNum::UILabel" }.Concat(Enumerable.Range(0, 11).SelectMany(i => new[] { "PanelTower/m_appearObj" + i + "::",
@@ -30,7 +30,7 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelVS", "PanelVS::UIPanelVS,UIPanel,UIPanelAnimPlayer,Animation", "PanelVS/m_BtnVSStart::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=5VSMatch",
 				"PanelVS/m_BtnTeam::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=4VSTeam", "PanelVS/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True",
 				"PanelVS/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6,m_showCustomCell=6", "PanelVS/m_scrollView/m_scrollGrid::UIGrid",
-				"PanelVS/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents", "PanelVS/m_scrollView/m_customCell::UIPanelVSRecordContents",
+				"PanelVS/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents:-m_cell", "PanelVS/m_scrollView/m_customCell::UIPanelVSRecordContents",
 				"PanelVS/m_scrollView/m_customCell/m_BtnRevenge::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=5VSMatch", "PanelVS/m_scrollView/m_customCell/m_BtnGetGold::BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelVSTeam", CharacterPanel("PanelVSTeam", "UIPanelVSTeam"), Back("PanelVSTeam/m_BtnClose") }
 				.Concat(CharacterObjects("PanelVSTeam", "m_joinedChar", 3, JoinedCharacter)).Concat(CharacterObjects("PanelVSTeam", "m_objCharEmpty", 3, "BoxCollider")).ToArray(),
