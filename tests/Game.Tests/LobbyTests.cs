@@ -125,6 +125,28 @@ namespace Game.Tests
 			Assert.Equal("1Main", UIPanelAnimScene.GetCurrentScene().name);
 		}
 
+		/// <summary>
+		/// GameMain goes back through its m_GoPrevious, a back activity (m_isPreviousRestore): a back key right after another one
+		/// goes back a screen again, though the first left UIPanelAnimActivity._SaveTopScene set.
+		/// </summary>
+		[Fact]
+		public void TwoBackKeysInARowGoBackTwoScreensAndTheThirdAsksToQuit()
+		{
+			Session.LogIn();
+			Session.Main();
+			Click("m_BtnStartStory");
+			Click("CustomContents0001");
+			Assert.Equal("3MainStage", UIPanelAnimScene.GetCurrentScene().name);
+			foreach (string back in new[] { "2MainAct", "1Main", "100Quit" })
+			{
+				Idle();
+				Host.Program.Command("key escape");
+				EngineHost.RunFrame();
+				Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name == back);
+			}
+			Session.Shown<UIPanelQuit>();
+		}
+
 		[Fact]
 		public void TheLobbyTutorialOpensOnItsStoredPageAndAPartyOfThreeSkipsTheTeamPages()
 		{
