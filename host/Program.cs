@@ -121,7 +121,8 @@ namespace Host
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
 			new[] { "Loading", "GameLoading::GameLoading" },
 			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial,m_missionRewardScene=100MissionReward,m_panels=" + (AnimationScenes.Length + 2), "GameMain/m_panel_msgbox:PopupWindow:UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden",
-				"GameMain/m_GoPrevious::UIPanelAnimActivity:hidden,-m_animPanelScene,m_isPreviousRestore=True", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
+				"GameMain/m_GoPrevious::UIPanelAnimActivity:hidden,-m_animPanelScene,m_isPreviousRestore=True", "GameMain/m_GoFriend::UIPanelAnimActivity:-m_animPanelScene,m_animPanelSceneWithName=18Friend",
+				"GameMain/m_GoShopNormalResult::UIPanelAnimActivity:-m_animPanelScene,m_animPanelSceneWithName=21ShopNormalResult", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
 				"AnimationPanelScene/" + name + "::UIPanelAnimScene:m_Layer=" + Layer(name) + ",m_isPopup=" + ((Layer(name) >= 100 || name.Contains("Result") || name.Contains("Process")) && !CoveringScreens.Contains(name)) + ",m_introPanelBehaviour=" + (TeamListScenes.Contains(name) ? 2 : 1))).Concat(new[] {
 				"UIPanelMain::UIPanelMain,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:m_webviewObject=Title/WebViewObject," + LobbyReturnClip, "UIPanelMain/VIP::Animation", "UIPanelMain/VIP/m_VIPRewardNotify::" }).Concat(MainButtons.Select(button =>
 				Opens("UIPanelMain/" + button[0], button[1]))).ToArray(),
