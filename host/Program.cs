@@ -152,7 +152,7 @@ namespace Host
 			new[] { "Ingame/MsgRound", "MsgRound::Animation,InGameAnimationEvent" },
 			new[] { "Ingame/Msg*", "Msg::InGameAnimationControl", "Msg/m_Animation::Animation,InGameAnimationEvent" },
 			new[] { "character*", "Character::Animator,MecanimEventEmitterWithData,Character:defaultState=Appearance", "Character/Model::Renderer", "Character/Bip001::", "Character/Bip001/Bip001 Spine::" },
-			new[] { "TestResources/Prefab/Popup/PanelMainTeam", "PanelMainTeam::UIPanelMainTeam,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:" + GameMainPanels, "PanelMainTeam/m_BtnStart::BoxCollider",
+			new[] { "TestResources/Prefab/Popup/PanelMainTeam", "PanelMainTeam::UIPanelMainTeam,UIPanel,UIPanelAnimPlayer,Animation,BoxCollider:" + GameMainPanels, "PanelMainTeam/m_BtnStart::BoxCollider", Back("PanelMainTeam/m_BtnClose"),
 				"PanelMainTeam/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5,m_contentsHeight=100,m_dragableBlankContent=CustomDragableContents,m_customCell=Contents00",
 				"PanelMainTeam/m_scrollView/m_scrollGrid::UIGrid", "PanelMainTeam/m_scrollView/CustomDragableContents::UICustomDragPanelContents:hidden,-m_cell",
 				"PanelMainTeam/m_scrollView/Contents00::UIPanelSupportContents:hidden", "PanelMainTeam/m_scrollView/Contents00/m_BtnSelect::BoxCollider",

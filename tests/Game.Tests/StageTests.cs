@@ -67,6 +67,22 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// The team screen's close goes back to the stage screen, as the other screens' back buttons do.
+		/// </summary>
+		[Fact]
+		public void TheTeamScreensCloseGoesBackToTheStageScreen()
+		{
+			MainAfterClearing(1010, 1);
+			Session.Click("m_BtnStartStory");
+			Session.Click("CustomContents0001");
+			Session.Click(Row(1).m_butEntry);
+			Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name == "4MainTeam" && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("GameMain/m_baseCameraAnchor/PanelMainTeam(Clone)/m_BtnClose");
+			Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name == "3MainStage" && Object.FindObjectOfType<UIPanelMainTeam>() == null);
+			Assert.True(Row(2).m_butEntry.activeInHierarchy);
+		}
+
+		/// <summary>
 		/// The act screen's first row, the special act 2010, opens its stage screen; its entry, the team screen's start
 		/// (StartGameForSpecialMode: the stage's stamina and one of the day's special plays) and a won fight end with
 		/// EndGameForSpecialMode, which pays the stage's gold and keeps the clear.
