@@ -21,13 +21,13 @@ namespace Host
 
 		static readonly string[][] VersusPrefabs = new[]
 		{
-			new[] { "TestResources/Prefab/Popup/PanelTower", "PanelTower::UIPanelTower,UIPanel,UIPanelAnimPlayer,Animation", "PanelTower/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6",
+			new[] { "TestResources/Prefab/Popup/PanelTower", "PanelTower::UIPanelTower,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, "PanelTower/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6",
 				"PanelTower/m_scrollView/m_scrollGrid::UIGrid", "PanelTower/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents,BoxCollider:-m_cell", "PanelTower/m_scrollView/m_customCell::UIPanelTowerContents",
 				"PanelTower/m_scrollView/m_customCell/m_me::", "PanelTower/m_scrollView/m_customCell/m_me/m_texMe::UITexture",
 				Opens("PanelTower/m_BtnShop", "20PointShop"), Back("PanelTower/m_BtnClose"), "PanelTower/m_objRewardGold::", "PanelTower/m_objRewardGold/m_strRewardGoldNum::UILabel",
 				"PanelTower/m_objRewardDeathMatchPoint::", "PanelTower/m_objRewardDeathMatchPoint/m_strRewardDeathMatchPointNum::UILabel" }.Concat(Enumerable.Range(0, 11).SelectMany(i => new[] { "PanelTower/m_appearObj" + i + "::",
 				"PanelTower/m_appearObj" + i + "/m_appearMobs" + i + "::UITexture", "PanelTower/m_appearObj" + i + "/m_stance" + i + "::UISprite", "PanelTower/m_appearObj" + i + "/m_stanceFrame" + i + "::UISprite" })).ToArray(),
-			new[] { "TestResources/Prefab/Popup/PanelVS", "PanelVS::UIPanelVS,UIPanel,UIPanelAnimPlayer,Animation", "PanelVS/m_BtnVSStart::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=5VSMatch",
+			new[] { "TestResources/Prefab/Popup/PanelVS", "PanelVS::UIPanelVS,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels, "PanelVS/m_BtnVSStart::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=5VSMatch",
 				"PanelVS/m_BtnTeam::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=4VSTeam", "PanelVS/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True",
 				"PanelVS/m_scrollView::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=6,m_showCustomCell=6", "PanelVS/m_scrollView/m_scrollGrid::UIGrid",
 				"PanelVS/m_scrollView/m_dragableBlankContent::UICustomDragPanelContents:-m_cell", "PanelVS/m_scrollView/m_customCell::UIPanelVSRecordContents",
@@ -48,20 +48,20 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelTop50", CharacterPanel("PanelTop50", "UIPanelTop50", PopupWindow), Back("PanelTop50/m_BtnClose") }.Concat(ScrollList("PanelTop50/m_scrollView", "UIPanelTop50Contents")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelRankRewardList", CharacterPanel("PanelRankRewardList", "UIPanelRankRewardList", PopupWindow), Back("PanelRankRewardList/m_BtnClose") }
 				.Concat(ScrollList("PanelRankRewardList/m_rankScrollView", "UIPanelRankRewardListContents")).ToArray(),
-			new[] { "TestResources/Prefab/InGamePopup/PanelResultRank", "PanelResultRank::UIPanelNewPVPResult,Animation", "PanelResultRank/m_btnOK::BoxCollider", "PanelResultRank/m_BtnLoseOK::BoxCollider" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultRank", "PanelResultRank::UIPanelNewPVPResult,Animation:-m_panelMissionReward," + GameMainPanels, "PanelResultRank/m_btnOK::BoxCollider", "PanelResultRank/m_BtnLoseOK::BoxCollider" },
 			new[] { "TestResources/Prefab/Popup/PanelVSSearch", "PanelVSSearch::UIPanelVSSearch,Animation" },
-			new[] { "TestResources/Prefab/Popup/PanelVSMatch", "PanelVSMatch::UIPanelVSMatch,UIPanel,UIPanelAnimPlayer,Animation",
+			new[] { "TestResources/Prefab/Popup/PanelVSMatch", "PanelVSMatch::UIPanelVSMatch,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels,
 				"PanelVSMatch/m_BtnClose::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_isPreviousRestore=True", "PanelVSMatch/m_BtnStartCancel:::hidden", "PanelVSMatch/m_objEnemyWait:::hidden",
 				"PanelVSMatch/m_objUserReady:::hidden" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameVStInfo", "PanelIngameVStInfo::UIPanelIngameVSInfo,Animation,InGameAnimationEvent" },
 			new[] { "Ingame/MsgReadyGoVS", "MsgReadyGoVS::Animation,InGameAnimationEvent,InGamePvPBattleRoundSoundEvent,InGameAnimationControl" },
-			new[] { "TestResources/Prefab/InGamePopup/PanelResultVS", "PanelResultVS::UIPanelGameResultVS,Animation" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultVS", "PanelResultVS::UIPanelGameResultVS,Animation:-m_panelMissionReward," + GameMainPanels },
 			new[] { "Ingame/MsgReadyGoNewPvP", "MsgReadyGoNewPvP::InGameNewPvPNoticeRound", "MsgReadyGoNewPvP/m_AniMainNewPvPBattle::InGameAnimationControl",
 				"MsgReadyGoNewPvP/m_AniMainNewPvPBattle/m_Animation::Animation,InGameAnimationEvent" },
 			new[] { "Ingame/MsgSkillMessage0", "MsgSkillMessage0::Animation", "MsgSkillMessage0/SkillMessage::UILabel" },
 			new[] { "Ingame/MsgSkillMessage1", "MsgSkillMessage1::Animation", "MsgSkillMessage1/SkillMessage::UILabel" },
-			new[] { "TestResources/Prefab/InGamePopup/PanelResultBuilding", "PanelResultBuilding::UIPanelResultBuilding,Animation" },
-			new[] { "TestResources/Prefab/InGamePopup/PanelPauseBuilding", "PanelPauseBuilding::UIPanelPauseBuilding", "PanelPauseBuilding/m_butExitGame::BoxCollider", "PanelPauseBuilding/m_butResume::BoxCollider" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultBuilding", "PanelResultBuilding::UIPanelResultBuilding,Animation:-m_panelMissionReward," + GameMainPanels },
+			new[] { "TestResources/Prefab/InGamePopup/PanelPauseBuilding", "PanelPauseBuilding::UIPanelPauseBuilding:" + GameMainPanels, "PanelPauseBuilding/m_butExitGame::BoxCollider", "PanelPauseBuilding/m_butResume::BoxCollider" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStageBuilding", "PanelIngameStageBuilding::InGamePanelStage,Animation,InGameAnimationEvent" },
 		};
 
