@@ -3,7 +3,7 @@ using System.Linq;
 namespace Host
 {
 	/// <summary>
-	/// The scene objects, prefabs and clip events of story and special stages and the battle: act, stage and team screens, the Ingame scene's battle objects, results, described as in Program.
+	/// The scene objects, prefabs and clip events of story and special stages and the battle: act, stage and team screens, the Ingame scene's battle objects, results and the popup lost stages queue, described as in Program.
 	/// </summary>
 	public static partial class Program
 	{
@@ -37,6 +37,8 @@ namespace Host
 			new[] { "TestResources/Prefab/Popup/PanelItemInfoSpecial", "PanelItemInfoSpecial:PopupWindow:UIPanelSPDropItemInfo,UIPanel,UIPanelAnimPlayer,Animation:" + GameMainPanels + ",m_grid=m_scrollGrid",
 				Closes("PanelItemInfoSpecial/m_BtnClose") }.Concat(ScrollList("PanelItemInfoSpecial/m_scrollView", "UIPanelSPDropItemInfoContents")).ToArray(),
 			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelClearGradeInfo", "UIPanelClearGradeInfo", Closes("m_btnOK"))),
+			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelUpgradeInfo", "UIPanelWayToStronger", Closes("m_btnClose"), "m_btnClose/m_strLaterBtnDesc::UILabel", Opens("m_BtnGo", ""),
+				"m_BtnGo/m_strButtonDesc::UILabel", "m_Tutor::UISprite", "m_strTalkBox::UILabel")),
 			new[] { "TestResources/Prefab/InGamePopup/PanelUserLevelUp", "PanelUserLevelUp::UIPanelUserLevelUp,Animation", "PanelUserLevelUp/m_BtnOK::BoxCollider" }.Concat(new[] { "Current", "Next" }.SelectMany(column => new[] {
 				"PanelUserLevelUp/" + column + "Cash::", "PanelUserLevelUp/" + column + "Cash/m_str" + column + "Cash::UILabel", "PanelUserLevelUp/" + column + "Gold::", "PanelUserLevelUp/" + column + "Gold/m_str" + column + "Gold::UILabel" })).ToArray(),
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngame", "PanelTutorialIngame::UIPanelTutorialIngame", "PanelTutorialIngame/m_step7Next::BoxCollider,Animation:hidden",

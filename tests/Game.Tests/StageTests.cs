@@ -83,6 +83,36 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// Below level 5 the second lost stage's way back to Main (UIPanelGameResultFailed's count, from 0 as in a new run) queues the way to
+		/// get stronger popup, 100UpgradeInfo; its go button opens the screen of the tip it drew.
+		/// </summary>
+		[Fact]
+		public void TheSecondLostStageBelowLevelFiveShowsTheWayToGetStrongerAndItsGoOpensTheTipsScreen()
+		{
+			MainAfterClearing(1010, 1, 2, 3);
+			typeof(UIPanelGameResultFailed).GetField("_FailedCount", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, 0);
+			Session.Click("m_BtnStartStory");
+			Session.Click("CustomContents0001");
+			Session.Click(Row(4).m_butEntry);
+			for (int lost = 1; lost <= 2; ++lost)
+			{
+				Session.Shown<UIPanelMainTeam>();
+				Session.Click("m_BtnStart");
+				RunUntil(() => EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null && InGameSystem.Instance.IsReady);
+				foreach (CharacterSlot slot in InGameSystem.Instance.m_CharacterManager.PlayerChange)
+					slot.GetCharacter.CurrentHP = 1;
+				RunUntil(() => GameObject.Find("m_butGoMain") != null);
+				Session.Click("m_butGoMain");
+				RunUntil(() => EngineHost.LoadedLevelName == "Main" && GameMain.GetGameMain() != null && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+				Assert.Null(lost == 1 ? Object.FindObjectOfType<UIPanelWayToStronger>() : null);
+			}
+			Session.Shown<UIPanelWayToStronger>();
+			Session.Click("m_BtnGo");
+			Session.Pump(() => UIPanelAnimScene.GetCurrentScene().name != "100UpgradeInfo" && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Assert.Contains(UIPanelAnimScene.GetCurrentScene().name, new[] { "11CharacterLevelUp", "11CharacterEnchant", "20Shop", "11InventoryMain" });
+		}
+
+		/// <summary>
 		/// The act screen's first row, the special act 2010, opens its stage screen; its entry, the team screen's start
 		/// (StartGameForSpecialMode: the stage's stamina and one of the day's special plays) and a won fight end with
 		/// EndGameForSpecialMode, which pays the stage's gold and keeps the clear.
