@@ -147,7 +147,7 @@ namespace Host
 				"PanelTutorial/m_step14/m_step15Friend:::hidden", "PanelTutorial/m_step14/m_step15Start:::hidden" }).ToArray(),
 			new[] { "TestResources/Prefab/InGamePopup/Effect", "Effect::CharacterEffectManager" },
 			new[] { "TestResources/Prefab/InGamePopup/PanelIngameStage", "PanelIngameStage::InGamePanelStage,Animation,InGameAnimationEvent" },
-			new[] { "TestResources/Prefab/InGamePopup/PanelResultFailed", "PanelResultFailed::Animation,UIPanelGameResultFailed" },
+			new[] { "TestResources/Prefab/InGamePopup/PanelResultFailed", "PanelResultFailed::Animation,UIPanelGameResultFailed:-m_panelMissionReward," + GameMainPanels },
 			new[] { "stagesData*", "StageBackground::Animation" },
 			new[] { "stageIntroData*", "StageIntro::Animation,InGameAnimationEvent:playAutomatically=False" },
 			new[] { "Ingame/MsgFinish", "MsgFinish::InGameAnimationControl", "MsgFinish/m_Animation::Animation,InGameAnimationEvent", "MsgFinish/Finish::", "MsgFinish/Finish/SpriteWin::", "MsgFinish/Finish/SpriteLose::" },
