@@ -119,7 +119,7 @@ namespace Host
 			new[] { "Logo", "GameLogo::GameLogo" },
 			new[] { "Title", "GameTitle:GameState:GameTitle:m_WebViewPrefab=Title/WebViewObject", "GameTitle/m_panel_title::Animation,UIAnimationEventListener:-m_object_hooking", "GameTitle/m_panel_msgbox::UIPanelMessageBox:hidden",
 				"GameTitle/m_BtnTouchToStart:::hidden", "GameTitle/m_BtnFaceBookSignIn:::hidden" },
-			new[] { "Loading", "GameLoading::GameLoading" },
+			new[] { "Loading", "GameLoading::GameLoading", "GameLoading/m_panel_msgbox::UIPanelMessageBox:hidden" },
 			new[] { "Main", "GameMain:GameState:GameMain:-m_panelTutorial,m_missionRewardScene=100MissionReward,m_panels=" + (AnimationScenes.Length + 2), "GameMain/m_panel_msgbox:PopupWindow:UIPanelMessageBox:hidden", "GameMain/m_panel_loading::UIPanel:hidden",
 				"GameMain/m_GoPrevious::UIPanelAnimActivity:hidden,-m_animPanelScene,m_isPreviousRestore=True", "GameMain/m_GoFriend::UIPanelAnimActivity:-m_animPanelScene,m_animPanelSceneWithName=18Friend",
 				"GameMain/m_GoShopNormalResult::UIPanelAnimActivity:-m_animPanelScene,m_animPanelSceneWithName=21ShopNormalResult", "AnimationPanelScene::", "AnimationPanelScene/1Main::UIPanelAnimScene" }.Concat(AnimationScenes.Select(name =>
@@ -140,7 +140,7 @@ namespace Host
 		/// </summary>
 		public static readonly string[][] Prefabs =
 		{
-			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial,BoxCollider", "PanelTutorial/m_animActivity::UIPanelAnimActivity:-m_animPanelScene",
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorial", "PanelTutorial::UIPanelTutorial,BoxCollider:" + GameMainPanels, "PanelTutorial/m_animActivity::UIPanelAnimActivity:-m_animPanelScene",
 				"PanelTutorial/m_backBlack:::hidden" }.Concat(Enumerable.Range(0, 45).Select(step => "PanelTutorial/m_step" + step + ":::hidden")).Concat(new[] {
 				"PanelTutorial/m_step0/m_step1TalkLabel::UILabel", "PanelTutorial/m_step0/m_step1TalkTex1::UISprite", "PanelTutorial/m_step0/m_step1TalkTex2::UISprite",
 				"PanelTutorial/m_step4/m_step5TalkLabel::UILabel", "PanelTutorial/m_step4/m_step5Next::BoxCollider", "PanelTutorial/m_step7/m_step8Next::BoxCollider",

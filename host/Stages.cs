@@ -52,7 +52,7 @@ namespace Host
 				"PanelResultStage/SpecialStage::", "PanelResultStage/SpecialStage/m_labelSpecialStageNum::UILabel" }
 				.Concat(Enumerable.Range(0, 3).Select(slot => "PanelResultStage/m_arrSliderCharExp" + slot + "::UISlider"))
 				.Concat(new[] { "m_arrParticleEquipment", "m_arrParticleGameMoney", "m_arrParticleCharacter" }.SelectMany(particles => Enumerable.Range(0, 10).Select(slot => "PanelResultStage/" + particles + slot + "::ParticleSystem"))).ToArray(),
-			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngameResult", "PanelTutorialIngameResult::UIPanel,UIPanelTutorialIngameResult,BoxCollider", "PanelTutorialIngameResult/m_step0::",
+			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngameResult", "PanelTutorialIngameResult::UIPanel,UIPanelTutorialIngameResult,BoxCollider:" + GameMainPanels, "PanelTutorialIngameResult/m_step0::",
 				"PanelTutorialIngameResult/m_step0/m_step1TalkLabel::UILabel", "PanelTutorialIngameResult/m_step1::", "PanelTutorialIngameResult/m_step1/m_step2Next::BoxCollider", "PanelTutorialIngameResult/m_step2::" },
 		};
 
