@@ -39,7 +39,7 @@ namespace Host
 			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelClearGradeInfo", "UIPanelClearGradeInfo", Closes("m_btnOK"))),
 			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelUpgradeInfo", "UIPanelWayToStronger", Closes("m_btnClose"), "m_btnClose/m_strLaterBtnDesc::UILabel", Opens("m_BtnGo", ""),
 				"m_BtnGo/m_strButtonDesc::UILabel", "m_Tutor::UISprite", "m_strTalkBox::UILabel")),
-			new[] { "TestResources/Prefab/InGamePopup/PanelUserLevelUp", "PanelUserLevelUp::UIPanelUserLevelUp,Animation", "PanelUserLevelUp/m_BtnOK::BoxCollider" }.Concat(new[] { "Current", "Next" }.SelectMany(column => new[] {
+			new[] { "TestResources/Prefab/InGamePopup/PanelUserLevelUp", "PanelUserLevelUp::UIPanelUserLevelUp,Animation:" + GameMainPanels, "PanelUserLevelUp/m_BtnOK::BoxCollider" }.Concat(new[] { "Current", "Next" }.SelectMany(column => new[] {
 				"PanelUserLevelUp/" + column + "Cash::", "PanelUserLevelUp/" + column + "Cash/m_str" + column + "Cash::UILabel", "PanelUserLevelUp/" + column + "Gold::", "PanelUserLevelUp/" + column + "Gold/m_str" + column + "Gold::UILabel" })).ToArray(),
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngame", "PanelTutorialIngame::UIPanelTutorialIngame", "PanelTutorialIngame/m_step7Next::BoxCollider,Animation:hidden",
 				"PanelTutorialIngame/m_TouchCollider:TutorialNext:BoxCollider:hidden",
