@@ -49,7 +49,8 @@ namespace Host
 				.Concat(new[] { "PanelTutorialIngame/m_step0/m_step1TalkLabel::UILabel" }).ToArray(),
 			new[] { "TestResources/Prefab/InGamePopup/PanelResultStage", "PanelResultStage::Animation,UIPanelGameResultStage:" + GameMainPanels + ",-m_panelMissionReward,-m_panelStageClearMsgBox", "PanelResultStage/m_btnGoMain::BoxCollider", "PanelResultStage/m_btnNextStage::BoxCollider",
 				"PanelResultStage/m_btnRetry::BoxCollider", "PanelResultStage/m_particleWin::ParticleSystem", "PanelResultStage/StoryStage::", "PanelResultStage/StoryStage/m_labelStoryStageNum::UILabel",
-				"PanelResultStage/SpecialStage::", "PanelResultStage/SpecialStage/m_labelSpecialStageNum::UILabel" }
+				"PanelResultStage/SpecialStage::", "PanelResultStage/SpecialStage/m_labelSpecialStageNum::UILabel",
+				"PanelResultStage/m_objRewardEquip::UIEquipSlot:hidden", "PanelResultStage/m_objRewardEliments::UIEquipSlot:hidden" }
 				.Concat(Enumerable.Range(0, 3).Select(slot => "PanelResultStage/m_arrSliderCharExp" + slot + "::UISlider"))
 				.Concat(new[] { "m_arrParticleEquipment", "m_arrParticleGameMoney", "m_arrParticleCharacter" }.SelectMany(particles => Enumerable.Range(0, 10).Select(slot => "PanelResultStage/" + particles + slot + "::ParticleSystem"))).ToArray(),
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngameResult", "PanelTutorialIngameResult::UIPanel,UIPanelTutorialIngameResult,BoxCollider:" + GameMainPanels, "PanelTutorialIngameResult/m_step0::",
