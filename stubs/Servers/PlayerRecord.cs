@@ -101,7 +101,6 @@ namespace Servers
 			Login.strCommunityServerURL = StandIns.CommunityServerURL;
 			Login.strChattingServerURL = StandIns.ChattingServerURL;
 			StockLobby();
-			StockStage();
 			StockCharacter();
 			StockInventory();
 			StockShop();
@@ -129,8 +128,6 @@ namespace Servers
 		/// What a new account holds for this area's jobs (in the area's own file).
 		/// </summary>
 		partial void StockLobby();
-
-		partial void StockStage();
 
 		partial void StockCharacter();
 
