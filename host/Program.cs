@@ -386,7 +386,8 @@ namespace Host
 			{
 				UILabel label = transform.GetComponent<UILabel>();
 				SysFontText text = transform.GetComponent<SysFontText>();
-				string written = label != null && label.enabled ? label.text : text != null && text.enabled ? text.Text : null;
+				UISysFontLabel sysFontLabel = transform.GetComponent<UISysFontLabel>();
+				string written = label != null && label.enabled ? label.text : text != null && text.enabled ? text.Text : sysFontLabel != null && sysFontLabel.enabled ? sysFontLabel.Text : null;
 				Collider collider = transform.GetComponent<Collider>();
 				bool touched = collider != null ? collider.enabled : transform.GetComponent<UIEventListener>() != null;
 				if (string.IsNullOrEmpty(written) && !touched)
