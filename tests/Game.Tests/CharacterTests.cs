@@ -336,6 +336,11 @@ namespace Game.Tests
 			int gold = iLogin.Inst.GameMoney;
 			Open("m_BtnTeam");
 			Open("m_BtnLegendCharacter");
+			// The confirm's close opens the screen again, which lists the recipes afresh (not beside the rows it had).
+			Open("m_BtnMake");
+			Open("GameMain/m_foreCameraAnchor/PanelLegendCharacterConfirm(Clone)/m_btnClose");
+			Assert.Equal(StaticData.Instance.GetLegendCharRecipe.Select(row => row.ResultCharacterID).Distinct().Count(),
+				GameObject.Find("GameMain/m_baseCameraAnchor/PanelLegendCharacter(Clone)/m_scrollView/m_scrollGrid").transform.childCount);
 			Open("m_BtnMake");
 			Session.Click("m_btnOK");
 			MuhanDefine.iLegendCharacterRecipe recipe = StaticData.Instance.GetLegendCharRecipe.Last();
