@@ -90,7 +90,6 @@ namespace Servers
 						s_tutorialReward = s_current.GiveEquipItem((int)PlayerRecord.Table("Muhan_BT_EquipItems").Where(equip => (int)equip.Element("EquipType") == (int)EEQUIP_TYPE.eEquipType_Accessary)
 							.OrderByDescending(equip => (int)equip.Element("EquipGrade")).First().Element("ID"));
 					}
-					s_current.bIsTutorialBattle = false;
 					break;
 			}
 		}
@@ -194,7 +193,7 @@ namespace Servers
 		/// </summary>
 		public byte u8DailyTakeFriendCnt;
 		/// <summary>
-		/// Whether the story game under way is the tutorial battle.
+		/// Whether the last story game started is the tutorial battle (act 9000, whose end the client reports as 1010-1).
 		/// </summary>
 		public bool bIsTutorialBattle;
 		/// <summary>
@@ -219,7 +218,7 @@ namespace Servers
 		/// <summary>
 		/// The day's counts as a new account holds them, given back by the day's first login: the VIP level's stamina charges, special
 		/// plays, 3v3 plays, tower and arena resets, the arena's daily plays and the free revenges; no VIP reward, boast, rewarded video,
-		/// helper taken, friend deleted or arena cool time removed yet.
+		/// helper taken, friend deleted or arena cool time removed yet; the daily missions (MissionType 1) in progress from 0.
 		/// </summary>
 		public void StockDailyCounts()
 		{
@@ -239,6 +238,11 @@ namespace Servers
 			Login.i32CPICnt = 0;
 			u8DailyTakeFriendCnt = 0;
 			u8DailyDelGameFriendCnt = 0;
+			foreach (CMissionInfo mission in Login.listMissionInfo.FindAll(mission => (int)Row("Muhan_BT_Mission", "MissionID", mission.i32MissionID).Element("MissionType") == (int)EMISSION_TYPE.eMissionType_DailyMission))
+			{
+				mission.i32CurValue = 0;
+				mission.eProgressType = EMISSION_PROGRESS_TYPE.eMissionProgressType_Processing;
+			}
 		}
 	}
 }

@@ -172,13 +172,18 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Counts an act towards the missions of that condition still in progress; a mission whose count reaches its
-		/// complete value is complete. Returns the missions changed.
+		/// Counts an act towards the missions of that condition still in progress whose row names its act and stage (a stage
+		/// clear's; 0 and 0 for the acts of no stage); a mission whose count reaches its complete value is complete. Returns the
+		/// missions changed.
 		/// </summary>
-		public List<CMissionInfo> Advance(EMISSION_CONDITION_TYPE condition, int count)
+		public List<CMissionInfo> Advance(EMISSION_CONDITION_TYPE condition, int count, int actID = 0, int stageID = 0)
 		{
-			List<CMissionInfo> changed = Login.listMissionInfo.FindAll(mission => mission.eProgressType == EMISSION_PROGRESS_TYPE.eMissionProgressType_Processing
-				&& (int)Row("Muhan_BT_Mission", "MissionID", mission.i32MissionID).Element("ConditionType") == (int)condition);
+			List<CMissionInfo> changed = Login.listMissionInfo.FindAll(mission =>
+			{
+				XElement row = Row("Muhan_BT_Mission", "MissionID", mission.i32MissionID);
+				return mission.eProgressType == EMISSION_PROGRESS_TYPE.eMissionProgressType_Processing && (int)row.Element("ConditionType") == (int)condition
+					&& (int)row.Element("ActID") == actID && (int)row.Element("StageID") == stageID;
+			});
 			foreach (CMissionInfo mission in changed)
 			{
 				mission.i32CurValue += count;

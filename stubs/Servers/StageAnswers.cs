@@ -1,4 +1,4 @@
-// Stands in for the game server's story and special stage commands: the special act's open time, its daily plays and stamina, the clear kept, gold and experience paid from the stage table, the rewards a story start reserves paid by its clear and the player's level kept on the record.
+// Stands in for the game server's story and special stage commands: the special act's open time, its daily plays and stamina, the clear kept, gold and experience paid from the stage table, the rewards a story start reserves paid by its clear, the stage missions a clear advances and the player's level kept on the record.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -116,8 +116,8 @@ namespace Servers
 
 		/// <summary>
 		/// The game server's Login (not the community server's): the open special acts (the acts table's ActType 2 between OpenDate and CloseDate, with the seconds left); the
-		/// special start's party and the day's plays left; the story start's reserved rewards, which its clear pays; a clear's level info: the level before and after the stage's
-		/// experience and, after a level up, the new stamina and the reward.
+		/// special start's party and the day's plays left; the story start's reserved rewards, which its clear pays; a clear's stage missions, advanced (not by the tutorial
+		/// battle's); a clear's level info: the level before and after the stage's experience and, after a level up, the new stamina and the reward.
 		/// </summary>
 		static partial void AnswerStage(string command, object request, BaseNotify notify)
 		{
@@ -143,6 +143,7 @@ namespace Servers
 					{
 						reward = ((CEndGameForSpecialModeNotify)notify).cRewardInfo;
 						reward.i32RemainGold = player.i32Gold;
+						((CEndGameForSpecialModeNotify)notify).listUpdateMissionInfo = s_current.Advance(EMISSION_CONDITION_TYPE.eMissionConditionType_StageClearCnt, 1, ((CEndGameForSpecialModeRequest)request).i32ActID, ((CEndGameForSpecialModeRequest)request).i32StageID);
 					}
 					break;
 				case "StartGameForStoryMode":
@@ -155,6 +156,8 @@ namespace Servers
 					if (storyEnd.eStageClearType == ESTAGE_CLEAR_TYPE.eStageClearType_Clear)
 					{
 						reward = ((CEndGameForStoryModeNotify)notify).cRewardInfo;
+						((CEndGameForStoryModeNotify)notify).listUpdateMissionInfo = s_current.bIsTutorialBattle ? new List<CMissionInfo>()
+							: s_current.Advance(EMISSION_CONDITION_TYPE.eMissionConditionType_StageClearCnt, 1, storyEnd.i32ActID, storyEnd.i32StageID);
 						foreach (CStageRewardInfo reserved in storyEnd.i32GameToken == s_reservedGameToken ? s_reservedRewards : new List<CStageRewardInfo>())
 						{
 							if (reserved.eRewardType == EREWARD_TYPE.eRewardType_Char)

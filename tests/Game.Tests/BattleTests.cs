@@ -90,7 +90,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A won stage (its NPC brought low, then held attacks) shows the stage result with the gold the stage pays; the
-		/// skill button plays the leader's skill on the way. Next stage goes back to the stage screen with the next stage open.
+		/// skill button plays the leader's skill on the way. Next stage, past the popup of the mission the win completed (Mission_2), goes back
+		/// to the stage screen with the next stage open.
 		/// </summary>
 		[Fact]
 		public void AWonStageShowsItsRewardAndNextStageOpensTheStageScreenOnTheNextStage()
@@ -108,11 +109,12 @@ namespace Game.Tests
 			Assert.Equal(gold + 100, iLogin.Inst.GameMoney);
 			Assert.Equal(1, iLogin.Inst.isClearStage(1010, 1));
 			Session.Click("m_btnNextStage");
+			Session.Click("m_BtnGetReward");
 			RunUntil(() => EngineHost.LoadedLevelName == "Main" && Object.FindObjectsOfType<UIPanelMainStageContents>().Any(stage => stage.m_idnr == 2 && stage.m_butEntry.activeInHierarchy));
 		}
 
 		/// <summary>
-		/// Retry on the stage result spends the stage's stamina again and starts the same stage.
+		/// Retry on the stage result (past the popup of the mission the win completed) spends the stage's stamina again and starts the same stage.
 		/// </summary>
 		[Fact]
 		public void RetryOnTheStageResultSpendsTheStaminaAgainAndStartsTheSameStage()
@@ -126,6 +128,7 @@ namespace Game.Tests
 			Host.Program.Command("release");
 			int stamina = iLogin.Inst.Stamina;
 			Session.Click("m_btnRetry");
+			Session.Click("m_BtnGetReward");
 			RunUntil(() => iLogin.Inst.Stamina == stamina - 5 && EngineHost.LoadedLevelName == "Ingame" && InGameSystem.Instance != null);
 			Assert.Equal(1, GameMain.m_selectstage);
 		}

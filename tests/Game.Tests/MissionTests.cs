@@ -91,6 +91,22 @@ namespace Game.Tests
 			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
 		}
 
+		/// <summary>
+		/// A won 1010-1, sent as the story result sends it, completes the missions of that stage (Mission_1, daily, and Mission_2), as
+		/// GameMain's story end callback reads them from the notify.
+		/// </summary>
+		[Fact]
+		public void AWonStoryStageCompletesTheMissionsOfThatStage()
+		{
+			Session.LogIn();
+			bool answered = false;
+			WebClient.Instance.EventDelegate.OnEndGameForStoryMode = notify => answered = GameMain.EndGameForStoryModeCallback(notify);
+			WebClient.Instance.Command.EndGameForStoryMode(new SytaLin.CEndGameForStoryModeRequest { i32ActID = 1010, i32StageID = 1, eStageClearType = SytaLin.ESTAGE_CLEAR_TYPE.eStageClearType_Clear });
+			Session.Pump(() => answered);
+			Assert.Equal((int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete, Mission(1).ProgressType);
+			Assert.Equal((int)SytaLin.EMISSION_PROGRESS_TYPE.eMissionProgressType_Complete, Mission(2).ProgressType);
+		}
+
 		[Fact]
 		public void TheServerRefusesTheRewardOfAMissionNotDone()
 		{
