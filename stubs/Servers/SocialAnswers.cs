@@ -1,4 +1,4 @@
-// Stands in for the game and community servers' social side: the other accounts, friend search, requests, acceptance, deletion, visits and social points, the mail box, mission rewards and the web event notice.
+// Stands in for the game and community servers' social side: the other accounts, friend search, requests, acceptance, deletion, visits and social points (each friend's wait kept), the mail box, mission rewards and the web event notice.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -76,10 +76,13 @@ namespace Servers
 					s_current.listInviteFriends.AddRange(((CInviteFriendRequest)request).listFriendUID);
 					break;
 				case "SendSocialPointToFriend":
-					PlayerRecord receiver = Player(((CSendSocialPointToFriendRequest)request).i64FriendPID);
+					long friendPID = ((CSendSocialPointToFriendRequest)request).i64FriendPID;
+					PlayerRecord.Require(!s_current.RefreshFriendTimeInfo().Exists(wait => wait.i64FriendPID == friendPID), eErrorCode.eErrorCode_Failed_CanNotSendSocialPointToFriend);
+					PlayerRecord receiver = Player(friendPID);
 					receiver.Mail(EPAYMENT_TYPE.ePaymentType_Stamina, 0, 1);
 					receiver.listMailBoxInfo.Last().strNickName = s_current.Login.cPlayerInfo.strNickName;
 					s_current.Login.cPlayerInfo.i32SocialPoint = System.Math.Min(s_current.Login.cPlayerInfo.i32SocialPoint + SocialPointsForSending, CGameConfig.ci16MaxSocialPoint);
+					s_current.dicSendSocialPointTime[friendPID] = System.DateTime.Now;
 					break;
 			}
 		}
@@ -132,6 +135,12 @@ namespace Servers
 					sent.i32RemainRefreshTime = CGameConfig.ci32RefreshTimeForSendSocialPoint;
 					sent.listUpdateMissionInfo = s_current.Advance(EMISSION_CONDITION_TYPE.eMissionConditionType_SendSocialPointCnt, 1);
 					break;
+				case "LoadFriendsInfo":
+					((CLoadFriendsInfoNotify)notify).listRefreshFriendTimeInfo = s_current.RefreshFriendTimeInfo();
+					break;
+				case "SyncContentsDataTime":
+					((CSyncContentsDataTimeNotify)notify).listRefreshFriendTimeInfo = s_current.RefreshFriendTimeInfo();
+					break;
 				case "VisitFriend":
 					PlayerRecord visited = Player(((CVisitFriendRequest)request).i64FriendPID);
 					((CVisitFriendNotify)notify).u8FriendPlayerLvl = visited.Login.cPlayerInfo.u8Lvl;
@@ -162,6 +171,11 @@ namespace Servers
 		/// The game friends this player has deleted today.
 		/// </summary>
 		public byte u8DailyDelGameFriendCnt;
+		/// <summary>
+		/// When this player last sent each friend (by player ID) a social point: the next send to that friend waits
+		/// CGameConfig.ci32RefreshTimeForSendSocialPoint from then.
+		/// </summary>
+		public Dictionary<long, System.DateTime> dicSendSocialPointTime = new Dictionary<long, System.DateTime>();
 
 		/// <summary>
 		/// The lobby's web event notice names the content server's notice page.
@@ -169,6 +183,23 @@ namespace Servers
 		partial void StockSocial()
 		{
 			Login.listWebEventURL.Add(ContentServer.NoticeURL);
+		}
+
+		/// <summary>
+		/// The waits left before this player may send a friend a social point again, as LoadFriendsInfo and SyncContentsDataTime list them.
+		/// </summary>
+		public List<CRefreshFriendTimeInfo> RefreshFriendTimeInfo()
+		{
+			List<CRefreshFriendTimeInfo> waits = new List<CRefreshFriendTimeInfo>();
+			foreach (KeyValuePair<long, System.DateTime> sent in dicSendSocialPointTime)
+			{
+				CRefreshFriendTimeInfo wait = new CRefreshFriendTimeInfo();
+				wait.i64FriendPID = sent.Key;
+				wait.u8RefreshType = (byte)EREFRESH_FRIEND_TYPE.eRefreshFriendType_SendSocialPoint;
+				wait.i32RemainRefreshTime = CGameConfig.ci32RefreshTimeForSendSocialPoint - (int)(System.DateTime.Now - sent.Value).TotalSeconds;
+				waits.Add(wait);
+			}
+			return waits.FindAll(wait => wait.i32RemainRefreshTime > 0);
 		}
 
 		/// <summary>

@@ -80,6 +80,26 @@ namespace Game.Tests
 			Assert.False(invite.gameObject.activeSelf);
 		}
 
+		/// <summary>
+		/// A social point sent to a friend keeps its wait at the next login: the friend list brings it back and a second send is refused.
+		/// </summary>
+		[Fact]
+		public void ASecondSocialPointToAFriendInsideTheWaitIsRefusedAfterANewLogin()
+		{
+			Session.LogIn();
+			Session.Main();
+			MissionTests.SendASocialPoint();
+			long friendPID = iLogin.Inst.ArrRefreshFriendTimeInfo.Find(wait => wait.RefreshFriendType == 1).UID;
+			Session.LogIn(iLogin.Inst.uid);
+			Assert.Contains(iLogin.Inst.ArrRefreshFriendTimeInfo, wait => wait.UID == friendPID && wait.RefreshFriendType == 1 && wait.RemainRefreshSec > 0);
+			SytaLin.CSendSocialPointToFriendNotify answer = null;
+			WebClient.Instance.EventDelegate.OnSendSocialPointToFriend = notify => answer = notify;
+			WebClient.Instance.Command.SendSocialPointToFriend(new SytaLin.CSendSocialPointToFriendRequest { i64FriendPID = friendPID });
+			Session.Pump(() => answer != null);
+			Assert.False(answer.Result);
+			Assert.Equal((int)SytaLin.eErrorCode.eErrorCode_Failed_CanNotSendSocialPointToFriend, answer.ErrorCode);
+		}
+
 		[Fact]
 		public void AnOtherAccountsRequestIsAcceptedAndATypedNameIsFoundAndAsked()
 		{
