@@ -19,6 +19,12 @@ namespace Host
 		static readonly string[] FriendRowButtons = { "m_BtnSendStamina", "m_BtnSendStaminaSleepFriend", "m_BtnVisit", "m_BtnFriendAccept", "m_BtnFriendRequest", "m_BtnDelete", "m_BtnDeleteAcceptFriend", "m_BtnFriendInvite", "m_BtnSelect" };
 
 		/// <summary>
+		/// The sleeping friend's send states and wait, parts of the sleeping friend's send button (UIFriendContents shows that button only for a
+		/// friend away 7 days or more, and the states with it).
+		/// </summary>
+		static readonly string[] SleepingFriendSend = { "m_BtnSendStaminaSleepFriendActive::", "m_BtnSendStaminaSleepFriendRemainTimeCount::", "m_BtnSendStaminaSleepFriendRemainTimeCount/m_strReaminTimeStaminaSendSleepFriend::UILabel" };
+
+		/// <summary>
 		/// The fields every screen (UIPopupPanel) takes from GameMain when it wakes, so its prefab leaves them empty.
 		/// </summary>
 		const string PopupFields = "-m_panel_msgbox,-m_panel_loading";
@@ -84,7 +90,8 @@ namespace Host
 			string[] hidden = cell == "UIFriendContents" ? FriendRowButtons.Except(buttons.Select(button => button.Split(':')[0])).ToArray() : new string[0];
 			return new[] { scrollView + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5,m_contentsHeight=100", scrollView + "/m_scrollGrid::UIGrid",
 				scrollView + "/m_dragableBlankContent::UICustomDragPanelContents:hidden,-m_cell", scrollView + "/m_customCell::" + cell + ":hidden" }
-				.Concat(buttons.Select(button => scrollView + "/m_customCell/" + (button.Contains(':') ? button : button + "::BoxCollider"))).Concat(hidden.Select(button => scrollView + "/m_customCell/" + button + "::BoxCollider:hidden")).ToArray();
+				.Concat(buttons.Select(button => scrollView + "/m_customCell/" + (button.Contains(':') ? button : button + "::BoxCollider"))).Concat(hidden.Select(button => scrollView + "/m_customCell/" + button + "::BoxCollider:hidden"))
+				.Concat(hidden.Contains("m_BtnSendStaminaSleepFriend") ? SleepingFriendSend.Select(part => scrollView + "/m_customCell/m_BtnSendStaminaSleepFriend/" + part) : new string[0]).ToArray();
 		}
 	}
 }
