@@ -9,13 +9,15 @@ namespace Host
 	{
 		/// <summary>
 		/// The lobby's monthly-offer counter, which opens the event shop, the shop object the diamond shortcut's store
-		/// buttons open the shop through, and the top bar's diamond, gold and stamina shortcuts, which open the shop on their tab.
+		/// buttons open the shop through, the top bar's diamond, gold and stamina shortcuts, which open the shop on their tab,
+		/// and its video buttons (the diamond one before the day's first video, the gold one after), which open the video popup.
 		/// </summary>
 		static readonly string[][] ShopScenes =
 		{
 			new[] { "Main", "UIPanelMain/m_monthTimesLimit::UIPanelAnimActivity,BoxCollider:first,-m_animPanelScene,m_animPanelSceneWithName=20ShopEvent",
 				"GameMain/m_goShopObject::UIPanelAnimActivity:-m_animPanelScene,m_animPanelSceneWithName=20Shop", Opens("GameMain/m_panelTop/m_BtnCash", "20Shop"),
-				Opens("GameMain/m_panelTop/m_BtnGameMoney", "20Shop"), Opens("GameMain/m_panelTop/m_BtnFist", "20Shop") },
+				Opens("GameMain/m_panelTop/m_BtnGameMoney", "20Shop"), Opens("GameMain/m_panelTop/m_BtnFist", "20Shop"),
+				Opens("GameMain/m_panelTop/m_BtnAdsCash", "100UnityAds"), Opens("GameMain/m_panelTop/m_BtnAdsGold", "100UnityAds") },
 		};
 
 		/// <summary>

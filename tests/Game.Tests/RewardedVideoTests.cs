@@ -9,19 +9,16 @@ namespace Game.Tests
 		public void AWatchedVideoMailsItsRewardAndTheDailyCapStopsTheNext()
 		{
 			Session.LogIn();
-			Session.Main();
-			// A hire with too few diamonds opens the diamond shortcut, whose video button opens the video popup.
-			iLogin.Inst.Diamond = 0;
-			Session.Click("m_BtnShop");
-			Session.Click("m_BtnTabs1");
-			Session.Click("m_BtnBuy");
-			Session.Shown<UIPanelBuyCash>();
-			Session.Click("m_BtnGoVideoAds");
+			GameMain main = Session.Main();
+			// The top bar's video button opens the video popup; after the day's first video the gold one takes its place.
+			Session.Click("GameMain/m_panelTop/m_BtnAdsCash");
 			Session.Shown<UIPanelAD>();
 			int mails = iLogin.Inst.MailCnt;
 			Session.Click("m_BtnShowAd");
 			Session.Click("m_BtnClaim");
 			Session.Pump(() => iLogin.Inst.i32CPICnt == 1 && iLogin.Inst.MailCnt == mails + 1);
+			Assert.False(main.m_panelTop.m_BtnAdsCash.activeSelf);
+			Assert.True(main.m_panelTop.m_BtnAdsGold.activeSelf);
 
 			iLogin.Inst.i32CPICnt = Define.Instance.ExternValue.GetInt32("MaxUnityAdsCount");
 			Session.Click("m_BtnShowAd");
