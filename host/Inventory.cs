@@ -74,7 +74,8 @@ namespace Host
 			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelInventoryPopupDevide", "UIPanelInventoryPopupDevide", Closes("m_BtnClose"), Closes("m_BtnDevide"))),
 			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelInventoryPopupMaterialSell", "UIPanelInventoryPopupMaterialSell", Closes("m_BtnClose"), Closes("m_BtnSell"))),
 			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelInventoryPopupResult", "UIPanelInventoryPopupResult", Closes("m_BtnClose"), Closes("m_BtnOK"), Closes("m_BtnCenterOK"), "m_AwakeMaterial::",
-				"m_AwakeMaterial/m_strAwakeMaterialName::UILabel", "m_AwakeMaterial/m_AwakeMaterialTex::UITexture")),
+				"m_AwakeMaterial/m_strAwakeMaterialName::UILabel", "m_AwakeMaterial/m_AwakeMaterialTex::UITexture", "m_ItemCombineEquipSlot::UIEquipSlot",
+				"m_StrengthEquipSlot::UIEquipSlot", "m_StrengthEquipSlot/m_strStrengthValue::UILabel", "m_addGemEquipSlot::UIEquipSlot")),
 			Screen("TestResources/Prefab/Popup/PanelInventoryCombineProcess", "UIPanelInventoryCombineProcess", "m_BtnAutoClose::", Back("m_BtnAutoPrevious")),
 			TaggedPopupWindow(Screen("TestResources/Prefab/Popup/PanelCharacterEquipMsgBox", "UIPanelCharacterEquipMsgBox", Closes("m_BtnOK"), Closes("m_BtnCancel"))),
 		};

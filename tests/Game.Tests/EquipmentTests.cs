@@ -30,7 +30,7 @@ namespace Game.Tests
 			Inventory.Pick(1, "Equip_10002");
 			Inventory.Press(Inventory.Panel + "PanelInventoryItemRight(Clone)/m_BtnStrengthen");
 			Inventory.Press(Inventory.Panel + "PanelInventoryItemEnchant(Clone)/m_BtnStrengthen");
-			Inventory.Shown(Inventory.Popup + "PanelInventoryPopupResult(Clone)/m_strStrengthValue", "+1");
+			Inventory.Shown(Inventory.Popup + "PanelInventoryPopupResult(Clone)/m_StrengthEquipSlot/m_strStrengthValue", "+1");
 			Assert.Equal(1, iLogin.Inst.ArrEquip.Find(equip => equip.ID == 10002).ReinforceLvl);
 			Assert.Equal(gold + SytaLin.CGameConfig.GetReinforceEquipItemCost(0, 1), iLogin.Inst.GameMoney);
 		}
