@@ -45,9 +45,10 @@ namespace Host
 		/// The results that take the screens under them away (the confirm or draw they came from among them): their OK buttons go back
 		/// to the screen below, which enters again (the mailbox, when UIPanelMailBox._DonotPacket is set by these results' OK buttons,
 		/// skips its reload then; the gacha board reloads its slots and cost). The legend crafting screen too: its confirm, of its
-		/// layer, takes it off the screen stack, and the confirm's close opens it again in the confirm's place.
+		/// layer, takes it off the screen stack, and the confirm's close opens it again in the confirm's place. The arena's top 50 and
+		/// reward list too: UIPanelRank sets _NotUpdateLoad and _NotUpdateMatch for its EnterPanel on the way back, which clears them.
 		/// </summary>
-		static readonly string[] CoveringScreens = { "100LegendCharacter", "12CharacterMixResult", "21ShopCharacterResult", "21ShopEquipmentResult", "21ShopGemResult", "21ShopNormalResult" };
+		static readonly string[] CoveringScreens = { "100LegendCharacter", "12CharacterMixResult", "21ShopCharacterResult", "21ShopEquipmentResult", "21ShopGemResult", "21ShopNormalResult", "100Top50", "100RankRewardList" };
 
 		/// <summary>
 		/// The screens whose layer is not their name's number: the gacha board is above the coupon list it opens from, so that its

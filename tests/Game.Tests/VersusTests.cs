@@ -285,7 +285,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ArenaShopFromTheRankScreenSpendsTheArenaPointsAndMailsTheCoupon()
+		public void ArenaPointsShowAfterTheTopFiftyAndTheArenaShopSpendsThemAndMailsTheCoupon()
 		{
 			LogInPastTheModeLocks();
 			Session.Main();
@@ -299,6 +299,14 @@ namespace Game.Tests
 			Session.Pump(() => iLogin.Inst.ArrArenaDefenceChars.All(character => character.ArenaDefenceTeamIdx > 0) && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
 			// Neither the first entry (no full defence team) nor the return from the save loads the arena (UIPanelRank._NotUpdateLoad).
 			Assert.Equal(0, iLogin.Inst.RankingArenaPoint);
+			// The top 50 sets the skip flags for the return to the screen, which clears them.
+			Session.Pump(() => GameObject.Find("m_BtnTop50") != null && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("m_BtnTop50");
+			Session.Shown<UIPanelTop50>();
+			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+			Session.Click("GameMain/m_baseCameraAnchor/PanelTop50(Clone)/m_BtnClose");
+			Session.Shown<UIPanelRank>();
+			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
 			// Entered again from the lobby, the screen loads it (LoadRankingArenaInfo) and shows the stock's points.
 			Session.Click("GameMain/m_baseCameraAnchor/PanelRank(Clone)/m_BtnClose");
 			Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
