@@ -49,8 +49,7 @@ namespace Host
 		/// close opens it again in the confirm's place, which builds the list afresh. The arena's top 50 and reward list too:
 		/// UIPanelRank sets _NotUpdateLoad and _NotUpdateMatch for its EnterPanel on the way back, which clears them.
 		/// </summary>
-		static readonly string[] CoveringScreens = { "100LegendCharacter", "100LegendCharacterConfirm", "12CharacterMixResult", "21ShopCharacterResult", "21ShopEquipmentResult", "21ShopGemResult",
-			"21ShopNormalResult", "100Top50", "100RankRewardList" };
+		static readonly string[] CoveringScreens = { "100LegendCharacter", "100LegendCharacterConfirm", "12CharacterMixResult", "21ShopCharacterResult", "21ShopEquipmentResult", "21ShopGemResult", "21ShopNormalResult", "100Top50", "100RankRewardList" };
 
 		/// <summary>
 		/// The screens whose layer is not their name's number: the gacha board is above the coupon list it opens from, so that its
