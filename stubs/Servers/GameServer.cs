@@ -329,7 +329,7 @@ namespace Servers
 					XElement coupon = PlayerRecord.Row("Muhan_BT_Coupon", "CouponID", (int)fixedGacha.Element("FixedCouponID" + (card.Count + 1)));
 					draw.eMoneyType = (EMONEY_TYPE)(int)fixedGacha.Element("MoneyType");
 					draw.i32MoneyAmount = s_current.Spend(draw.eMoneyType, (int)fixedGacha.Element("Cost" + (card.Count + 1)));
-					draw.i32ResultID = card[draw.u8GachaIdx] = (int)PlayerRecord.Row("Muhan_BT_CouponGachaInfo", "GachaID", (int)coupon.Element("GachaID")).Element("Data");
+					draw.i32ResultID = card[draw.u8GachaIdx] = (int)Draw(PlayerRecord.Table("Muhan_BT_CouponGachaInfo").Where(gacha => (int)gacha.Element("GachaID") == (int)coupon.Element("GachaID")), gacha => (int)gacha.Element("Prob")).Element("Data");
 					break;
 				case "ReinforceChar":
 					CReinforceCharNotify reinforce = (CReinforceCharNotify)notify;
