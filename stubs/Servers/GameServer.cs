@@ -142,15 +142,21 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The request's changes go into the record first; then each notify field with a namesake of the same type
+		/// The record's stamina is brought up to now, the request's changes go into the record and its stamina is brought up to
+		/// now again (a spend below the cap starts the countdown); then each notify field with a namesake of the same type
 		/// in the record, its login state, its player info or the request is taken from there, and last the
 		/// fields that only this command knows are set.
 		/// </summary>
 		private static void Answer(string command, object request, BaseNotify notify)
 		{
+			if (s_current != null)
+			{
+				s_current.ChargeStamina();
+			}
 			Change(command, request);
 			if (s_current != null)
 			{
+				s_current.ChargeStamina();
 				Fill(notify, s_current, s_current.Login, s_current.Login.cPlayerInfo, request);
 			}
 			else
@@ -198,6 +204,7 @@ namespace Servers
 					stamina.i32MoneyAmount = s_current.Spend(stamina.eMoneyType, (int)staminaRow.Element("Cost"));
 					stamina.i16Stamina = (short)s_current.Pay(EPAYMENT_TYPE.ePaymentType_Stamina, (int)staminaRow.Element("StaminaCnt") + (int)staminaRow.Element("BonusCnt")).i32Value;
 					stamina.u8DailyStaminaChargeCnt = --s_current.Login.cPlayerInfo.cDailyCntInfo.u8DailyStaminaChargeCnt;
+					stamina.i16RemainChargeStaminaTime = s_current.ChargeStamina();
 					break;
 				case "SellEquipNRuneItemToShop":
 					CSellEquipNRuneItemToShopRequest sell = (CSellEquipNRuneItemToShopRequest)request;

@@ -31,6 +31,10 @@ namespace Servers
 		/// The slots drawn so far on each fixed gacha coupon's board: slot number (from 1) to the result ID.
 		/// </summary>
 		public Dictionary<int, Dictionary<byte, int>> dicFixedGachaCards = new Dictionary<int, Dictionary<byte, int>>();
+		/// <summary>
+		/// When the stamina, below its cap, gains its next point (none at or above the cap).
+		/// </summary>
+		public DateTime dtNextStaminaCharge;
 
 		/// <summary>
 		/// A new guest: the first three characters of Muhan_BT_Char (the party), the first two equipment items
@@ -275,6 +279,7 @@ namespace Servers
 				received.DicPaymentInfo[mail.i64MailID] = Pay(mail.ePaymentType, mail.i32ItemCnt);
 			}
 			Login.i16MailCnt = (short)listMailBoxInfo.Count;
+			received.i16RemainChargeStaminaSec = ChargeStamina();
 			return received;
 		}
 
@@ -305,6 +310,31 @@ namespace Servers
 					break;
 			}
 			return payment;
+		}
+
+		/// <summary>
+		/// Brings the stamina up to now as the client counts it (UIMainGameTimer.update_staminaTime): below the cap, a point each
+		/// CGameConfig.ci16ChargeStaminaInterval from the time it fell below, up to the cap. Returns the seconds to the next point
+		/// (0 at or above the cap, where the client's countdown stops), kept in the player info the login and the notifies take it from.
+		/// </summary>
+		public short ChargeStamina()
+		{
+			CPlayerInfo player = Login.cPlayerInfo;
+			DateTime now = DateTime.Now;
+			if (player.i16Stamina >= player.i16MaxStamina)
+			{
+				dtNextStaminaCharge = default(DateTime);
+			}
+			else if (dtNextStaminaCharge == default(DateTime))
+			{
+				dtNextStaminaCharge = now.AddSeconds(CGameConfig.ci16ChargeStaminaInterval);
+			}
+			while (dtNextStaminaCharge != default(DateTime) && dtNextStaminaCharge <= now)
+			{
+				player.i16Stamina++;
+				dtNextStaminaCharge = player.i16Stamina < player.i16MaxStamina ? dtNextStaminaCharge.AddSeconds(CGameConfig.ci16ChargeStaminaInterval) : default(DateTime);
+			}
+			return player.i16RemainChargeStaminaTime = (short)(dtNextStaminaCharge == default(DateTime) ? 0 : Math.Ceiling((dtNextStaminaCharge - now).TotalSeconds));
 		}
 
 		/// <summary>

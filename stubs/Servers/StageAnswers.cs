@@ -192,6 +192,7 @@ namespace Servers
 				reward.cPlayerLevelInfo.cPlayerLevelUpRewardInfo = new CPlayerLevelUpRewardInfo();
 				reward.cPlayerLevelInfo.cPlayerLevelUpRewardInfo.i16MaxStamina = player.i16MaxStamina;
 				reward.cPlayerLevelInfo.cPlayerLevelUpRewardInfo.i16Stamina = player.i16Stamina;
+				reward.cPlayerLevelInfo.cPlayerLevelUpRewardInfo.i16RemainChargeStaminaTime = player.i16RemainChargeStaminaTime;
 				reward.cPlayerLevelInfo.cPlayerLevelUpRewardInfo.eRewardType = (EREWARD_TYPE)(int)level.Element("RewardType");
 				reward.cPlayerLevelInfo.cPlayerLevelUpRewardInfo.i32RewardValue = (int)level.Element("RewardValue");
 			}

@@ -304,6 +304,39 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A story start that spends stamina below the cap hands on the countdown to its next point; two and a half intervals later (the
+		/// record's next point moved back in the accounts file, where the records at their cap keep none) the next login brings two points
+		/// and the half interval left.
+		/// </summary>
+		[Fact]
+		public void StaminaSpentBelowTheCapComesBackAPointEachFiveMinutesAtTheNextLogin()
+		{
+			Servers.StandIns.Stop();
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LobbyTests-" + System.IO.Path.GetRandomFileName(), "accounts.json");
+			Servers.GameServer.AccountsFile = file;
+			try
+			{
+				Session.LogIn();
+				SytaLin.CStartGameForStoryModeNotify started = null;
+				WebClient.Instance.EventDelegate.OnStartGameForStoryMode = notify => started = notify;
+				WebClient.Instance.Command.StartGameForStoryMode(Started(1010, 1));
+				Session.Pump(() => started != null);
+				Assert.Equal(45, started.i16Stamina);
+				Assert.Equal(SytaLin.CGameConfig.ci16ChargeStaminaInterval, started.i16RemainChargeStaminaTime);
+				Servers.StandIns.Stop();
+				System.IO.File.WriteAllText(file, System.Text.RegularExpressions.Regex.Replace(System.IO.File.ReadAllText(file), "\"dtNextStaminaCharge\":\"(?!0001)([^\"]+)\"",
+					kept => "\"dtNextStaminaCharge\":\"" + System.DateTime.Parse(kept.Groups[1].Value).AddSeconds(-2.5 * SytaLin.CGameConfig.ci16ChargeStaminaInterval).ToString("o") + "\""));
+				Session.LogIn(iLogin.Inst.uid);
+				Assert.Equal(47, iLogin.Inst.Stamina);
+				Assert.InRange(iLogin.Inst.RemainChargeStaminaTime, 1, SytaLin.CGameConfig.ci16ChargeStaminaInterval / 2);
+			}
+			finally
+			{
+				Servers.GameServer.AccountsFile = null;
+			}
+		}
+
+		/// <summary>
 		/// Runs frames until done holds, for the battle's longer waits (loading, the fight), at most ~60 s.
 		/// </summary>
 		static void RunUntil(System.Func<bool> done)
