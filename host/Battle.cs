@@ -7,9 +7,16 @@ namespace Host
 	/// </summary>
 	public static partial class Program
 	{
+		/// <summary>
+		/// The message panel (InGameUI.m_PanelIngameMSG, shown with each mode's UI, Set*ModeUI*) holds the scene's one InGamePanelMSG: the
+		/// battle plays its messages on it (InGameUI.m_PanelMSG, the scene's script of that type) and the chat hands it the frames that come
+		/// in a battle (UIMainChatSystem.LateUpdate, by GetComponent on the panel). Its chat box shows only with a notice
+		/// (InGamePanelMSG.ReceivevSocketMessage, for 10 s).
+		/// </summary>
 		static readonly string[][] BattleScenes =
 		{
-			new[] { "Ingame", "CharacterManager/arrPlayerSlot5::CharacterSlot,Animation:m_IsPlayer=True,m_IsFriend=True,m_Index=5", "InGameUI/m_PanelInGame/m_BtnFriendCall::Animation,BoxCollider" },
+			new[] { "Ingame", "CharacterManager/arrPlayerSlot5::CharacterSlot,Animation:m_IsPlayer=True,m_IsFriend=True,m_Index=5", "InGameUI/m_PanelInGame/m_BtnFriendCall::Animation,BoxCollider",
+				"InGameUI/m_PanelIngameMSG::InGamePanelMSG", "InGameUI/m_PanelIngameMSG/m_chatContents:::hidden" },
 		};
 
 		/// <summary>
