@@ -9,7 +9,9 @@ namespace Host
 	{
 		/// <summary>
 		/// The buttons of a friend row (UIFriendContents) in each of the friend screen's lists: friends, requests waiting, recommended
-		/// players and the search result; the rows' other buttons are there but hidden.
+		/// players and the search result; the rows' other buttons are there but hidden. The recommended list and the search result sit
+		/// under the waiting tab's object: UIPanelFriend.asyncClickFriendTabs shows the recommended list with that tab and never hides
+		/// it, and InitSearchedList turns that tab off and on before it shows the result.
 		/// </summary>
 		static readonly string[][] FriendButtons =
 		{
@@ -66,7 +68,7 @@ namespace Host
 				.Concat(Enumerable.Range(0, 6).SelectMany(i => new[] { "PanelFriendCharacterInfo/m_equipSlot" + i + "::UIEquipSlot", "PanelFriendCharacterInfo/m_equipSlotEmpty" + i + "::" })).Concat(ScrollListWithRowButtons("PanelFriendCharacterInfo/m_scrollView", "UIPanelTeamCharacterListContent")).ToArray(),
 			new[] { "TestResources/Prefab/Popup/PanelFriend", "PanelFriend::UIPanelFriend,UIPanel,UIPanelAnimPlayer,Animation:" + PopupFields, "PanelFriend/m_objInputBox::BoxCollider", "PanelFriend/m_BtnSocialPoint::BoxCollider",
 				"PanelFriend/m_strInputText::UISysFontLabel", "PanelFriend/m_strSocialPoint::UILabel", Back("PanelFriend/m_BtnClose") }.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelFriend/m_BtnTabs" + i + "::UICheckbox,BoxCollider",
-				"PanelFriend/m_tabObjects" + i + "::" })).Concat(Enumerable.Range(0, 5).SelectMany(i => ScrollListWithRowButtons("PanelFriend/m_scrollView" + i, "UIFriendContents", FriendButtons[i])))
+				"PanelFriend/m_tabObjects" + i + "::" })).Concat(Enumerable.Range(0, 5).SelectMany(i => ScrollListWithRowButtons("PanelFriend/" + (i < 3 ? "" : "m_tabObjects2/") + "m_scrollView" + i, "UIFriendContents", FriendButtons[i])))
 				.Concat(new[] { "PanelFriend/m_tabObjects0/m_strInviteFriendCount::UILabel", "PanelFriend/m_tabObjects0/m_ObjFbLogin::", "PanelFriend/m_tabObjects0/m_ObjFbLogin/m_BtnFbLogin::BoxCollider",
 				"PanelFriend/m_tabObjects0/m_ObjFbInvite::", "PanelFriend/m_tabObjects0/m_ObjFbInvite/m_BtnFbInvite::BoxCollider", "PanelFriend/m_tabObjects1/m_strGameFriendCount::UILabel",
 				"PanelFriend/m_tabObjects2/m_strGameWaitFriendCount::UILabel", "PanelFriend/m_objWaitingNotify::", "PanelFriend/m_objWaitingNotify/m_strWaitingFriendCnt::UILabel" }).ToArray(),
