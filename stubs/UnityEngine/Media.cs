@@ -191,7 +191,11 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, float> state in enteredStates.Where(s => (Time.time - s.Value) * speed >= 1f).ToList())
 			{
 				enteredStates.Remove(state.Key);
-				if (state.Key == playedState || GetBool(state.Key))
+				bool played = state.Key == playedState;
+				// A played state ends with its clip, as the other states do; an event that plays it again starts it anew.
+				if (played)
+					playedState = null;
+				if (played || GetBool(state.Key))
 					foreach (KeyValuePair<string, object> animationEvent in EngineHost.AnimationEvents(state.Key))
 						gameObject.SendMessage(animationEvent.Key, animationEvent.Value, SendMessageOptions.DontRequireReceiver);
 			}
