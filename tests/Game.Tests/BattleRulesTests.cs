@@ -119,6 +119,23 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// After the NPC's appearance has ended, the player's hit plays its blow (Blow_A), and the blow's end (UpperBlow) clears it;
+		/// the NPC's AI is held so that only the blow's end can clear it.
+		/// </summary>
+		[Fact]
+		public void AHitOnTheNPCAfterItsAppearancePlaysItsBlowAndTheBlowsEndClearsIt()
+		{
+			Session.LogIn();
+			PlayStage(1);
+			InGameSystem.Instance.NPCCharacter.IsForceAi = true;
+			Animator npc = InGameSystem.Instance.NPCCharacter.GetAnimator;
+			Host.Program.Command("hold 1000 360");
+			RunUntil(() => npc.GetBool("Blow_A"));
+			Host.Program.Command("release");
+			RunUntil(() => !npc.GetBool("Blow_A"));
+		}
+
+		/// <summary>
 		/// On a stage of two NPCs (1010-3: an NPC, then its boss) the first KO goes through the half result to the next NPC
 		/// ("2/2"); the boss comes in behind its notice and the fight goes on.
 		/// </summary>
