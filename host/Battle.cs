@@ -33,9 +33,20 @@ namespace Host
 			new[] { "Ingame/MsgBoss", "MsgBoss::InGameAnimationControl", "MsgBoss/m_Animation::Animation,InGameAnimationEvent" },
 		}).ToArray();
 
-		static readonly object[][] BattleAnimationEvents =
+		/// <summary>
+		/// The boss notice's clip, and the fever attack's states (Fever, set by a tap, the AI or a fever KO while a side is in fever mode):
+		/// FeverAttack, then the hits the state repeats while the mode lasts, here in one pass, each FeverHit at four times the attack, up to
+		/// the 18th (InGameDefine.FeverLastCombo), which sets Fever_Last; that state's FeverLastAttack and FeverLastHit end the mode
+		/// (BaseCharacter.cs:901-1018).
+		/// </summary>
+		static readonly object[][] BattleAnimationEvents = new[]
 		{
 			new object[] { "IngameMsgBoss", "MSG_NOTICE_BOSS", "" },
-		};
+			new object[] { "Fever", "FeverAttack", null },
+		}.Concat(Enumerable.Repeat(new object[] { "Fever", "FeverHit", 0 }, InGameDefine.FeverLastCombo)).Concat(new[]
+		{
+			new object[] { "Fever_Last", "FeverLastAttack", null },
+			new object[] { "Fever_Last", "FeverLastHit", null },
+		}).ToArray();
 	}
 }

@@ -246,5 +246,51 @@ namespace Game.Tests
 			Assert.All(ownerIdle, pattern => Assert.InRange(pattern, 0, 12));
 		}
 
+		/// <summary>
+		/// A full fever gauge (InGameSystem.SetFullFever) puts the player's side in fever mode at its next hit; a tap then plays the fever
+		/// attack, whose 18 hits each take the NPC's HP down by the damage of four times the attack's power (BaseCharacter.FeverHit,
+		/// the damage's roll of half either way), and the last hit (Fever_Last's FeverLastHit) ends the mode. The NPC is held idle as the
+		/// tutorial holds it, so that no hit is guarded.
+		/// </summary>
+		[Fact]
+		public void ATapInFeverModeLandsFeverHitsAtFourTimesTheAttacksPowerUntilTheLastHitEndsTheMode()
+		{
+			LogInBeforeBattle();
+			Session.Main();
+			PlayFirstStage();
+			Character player = InGameSystem.Instance.PlayerCharacter;
+			Character npc = InGameSystem.Instance.NPCCharacter;
+			player.CurrentHP = npc.CurrentHP = 100000;
+			player.m_iCriticalRate = 0;
+			InGameSystem.Instance.SetForceAi(true, InGameUser.NPC, "Idle");
+			int attack = InGameFormular.GetFinalCharAttackPower(player.NormalAttackPower * 4, player.m_iEquipItemAttackPower);
+			int damage = CContentsFormular.GetDamage(attack, (EELEMENTAL_TYPE)player.GetCharacterInfo.ElementalType,
+				InGameFormular.GetFinalCharDefencePower(npc.m_NormalDefensePower, npc.m_iEquipItemDefensePower), (EELEMENTAL_TYPE)npc.GetCharacterInfo.ElementalType);
+			int spread = (int)System.Math.Round(damage * 0.5f);
+			int hp = npc.CurrentHP;
+			var falls = new List<int>();
+			System.Action<BaseCharacter, int> hit = (character, taken) =>
+			{
+				if (player.GetCharacterInfo.State == CharacterState.FeverAttack)
+					falls.Add(hp - npc.CurrentHP);
+				hp = npc.CurrentHP;
+			};
+			InGameSystemEvent.DAMAGE_EVENT += hit;
+			try
+			{
+				InGameSystem.Instance.SetFullFever(InGameUser.Player);
+				Host.Program.Command("hold 1000 360");
+				RunUntil(() => InGameSystem.Instance.FeverPlayerMode);
+				RunUntil(() => !InGameSystem.Instance.FeverPlayerMode);
+				Host.Program.Command("release");
+			}
+			finally
+			{
+				InGameSystemEvent.DAMAGE_EVENT -= hit;
+			}
+			Assert.Equal(18, falls.Count);
+			Assert.All(falls, fall => Assert.InRange(fall, damage - spread, damage + spread - 1));
+			Assert.Equal(CharacterState.FeverLastAttack, player.GetCharacterInfo.State);
+		}
 	}
 }
