@@ -55,6 +55,9 @@ namespace Host
 				.Concat(new[] { "m_arrParticleEquipment", "m_arrParticleGameMoney", "m_arrParticleCharacter" }.SelectMany(particles => Enumerable.Range(0, 10).Select(slot => "PanelResultStage/" + particles + slot + "::ParticleSystem"))).ToArray(),
 			new[] { "TestResources/Prefab/Tutorials/PanelTutorialIngameResult", "PanelTutorialIngameResult::UIPanel,UIPanelTutorialIngameResult,BoxCollider:" + GameMainPanels, "PanelTutorialIngameResult/m_step0::",
 				"PanelTutorialIngameResult/m_step0/m_step1TalkLabel::UILabel", "PanelTutorialIngameResult/m_step1::", "PanelTutorialIngameResult/m_step1/m_step2Next::BoxCollider", "PanelTutorialIngameResult/m_step2::" },
+			new[] { "Ingame/Skill_Effect/Skill_IncAttackPower", "Skill_IncAttackPower::", "Skill_IncAttackPower/Particle::ParticleSystem" },
+			new[] { "Ingame/MsgMiss0", "MsgMiss0::InGameAnimationControl", "MsgMiss0/m_Animation::Animation", "MsgMiss0/Miss::", "MsgMiss0/Miss/LabelMissType::UILabel" },
+			new[] { "Ingame/MsgMiss1", "MsgMiss1::InGameAnimationControl", "MsgMiss1/m_Animation::Animation", "MsgMiss1/Miss::", "MsgMiss1/Miss/LabelMissType::UILabel" },
 		};
 
 		static readonly object[][] StageAnimationEvents = Enumerable.Range(1, 5).SelectMany(skill => new[]
@@ -62,6 +65,11 @@ namespace Host
 			new object[] { "Skill" + skill, "AttackSkillA", null },
 			new object[] { "Skill" + skill, "SkillAttackHit", 0 },
 			new object[] { "Skill" + skill, "SkillEnd", null },
+		}).Concat(new[]
+		{
+			new object[] { "buff", "BuffSkill", null },
+			new object[] { "buff", "IsMissAttribute2Apply", null },
+			new object[] { "buff", "BuffandDeBuffSkillEnd", null },
 		}).Concat(Enumerable.Range(1, 11).Select(slot => new object[] { "PanelResultStage", "onEventAnimation", slot * 100 })).ToArray();
 	}
 }

@@ -10,7 +10,7 @@ namespace Servers
 		/// <summary>
 		/// The tables' patch version: raised when data/tables change, so that a client with older tables downloads them again.
 		/// </summary>
-		public const int Version = 5;
+		public const int Version = 6;
 		public static readonly string TablesURL = StandIns.PatchServerURL + "/" + Version + "/Tables.zip";
 
 		private static byte[] s_tablesZip;

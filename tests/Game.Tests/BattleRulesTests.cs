@@ -159,5 +159,32 @@ namespace Game.Tests
 			Assert.True(InGameSystem.Instance.InGameRule.IsFriendCall);
 			StartGameInfo.FriendChar.CharID = 0;
 		}
+
+		/// <summary>
+		/// A buff skill (1100002, SkillType 1: IncAttackPower on the fighter itself), on the second skill button of a grade 3 helper
+		/// (its skills as GameMain.SetSkillSort opens them; the server stand-in sends a member only its first), plays its buff state:
+		/// BuffSkill turns the helper's attack buff on (the roll, missed once in a hundred, made sure) and nothing hits the NPC.
+		/// </summary>
+		[Fact]
+		public void ABuffSkillsButtonBuffsTheFightersAttackAndHitsNothing()
+		{
+			Session.LogIn();
+			StaticData.Instance.CreateCharacter(1101, out StartGameInfo.FriendChar, 3);
+			iSkillInfo buff = StaticData.Instance.GetSkillInfo[1100002];
+			buff.AttributeProb2 = 10100;
+			StaticData.Instance.GetSkillInfo[1100002] = buff;
+			PlayStage(1);
+			Host.Program.Command("click m_BtnSkill0");
+			RunUntil(() => InGameSystem.Instance.GameState == InGameState.Play);
+			Host.Program.Command("click m_BtnFriendCall");
+			RunUntil(() => !InGameSystem.Instance.IsAction());
+			SkillIncAttackPower attackBuff = InGameSystem.Instance.PlayerCharacter.GetComponent<SkillIncAttackPower>();
+			int hp = InGameSystem.Instance.NPCCharacter.CurrentHP;
+			Host.Program.Command("click m_BtnSkill1");
+			Assert.Equal(1100002, InGameSystem.Instance.SkillInfo.ID);
+			RunUntil(() => attackBuff.GetSkillOnOffState);
+			Assert.Equal(hp, InGameSystem.Instance.NPCCharacter.CurrentHP);
+			StartGameInfo.FriendChar.CharID = 0;
+		}
 	}
 }
