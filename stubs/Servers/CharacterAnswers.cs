@@ -207,6 +207,10 @@ namespace Servers
 			info.u8ReinforceLvl = reinforceLevel;
 			info.DicSkillInfo[0] = new CSkillInfo(int.Parse(SkillID((string)row.Element("Skill1"))), 0);
 			Login.listCharInvInfo.Add(info);
+			if (!Login.listCollectionCharInfo.Contains(info.i32CharID))
+			{
+				Login.listCollectionCharInfo.Add(info.i32CharID);
+			}
 		}
 
 		/// <summary>
@@ -226,7 +230,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// A made character joins the roster in the next free slot.
+		/// A made character joins the roster in the next free slot, and the book's collection if it is new there.
 		/// </summary>
 		public CRecvCharInfo Give(int charID)
 		{

@@ -181,7 +181,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// A new character of the character table's row joins the roster in the next free slot.
+		/// A new character of the character table's row joins the roster in the next free slot, and the book's collection if it is new there.
 		/// </summary>
 		public CRecvCharInfo GiveChar(XElement row)
 		{
@@ -191,6 +191,10 @@ namespace Servers
 			info.u8CurGrade = (byte)(int)row.Element("BaseGrade");
 			info.u8CharLvl = 1;
 			Login.listCharInvInfo.Add(info);
+			if (!Login.listCollectionCharInfo.Contains(info.i32CharID))
+			{
+				Login.listCollectionCharInfo.Add(info.i32CharID);
+			}
 			return Received(info);
 		}
 

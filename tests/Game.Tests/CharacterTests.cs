@@ -351,6 +351,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheNextLoginsBookCountsACharacterMadeByTheLegendRecipe()
+		{
+			Session.LogIn();
+			Session.Main();
+			int resultCharID = StaticData.Instance.GetLegendCharRecipe.Last().ResultCharacterID;
+			int collected = iLogin.Inst.ArrCollectCharListInfo.Count;
+			Open("m_BtnTeam");
+			Open("m_BtnLegendCharacter");
+			Open("m_BtnMake");
+			Session.Click("m_btnOK");
+			Session.Pump(() => UIPanelCharacterMixResult._cinfo.CharID == resultCharID);
+
+			Session.LogIn(iLogin.Inst.uid);
+			Session.Main();
+			Open("m_BtnTeam");
+			Open("GameMain/m_baseCameraAnchor/PanelTeamList(Clone)/m_BtnDic");
+			Assert.True(iLogin.Inst.ArrCollectCharListInfo.ContainsKey(resultCharID));
+			Assert.StartsWith(collected + 1 + "/", Session.Shown<UIPanelCharacterBook>().m_strTotalGetCharacter.text);
+		}
+
+		[Fact]
 		public void LegendEquipmentCraftingFromTheInventoryTakesTheRecipesThreeItemsAndShowsTheMadeOne()
 		{
 			Session.LogIn();
