@@ -46,8 +46,7 @@ public class InGamePanelStage : MonoBehaviour {
 			}
 		}
 
-        if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode || 
-            MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_SpecialMode)
+        if( MuhanDefine.StartGameInfo.GameType == SytaLin.EGAME_TYPE.eGameType_StoryMode)
         {
             MuhanDefine.iStageData stageData = StaticData.Instance.get_stageinfo(GameMain.m_selectAct, GameMain.m_selectstage);
 
