@@ -77,16 +77,6 @@ namespace Host
 			new object[] { "IngameMsgReadyGoVS", "MSG_GO", null },
 			new object[] { "IngameMsgReadyGoRank", "MSG_READY", null },
 			new object[] { "IngameMsgReadyGoRank", "MSG_GO", null },
-			new object[] { "Skill1", "AttackSkillA", null },
-			new object[] { "Skill1", "SkillAttackHit", 0 },
-			new object[] { "Skill2", "AttackSkillA", null },
-			new object[] { "Skill2", "SkillAttackHit", 0 },
-			new object[] { "Skill3", "AttackSkillA", null },
-			new object[] { "Skill3", "SkillAttackHit", 0 },
-			new object[] { "Skill4", "AttackSkillA", null },
-			new object[] { "Skill4", "SkillAttackHit", 0 },
-			new object[] { "Skill5", "AttackSkillA", null },
-			new object[] { "Skill5", "SkillAttackHit", 0 },
 		};
 	}
 }

@@ -203,5 +203,22 @@ namespace Game.Tests
 			Assert.Equal(hp, InGameSystem.Instance.NPCCharacter.CurrentHP);
 			StartGameInfo.FriendChar.CharID = 0;
 		}
+
+		/// <summary>
+		/// An attack skill (the leader's 1001001, Skill1, one hit) hits the NPC and its state's end (SkillEnd) ends it, each of
+		/// the state's events sent once: the fighter is left out of its skill rather than started on it (and hitting) again.
+		/// </summary>
+		[Fact]
+		public void AnAttackSkillHitsTheNPCOnceAndItsStatesEndEndsIt()
+		{
+			Session.LogIn();
+			PlayStage(1);
+			RunUntil(() => !InGameSystem.Instance.IsAction());
+			InGameSystem.Instance.NPCCharacter.IsForceAi = true;
+			int hp = InGameSystem.Instance.NPCCharacter.CurrentHP;
+			Host.Program.Command("click m_BtnSkill0");
+			RunUntil(() => InGameSystem.Instance.NPCCharacter.CurrentHP < hp);
+			Assert.False(InGameSystem.Instance.PlayerCharacter.IsSkillEnd);
+		}
 	}
 }
