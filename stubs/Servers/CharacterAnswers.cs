@@ -207,10 +207,7 @@ namespace Servers
 			info.u8ReinforceLvl = reinforceLevel;
 			info.DicSkillInfo[0] = new CSkillInfo(int.Parse(SkillID((string)row.Element("Skill1"))), 0);
 			Login.listCharInvInfo.Add(info);
-			if (!Login.listCollectionCharInfo.Contains(info.i32CharID))
-			{
-				Login.listCollectionCharInfo.Add(info.i32CharID);
-			}
+			Collect(info.i32CharID);
 		}
 
 		/// <summary>

@@ -191,11 +191,19 @@ namespace Servers
 			info.u8CurGrade = (byte)(int)row.Element("BaseGrade");
 			info.u8CharLvl = 1;
 			Login.listCharInvInfo.Add(info);
-			if (!Login.listCollectionCharInfo.Contains(info.i32CharID))
-			{
-				Login.listCollectionCharInfo.Add(info.i32CharID);
-			}
+			Collect(info.i32CharID);
 			return Received(info);
+		}
+
+		/// <summary>
+		/// A character the account gets joins the book's collection if it is new there.
+		/// </summary>
+		void Collect(int charID)
+		{
+			if (!Login.listCollectionCharInfo.Contains(charID))
+			{
+				Login.listCollectionCharInfo.Add(charID);
+			}
 		}
 
 		/// <summary>
