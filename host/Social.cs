@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 
 namespace Host
@@ -25,6 +26,13 @@ namespace Host
 		/// friend away 7 days or more, and the states with it).
 		/// </summary>
 		static readonly string[] SleepingFriendSend = { "m_BtnSendStaminaSleepFriendActive::", "m_BtnSendStaminaSleepFriendRemainTimeCount::", "m_BtnSendStaminaSleepFriendRemainTimeCount/m_strReaminTimeStaminaSendSleepFriend::UILabel" };
+
+		/// <summary>
+		/// A hidden object of the rows of the lists but the friend list, which holds their send buttons: the row's Awake takes both, and
+		/// UIFriendContents.initialize shows m_BtnSendStamina for any row with a player (or the sleeping friend's for one away 7 days),
+		/// which keeps it out of sight and out of reach under this object.
+		/// </summary>
+		const string NoSendButtons = "m_objNoSendButtons";
 
 		/// <summary>
 		/// The fields every screen (UIPopupPanel) takes from GameMain when it wakes, so its prefab leaves them empty.
@@ -90,10 +98,13 @@ namespace Host
 		static string[] ScrollListWithRowButtons(string scrollView, string cell, params string[] buttons)
 		{
 			string[] hidden = cell == "UIFriendContents" ? FriendRowButtons.Except(buttons.Select(button => button.Split(':')[0])).ToArray() : new string[0];
+			bool noSend = hidden.Contains("m_BtnSendStamina");
+			Func<string, string> parent = button => scrollView + "/m_customCell/" + (noSend && button.StartsWith("m_BtnSendStamina") ? NoSendButtons + "/" : "");
 			return new[] { scrollView + "::UICustomScrollView,UIDraggablePanel,UIPanel:m_maxCustomCellExtra=5,m_showCustomCell=5,m_contentsHeight=100", scrollView + "/m_scrollGrid::UIGrid",
 				scrollView + "/m_dragableBlankContent::UICustomDragPanelContents:hidden,-m_cell", scrollView + "/m_customCell::" + cell + ":hidden" }
-				.Concat(buttons.Select(button => scrollView + "/m_customCell/" + (button.Contains(':') ? button : button + "::BoxCollider"))).Concat(hidden.Select(button => scrollView + "/m_customCell/" + button + "::BoxCollider:hidden"))
-				.Concat(hidden.Contains("m_BtnSendStaminaSleepFriend") ? SleepingFriendSend.Select(part => scrollView + "/m_customCell/m_BtnSendStaminaSleepFriend/" + part) : new string[0]).ToArray();
+				.Concat(noSend ? new[] { scrollView + "/m_customCell/" + NoSendButtons + ":::hidden" } : new string[0])
+				.Concat(buttons.Select(button => scrollView + "/m_customCell/" + (button.Contains(':') ? button : button + "::BoxCollider"))).Concat(hidden.Select(button => parent(button) + button + "::BoxCollider:hidden"))
+				.Concat(hidden.Contains("m_BtnSendStaminaSleepFriend") ? SleepingFriendSend.Select(part => parent("m_BtnSendStaminaSleepFriend") + "m_BtnSendStaminaSleepFriend/" + part) : new string[0]).ToArray();
 		}
 	}
 }

@@ -39,6 +39,9 @@ namespace Game.Tests
 			// The screen opens its first tab once it is in: a tab touched before would be replaced by it.
 			MissionTests.Settle();
 			Session.Click("m_BtnTabs2");
+			string recommended = "GameMain/m_baseCameraAnchor/PanelFriend(Clone)/m_tabObjects2/m_scrollView3/m_scrollGrid/m_dragableBlankContent0000/m_customCell(Clone)/";
+			Session.Pump(() => GameObject.Find(recommended + "m_BtnFriendRequest") != null);
+			Assert.Null(GameObject.Find(recommended + "m_BtnSendStamina"));
 			int waiting = iLogin.Inst.ArrGameAcceptWaitFriends.Count;
 			Session.Click(FirstRow(2, "m_BtnDeleteAcceptFriend"));
 			Session.Pump(() => iLogin.Inst.ArrGameAcceptWaitFriends.Count == waiting - 1);
