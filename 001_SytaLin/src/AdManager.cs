@@ -85,7 +85,7 @@ public class AdManager : MonoBehaviour
 
             // Switching ads off hides the banner at once; switching back on does not show it
             // again.
-            if (!value)
+            if (!value && s_instance != null)
                 s_instance.plugin_admob.HideBanner();
         }//set
     }//IsActivated
