@@ -1310,8 +1310,8 @@ public class BaseCharacter : MonoBehaviourObject
         if (fRand <= fFinalCriticalRate && isDefense == false && isSkillDamage == false) //Critical
         {
             // The multiplier comes from the attacker's stat, not this character's. A stored value
-            // of 1500 scales the rolled damage by 1.5, rounded to the nearest integer.
-            float fNewCritical = _AttackerCharacter.m_iCriticalAttackPower * 0.001f;
+            // of 15000 scales the rolled damage by 1.5, rounded to the nearest integer.
+            float fNewCritical = _AttackerCharacter.m_iCriticalAttackPower * 0.0001f;
             iRandAttackPower = (int)System.Math.Round(iRandAttackPower * fNewCritical);
             m_bBlowCritical = true;
             AudioPlay(MuhanDefine.CharacterSoundState.Critical_Blow); //크리티컬 사운드
@@ -1976,7 +1976,7 @@ public class BaseCharacter : MonoBehaviourObject
                     if (nValue >= 0)
                     {
                         skillShield.SetSaveValue = skillShield.GetSaveValue - nDamageValue;
-                        fPower = 0;
+                        nDamageValue = 0;
                     }
                     else
                     {
