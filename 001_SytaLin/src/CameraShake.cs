@@ -106,6 +106,7 @@ public class CameraShake : MonoBehaviour {
             // Despite its name, fPosX is the vertical offset, and only y oscillates.
             float fPosX		= vOriginPosition.y + Mathf.Sin( fTimer ) * fDistance;
 			
+            vLocalPosition = m_ShakeObject.transform.localPosition;
             vLocalPosition.y = fPosX;
             m_ShakeObject.transform.localPosition = vLocalPosition;
             
@@ -120,6 +121,7 @@ public class CameraShake : MonoBehaviour {
         }
 		
 		// Only y is restored, to 0. x is left as Update has moved it.
+		vOriginPosition = m_ShakeObject.transform.localPosition;
 		vOriginPosition.y = 0;
         m_ShakeObject.transform.localPosition = vOriginPosition;
 		
