@@ -382,12 +382,12 @@ public class Character : BaseCharacter
         case PatternProbobabilityType.Attack_8:
         case PatternProbobabilityType.Attack_9:
         case PatternProbobabilityType.Attack_10:
-          if (InGameDefine.IsAct1Difficult0Stage3Below() && (int) this.m_ParttenState > 6)
-            this.m_ParttenState = PatternProbobabilityType.Attack_5;
+          if (InGameDefine.IsAct1Difficult0Stage3Below() && (int) probobabilityType > 6)
+            probobabilityType = PatternProbobabilityType.Attack_5;
           this.m_Animator.SetBool("Defense", false);
           this.m_iAIAttack = 0;
-          this.m_iAIAttack = (int) (this.m_ParttenState - 1);
-          if (this.m_ParttenState == PatternProbobabilityType.Attack_10)
+          this.m_iAIAttack = (int) (probobabilityType - 1);
+          if (probobabilityType == PatternProbobabilityType.Attack_10)
             this.m_iAIAttack = (int) this.m_CharacterInfo.MaxAttackCount;
           // In fever mode an attack pick plays the fever attack instead of the normal Attack flag.
           if (InGameSystem.Instance.UserFeverMode(this.m_eUser))
