@@ -804,9 +804,8 @@ public class CharacterManager : MonoBehaviourObject {
         // 바당감속 스킬로 인한 교체스킬
         m_CharacterPlayer.CharacterEffect.StopSkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Freezing, 0);
 
-        // Written with ||, this condition is true for every state, so the game state always
-        // becomes Play.
-        if  (InGameSystem.Instance.GameState != InGameState.KO ||
+        // Knockout states are kept; any other state becomes Play.
+        if  (InGameSystem.Instance.GameState != InGameState.KO &&
               InGameSystem.Instance.GameState != InGameState.KO_FEVER )
         {
             InGameSystem.Instance.GameState = InGameState.Play;
@@ -866,7 +865,7 @@ public class CharacterManager : MonoBehaviourObject {
         // 바당감속 스킬로 인한 교체스킬
         m_CharacterNPC.CharacterEffect.StopSkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Freezing, 0);
 
-        if (InGameSystem.Instance.GameState != InGameState.KO ||
+        if (InGameSystem.Instance.GameState != InGameState.KO &&
               InGameSystem.Instance.GameState != InGameState.KO_FEVER)
         {
             InGameSystem.Instance.GameState = InGameState.Play;
