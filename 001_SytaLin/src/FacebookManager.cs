@@ -601,20 +601,7 @@ public class FacebookManager : MonoBehaviour {
 		
 		if (bScreenShot)
 		{
-			int xResolution = Screen.width;
-			int yResolution = Screen.height;
-			// Captures the active render target at call time as RGB24, so alpha is dropped. The
-			// PNG is uploaded to me/photos with the message as its caption.
-			Texture2D ScreenShotTex = new Texture2D(xResolution, yResolution, TextureFormat.RGB24, false);
-			ScreenShotTex.ReadPixels(new Rect(0, 0, xResolution, yResolution), 0, 0);
-			ScreenShotTex.Apply();
-			
-			byte[] imageByte = ScreenShotTex.EncodeToPNG(); 
-			
-			WWWForm wwwForm = new WWWForm(); 
-			wwwForm.AddBinaryData("image", imageByte, "OfficeRumble.png"); 
-			wwwForm.AddField("message", strMsg);
-			FB.API("me/photos", HttpMethod.POST, ResultCallback, wwwForm);
+			StartCoroutine(PostScreenShotAsync(strMsg));
 		}
 		else
 		{
@@ -622,5 +609,25 @@ public class FacebookManager : MonoBehaviour {
 			wwwForm.AddField("message", strMsg);
 			FB.API("me/feed", HttpMethod.POST, ResultCallback, wwwForm);
 		}
+	}
+
+	private IEnumerator PostScreenShotAsync(string strMsg)
+	{
+		yield return new WaitForEndOfFrame();
+
+		int xResolution = Screen.width;
+		int yResolution = Screen.height;
+		// Captures the rendered frame at the end of the frame as RGB24, so alpha is dropped. The
+		// PNG is uploaded to me/photos with the message as its caption.
+		Texture2D ScreenShotTex = new Texture2D(xResolution, yResolution, TextureFormat.RGB24, false);
+		ScreenShotTex.ReadPixels(new Rect(0, 0, xResolution, yResolution), 0, 0);
+		ScreenShotTex.Apply();
+		
+		byte[] imageByte = ScreenShotTex.EncodeToPNG(); 
+		
+		WWWForm wwwForm = new WWWForm(); 
+		wwwForm.AddBinaryData("image", imageByte, "OfficeRumble.png"); 
+		wwwForm.AddField("message", strMsg);
+		FB.API("me/photos", HttpMethod.POST, ResultCallback, wwwForm);
 	}
 }
