@@ -427,7 +427,7 @@ public class GameMain : UIPopupPanel
     /// </summary>
     public UIPanelAnimScene find_UIPanelAnimScene(string pName)
     {
-        UIPanelAnimScene[] scenes = m_AnimationPanelScene.GetComponentsInChildren<UIPanelAnimScene>();
+        UIPanelAnimScene[] scenes = m_AnimationPanelScene.GetComponentsInChildren<UIPanelAnimScene>(true);
 
         foreach (UIPanelAnimScene scene in scenes)
             if (scene.name == pName)
@@ -2841,7 +2841,6 @@ public class GameMain : UIPopupPanel
                         default:    //Unknown PaymentType
                             break;
                     }
-                    break;
                 }
             }
 
@@ -2867,7 +2866,6 @@ public class GameMain : UIPopupPanel
 	                        ibi.Lev = 1;
 	
 	                        iLogin.Inst.AddCharacter(ibi);
-	                        break; 
 	                    }
 					}
                 }
