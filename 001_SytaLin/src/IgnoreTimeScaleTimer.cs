@@ -31,6 +31,7 @@ public class IgnoreTimeScaleTimer : MonoBehaviour {
 		{
 			// Moves the start forward by the paused span, e.g. paused 10s to 14s adds 4s.
 			m_fStartTime += (TimeHelper.realtimeSinceStartup - m_fLastPauseTime);
+			m_fLastPauseTime = 0;
 		}
 	}
 
@@ -45,6 +46,10 @@ public class IgnoreTimeScaleTimer : MonoBehaviour {
 		{ 
 			if (m_fStartTime > 0)
 			{
+				if (m_fLastPauseTime > 0)
+				{
+					return m_fLastPauseTime - m_fStartTime;
+				}
 				return TimeHelper.realtimeSinceStartup - m_fStartTime;
 			}		
 			return 0;
