@@ -882,8 +882,8 @@ public class InGamePanel : MonoBehaviour
 	
 	/// <summary>
 	/// timeScale 0 is applied before the panel opens. The panel itself is only created and shown in
-	/// story, tutorial, death match and infinity PvE; in the other modes that get this far, the
-	/// game freezes with no panel.
+	/// story, tutorial, death match and infinity PvE; in the other modes that get this far, no
+	/// pause is applied.
 	/// </summary>
 	private void PlayPause()
 	{
@@ -892,6 +892,7 @@ public class InGamePanel : MonoBehaviour
 		if(isPause()) return;
 		
 		LoadPause();
+		if(m_PanelPause == null) return;
 		Time.timeScale = 0f;
 		
 		if((AudioClip)null == m_AudioBtn )
@@ -1258,9 +1259,8 @@ public class InGamePanel : MonoBehaviour
 
 			if(InGameSystem.Instance.m_bTestAnimation) return;
 
-			// If the PvP team has a guard, the bench loop starts at list entry 2. Portraits still
-			// use index i − 1 while the HP bars use i − start, so the two line up differently when
-			// a guard is present.
+			// If the PvP team has a guard, the bench loop starts at list entry 2. Portraits and the
+			// HP bars both use index i − start, so they line up when a guard is present.
 			CharacterSlot guardSlot = listChangeChar[0];
 			if(MuhanDefine.iPvPBattleTeamInfo.guardInfo.CharID > 0 && guardSlot.IsGuard == true)
 			{
@@ -1274,16 +1274,16 @@ public class InGamePanel : MonoBehaviour
 				float hp = infoChangeChar.GetCharacter.CurrentHP;
 				float totalHP = infoChangeChar.GetCharacter.TotalHP;
 				
-				SetCharPortrait(ref m_TextureChangeNPC[i-1], infoChangeChar.GetCharacter.GetCharacterInfo.Grade, infoChangeChar.GetCharacter.GetCharacterInfo.strCharID);
+				SetCharPortrait(ref m_TextureChangeNPC[i-start], infoChangeChar.GetCharacter.GetCharacterInfo.Grade, infoChangeChar.GetCharacter.GetCharacterInfo.strCharID);
 				int index = infoChangeChar.GetCharacter.GetCharacterInfo.ElementalType;
-				m_TextureChangeInteractionNPC[i-1].gameObject.SetActive( index > 0 );
+				m_TextureChangeInteractionNPC[i-start].gameObject.SetActive( index > 0 );
 				if(index > 0)
 				{
 					index -= 1;
-					m_TextureChangeInteractionNPC[i - 1].spriteName = "IconStance" + InGameDefine.GetEleementalName(index);
-					m_TextureChangeInteractionNPC[i - 1].MakePixelPerfect();
-					if( m_AttributeColorChangeNPC[i-1] != null ) {
-						m_AttributeColorChangeNPC[i-1].color = MuhanDefine.Define.Instance.GetColorCharacterElementType( infoChangeChar.GetCharacter.GetCharacterInfo.ElementalType );
+					m_TextureChangeInteractionNPC[i - start].spriteName = "IconStance" + InGameDefine.GetEleementalName(index);
+					m_TextureChangeInteractionNPC[i - start].MakePixelPerfect();
+					if( m_AttributeColorChangeNPC[i-start] != null ) {
+						m_AttributeColorChangeNPC[i-start].color = MuhanDefine.Define.Instance.GetColorCharacterElementType( infoChangeChar.GetCharacter.GetCharacterInfo.ElementalType );
 					}
 				}
 
@@ -1448,10 +1448,9 @@ public class InGamePanel : MonoBehaviour
 					float slotTotalHP = slot.GetCharacter.TotalHP;
 					float fCalc = slotHP / slotTotalHP;
 					
-					// Readiness here is checked against the full base cooldown, ignoring equipment
-					// reduction. IsChangeCharacter below uses the reduced value. Helper slots are
-					// excluded.
-					if(!slot.m_IsFriend && fHighRate < fCalc && m_fChangePlayerCoolTime[i-1] >= m_fCombiNationChangePlayerCoolTime)
+					// Readiness here is checked against the base cooldown minus the equipment
+					// reduction, as in IsChangeCharacter below. Helper slots are excluded.
+					if(!slot.m_IsFriend && fHighRate < fCalc && m_fChangePlayerCoolTime[i-1] >= m_fCombiNationChangePlayerCoolTime - slot.GetCharacter.EquipItemChangeCoolTime)
 					{
 						maxIndex = i;
 						fHighRate = fCalc;
@@ -1904,11 +1903,11 @@ public class InGamePanel : MonoBehaviour
 				if(info.HPMaxRate[i] > 0f)
 				{
 					iSkillInfo skillInfo = dicInfo[info.PhaseSkillID[i]];
-					// Unlike player skills, this cooldown is stored as given in the table, not
-					// divided by 1000. The current value starts at the full cooldown, so the first
+					// Like player skills, this cooldown is converted from the table's milliseconds
+					// to seconds. The current value starts at the full cooldown, so the first
 					// phase skill can fire at once.
-					m_fSkillBossPhaseCoolTime.Add(skillInfo.CoolTime);
-					m_fSkillBossPhaseCurrentCoolTime.Add(skillInfo.CoolTime);
+					m_fSkillBossPhaseCoolTime.Add(skillInfo.CoolTime / 1000f);
+					m_fSkillBossPhaseCurrentCoolTime.Add(skillInfo.CoolTime / 1000f);
 					
 					m_fSkillBossPhaseHPMinRate.Add(info.HpMinRate[i]);
 					m_fSkillBossPhaseHPMaxRate.Add(info.HPMaxRate[i]);
