@@ -319,7 +319,7 @@ public class InGamePanelStress : MonoBehaviour
 		
 		float fRatioHP	                    = fLeftHp / fForRate;
 		
-		// Bars below the current one are not touched here, so they keep their previous fill.
+		// Bars below the current one are shown full.
 		for( int i = 0; i < m_iHpBarValue; i++ )
 		{
 			if( i == iCurIndex )
@@ -328,6 +328,10 @@ public class InGamePanelStress : MonoBehaviour
 			}
 			else if( iCurIndex < i ){
 				m_SpriteNPCHP[i].fillAmount = 0.0f;
+			}
+			else
+			{
+				m_SpriteNPCHP[i].fillAmount = 1.0f;
 			}
 		}
 		
