@@ -36,6 +36,7 @@ namespace ModeSystem
 	
 		static private AudioClip m_Audio_Fever_FinalHit;	// fever 마지막 히트 사운드
 		static private AudioClip m_Audio_SkillSpeech;		// Buff, Heal Skill 시 Voice 출력
+		static private string m_strSkillSpeechName;		// m_Audio_SkillSpeech 에 로드된 파일 이름
 		
 		public override void SetSound()
 		{
@@ -107,6 +108,7 @@ namespace ModeSystem
 			userAnimator.SetBool( "Blow_Bottom_C" , false );	// "Blow_Bottom_C"
 			userAnimator.SetBool( "Blow_A" , false );	 	// "Blow_A"
 			userAnimator.SetBool( "Blow_B" , false );	 	// "Blow_B"
+			userAnimator.SetBool( "Blow_C" , false );	 	// "Blow_C"
 	
 			// 스킬용 ( KO 날라가면서 일어나는 현상 강제 KO )
 			userAnimator.SetBool( InGameSystem.Instance.SkillInfo.SkillAnimationID , false );
@@ -207,8 +209,10 @@ namespace ModeSystem
 				InGameSystem.Instance.m_InGameUI.PlaySkillSpeech( skillInfo.SpeechKey , InGameUser.NPC );
 				
 				// Voice
-				if( null == m_Audio_SkillSpeech ) {
-					InGameAudioManager.Instance.LoadAudioClipFromAssetBundle( skillInfo.ID + ".ogg", INGAMEAUDIO_TYPE.EFFECT, out m_Audio_SkillSpeech );
+				string strSpeechName = skillInfo.ID + ".ogg";
+				if( null == m_Audio_SkillSpeech || m_strSkillSpeechName != strSpeechName ) {
+					InGameAudioManager.Instance.LoadAudioClipFromAssetBundle( strSpeechName, INGAMEAUDIO_TYPE.EFFECT, out m_Audio_SkillSpeech );
+					m_strSkillSpeechName = strSpeechName;
 				}
 				
 				AudioManager.Instance.PlayAudioClip( m_Audio_SkillSpeech );
