@@ -22,6 +22,7 @@ namespace ModeSystem
 
         private static AudioClip m_Audio_Fever_FinalHit;
         private static AudioClip m_Audio_SkillSpeech;
+        private static string m_strSkillSpeechName;
 
         public override void SetSound()
         {
@@ -182,9 +183,11 @@ namespace ModeSystem
                 InGameSystem.Instance.m_CommonNPCSkill.SetSkillData(skillInfo);
                 InGameSystem.Instance.m_InGameUI.PlaySkillSpeech(skillInfo.SpeechKey, InGameUser.NPC);
 
-                if (null == m_Audio_SkillSpeech)
+                string strSkillSpeechName = skillInfo.ID + ".ogg";
+                if (null == m_Audio_SkillSpeech || m_strSkillSpeechName != strSkillSpeechName)
                 {
-                    InGameAudioManager.Instance.LoadAudioClipFromAssetBundle(skillInfo.ID + ".ogg", INGAMEAUDIO_TYPE.EFFECT, out m_Audio_SkillSpeech);
+                    InGameAudioManager.Instance.LoadAudioClipFromAssetBundle(strSkillSpeechName, INGAMEAUDIO_TYPE.EFFECT, out m_Audio_SkillSpeech);
+                    m_strSkillSpeechName = strSkillSpeechName;
                 }
 
                 AudioManager.Instance.PlayAudioClip(m_Audio_SkillSpeech);
@@ -395,10 +398,12 @@ namespace ModeSystem
 
                 if (InGameSystem.Instance.NPCCharacter.CurrentHP <= 0)
                 {
+                    m_eWinner = InGameUser.Player;
                     m_iPlayerWinCount += 1;
                 }
                 else
                 {
+                    m_eWinner = InGameUser.NPC;
                     m_iNPCWinCount += 1;
                 }
             }
