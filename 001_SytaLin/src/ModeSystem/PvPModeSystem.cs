@@ -180,10 +180,12 @@ namespace ModeSystem
                 InGameSystem.Instance.m_CommonNPCSkill.SetSkillData(skillInfo);
                 InGameSystem.Instance.m_InGameUI.PlaySkillSpeech(skillInfo.SpeechKey, InGameUser.NPC);
 
-                // The clip is static and loaded once, so later skills with a different ID reuse
-                // the first skill's speech clip.
-                if( null == m_Audio_SkillSpeech)
+                // The clip is static and reloaded whenever the skill's speech file differs from
+                // the one last loaded.
+                string strSpeechFile = skillInfo.ID + ".ogg";
+                if( null == m_Audio_SkillSpeech || m_strSkillSpeechFile != strSpeechFile)
                 {
+                    m_strSkillSpeechFile = strSpeechFile;
                                         InGameAudioManager.Instance.LoadAudioClipFromAssetBundle(skillInfo.ID + ".ogg", INGAMEAUDIO_TYPE.EFFECT, out m_Audio_SkillSpeech);
                 }
                 
@@ -638,5 +640,6 @@ namespace ModeSystem
         
         static AudioClip m_Audio_Fever_FinalHit;
         static AudioClip m_Audio_SkillSpeech;
+        static string m_strSkillSpeechFile;
     }
 }
