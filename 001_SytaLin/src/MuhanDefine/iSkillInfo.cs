@@ -454,7 +454,7 @@ namespace MuhanDefine
                 }
                 if (this.AttributeType2 == 20018)
                 {
-                    float num7 = (float)this.AttributeProb2 / 100f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 1 && this.NormalLvlUpAttribute == 1) * num / 100f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 4) / 100;
+                    float num7 = (float)this.AttributeValue2 / 100f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 1 && this.NormalLvlUpAttribute == 2) * num / 100f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 1) / 100;
                     text += Localization.instance.Get("SkillDescKey_" + this.AttributeType2, new object[] { num7 });
                     return text;
                 }
@@ -513,8 +513,13 @@ namespace MuhanDefine
                     text = Localization.instance.Get("SkillDescKey_" + this.AttributeType2, new object[] { num15, text2, num16 });
                     return text;
                 }
-                // 20016 and 20017 get no target argument here, unlike in GetNewDesc.
-                if (this.AttributeType2 == 20015 || this.AttributeType2 == 20016 || this.AttributeType2 == 20017 || this.AttributeType2 == 20048)
+                // 20016 and 20017 get the target argument, as in GetNewDesc.
+                if (this.AttributeType2 == 20016 || this.AttributeType2 == 20017)
+                {
+                    text = Localization.instance.Get("SkillDescKey_" + this.AttributeType2, new object[] { text2 });
+                    return text;
+                }
+                if (this.AttributeType2 == 20015 || this.AttributeType2 == 20048)
                 {
                     text = Localization.instance.Get("SkillDescKey_" + this.AttributeType2);
                     return text;
@@ -529,13 +534,13 @@ namespace MuhanDefine
                 if (this.AttributeType2 == 20008)
                 {
                     float num19 = (float)this.AttributeValue1 / 100f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 1 && this.NormalLvlUpAttribute == 1) * num / 100f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 1 && this.LastLvlUpAttribute == 1) / 100;
-                    text = Localization.instance.Get("SkillDescKey_" + this.AttributeType2, new object[] { num19 });
+                    text = Localization.instance.Get("SkillDescKey_" + this.AttributeType2, new object[] { text2, num19 });
                     return text;
                 }
                 if (this.AttributeType2 == 20007)
                 {
                     float num20 = this.KeepTime / 1000f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 2) * num / 1000f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 2) / 1000;
-                    float num21 = (float)this.AttributeValue2 / 1000f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 1 && this.NormalLvlUpAttribute == 2) * num / 1000f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 1) / 100;
+                    float num21 = (float)this.AttributeValue1 / 1000f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 1 && this.NormalLvlUpAttribute == 1) * num / 1000f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 1) / 1000;
                     text = Localization.instance.Get("SkillDescKey_" + this.AttributeType2, new object[] { num20, num21 });
                     return text;
                 }
@@ -546,7 +551,7 @@ namespace MuhanDefine
                     text = Localization.instance.Get("SkillDescKey_" + this.AttributeType2, new object[] { num22, num23 });
                     return text;
                 }
-                if (attType == 20034 || attType == 20049 || attType == 20050)
+                if (attType == 20034 || attType == 20049 || attType == 20050 || attType == 20045)
                 {
                     float num24 = (float)this.AttributeProb2 / 100f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 4 && this.NormalLvlUpAttribute == 2) * num / 100f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 4) / 100;
                     float num25 = (float)this.AttributeValue2 / 100f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 1 && this.NormalLvlUpAttribute == 2) * num / 100f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 1) / 100;
@@ -564,7 +569,7 @@ namespace MuhanDefine
                 {
                     float num28 = (float)this.AttributeProb2 / 100f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 4 && this.NormalLvlUpAttribute == 2) * num / 100f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 4) / 100;
                     float num29 = (float)this.AttributeValue2 / 100f + this.NormalLvlUpValue * System.Convert.ToInt32(this.NormalLvlUpType == 1 && this.NormalLvlUpAttribute == 2) * num / 100f + this.LastLvlUpValue * System.Convert.ToInt32(this.LastLvlUpType == 1) / 100;
-                    text += Localization.instance.Get("SkillDescKey_" + this.AttributeType2, new object[] { num28, num29 });
+                    text += Localization.instance.Get("SkillDescKey_" + this.AttributeType2, new object[] { num29, num28 });
                     return text;
                 }
                 // Fallback for any type not matched above, with the same layout (target, value) as
