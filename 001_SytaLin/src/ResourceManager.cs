@@ -385,6 +385,7 @@ public class ResourceManager : MonoBehaviour
 			}
 			catch (System.Exception e)
 			{
+				Debug.LogError(packName + " " + e.Message);
 			}
 		}
     }
