@@ -15,7 +15,7 @@ public class SimpleShadowObject : MonoBehaviourObject
 	{
 		if( shadowGameObject == null )
 		{
-			shadowGameObject = (GameObject)Resources.Load("ShadowGameObject");
+			shadowGameObject = (GameObject)Instantiate(Resources.Load("ShadowGameObject"));
 		}
 		
 		// Falls back to a child renderer when the shadow root has none; Awake fails if neither
