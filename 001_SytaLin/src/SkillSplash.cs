@@ -45,8 +45,6 @@ public class SkillSplash : BaseSkill
 		{
 			CharacterSlot slot = characterList[i];
 
-			slot.GetCharacter.CurrentHP -= (int)fDamageValue;
-
 			// The check uses the raw attack power, not the scaled damage, so a member near death
 			// can be set to 1.
 			if( slot.GetCharacter.CurrentHP - iRealAttackPower <= 0 )
