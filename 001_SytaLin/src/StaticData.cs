@@ -2361,7 +2361,7 @@ public class StaticData : MonoBehaviour
 						db.Name              = node.SelectSingleNode("CharName").InnerText;
 						db.CodeName          = node.SelectSingleNode("CodeName").InnerText;
 						db.Grade             = db.BaseGrade         = Convert.ToInt32(node.SelectSingleNode("BaseGrade").InnerText);
-						db.Grade             = db.SkillOpenType         = Convert.ToInt32(node.SelectSingleNode("SkillOpenType").InnerText);
+						db.SkillOpenType     = Convert.ToInt32(node.SelectSingleNode("SkillOpenType").InnerText);
 						db.AtkType           = Convert.ToInt32(node.SelectSingleNode("AttackType").InnerText);
 						db.MotionType        = Convert.ToInt32(node.SelectSingleNode("MotionType").InnerText);
 						db.ElementalType     = Convert.ToInt32(node.SelectSingleNode("ElementalType").InnerText);
@@ -3516,9 +3516,9 @@ public class StaticData : MonoBehaviour
 			{
 				if(x.RemainOpenSec > 0 && y.RemainOpenSec > 0)
 				{
-					if(x.IsWeeklyOpen == 0 && x.RemainOpenSec < y.RemainOpenSec)
+					if(x.IsWeeklyOpen == 0 && y.IsWeeklyOpen == 0 && x.RemainOpenSec < y.RemainOpenSec)
 						return -1;
-					if(x.IsWeeklyOpen == 0 && x.RemainOpenSec > y.RemainOpenSec)
+					if(x.IsWeeklyOpen == 0 && y.IsWeeklyOpen == 0 && x.RemainOpenSec > y.RemainOpenSec)
 						return 1;
 					
 					if( x.IsWeeklyOpen == 0 && y.IsWeeklyOpen > 0)
@@ -3531,9 +3531,9 @@ public class StaticData : MonoBehaviour
 					if (x.RemainOpenSec > y.RemainOpenSec)
 						return 1;
 				}else{
-					if(x.IsWeeklyOpen == 0 && x.RemainOpenSec > y.RemainOpenSec)
+					if(x.IsWeeklyOpen == 0 && y.IsWeeklyOpen == 0 && x.RemainOpenSec > y.RemainOpenSec)
 						return -1;
-					if(x.IsWeeklyOpen == 0 && x.RemainOpenSec < y.RemainOpenSec)
+					if(x.IsWeeklyOpen == 0 && y.IsWeeklyOpen == 0 && x.RemainOpenSec < y.RemainOpenSec)
 						return 1;
 					
 					if( x.IsWeeklyOpen == 0 && y.IsWeeklyOpen > 0)
