@@ -88,8 +88,11 @@ public class UIBuffSkill : MonoBehaviour
 		}
 		else
 		{
-			// Reached also when m_strBuffRemainTime is null, which would throw here.
-			m_strBuffRemainTime.gameObject.SetActive(false);
+			// Reached also when m_strBuffRemainTime is null.
+			if (m_strBuffRemainTime != null)
+			{
+				m_strBuffRemainTime.gameObject.SetActive(false);
+			}
 			m_backTime.SetActive(false);
 		}
 	}
