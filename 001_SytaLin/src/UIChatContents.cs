@@ -295,7 +295,7 @@ public class UIChatContents : MonoBehaviour
                     float fmSize = mSize.x * imSize;
 
                     m_strMessage.lineWidth = (int)fmSize;
-                    m_strMessage.transform.localPosition = new Vector3(m_BtnUser.transform.localPosition.x + m_strUser.lineWidth + 20, m_strMessage.transform.localPosition.y, m_strMessage.transform.localPosition.z);
+                    m_strMessage.transform.localPosition = new Vector3(m_BtnUser.transform.localPosition.x + fWidth + 20, m_strMessage.transform.localPosition.y, m_strMessage.transform.localPosition.z);
                     m_iObjectLength += m_strMessage.lineWidth + 20 + 20;
                 }
             }
@@ -345,6 +345,7 @@ public class UIChatContents : MonoBehaviour
                     // other message branches.
                     int imSize = m_strMessage.font.size + 2;
                     float fmSize = mSize.x * imSize;
+                    m_strMessage.lineWidth = (int)fmSize;
 
                     // This layout puts the message 200 past the right edge of the object-name
                     // collider, where the single-line layouts use 10.
@@ -369,6 +370,7 @@ public class UIChatContents : MonoBehaviour
                     Vector2 mSize = m_strMessage.relativeSize;
                     int imSize = m_strMessage.font.size;
                     float fmSize = mSize.x * imSize;
+                    m_strMessage.lineWidth = (int)fmSize;
                     m_iObjectLength += m_strMessage.lineWidth + 20 + 20;
                 }
                 else
@@ -389,7 +391,7 @@ public class UIChatContents : MonoBehaviour
                 int imSize = m_strMessage.font.size;
                 float fmSize = mSize.x * imSize;
                 m_strMessage.lineWidth = (int)fmSize;
-                m_strMessage.transform.localPosition = new Vector3(m_BtnUser.transform.localPosition.x + m_strUser.lineWidth + 20, m_strMessage.transform.localPosition.y, m_strMessage.transform.localPosition.z);
+                m_strMessage.transform.localPosition = new Vector3(m_strMessage.transform.localPosition.x, m_strMessage.transform.localPosition.y, m_strMessage.transform.localPosition.z);
                 m_iObjectLength += m_strMessage.lineWidth + 20 + 20;
             }
         }
@@ -445,6 +447,7 @@ public class UIChatContents : MonoBehaviour
                         Vector2 mSize = m_strMessage.relativeSize;
                         int imSize = m_strMessage.font.size + 2;
                         float fmSize = mSize.x * imSize;
+                        m_strMessage.lineWidth = (int)fmSize;
 
                         m_strMessage.transform.localPosition = new Vector3(m_BtnObjectName.transform.localPosition.x + ((BoxCollider)m_BtnObjectName.collider).size.x / 2 + 10, m_strMessage.transform.localPosition.y, m_strMessage.transform.localPosition.z);
                         m_iObjectLength += m_strMessage.lineWidth + 10 + 20;
@@ -471,6 +474,7 @@ public class UIChatContents : MonoBehaviour
                     Vector2 mSize = m_strMessage.relativeSize;
                     int imSize = m_strMessage.font.size;
                     float fmSize = mSize.x * imSize;
+                    m_strMessage.lineWidth = (int)fmSize;
 
                     m_strMessage.transform.localPosition = new Vector3(m_BtnUser.transform.localPosition.x + fWidth + 20, m_strMessage.transform.localPosition.y, m_strMessage.transform.localPosition.z);
                     m_iObjectLength += m_strMessage.lineWidth + 20 + 20;
