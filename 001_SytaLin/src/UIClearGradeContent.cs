@@ -51,12 +51,13 @@ public class UIClearGradeContent : MonoBehaviour
 	/// <param name="bUpdateProgress">true 이면 fProgress 로 천천히 진행(주로 Star 단계에서 연출 시). false 이면 바로 처리(주로 F 단계에서 연출 시).</param>
 	public void SetProgressStatus(float fProgress, bool bUpdateProgress = false)
 	{
-		// 0 and full values are set immediately; a rise still animates at 0.1 per second if
-		// bUpdateProgress is true, so 0 to 1 takes about 10 seconds.
+		// 0 and full values are set immediately unless bUpdateProgress is true; a rise then
+		// animates at 0.1 per second, so 0 to 1 takes about 10 seconds.
 		if (fProgress >= 1.0f || fProgress == 0.0f)
 		{
 			m_fProgress = fProgress;
-			m_sliderGrade.sliderValue = fProgress;
+			if (!bUpdateProgress)
+				m_sliderGrade.sliderValue = fProgress;
 			m_bUpdateProgress = bUpdateProgress;
 			m_tick_increase = 0.1f; // start star only. 10sec
 		}
