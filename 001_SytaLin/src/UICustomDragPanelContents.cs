@@ -41,11 +41,15 @@ public class UICustomDragPanelContents : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Called for every row, including reused ones. It does not reset m_isLoadProfile or
-	/// m_texProfile.
+	/// Called for every row, including reused ones. It resets m_isLoadProfile and
+	/// m_texProfile when the URL changes.
 	/// </summary>
 	public void initialize(int index, string profileUrl) {
 		m_index = index;
+		if (m_profileURL != profileUrl) {
+			m_isLoadProfile = false;
+			m_texProfile = null;
+		}
 		m_profileURL = profileUrl;
 	}
 	
@@ -139,7 +143,12 @@ public class UICustomDragPanelContents : MonoBehaviour {
 			}
 			if (m_texProfile == null)
 			{
-				Texture2D texture = Define.Instance.GetProfileImageFromLocal(m_profileURL, new WWWImageManager.CallbackLoadComplete(this.OnProfileLoadComplete));
+				string requestUrl = m_profileURL;
+				Texture2D texture = Define.Instance.GetProfileImageFromLocal(m_profileURL, new WWWImageManager.CallbackLoadComplete(delegate(WWWImageManager.WWWObject wwwObject) {
+					if (requestUrl == m_profileURL) {
+						this.OnProfileLoadComplete(wwwObject);
+					}
+				}));
 				
 				if (texture != null)
 				{
@@ -183,7 +192,7 @@ public class UICustomDragPanelContents : MonoBehaviour {
 			return;
 		}
 		
-		// This can arrive after the row has been recycled. Update then assigns the texture to
+		// Only results for the current URL reach here. Update then assigns the texture to
 		// whatever cell is attached, and only while that cell is active.
 		m_texProfile = wwwObject.Texture;
 		Define.Instance.saveProfileImageToLocal(m_profileURL, m_texProfile);
