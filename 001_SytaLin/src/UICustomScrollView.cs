@@ -417,7 +417,7 @@ public class UICustomScrollView : MonoBehaviour {
 		
 		// grid align
 		for (int i=0; i<m_showCustomCell; i++) {
-			if (i < m_scrollcells.Count) {
+			if (i < m_scrollcells.Count && m_scrollcells[i].m_cell == null) {
 				get_cellqueue(m_scrollcells[i]);
 			}
 		}
