@@ -237,6 +237,10 @@ public class UIMainChatSystem : MonoBehaviour {
 	
 	void SocketConnectionClosed(WebSocket ws, UInt16 code, string message){
 
+		// A close from a socket that has already been replaced is ignored.
+		if(m_client != null && ws != m_client)
+			return;
+
 		// Clearing the channel here means the rejoin after a drop picks a random channel.
 		m_iCurrentChannel = -1;
 		m_listErrorList.Add("SocketClosed");
