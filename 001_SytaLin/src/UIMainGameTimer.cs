@@ -138,10 +138,9 @@ public class UIMainGameTimer : MonoBehaviour
 						{
 							string msg = Localization.instance.Get("Free_Staff_Full");
 							string title = Localization.instance.Get("GameTitle");
-							// The full server countdown is passed, not the remaining totalseconds
-							// computed above. Id 0 keeps this reminder apart from gear (1),
-							// stamina (2) and arena (3).
-							AlarmControl.LocalNotification(info.i32RemainRefreshTime, msg, title, 0);
+							// The remaining totalseconds computed above is passed. Id 0 keeps this
+							// reminder apart from gear (1), stamina (2) and arena (3).
+							AlarmControl.LocalNotification(totalseconds, msg, title, 0);
 						}
 					}
 					// Only the first GOLD entry is looked at, even if its countdown is already
@@ -172,7 +171,7 @@ public class UIMainGameTimer : MonoBehaviour
 						{
 							string msg = Localization.instance.Get("Free_Gear_Full");
 							string title = Localization.instance.Get("GameTitle");
-							AlarmControl.LocalNotification(info.i32RemainRefreshTime, msg, title, 1);
+							AlarmControl.LocalNotification(totalseconds, msg, title, 1);
 						}
 					}
 					break;
