@@ -66,6 +66,11 @@ public class UIPanelAnimListener : MonoBehaviour {
         continue;       
       }
       
+      if(animPanel.panel == null) {
+        m_animPanels.RemoveAt(i--);
+        continue;
+      }
+
       // Inactive panels wait without advancing.
       if(animPanel.panel.gameObject.activeSelf == false) {
         continue;
@@ -91,7 +96,8 @@ public class UIPanelAnimListener : MonoBehaviour {
         animPanel.isEvtRuned = true;
       }
 
-      // An entering popup plays only once it reports entered. An exiting popup plays regardless.
+      // Every panel's clip was started above; this second Play, for an awake popup that has entered
+      // or is exiting, leaves a running clip as it is.
       if(popupPanel != null && popupPanel.IsPopupPanelAwake == true && animPanel.updateCount == 3) {
         if(animPanel.isExit == true || popupPanel.IsPopupPanelEntered == true) {
           animPanel.panel.animation.Play(animPanel.strAnimName);
@@ -151,6 +157,8 @@ public class UIPanelAnimListener : MonoBehaviour {
     if(panel.animation != null) {
       panel.animation.Stop(animClip.name);
       panel.animation[animClip.name].time = 0.001f;
+    } else {
+      return;
     }
 
     iAnimPanel animPanel = new iAnimPanel();
