@@ -38,7 +38,7 @@ public class UIPanelAnimScene : MonoBehaviour {
 
 	private bool findPanelFromAmimScene(UIPanelAnimScene animScene, UIPanel panel) {
 		foreach(UIPanelAnimPlayer panelBehaviour in m_introPanelBehaviour) {
-			if(panelBehaviour.getPanel() == panel) {
+			if(panelBehaviour != null && panelBehaviour.getPanel() == panel) {
 				return true;
 			}
 		}
@@ -89,7 +89,9 @@ public class UIPanelAnimScene : MonoBehaviour {
 		if (m_beginEventOutro == true) {
 			m_beginEventOutro = false;
 			foreach(UIPanelAnimPlayer panelBehaviour in m_introPanelBehaviour) {
-				panelBehaviour.onBeginOutroEvent(null);
+				if(panelBehaviour != null) {
+					panelBehaviour.onBeginOutroEvent(null);
+				}
 			}
 		}
 		else {
