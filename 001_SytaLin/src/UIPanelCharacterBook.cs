@@ -282,6 +282,8 @@ public class UIPanelCharacterBook : UIPopupPanel
 			m_isTouched = true;
 			m_beginTouchPos = InputHelper.TouchPos;
 		}
+
+		update_spin_character();
 	}
 
 	private void LateUpdate()
