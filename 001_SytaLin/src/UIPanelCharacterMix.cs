@@ -252,7 +252,7 @@ public class UIPanelCharacterMix : UIPopupPanel {
 			m_strCurLv.text = slot1.Lev.ToString();
 			m_strCurHP.text = slot1.GetHealthPoint(true).ToString();
 			m_strCurAP.text = slot1.GetAttPoint(true).ToString();
-			m_strCurDF.text = slot1.GetDefencePoint(false).ToString();
+			m_strCurDF.text = slot1.GetDefencePoint(true).ToString();
 			
 			m_strCurCR.text = slot1.GetCriticalPoint(true).ToString("F1") + "%";
 			m_strCurCA.text = slot1.GetCounterAttackRate(true).ToString("F1") + "%";
