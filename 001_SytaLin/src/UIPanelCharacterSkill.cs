@@ -83,10 +83,17 @@ public class UIPanelCharacterSkill : UIPopupPanel
 
         //장착된 스킬의 현재 레벨
         int iEquipedSkillStoneID = 0;
+        foreach (KeyValuePair<int, CSkillInfo> pair in info.Skill)
+        {
+            if (pair.Value.i32SkillID == iEquipedSkillId)
+            {
+                iEquipedSkillStoneID = pair.Value.i32SkillStoneID;
+                break;
+            }
+        }
         int iEquipedSkillLevel = 1;
         iSkillStoneItem outStoneItem;
-        // iEquipedSkillStoneID stays 0 at this point, so this lookup uses key 0 and the branch
-        // below always resets the level to 1.
+        // The equipped stone's table entry gives the current level of the chosen skill.
         if (StaticData.Instance.GetSkillStoneItem.TryGetValue(iEquipedSkillStoneID, out outStoneItem))
         {
             iEquipedSkillLevel = outStoneItem.SkillLvl == 0 ? 1 : outStoneItem.SkillLvl;
