@@ -377,7 +377,7 @@ public class UIPanelChat : UIPopupPanel {
 				return;
 			
 			UIPanelChatFriendInfo._info = iforCreateChar;
-			UIPanelChatFriendInfo._strNickName = contents.m_strUser.text;
+			UIPanelChatFriendInfo._strNickName = contents.m_strUser != null ? contents.m_strUser.text : contents.m_strUserSysFont.Text.TrimStart('[').TrimEnd(']');
 			UIPanelChatFriendInfo._strUID = contents.m_strUserID;
 			
 		}
