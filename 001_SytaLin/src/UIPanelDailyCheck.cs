@@ -80,10 +80,13 @@ public class UIPanelDailyCheck : UIPopupPanel {
 	
 	public override void ExitPanel() {		
 		m_popuppanelEntered = false;
-		// Cells are rebuilt on every entry. This requires initialize to have run, otherwise
-		// m_listContents is null.
-		foreach(UIDailyAttendanceContent content in m_listContents)
-			DestroyImmediate(content.gameObject);
+		// Cells are rebuilt on every entry. If initialize has not run, m_listContents is null
+		// and there is nothing to destroy.
+		if(m_listContents != null)
+		{
+			foreach(UIDailyAttendanceContent content in m_listContents)
+				DestroyImmediate(content.gameObject);
+		}
 		m_listContents = null;	
 			
 	}
