@@ -153,10 +153,12 @@ public class UIPanelGameResultVS : UIPopupPanel {
         }
 
 
-        // Set before NextShowPopup because an empty queue re-enters the click handler, which must
-        // not call this method again.
+        // Set before NextShowPopup because the drained queue re-enters the click handler, which
+        // must not call this method again.
         m_isCheckPopup = true;
-        this.NextShowPopup();
+        if (m_arrPopup.Count > 0) {
+            this.NextShowPopup();
+        }
 
         return m_nextPopup;
     }
