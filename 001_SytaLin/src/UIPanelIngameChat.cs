@@ -24,6 +24,7 @@ public class UIPanelIngameChat : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        UpdateChatObject();
     }
 
     /// <summary>
@@ -50,8 +51,8 @@ public class UIPanelIngameChat : MonoBehaviour
     private void UpdateChatObject()
     {
         // Zero means idle. A positive timer counts down each frame and keeps the chat object shown
-        // until it reaches zero, then hides it. Nothing in this file calls this method, so the
-        // timer only runs if it is called from elsewhere.
+        // until it reaches zero, then hides it. Update calls this method each frame, so the
+        // timer runs while this component is active.
         if (m_fChatMsgFadeoutTimer > 0.0f)
         {
             m_fChatMsgFadeoutTimer -= Time.deltaTime;
