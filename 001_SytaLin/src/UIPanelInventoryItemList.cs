@@ -229,7 +229,10 @@ public class UIPanelInventoryItemList : UIPopupPanel
 				else if (UIPanelInventoryMain.Instance().GetOpenedPopupType() == InventoryPopupType.CombineGem)
 				{
 					ResetSelectedItem(ref obj, ref m_PreSelectedEquipObj[0], m_SelectEquipItem[0]._iGem.Slot, m_arrEquips[indexPath]._iGem.Slot, indexPath);
-					ResetSelectedItem(ref obj, ref m_PreSelectedEquipObj[1], m_SelectEquipItem[0]._iGem.Slot, m_arrEquips[indexPath]._iGem.Slot, indexPath);
+					if (!obj.m_objSelected.activeSelf)
+					{
+						ResetSelectedItem(ref obj, ref m_PreSelectedEquipObj[1], m_SelectEquipItem[1]._iGem.Slot, m_arrEquips[indexPath]._iGem.Slot, indexPath);
+					}
 				}
 				else
 				{
