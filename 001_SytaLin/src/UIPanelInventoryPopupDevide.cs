@@ -102,9 +102,9 @@ public class UIPanelInventoryPopupDevide : UIPopupPanel {
 
                 CDismantleEquipItemRequest _requestDevide = new CDismantleEquipItemRequest();
 				_requestDevide.bIs2thAgree = true;
-				// The slot number is cast to byte before the request is sent, so the slot must fit
-				// in a byte.
-				_requestDevide.i16EquipSlot = (byte)_Equip.Slot;
+				// The slot number is cast to a 16-bit value before the request is sent, so the slot
+				// must fit in 16 bits.
+				_requestDevide.i16EquipSlot = (short)_Equip.Slot;
 				WebClient.Instance.Command.DismantleEquipItem(_requestDevide);
 
 				bIsClickClose = false;
