@@ -36,10 +36,14 @@ public class UIPanelKakaoShowup : UIPopupPanel {
 
         StartNetworkLoading();
 
+        if (MuhanDefine.iLogin.Inst.ArrKakaoFriends.Count == 0) {
+            m_contents.SetActive(false);
+        }
+
         for (int i = 0; i < MuhanDefine.iLogin.Inst.ArrKakaoFriends.Count; i++) {
 
             // The template itself becomes the first entry and copies are made for the rest, so
-            // with an empty friend list the template stays as it was.
+            // with an empty friend list the template is hidden.
             GameObject contents = (i == 0 ? m_contents : Instantiate(m_contents) as GameObject);
             contents.name = "Contents" + i.ToString("D4");
             contents.transform.parent = m_Grid.transform;
