@@ -125,9 +125,8 @@ public class UIPanelKakaoShowupContents : MonoBehaviour
 		
 		m_panel_loading.gameObject.SetActive(false);
 		
-		// m_isSelected is false here because a click only goes ahead while unselected, so flipping
-		// it locks this cell.
-		m_isSelected = !m_isSelected;
+		// m_isSelected stays false here so this cell remains unlocked and the friend can be tried again.
+		m_isSelected = false;
 		m_objLock.SetActive(m_isSelected?true:false);
 	}
 	
@@ -164,7 +163,7 @@ public class UIPanelKakaoShowupContents : MonoBehaviour
 		
 		if(Result == true)
 		{
-			// A success flips m_isSelected the same way, which blocks further clicks on this
+			// A success flips m_isSelected from false to true, which blocks further clicks on this
 			// friend through the guard in onClickPortrait.
 			m_isSelected = !m_isSelected;
 			m_objLock.SetActive(m_isSelected?true:false);
