@@ -704,6 +704,7 @@ public class UIPanelLegendCharacter : UIPopupPanel {
         }
         else
         {
+            StopNetworkLoading();
             OpenMessageBox(GetErrorMsg(notify.ErrorCode), UIPanelMessageBox.MsgType.MB_OK);
         }
     }
