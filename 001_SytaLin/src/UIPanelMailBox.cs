@@ -94,11 +94,14 @@ public class UIPanelMailBox : UIPopupPanel
 	//받은 우편 삭제
 	public void remove_contents(UICustomScrollView scrollView, int indexPath)
 	{
-        // Row indexes from the scroll view refer to the filtered tab list, but this removes from
-        // the full ArrMailBox by the same index.
-        if (indexPath < MuhanDefine.iLogin.Inst.ArrMailBox.Count)
+        // Row indexes from the scroll view refer to the filtered tab list, so the mail is looked
+        // up there and removed from the full ArrMailBox by its MailID.
+        if (indexPath < m_currentViewingList.Count)
         {
-            MuhanDefine.iLogin.Inst.ArrMailBox.RemoveAt(indexPath);
+            int findindex = GetMailIndex(m_currentViewingList[indexPath].MailID);
+            if (findindex > -1)
+                MuhanDefine.iLogin.Inst.ArrMailBox.RemoveAt(findindex);
+            m_currentViewingList.RemoveAt(indexPath);
         }
 	}
     void requestNextInformation(UICustomScrollView scrollView)
