@@ -174,12 +174,12 @@ public class UIPanelMainFriend : UIPopupPanel
 
 		if ( Define.Instance.isTestMode == false )
 		{
-			StartNetworkLoading();
-
 			// A visit is only requested for a positive player id; otherwise the panel stays on the
 			// cleared state.
 			if ( _cinfo.i64PID > 0 )
 			{
+				StartNetworkLoading();
+
 				// The callback is assigned before the request is sent so the response cannot
 				// arrive with no handler set.
 				WebClient.Instance.EventDelegate.OnVisitFriend = VisitFriendCallback;
@@ -328,6 +328,7 @@ public class UIPanelMainFriend : UIPopupPanel
 					iCharInfo.PartyIdx = notify.listPartyCharInfo[i].u8PartyIdx;
 					iCharInfo.Lev = notify.listPartyCharInfo[i].u8CharLvl;
 					iCharInfo.ReinforceLvl = notify.listPartyCharInfo[i].u8ReinforceLvl;				
+					iCharInfo.bIsAwakening = notify.listPartyCharInfo[i].bIsAwakening;
 					
 					GameMain.UpdateCharacterEquipmentInfo(ref notify.listPartyCharInfo[i].DicAttachEquipInfo, ref iCharInfo);
 
