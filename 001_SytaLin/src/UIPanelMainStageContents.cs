@@ -245,7 +245,7 @@ public class UIPanelMainStageContents : UICustomCell
 			portraitTextures = null;
 
 			// Hides the trailing slots that received no portrait.
-			for(int i=NormalNPC.Length-1; i<8; i++)
+			for(int i=Math.Max(0, NormalNPC.Length-1); i<8; i++)
 			{
 				if(m_typicalNPC[i].mainTexture == null)
 					m_objectNPC[i].SetActive(false);
