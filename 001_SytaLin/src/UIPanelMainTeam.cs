@@ -259,12 +259,12 @@ public class UIPanelMainTeam : UIPopupPanel
 		if(m_helpfriends.Count > MaxSupport)
 		{
 			// Walks forward and steps the index back after each removal so the element shifted
-			// into slot i is not skipped. Only friends whose refresh time is zero are dropped, and
-			// removal stops as soon as the list is down to MaxSupport (50), so friends still
-			// cooling down are kept even if that leaves more than 50.
+			// into slot i is not skipped. Only friends still cooling down are dropped, and
+			// removal stops as soon as the list is down to MaxSupport (50), so friends whose
+			// refresh time is zero are kept even if that leaves more than 50.
 			for(int i = 0; i < m_helpfriends.Count; ++i)
 			{
-				if(isTakeFriend(m_helpfriends[i].i64PID))
+				if(!isTakeFriend(m_helpfriends[i].i64PID))
 				{
 					m_helpfriends.RemoveAt(i--);
 					if(m_helpfriends.Count <= MaxSupport)	break;
