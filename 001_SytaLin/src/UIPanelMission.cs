@@ -32,7 +32,7 @@ public class UIPanelMission : UIPopupPanel
 
 	/// <summary>
 	/// Count of missions with ProgressType 2 for each tab, shown on the tab badges. The index is
-	/// MissionType minus 1.
+	/// MissionType minus 1, and 3 for the event type 5.
 	/// </summary>
 	public int[]		m_arrMissionCompltedCount						= new int[4];
 
@@ -242,9 +242,10 @@ public class UIPanelMission : UIPopupPanel
 				// 도전과제 빼고
 				if (MuhanDefine.iLogin.Inst.ArrMissionInfo[i].MissionType != 4)
 				{
-					// Type 4 is skipped because it has no badge slot. A type of 0 or below, or
-					// above 4, would fall outside the array.
-					m_arrMissionCompltedCount[MuhanDefine.iLogin.Inst.ArrMissionInfo[i].MissionType - 1]++;
+					// Type 4 is skipped because it has no badge slot. Type 5 uses the event tab
+					// slot. A type of 0 or below, or above 5, would fall outside the array.
+					int nType = MuhanDefine.iLogin.Inst.ArrMissionInfo[i].MissionType;
+					m_arrMissionCompltedCount[nType == 5 ? 3 : nType - 1]++;
 				}
 			}
 		}
@@ -349,11 +350,12 @@ public class UIPanelMission : UIPopupPanel
 		// 초기 알림 설정
 		for (int kk = 0; kk < MuhanDefine.iLogin.Inst.ArrMissionInfo.Count; kk++)
 		{
-			if (MuhanDefine.iLogin.Inst.ArrMissionInfo[kk].ProgressType == 2)
+			if (MuhanDefine.iLogin.Inst.ArrMissionInfo[kk].ProgressType == 2
+				&& MuhanDefine.iLogin.Inst.ArrMissionInfo[kk].MissionType != 4)
 			{
-				// Unlike sortAllMissionList, this does not skip type 4, and a mission type above 4
-				// falls outside the array.
-				m_arrMissionCompltedCount[MuhanDefine.iLogin.Inst.ArrMissionInfo[kk].MissionType - 1]++;
+				// As in sortAllMissionList, type 4 is skipped and type 5 uses the event tab slot.
+				int nType = MuhanDefine.iLogin.Inst.ArrMissionInfo[kk].MissionType;
+				m_arrMissionCompltedCount[nType == 5 ? 3 : nType - 1]++;
 			}
 		}
 
