@@ -189,6 +189,7 @@ public class UIPanelQuest : UIPopupPanel
         {
             SetMission(ref m_NextMission);
             m_CurMission = m_NextMission;
+            m_NextMission.MissionID = 0;
         }
         else
         {
