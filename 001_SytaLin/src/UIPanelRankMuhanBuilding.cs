@@ -158,7 +158,8 @@ public class UIPanelRankMuhanBuilding : UIPopupPanel
 
         m_isCheckPopup = true;
 
-        NextShowPopup();
+        if (m_arrPopup.Count > 0)
+            NextShowPopup();
 
         // True means a popup will show next frame, so the caller should return and not change
         // scenes yet.
