@@ -46,7 +46,7 @@ public class UIPanelRankRecord : UIPopupPanel
         // Row count comes from the cached history, so this must run after the list is rebuilt.
         m_scrollView.initialize(m_arrHistory.Count, false);
         m_scrollView.SetShowMargin(150);
-        // Ends the loading indicator started in EnterPanel; only the success path reaches here.
+        // Ends the loading indicator started in EnterPanel on the success path.
         StopNetworkLoading();
     }
 
@@ -172,6 +172,7 @@ public class UIPanelRankRecord : UIPopupPanel
         else
         {
             // On failure the old list stays shown.
+            StopNetworkLoading();
             OpenMessageBox(UIPopupPanel.GetErrorMsg(errorCode), UIPanelMessageBox.MsgType.MB_OK);
         }
     }
