@@ -197,7 +197,11 @@ public class UIPanelResultBuilding : UIPopupPanel
 	void onClickOK(GameObject go)
 	{
 		m_maingame.playAudioClip("UI_Button.ogg");
-		if(!m_isCheckPopup && CheckAppearPopup()) return;
+		if(!m_isCheckPopup)
+		{
+			CheckAppearPopup();
+			return;
+		}
 		
 		GameMain._MainEnterState = 5;
 		
