@@ -188,7 +188,7 @@ public class UIPanelShopCharacterProcess : UIPopupPanel
         {
             OpenMessageBox(GetErrorMsg(notify.ErrorCode),
                UIPanelMessageBox.MsgType.MB_OK,
-               0, null);
+               0, this.gameObject);
             }
     }
 
