@@ -66,6 +66,7 @@ public class UIPanelShopEventConfirm : UIPopupPanel
         m_shopContent.initialize(ref cinfo, _nIndex);
         
         m_isEntered = true;
+        m_popuppanelEntered = true;
     }
 
     public override void ExitPanel()
