@@ -157,9 +157,15 @@ public class UIPanelStressCharacter : UIPopupPanel
             {
                 _SelectIndex = m_index[i];
                 _SelectCharacterID = m_characterIdnr[m_index[i]];
-                // The description is looked up by object index within GetRevengestress, not by the
-                // chosen character id.
-                _SpeechNPCMessage = Localization.instance.Get(StaticData.Instance.GetRevengestress[m_index[i]].DescKey);
+                // The description is looked up by the chosen character id within GetRevengestress.
+                foreach (iRevengeStress pair in StaticData.Instance.GetRevengestress)
+                {
+                    if (pair.CharID == _SelectCharacterID)
+                    {
+                        _SpeechNPCMessage = Localization.instance.Get(pair.DescKey);
+                        break;
+                    }
+                }
                 go.SendMessage("onAnimActivityTriggerEvent" );
                 break;
             }
