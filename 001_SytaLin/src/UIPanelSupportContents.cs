@@ -114,10 +114,10 @@ public class UIPanelSupportContents : UICustomCell
             int waitremaintime = MuhanDefine.iLogin.Inst.FindRemainRefreshTime(m_data.i64PID);
             m_isCanHelp = waitremaintime == 0;
 
-            // Unlike initialize, this ignores the current selection, so a selected friend may show
-            // the select button again.
-            m_BtnUnSelect.SetActive(waitremaintime == 0);
-            m_objWaiting.SetActive(!m_BtnUnSelect.activeSelf);
+            // Like initialize, this respects the current selection, so a selected friend keeps
+            // only its selected button.
+            m_BtnUnSelect.SetActive(waitremaintime == 0 && !m_BtnSelect.activeSelf);
+            m_objWaiting.SetActive(!m_BtnUnSelect.activeSelf && waitremaintime > 0);
 
             if (m_objWaiting.activeSelf)
             {
