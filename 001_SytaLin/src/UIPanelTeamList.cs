@@ -1213,7 +1213,8 @@ public class UIPanelTeamList : UIPopupPanel
 	private void onClickSkillBookPortrait(GameObject go)
 	{
 		List<UICustomDragPanelContents> arrCell = m_scrollViewTeam.GetScrollCustomCellList();
-		m_listSellSlot.Clear();
+		if (!m_isCharMultiSellEnabled)
+			m_listSellSlot.Clear();
 
 		if (arrCell == null)
 			return;
