@@ -78,7 +78,7 @@ public class UIPanelTowerContents : UICustomCell {
 		if(m_lock != null)
 		{
 			// m_lock is optional on some cell prefabs.
-			m_lock.SetActive(m_floor.FloorID >= iLogin.Inst.deathMatchInfo.i32CurFloorID);
+			m_lock.SetActive(m_floor.FloorID > iLogin.Inst.deathMatchInfo.i32CurFloorID);
 		}
 	}
 }
