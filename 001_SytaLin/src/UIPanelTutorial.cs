@@ -130,8 +130,8 @@ public class UIPanelTutorial : UIPopupPanel
 		int lastStage = GameMain._ClearLastStageNo;
 		int is10672Reward = PlayerPrefs.GetInt(iLogin.Inst.GetPrefsName("is10672Reward"), 0);
 		int cpage = GetCurrentPage();
-		// Only bands ending at 78 are checked here, one above the 78 cutoff in isRunning; a stored
-		// 78 falls into the band below and is reset to 74.
+		// The base course bands end below 78, the same cutoff as in isRunning; a stored 78 goes on
+		// to the later lesson checks.
 		if (cpage >= 15)
 		{
 			if (cpage < 20)
@@ -158,7 +158,7 @@ public class UIPanelTutorial : UIPopupPanel
 			{
 				cpage = 63;
 			}
-			else if (cpage < 79)
+			else if (cpage < 78)
 			{
 				cpage = 74;
 			}
