@@ -80,9 +80,9 @@ public class UIPanelTutorialHelp : UIPopupPanel
 	{
 		if(m_scrollBar != null)
 		{
-			// One step is 1/N of the scroll range; the move is skipped when it would leave 0..1,
+			// One step is 1/(N-1) of the scroll range; the move is skipped when it would leave 0..1,
 			// and float drift can make the last step be skipped.
-			float a = 1.0f / m_maxPageNo;
+			float a = 1.0f / (m_maxPageNo - 1);
 			if(m_scrollBar.scrollValue - a >= 0.0f)
 			{
 				m_scrollBar.scrollValue -= a;
@@ -93,7 +93,7 @@ public class UIPanelTutorialHelp : UIPopupPanel
 	{
 		if(m_scrollBar != null)
 		{
-			float a = 1.0f / m_maxPageNo;
+			float a = 1.0f / (m_maxPageNo - 1);
 			if(m_scrollBar.scrollValue + a <= 1.0f)
 			{
 				m_scrollBar.scrollValue += a;
