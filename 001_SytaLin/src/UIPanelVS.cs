@@ -228,6 +228,7 @@ public class UIPanelVS : UIPopupPanel
 							ts = 0;
 						}
 						m_strRemainVSMatchCount.text = iLogin.Inst.PvPBattleCnt.ToString();
+						Define.Instance.SetButtonEnable(m_BtnVSStart, iLogin.Inst.PvPBattleCnt >= 1);
 					}
 					
 					updateMatchChargeTime(iLogin.Inst.RemainChargePvPBattleCntSec - (int)ts);
