@@ -147,7 +147,7 @@ public class UIPanelVSRecordContents : UICustomCell
 			return;
 		}
 		// A revenge match is refused while an earned reward is still unclaimed.
-		if(m_info.i32RewardGold > 0) {
+		if(m_info.bDefenceSuccess && m_info.i32RewardGold > 0) {
 			if(!m_info.bIsReward) {
 				m_maingame.OpenMessageBox(Localization.instance.Get("NeedGetReward"));
 				return;
