@@ -139,5 +139,6 @@ public class UIPanelVSSearch : MonoBehaviour
 	public void ReceivedPacket()
 	{
 		m_isReceivePacket = true;
+		animation.enabled = true;
 	}
 }
