@@ -127,9 +127,10 @@ public class UIPointShopContents : UICustomCell
 
 		if (m_shoptype == UIPanelPointShop.TYPE.Arena)
 		{
-			// The affordability check compares m_info.Cost, which for buff items can differ from
-			// the level-based cost shown on the label.
-			if (m_info.Cost > iLogin.Inst.RankingArenaPoint)
+			// The affordability check compares the cost shown on the label, which for buff items
+			// is level-based rather than m_info.Cost.
+			int cost = (m_info.CouponID == 0) ? System.Math.Abs(CGameConfig.GetBuffLvlCostForRankingArenaShop((byte)FindLastBuffLevel(m_info.BuffID))) : m_info.Cost;
+			if (cost > iLogin.Inst.RankingArenaPoint)
 			{
 				m_maingame.OpenMessageBox(KeyTextReader.Instance.Get("NotEnoughPoints"), UIPanelMessageBox.MsgType.MB_OK, 0, null);
 				return;
@@ -137,7 +138,8 @@ public class UIPointShopContents : UICustomCell
 		}
 		else if (m_shoptype == UIPanelPointShop.TYPE.DeathMatch)
 		{
-			if (m_info.Cost > iLogin.Inst.deathMatchInfo.i32DeathMatchPoint)
+			int cost = (m_info.CouponID == 0) ? System.Math.Abs(CGameConfig.GetBuffLvlCostForDeathMatchShop((byte)FindLastBuffLevel(m_info.BuffID))) : m_info.Cost;
+			if (cost > iLogin.Inst.deathMatchInfo.i32DeathMatchPoint)
 			{
 				m_maingame.OpenMessageBox(KeyTextReader.Instance.Get("NotEnoughPoints"), UIPanelMessageBox.MsgType.MB_OK, 0, null);
 				return;
