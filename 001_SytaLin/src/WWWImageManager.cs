@@ -140,8 +140,8 @@ public class WWWImageManager : MonoBehaviour
 			}
 
 			// The callback has already returned at this point, so a non-memory download is
-			// disposed right after it. A callback that needs the texture or bytes later must take
-			// them before returning.
+			// disposed right after it, unless memory holds the same WWW. A callback that needs the
+			// texture or bytes later must take them before returning.
 			if( wwwObject.isMemory == false )
 			{
 				if( wwwObject.isCache == true ) 
@@ -153,7 +153,8 @@ public class WWWImageManager : MonoBehaviour
 						wwwObject.cacheTexture	= null;
 					}
 				}
-				else 
+				else if( ( IsExistMemory( wwwObject.privateKey ) == false ) ||
+						 ( GetWWWObject( wwwObject.privateKey ).www != wwwObject.www ) )
 				{
 					wwwObject.www.Dispose();
 					wwwObject.www = null;
@@ -617,8 +618,8 @@ public class WWWImageManager : MonoBehaviour
 	//---------------------------------------------------------
 	private void AddCallback( WWWObject wwwObject )
 	{
-		// コールバックがない場合はキューに入れない
-		if( wwwObject.onCallback != null )
+		// コールバックもメモリ保存もない場合はキューに入れない
+		if( ( wwwObject.onCallback != null ) || ( wwwObject.isMemory == true ) )
 		{
 			m_qCallback.Enqueue( wwwObject );
 		}
