@@ -785,9 +785,9 @@ namespace SytaLin
         public static Int16 GetGrowCharCost(byte u8MainCharGrade, byte u8SubCharGrade)
         {
             float fGrowCostFactor = 1;
-            if (u8SubCharGrade > 7)
+            if (u8SubCharGrade > 6)
             {
-                // short.MinValue is returned for a sub grade above 7 in place of a cost.
+                // short.MinValue is returned for a sub grade above 6 in place of a cost.
                 return short.MinValue;
             }
             else
