@@ -16,11 +16,12 @@ namespace ModeSystem
         private static InGameUser m_eWinner = InGameUser.NPC;
 
         /// <summary>
-        /// Clips are static and loaded once; the skill speech clip keeps the first skill's file for
-        /// every later skill.
+        /// Clips are static; the skill speech clip is reloaded whenever the skill's file differs
+        /// from the one last loaded.
         /// </summary>
         private static AudioClip m_Audio_Fever_FinalHit;
         private static AudioClip m_Audio_SkillSpeech;
+        private static string m_strSkillSpeechName;
         private bool m_bNextSetpRound = true;
 
         private bool m_bFinish;
@@ -204,9 +205,11 @@ namespace ModeSystem
                 InGameSystem.Instance.m_InGameUI.PlaySkillSpeech(iSkillInfo.SpeechKey, InGameUser.NPC);
 
 
-                if (null == m_Audio_SkillSpeech)
+                string strSkillSpeechName = iSkillInfo.ID + ".ogg";
+                if (null == m_Audio_SkillSpeech || m_strSkillSpeechName != strSkillSpeechName)
                 {
-                    InGameAudioManager.Instance.LoadAudioClipFromAssetBundle(iSkillInfo.ID + ".ogg", INGAMEAUDIO_TYPE.EFFECT, out m_Audio_SkillSpeech);
+                    InGameAudioManager.Instance.LoadAudioClipFromAssetBundle(strSkillSpeechName, INGAMEAUDIO_TYPE.EFFECT, out m_Audio_SkillSpeech);
+                    m_strSkillSpeechName = strSkillSpeechName;
                 }
 
                 AudioManager.Instance.PlayAudioClip(m_Audio_SkillSpeech);
