@@ -292,5 +292,47 @@ namespace Game.Tests
 			Assert.All(falls, fall => Assert.InRange(fall, damage - spread, damage + spread - 1));
 			Assert.Equal(CharacterState.FeverLastAttack, player.GetCharacterInfo.State);
 		}
+
+		/// <summary>
+		/// A critical blow (a plain, unguarded hit whose roll falls within the attacker's critical rate) scales the rolled damage
+		/// by the attacker's critical power, 15000 at the start: one and a half times (BaseCharacter.Damage). The NPC is held
+		/// idle, so that no hit is guarded.
+		/// </summary>
+		[Fact]
+		public void ACriticalBlowDealsOneAndAHalfTimesTheRolledDamage()
+		{
+			LogInBeforeBattle();
+			Session.Main();
+			PlayFirstStage();
+			Character player = InGameSystem.Instance.PlayerCharacter;
+			Character npc = InGameSystem.Instance.NPCCharacter;
+			player.CurrentHP = npc.CurrentHP = 100000;
+			player.m_iCriticalRate = 20000;
+			InGameSystem.Instance.SetForceAi(true, InGameUser.NPC, "Idle");
+			int attack = InGameFormular.GetFinalCharAttackPower(player.NormalAttackPower, player.m_iEquipItemAttackPower);
+			int damage = CContentsFormular.GetDamage(attack, (EELEMENTAL_TYPE)player.GetCharacterInfo.ElementalType,
+				InGameFormular.GetFinalCharDefencePower(npc.m_NormalDefensePower, npc.m_iEquipItemDefensePower), (EELEMENTAL_TYPE)npc.GetCharacterInfo.ElementalType);
+			int spread = (int)System.Math.Round(damage * 0.5f);
+			int hp = npc.CurrentHP;
+			var falls = new List<int>();
+			System.Action<BaseCharacter, int> hit = (character, taken) =>
+			{
+				if (character == npc && player.GetCharacterInfo.State == CharacterState.Attack)
+					falls.Add(hp - npc.CurrentHP);
+				hp = npc.CurrentHP;
+			};
+			InGameSystemEvent.DAMAGE_EVENT += hit;
+			try
+			{
+				Host.Program.Command("hold 1000 360");
+				RunUntil(() => falls.Count >= 3);
+				Host.Program.Command("release");
+			}
+			finally
+			{
+				InGameSystemEvent.DAMAGE_EVENT -= hit;
+			}
+			Assert.All(falls, fall => Assert.InRange(fall, (int)((damage - spread) * 1.5), (int)System.Math.Ceiling((damage + spread - 1) * 1.5)));
+		}
 	}
 }
