@@ -100,22 +100,29 @@ public class TwitterUIManager : MonoBehaviour {
 	{
 		if(TwitterAndroid.isLoggedIn())
 		{
-			// Screenshot of the active render target, encoded as PNG and attached to the status
-			// update.
-			int xResolution = Screen.width;
-			int yResolution = Screen.height;
-			Texture2D ScreenShotTex = new Texture2D(xResolution, yResolution, TextureFormat.RGB24, false);
-			ScreenShotTex.ReadPixels(new Rect(0, 0, xResolution, yResolution), 0, 0);
-			ScreenShotTex.Apply();
-			
-			byte[] imageByte = ScreenShotTex.EncodeToPNG(); 
-			
-			TwitterAndroid.postStatusUpdate (strMsg, imageByte);
+			StartCoroutine(SendImageFeedAsync(strMsg));
 		}
 		else
 		{
 			Login();
 		}
 		
+	}
+
+	private System.Collections.IEnumerator SendImageFeedAsync(string strMsg)
+	{
+		yield return new WaitForEndOfFrame();
+
+		// Screenshot of the rendered frame at the end of the frame, encoded as PNG and attached to
+		// the status update.
+		int xResolution = Screen.width;
+		int yResolution = Screen.height;
+		Texture2D ScreenShotTex = new Texture2D(xResolution, yResolution, TextureFormat.RGB24, false);
+		ScreenShotTex.ReadPixels(new Rect(0, 0, xResolution, yResolution), 0, 0);
+		ScreenShotTex.Apply();
+		
+		byte[] imageByte = ScreenShotTex.EncodeToPNG(); 
+		
+		TwitterAndroid.postStatusUpdate (strMsg, imageByte);
 	}
 }
