@@ -288,6 +288,9 @@ public class UIPanelMainTop : UIPopupPanel
         {
             foreach (var pb in currentscene.m_introPanelBehaviour)
             {
+                if (null == pb)
+                    continue;
+
                 UIPopupPanel panel = pb.getPanel().GetComponent<UIPopupPanel>();
 
                 if (null != panel)
