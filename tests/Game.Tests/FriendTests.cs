@@ -1,3 +1,4 @@
+using System.Linq;
 using MuhanDefine;
 using UnityEngine;
 using Xunit;
@@ -101,6 +102,35 @@ namespace Game.Tests
 			Session.Pump(() => answer != null);
 			Assert.False(answer.Result);
 			Assert.Equal((int)SytaLin.eErrorCode.eErrorCode_Failed_CanNotSendSocialPointToFriend, answer.ErrorCode);
+		}
+
+		/// <summary>
+		/// A friend taken as the helper on the story team screen keeps its selected button alone when its row checks the
+		/// friend's wait again 20 seconds later.
+		/// </summary>
+		[Fact]
+		public void AHelperTakenOnTheTeamScreenStaysSelectedWhenItsRowChecksTheWaitAgain()
+		{
+			Session.LogIn();
+			Session.Main();
+			AcceptTheWaitingRequest();
+			MissionTests.Settle();
+			Session.Click("GameMain/m_baseCameraAnchor/PanelFriend(Clone)/m_BtnClose");
+			MissionTests.Settle();
+			Session.Click("m_BtnStartStory");
+			Session.Click("CustomContents0001");
+			Session.Pump(() => Object.FindObjectsOfType<UIPanelMainStageContents>().Any(row => row.m_idnr == 1));
+			Session.Click(Object.FindObjectsOfType<UIPanelMainStageContents>().First(row => row.m_idnr == 1).m_butEntry);
+			Session.Shown<UIPanelMainTeam>();
+			UIPanelSupportContents helper = null;
+			Session.Pump(() => (helper = System.Array.Find(Object.FindObjectsOfType<UIPanelSupportContents>(), row => row.gameObject.activeInHierarchy && row.m_BtnUnSelect.activeSelf)) != null);
+			Session.Click(helper.m_BtnUnSelect);
+			Assert.True(helper.m_BtnSelect.activeSelf);
+			for (int frame = 0; frame < 21 * 30; frame++)
+				EngineHost.RunFrame();
+			Assert.True(helper.m_BtnSelect.activeSelf);
+			Assert.False(helper.m_BtnUnSelect.activeSelf);
+			Assert.False(helper.m_objWaiting.activeSelf);
 		}
 
 		[Fact]
