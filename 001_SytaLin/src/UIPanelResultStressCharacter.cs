@@ -119,7 +119,8 @@ public class UIPanelResultStressCharacter : UIPopupPanel
         }
 
         m_isCheckPopup = true;
-        NextShowPopup(); //강제기동
+        if (m_arrPopup.Count > 0)
+            NextShowPopup(); //강제기동
         return m_nextPopup;
     }
 
