@@ -173,7 +173,8 @@ public class UIPanelNewPVPResult : UIPopupPanel
 		// queue the popups a second time.
 		m_isCheckPopup = true;
 		
-		NextShowPopup();
+		if(m_arrPopup.Count > 0)
+			NextShowPopup();
 		
 		return m_nextPopup;
 	}
