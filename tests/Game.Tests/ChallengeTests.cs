@@ -85,6 +85,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EachRevengeCharacterPickedBringsItsOwnSpeech()
+		{
+			Session.LogIn();
+			Session.Main().find_UIPanelAnimScene("6StressCharacter").onBeginEvent();
+			UIPanelStressCharacter characters = Session.Shown<UIPanelStressCharacter>();
+			for (int slot = 0; slot < 5; ++slot)
+			{
+				Session.Pump(() => characters.IsPopupPanelEntered && UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+				Session.Click("m_BtnStressCharacter" + slot);
+				Session.Shown<UIPanelStressText>();
+				string descKey = StaticData.Instance.GetRevengestress.Single(row => row.CharID == UIPanelStressCharacter._SelectCharacterID).DescKey;
+				Assert.Equal(Localization.instance.Get(descKey), UIPanelStressCharacter._SpeechNPCMessage);
+				// The back key goes back to the characters, drawn again.
+				Session.Pump(() => UIPanelAnimListener.Instance.GetAnimPanelCount() == 0);
+				Host.Program.Command("key escape");
+				EngineHost.RunFrame();
+				Session.Pump(() => Object.FindObjectOfType<UIPanelStressText>() == null);
+			}
+		}
+
+		[Fact]
 		public void RevengeResultAddsTheWinStreakBonusUpToItsCap()
 		{
 			Session.LogIn();
