@@ -611,7 +611,8 @@ public class UIPanelGameResultStage : UIPopupPanel
 			m_arrPopup.Add( GamePopupType.OfferSkillUp );
 		}
 		
-		NextShowPopup();
+		if( m_arrPopup.Count > 0 )
+			NextShowPopup();
 		
 		// True means popups are now showing, so the caller must return and wait for the replay
 		// from NextShowPopup.
