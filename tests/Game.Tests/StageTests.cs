@@ -200,6 +200,21 @@ namespace Game.Tests
 			Assert.Equal("RewardCoupon6", InGameSystem.Instance.m_InGameUI.GetComponentsInChildren<UIRewardContents>(true).Single().m_strName.text);
 		}
 
+		/// <summary>
+		/// Next stage on a result that queues no popup (a replayed stage: no mission, level-up or offer) goes on one stage.
+		/// </summary>
+		[Fact]
+		public void NextStageOnAResultWithNoPopupGoesOnOneStage()
+		{
+			MainAfterClearing(1010, 1, 2);
+			Session.Click("m_BtnStartStory");
+			Session.Click("CustomContents0001");
+			Session.Click(Row(1).m_butEntry);
+			StartAndWin();
+			Session.Click("m_btnNextStage");
+			Assert.Equal(2, GameMain.m_selectstage);
+		}
+
 		[Fact]
 		public void AClearThatRaisesTheLevelShowsTheLevelUpScreenWithTheLevelsReward()
 		{
