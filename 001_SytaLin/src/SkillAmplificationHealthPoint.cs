@@ -98,7 +98,7 @@ public class SkillAmplificationHealthPoint : BaseSkill
             InGameSystem.Instance.m_CharacterManager.NPCSlot.PlaySizeDefaultCharacter();
 
         // The effect is stopped by a fixed attribute ID rather than this skill's own type.
-        m_Effect.StopSkillAttribute((ESKILL_ATTR_TYPE)20019);
+        m_Effect.StopSkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint);
     }
 
     public int GetDamageValue

@@ -35,7 +35,7 @@ public class SkillContinuousRecovery : BaseSkill
                 // doubled value it saved.
                 if (skillList.TryGetValue(20019, out Skill)) 
                 {
-                    if (Skill.IsSkillOnOffState((ESKILL_ATTR_TYPE)20019) == true)
+                    if (Skill.IsSkillOnOffState(ESKILL_ATTR_TYPE.eSkillAttrType_AmplificationHealthPoint) == true)
                     {
                         AmplificationHealthPointCheck = true;
                         iAmplificationHealthPointValue = Skill.GetSaveValue;
@@ -57,7 +57,7 @@ public class SkillContinuousRecovery : BaseSkill
 				m_bSkillOnOff = false;
 				m_fKeepTime = 0;
                 m_fMiddleKeepTime = 0;
-			    m_Effect.StopSkillAttribute((ESKILL_ATTR_TYPE)20006);
+			    m_Effect.StopSkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery);
 			}
 		}
     }

@@ -47,7 +47,7 @@ public class SkillDispel : BaseSkill
 		}
 	
 		// The main effect plays once on the character before the per-button effects.
-		m_Effect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20024, null, 0);
+		m_Effect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Dispel, null, 0);
 
 		// Slot 0 is the active character, so buttons run 0 to count minus 2; with a count of 1 no
 		// button gets an effect.

@@ -29,7 +29,7 @@ public class SkillDotDamage : BaseSkill
 			m_iSaveValue.Int = InGameSystem.Instance.PlayerCharacter.NormalAttackPower;
 		}
 
-		m_Effect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20005, null, 0);
+		m_Effect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege, null, 0);
 
 		m_bSkillOnOff = true;
 	}
@@ -121,7 +121,7 @@ public class SkillDotDamage : BaseSkill
 				m_fKeepTime = 0;
 				m_fMiddleKeepTime = 0;
 
-				m_Effect.StopSkillAttribute((ESKILL_ATTR_TYPE)20005, 0);
+				m_Effect.StopSkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_DotDamege, 0);
 			}
 		}
 	}

@@ -48,7 +48,7 @@ public class SkillExplosion : BaseSkill
 				// With AttributeValue2 of 5000 and a saved power of 300 each tick deals 150.
 				fDotDamageValue *= ((float)m_SkillInfo.AttributeValue2 / 10000.0f);
 
-                m_Effect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20038, null, 0);
+                m_Effect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Explosion, null, 0);
 
 				Character character = m_eUser == InGameUser.Player ? InGameSystem.Instance.PlayerCharacter :  InGameSystem.Instance.NPCCharacter;
 
@@ -115,7 +115,7 @@ public class SkillExplosion : BaseSkill
 				m_fKeepTime = 0;
 				m_fMiddleKeepTime = 0;
 				
-				m_Effect.StopSkillAttribute((ESKILL_ATTR_TYPE)20038, 0);
+				m_Effect.StopSkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Explosion, 0);
 			}
 		}
 	}

@@ -25,7 +25,7 @@ public class SkillKill : BaseSkill
 			InGameSystem.Instance.KO( character.IsUser, false );
 		}
 
-		character.CharacterEffect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20046, null, 0);
+		character.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Kill, null, 0);
 
 		InGameSystem.Instance.UpdateHP(character.IsUser, true, false);
 	}

@@ -46,7 +46,7 @@ public class SkillRecovery : BaseSkill
 			character.CurrentHP += (int)fHealValue;
 		}
 		
-		m_Effect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20008, null, 0);
+		m_Effect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Recovery, null, 0);
 
 		// The flags passed here differ from the damage calls, which pass true then false.
 		InGameSystem.Instance.UpdateHP(m_eUser, false, true);

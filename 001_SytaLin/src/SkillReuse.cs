@@ -29,7 +29,7 @@ public class SkillReuse : BaseSkill
 			{
 				GameObject btnSkillObj = InGameSystem.Instance.m_InGameUI.m_PanelInGame.m_BtnSkill[InGameSystem.Instance.GetSkillIndex];
 
-				m_Effect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20035, btnSkillObj.transform, 0);
+				m_Effect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Reuse, btnSkillObj.transform, 0);
 			}
 		
 			InGameSystem.Instance.m_InGameUI.SkillPlayerCurrentCoolTime = fCoolTime;

@@ -78,12 +78,12 @@ public class SkillShare : BaseSkill
 			if (m_eUser == InGameUser.Player)
 			{
 				Transform btnTrans = InGameSystem.Instance.m_InGameUI.m_PanelInGame.m_BtnChangeCharacter[i].transform;
-				m_Effect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20042, btnTrans, i);
+				m_Effect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Share, btnTrans, i);
 			}
 			else 
 			{
 				Transform btnTrans = InGameSystem.Instance.m_InGameUI.m_PanelInGame.m_BtnNPCChangeCharacter[i].transform;
-				m_Effect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20042, btnTrans, i);
+				m_Effect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Share, btnTrans, i);
 			}
 		}
 
