@@ -135,9 +135,9 @@ public class Character : BaseCharacter
         {
           switch (MuhanDefine.StartGameInfo.GameType)
           {
-            // Auto battle does not drive the player in game types 4 and 5.
-            case (SytaLin.EGAME_TYPE) 4:
-            case (SytaLin.EGAME_TYPE) 5:
+            // Auto battle does not drive the player in the stress break modes.
+            case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForNPC:
+            case SytaLin.EGAME_TYPE.eGameType_BreakDownStressForObject:
               break;
             default:
               this.AIPartten();

@@ -62,12 +62,12 @@ public class SkillSplash : BaseSkill
 			if (m_eUser == InGameUser.Player)
 			{
 				Transform btnTrans = InGameSystem.Instance.m_InGameUI.m_PanelInGame.m_BtnNPCChangeCharacter[i].transform;
-				m_Effect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20041, btnTrans, i);
+				m_Effect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Splash, btnTrans, i);
 			}
 			else 
 			{
 				Transform btnTrans = InGameSystem.Instance.m_InGameUI.m_PanelInGame.m_BtnChangeCharacter[i].transform;
-				m_Effect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20041, btnTrans, i);
+				m_Effect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Splash, btnTrans, i);
 			}
 		}
 

@@ -538,7 +538,7 @@ namespace ModeSystem
 		                        UserAnimator.SetBool("CAttackStuning", true);
 		                        BlowCharacter.SetCounterAttackStun = true;
 		                        // The effect ID is cast from a bare number.
-		                        BlowCharacter.CharacterEffect.PlaySkillAttribute((ESKILL_ATTR_TYPE)20004);
+		                        BlowCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Sturn);
 		                    }
 		                 }
 		                 break;
