@@ -391,7 +391,6 @@ public class UIChatContents : MonoBehaviour
                 int imSize = m_strMessage.font.size;
                 float fmSize = mSize.x * imSize;
                 m_strMessage.lineWidth = (int)fmSize;
-                m_strMessage.transform.localPosition = new Vector3(m_strMessage.transform.localPosition.x, m_strMessage.transform.localPosition.y, m_strMessage.transform.localPosition.z);
                 m_iObjectLength += m_strMessage.lineWidth + 20 + 20;
             }
         }

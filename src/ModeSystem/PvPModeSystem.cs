@@ -183,10 +183,10 @@ namespace ModeSystem
                 // The clip is static and reloaded whenever the skill's speech file differs from
                 // the one last loaded.
                 string strSpeechFile = skillInfo.ID + ".ogg";
-                if( null == m_Audio_SkillSpeech || m_strSkillSpeechFile != strSpeechFile)
+                if( null == m_Audio_SkillSpeech || m_strSkillSpeechName != strSpeechFile)
                 {
-                    m_strSkillSpeechFile = strSpeechFile;
-                                        InGameAudioManager.Instance.LoadAudioClipFromAssetBundle(skillInfo.ID + ".ogg", INGAMEAUDIO_TYPE.EFFECT, out m_Audio_SkillSpeech);
+                    m_strSkillSpeechName = strSpeechFile;
+                                        InGameAudioManager.Instance.LoadAudioClipFromAssetBundle(strSpeechFile, INGAMEAUDIO_TYPE.EFFECT, out m_Audio_SkillSpeech);
                 }
                 
                 AudioManager.Instance.PlayAudioClip(m_Audio_SkillSpeech);
@@ -537,7 +537,6 @@ namespace ModeSystem
 		                        UserAnimator.SetBool("CAttackStun", true);
 		                        UserAnimator.SetBool("CAttackStuning", true);
 		                        BlowCharacter.SetCounterAttackStun = true;
-		                        // The effect ID is cast from a bare number.
 		                        BlowCharacter.CharacterEffect.PlaySkillAttribute(ESKILL_ATTR_TYPE.eSkillAttrType_Sturn);
 		                    }
 		                 }
@@ -640,6 +639,6 @@ namespace ModeSystem
         
         static AudioClip m_Audio_Fever_FinalHit;
         static AudioClip m_Audio_SkillSpeech;
-        static string m_strSkillSpeechFile;
+        static string m_strSkillSpeechName;
     }
 }
