@@ -193,6 +193,8 @@ namespace Game.Tests
 			PlayStage(1);
 			Host.Program.Command("click m_BtnSkill0");
 			RunUntil(() => InGameSystem.Instance.GameState == InGameState.Play);
+			// The NPC is held idle, so that no blow or skill of its own holds the skill button back (InGamePanel.IsSkill).
+			InGameSystem.Instance.SetForceAi(true, InGameUser.NPC, "Idle");
 			Host.Program.Command("click m_BtnFriendCall");
 			RunUntil(() => !InGameSystem.Instance.IsAction());
 			SkillIncAttackPower attackBuff = InGameSystem.Instance.PlayerCharacter.GetComponent<SkillIncAttackPower>();
