@@ -173,8 +173,8 @@ public class UIPanelInventorySkillBookSell : UIPopupPanel
         m_strSellMessage.text = Localization.instance.Get("EquipItemSellMsg");
         m_content.gameObject.SetActive(false);
 
-        // Only as many slots as the array holds are filled; extra books beyond that are sold but
-        // not shown or priced.
+        // Only as many slots as the array holds are filled; books beyond that are sold too, so
+        // they are not shown but still priced.
         for (int i = 0; i < m_objItemSlots.Length; i++)
         {
             m_objItemSlots[i].SetActive(false);
@@ -183,6 +183,10 @@ public class UIPanelInventorySkillBookSell : UIPopupPanel
                 m_objItemSlots[i].SetActive(true);
                 SetMultiSkillBook(_listSkillbookSlot[i], i);
             }
+        }
+        for (int i = m_objItemSlots.Length; i < _listSkillbookSlot.Count; i++)
+        {
+            SetMultiSkillBook(_listSkillbookSlot[i], i);
         }
 
         m_SingleItemSellObj.SetActive(false);
@@ -193,20 +197,25 @@ public class UIPanelInventorySkillBookSell : UIPopupPanel
 	void SetMultiSkillBook(int iSlot, int iIndex)
 	{
 		// A fresh copy per slot under that slot's transform; localScale is reset because
-		// reparenting keeps the world scale.
-		UIPanelSkillStoneContent item = Instantiate(m_content) as UIPanelSkillStoneContent;
-		m_listInstiatedObjects.Add(item.gameObject);
-		item.transform.parent = m_objItemSlots[iIndex].gameObject.transform;
-		item.transform.localPosition = Vector3.zero;
-		item.transform.localScale = Vector3.one;
-		item.gameObject.SetActive(true);
+		// reparenting keeps the world scale. A book past the slots gets no copy.
+		UIPanelSkillStoneContent item = null;
+		if (iIndex < m_objItemSlots.Length)
+		{
+			item = Instantiate(m_content) as UIPanelSkillStoneContent;
+			m_listInstiatedObjects.Add(item.gameObject);
+			item.transform.parent = m_objItemSlots[iIndex].gameObject.transform;
+			item.transform.localPosition = Vector3.zero;
+			item.transform.localScale = Vector3.one;
+			item.gameObject.SetActive(true);
+		}
         int ItemSN = 0;
         foreach (KeyValuePair<short, int> kvp in MuhanDefine.iLogin.Inst.ArrSkillStoneInfo)
         {
             if (iSlot == kvp.Key)
             {
                 ItemSN = kvp.Value;
-                item.initialize(ItemSN, iSlot);
+                if (item != null)
+                    item.initialize(ItemSN, iSlot);
                 break;
             }
         }

@@ -327,6 +327,29 @@ namespace Game.Tests
 			Session.Pump(() => iLogin.Inst.ArrSkillStoneInfo.Count == stones - 2);
 		}
 
+		/// <summary>
+		/// Six books marked for sale, one past the sell popup's five display slots (the scene's blanks): the popup's total prices all
+		/// six, as the sale sells them all.
+		/// </summary>
+		[Fact]
+		public void TheSellPopupPricesEveryMarkedBookAlsoPastItsDisplaySlots()
+		{
+			Session.LogIn();
+			Session.Main();
+			int book = StaticData.Instance.GetSkillStoneItem.OrderBy(stone => stone.Value.SkillLvl).Last().Key;
+			iLogin.Inst.ArrSkillStoneInfo.Clear();
+			for (short slot = 0; slot < 6; slot++)
+				iLogin.Inst.ArrSkillStoneInfo[slot] = book;
+			int total = 6 * System.Math.Abs(SytaLin.CGameConfig.GetSellStoneItemPrice((short)StaticData.Instance.GetSkillStoneItem[book].SkillLvl));
+			Open("m_BtnTeam");
+			Open("m_BtnSkill");
+			Open("m_BtnSellSkillStone");
+			for (int row = 0; row < 6; row++)
+				Session.Click("GameMain/m_foreCameraAnchor/PanelSkillbookList(Clone)/m_scrollView/m_scrollGrid/m_dragableBlankContent000" + row);
+			Open("m_btnSellConfirm");
+			Assert.Equal(total.ToString("#,###"), Session.Shown<UIPanelInventorySkillBookSell>().m_strResellValue.text);
+		}
+
 		[Fact]
 		public void LegendCraftingSpendsTheLastRecipesFreeIngredientsAndShowsTheMadeCharacter()
 		{
