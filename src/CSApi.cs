@@ -357,12 +357,12 @@ public class CSApi
 				if(isWWWSuccess && responseData != null)
 				{
 					Dictionary<string, object> dict = Json.Deserialize(responseData) as Dictionary<string, object>;
-					if(dict.ContainsKey("Result"))
+					if(dict != null && dict.ContainsKey("Result"))
 					{
 						isMsgSuccess = (bool)dict["Result"];
 					}
 
-					if(dict.ContainsKey("ERR"))
+					if(dict != null && dict.ContainsKey("ERR"))
 						errorCode = System.Convert.ToInt32(dict["ERR"]);
 					
 				}
