@@ -23,8 +23,9 @@ namespace ModeSystem
         {
             InGameState IGState = InGameSystem.Instance.GameState;
 
-            // A second KO in the same knockout is ignored so win counts are not bumped twice.
-            if (IGState == InGameState.KO)
+            // A second KO in the same knockout is ignored so win counts are not bumped twice; a
+            // fever KO after the time-out has been counted already.
+            if (IGState == InGameState.KO || (IGState == InGameState.KO_FEVER && InGameSystem.Instance.m_InGameUI.isPvPBattleTimeOutCheck == true))
                 return;
 
             // IsFeverKO also sets the game state; a fever KO only proceeds once the PvP battle
