@@ -125,10 +125,11 @@ public class CommonSkill : MonoBehaviour
         if (info.AttributeTarget2 == 1 || info.AttributeTarget2 == 2)
             return;
 
-        // When the same attribute type arrives again, the old entry is dropped and its elapsed
-        // time goes back to zero, so the new duration counts from the start.
+        // When the same attribute type arrives again, the old entry is dropped, its icon slot
+        // freed and its elapsed time goes back to zero, so the new duration counts from the start.
         if (m_arrSkillAttrInfo.ContainsKey(info.AttributeType2) == true)
         {
+            StopAttriButeSkill((ESKILL_ATTR_TYPE)info.AttributeType2);
             m_arrSkillAttrInfo.Remove(info.AttributeType2);
             OverlapSkillKeepTimeReset((ESKILL_ATTR_TYPE)info.AttributeType2);
         }
