@@ -252,7 +252,9 @@ public class UIChatContents : MonoBehaviour
                 float fwSize = wSize.x * (float)iwSize;
 
                 m_strWhos.lineWidth = (int)fwSize;
-                m_strWhos.transform.localPosition = new Vector3(m_BtnUser.transform.localPosition.x + fWidth + 10, m_strMessage.transform.localPosition.y, m_strMessage.transform.localPosition.z);
+                // It takes its y and z from the message label the row has, NGUI or system font.
+                Transform messageTransform = (null != m_strMessage) ? m_strMessage.transform : m_strMessageSysFont.transform;
+                m_strWhos.transform.localPosition = new Vector3(m_BtnUser.transform.localPosition.x + fWidth + 10, messageTransform.localPosition.y, messageTransform.localPosition.z);
                 m_iObjectLength += m_strWhos.lineWidth + 10;
 
                 if ((bool)m_BtnObjectName && (bool)m_spriteGrade)
@@ -416,7 +418,9 @@ public class UIChatContents : MonoBehaviour
                 // The who label's width comes from its character count, not from relativeSize as
                 // in the NGUI path.
                 m_strWhos.lineWidth = this.calculatePrintedStringWidth(m_strWhos.text.Length, m_strWhos);
-                m_strWhos.transform.localPosition = new Vector3(m_BtnUser.transform.localPosition.x + fWidth + 10, m_strMessage.transform.localPosition.y, m_strMessage.transform.localPosition.z);
+                // It takes its y and z from the message label the row has, NGUI or system font.
+                Transform messageTransform = (null != m_strMessage) ? m_strMessage.transform : m_strMessageSysFont.transform;
+                m_strWhos.transform.localPosition = new Vector3(m_BtnUser.transform.localPosition.x + fWidth + 10, messageTransform.localPosition.y, messageTransform.localPosition.z);
                 m_iObjectLength += m_strWhos.lineWidth + 10;
 
                 if ((bool)m_BtnObjectName && (bool)m_spriteGrade)
