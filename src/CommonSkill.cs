@@ -130,8 +130,6 @@ public class CommonSkill : MonoBehaviour
         if (m_arrSkillAttrInfo.ContainsKey(info.AttributeType2) == true)
         {
             StopAttriButeSkill((ESKILL_ATTR_TYPE)info.AttributeType2);
-            m_arrSkillAttrInfo.Remove(info.AttributeType2);
-            OverlapSkillKeepTimeReset((ESKILL_ATTR_TYPE)info.AttributeType2);
         }
 
         ESKILL_ATTR_TYPE eType = (ESKILL_ATTR_TYPE)info.AttributeType2;
@@ -173,7 +171,7 @@ public class CommonSkill : MonoBehaviour
                     // about 5 seconds. This is done before the Add, so the stored copy already
                     // holds seconds.
                     info.KeepTime = info.KeepTime * 0.001f;
-                    // The earlier Remove guarantees the key is absent, so this Add cannot throw
+                    // StopAttriButeSkill above has removed an old entry, so this Add cannot throw
                     // for a duplicate.
                     m_arrSkillAttrInfo.Add(info.AttributeType2, info);
 
@@ -687,39 +685,6 @@ public class CommonSkill : MonoBehaviour
         }
 
         return false;
-    }
-
-    /// <summary>
-    /// Only resets elapsed time. The active flag and the icon slot stay as they are. Non-timed
-    /// types fall through unchanged.
-    /// </summary>
-    private void OverlapSkillKeepTimeReset(ESKILL_ATTR_TYPE eAttriType)
-    {
-        
-        switch (eAttriType)
-        {
-            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackPower: // 공격력 증가
-                m_fIncAttackPowerKeepTime = 0.0f;
-            break;
-            case ESKILL_ATTR_TYPE.eSkillAttrType_IncAttackSpeed: // 공속
-                m_fIncAttackSpeedKeepTime = 0.0f;
-            break;
-            case ESKILL_ATTR_TYPE.eSkillAttrType_IncDefencePower: // 방어력
-                m_fIncDefensePowerKeepTime = 0.0f;
-            break;
-            case ESKILL_ATTR_TYPE.eSkillAttrType_ContinuousRecovery: // 도트 HP
-                m_fDotHPKeepTime = 0.0f;
-            break;
-            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackPower: // 공격력
-                m_fDecAttackPowerKeepTime = 0.0f;
-            break;
-            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetAttackSpeed: // 공속
-                m_fDecAttackSpeedKeepTime = 0.0f;
-            break;
-            case ESKILL_ATTR_TYPE.eSkillAttrType_DecTargetDefencePower: // 방어력
-                m_fDecDefencePowerKeepTime = 0.0f;
-            break;
-        }
     }
 
     /// <summary>
